@@ -1,0 +1,11 @@
+using System;
+
+namespace LotteryBox.iOS
+{
+	public class DownloadCancelledException: Exception
+	{
+		public DownloadCancelledException()
+		{
+		}
+	}
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Threading;
+using BackgroundTasks;
+using LotteryBox.Models;
+
+namespace LotteryBox.iOS
+{
+	public class Operations
+	{
+		IDownloadTask downloadTask;
+		BGAppRefreshTask refreshTask;
+		CancellationTokenSource cancellationTokenSource;
+		IServer server;
+
+		private EventHandler<PostsFetchedEventArgs> _FetchPostsCompleted;
+		public event EventHandler<PostsFetchedEventArgs> PostsFetched
+		{
+			add
+			{
+				var fetchPostsCompleted = _FetchPostsCompleted;
+				fetchPostsCompleted += value;
+				_FetchPostsCompleted = fetchPostsCompleted;
+			}
+			remove
+			{
+				var fetchPostsCompleted = _FetchPostsCompleted;
+				fetchPostsCompleted -= value;
+				_FetchPostsCompleted = fetchPostsCompleted;
+			}
+		}
+
+		public IServer Server
+		{
+			set
+			{
+				server = value;
+			}
+		}
+
+		public Operations()
+		{
+		}
+
+		public Operations (IServer server)
+		{
+			this.server = server;
+		}
+
+		#region Methods
+		public void FetchLatestGames(BGAppRefreshTask task = null)
+		{
+			refreshTask = task;
+			cancellationTokenSource = new CancellationTokenSource();
+			DownloadGamesFromServer(cancellationTokenSource.Token);
+		}
+
+
+		public void CancelOperations()
+		{
+		}
+
+		void DownloadGamesFromServer(CancellationToken cancellationToken)
+		{
+		}
+
+		void FetchPostsSucceeded(object sender, ServerSuccessEventArgs e)
+		{
+			var posts = e.Games;
+			var fetchPostsCompleted = _FetchPostsCompleted;
+			if (fetchPostsCompleted != null)
+			{
+				fetchPostsCompleted(this, new PostsFetchedEventArgs(posts, cancellationTokenSource.Token, refreshTask));
+			}
+		}
+		#endregion
+
+		#region Events
+		void FetchPostCancelled(object sender, EventArgs e)
+		{
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,11 @@
+using LotteryBox.Data;
+using SQLite;
+using Xamarin.Forms;
+
+[assembly: Dependency(typeof(LotteryBox.iOS.SQLite_iOS))]
+namespace LotteryBox.iOS
+{
+    public class SQLite_iOS : ISQLite
+    {
+    }
+}

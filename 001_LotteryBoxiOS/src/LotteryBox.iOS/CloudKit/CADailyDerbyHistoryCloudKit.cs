@@ -1,0 +1,125 @@
+using System;
+using Foundation;
+using System.Threading.Tasks;
+using System.Linq;
+using System.Collections.Generic;
+using LotteryBox.iOS.Helpers;
+using CloudKit;
+using System.Diagnostics;
+using LotteryBox.IContracts;
+using LotteryBox.Data.Models;
+
+namespace LotteryBox.iOS.CloudKit
+{
+  public class CADailyDerbyHistoryCloudKit : CloudKitBase, ICADailyDerbyHistoryCloudKit
+  {
+      const string RecordType = "CADailyDerbyHistory";
+
+      const string Horse1 = "Horse1";
+      const string Horse2 = "Horse2";
+      const string Horse3 = "Horse3";
+      const string RaceTime = "RaceTime";
+      const string DrawDate = "DrawDate";
+
+      List<CloudKitCADailyDerbyPastResult> _Data
+      {
+          set { data = value; }
+      }
+
+      List<CloudKitCADailyDerbyPastResult> data;
+
+      public CADailyDerbyHistoryCloudKit(){
+      }
+
+      CKQueryCursor postCursor;
+
+    public async Task<List<CloudKitCADailyDerbyPastResult>> GetRecordsAsync(DateTime? drawDate = null){
+          var queryOperation = new CKQueryOperation (new CKQuery (RecordType, NSPredicate.FromValue (true)));
+
+          var _OperationQueue = new NSOperationQueue ();
+
+      var taskCompletionSource = new TaskCompletionSource<CADailyDerbyBagCompletionItem>();
+
+          _OperationQueue.AddOperation (() => ExcecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
+
+          var b = await taskCompletionSource.Task;
+
+          return data;
+    }
+
+      public async Task<CloudKitCADailyDerbyPastResult> GetRecordAsync(string id){
+
+          try{
+              var record = await DB.PrivateDatabase.FetchRecordAsync (new CKRecordID (id));
+
+              return new CloudKitCADailyDerbyPastResult{
+                  Id = record.Id(),
+                  DrawDate = ((NSDate)record.ObjectForKey (DrawDate)).ToDateTime (),
+                  Horse1 = record.ObjectForKey (Horse1).ToString (),
+                  Horse2 = record.ObjectForKey (Horse2).ToString (),
+                  Horse3 = record.ObjectForKey (Horse3).ToString (),
+                  RaceTime = record.ObjectForKey (RaceTime).ToString ()
+              };
+          }
+          catch(Exception ex){
+              Debug.WriteLine (ex);
+              return null;
+          }
+      }
+
+      public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<CADailyDerbyBagCompletionItem> source){
+
+          queryoperation.ResultsLimit = 200;
+
+          _Data = new List<CloudKitCADailyDerbyPastResult> ();
+
+          queryoperation.RecordFetched += (obj) => OnPostFetched (obj);
+
+          queryoperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
+
+          DB.PrivateDatabase.AddOperation(queryoperation);
+
+      }
+
+      void OnPostFetched(CKRecord item) {
+          data.Add (new CloudKitCADailyDerbyPastResult {
+              Id = item.Id (),
+              DrawDate = ((NSDate)item.ObjectForKey (DrawDate)).ToDateTime (),
+              Horse1 = item.ObjectForKey (Horse1).ToString (),
+              Horse2 = item.ObjectForKey (Horse2).ToString (),
+              Horse3 = item.ObjectForKey (Horse3).ToString (),
+              RaceTime = item.ObjectForKey (RaceTime).ToString ()
+          });
+      }
+
+      void OnBatchCompleted (CKQueryCursor cursor, NSError operationError, NSOperationQueue operationQueue, TaskCompletionSource<CADailyDerbyBagCompletionItem> source)
+      {
+
+          if (operationError != null) {
+              Console.WriteLine ($"{this.GetType ().Name} Unable to load data from iCloud: {operationError.LocalizedDescription}");
+
+              source.SetResult (null);
+              return;
+          }
+
+          if (cursor != null) {
+              var q2 = new CKQueryOperation (cursor);
+
+              q2.RecordFetched += (obj) => OnPostFetched (obj);
+
+              q2.Completed += (cursor2, operationError2) => OnBatchCompleted (cursor2, operationError2, operationQueue, source);
+
+              operationQueue.AddOperation (q2);
+
+          } else {
+
+              var item = new CADailyDerbyBagCompletionItem {
+                  Data = data
+              };
+
+              source.SetResult(item);
+          }
+      }
+
+  }
+}

@@ -1,0 +1,131 @@
+using System;
+using Foundation;
+using System.Threading.Tasks;
+using System.Linq;
+using System.Collections.Generic;
+using LotteryBox.iOS.Helpers;
+using CloudKit;
+using System.Diagnostics;
+using LotteryBox.IContracts;
+using LotteryBox.Data.Models;
+
+namespace LotteryBox.iOS.CloudKit
+{
+  public class CASuperLottoHistoryCloudKit : CloudKitBase, ICASuperLottoHistoryCloudKit
+  {
+      const string RecordType = "CASuperLottoHistory";
+
+      const string Ball1 = "Ball1";
+      const string Ball2 = "Ball2";
+      const string Ball3 = "Ball3";
+      const string Ball4 = "Ball4";
+      const string Ball5 = "Ball5";
+      const string MegaBall = "MegaBall";
+      const string DrawDate = "DrawDate";
+
+      List<CloudKitCASuperLottoPastResult> _Data
+      {
+          set { data = value; }
+      }
+
+      List<CloudKitCASuperLottoPastResult> data;
+
+      public CASuperLottoHistoryCloudKit(){
+      }
+
+      CKQueryCursor postCursor;
+
+    public async Task<List<CloudKitCASuperLottoPastResult>> GetRecordsAsync(DateTime? drawDate = null){
+          var queryOperation = new CKQueryOperation (new CKQuery (RecordType, NSPredicate.FromValue (true)));
+
+          var _OperationQueue = new NSOperationQueue ();
+
+      var taskCompletionSource = new TaskCompletionSource<CASuperLottoBagCompletionItem>();
+
+          _OperationQueue.AddOperation (() => ExcecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
+
+          var b = await taskCompletionSource.Task;
+
+          return data;
+    }
+
+      public async Task<CloudKitCASuperLottoPastResult> GetRecordAsync(string id){
+
+          try{
+              var record = await DB.PrivateDatabase.FetchRecordAsync (new CKRecordID (id));
+
+              return new CloudKitCASuperLottoPastResult{
+                  Id = record.Id(),
+                  DrawDate = ((NSDate)record.ObjectForKey (DrawDate)).ToDateTime (),
+                  Ball1 = record.ObjectForKey (Ball1).ToString (),
+                  Ball2 = record.ObjectForKey (Ball2).ToString (),
+                  Ball3 = record.ObjectForKey (Ball3).ToString (),
+                  Ball4 = record.ObjectForKey (Ball4).ToString (),
+                  Ball5 = record.ObjectForKey (Ball5).ToString (),
+                  MegaBall = record.ObjectForKey (MegaBall).ToString ()
+              };
+          }
+          catch(Exception ex){
+              Debug.WriteLine (ex);
+              return null;
+          }
+      }
+
+      public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<CASuperLottoBagCompletionItem> source){
+
+          queryoperation.ResultsLimit = 200;
+
+          _Data = new List<CloudKitCASuperLottoPastResult> ();
+
+          queryoperation.RecordFetched += (obj) => OnPostFetched (obj);
+
+          queryoperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
+
+          DB.PrivateDatabase.AddOperation(queryoperation);
+
+      }
+
+      void OnPostFetched(CKRecord item) {
+          data.Add (new CloudKitCASuperLottoPastResult {
+              Id = item.Id (),
+              DrawDate = ((NSDate)item.ObjectForKey (DrawDate)).ToDateTime (),
+              Ball1 = item.ObjectForKey (Ball1).ToString (),
+              Ball2 = item.ObjectForKey (Ball2).ToString (),
+              Ball3 = item.ObjectForKey (Ball3).ToString (),
+              Ball4 = item.ObjectForKey (Ball4).ToString (),
+              Ball5 = item.ObjectForKey (Ball5).ToString (),
+              MegaBall = item.ObjectForKey (MegaBall).ToString ()
+          });
+      }
+
+      void OnBatchCompleted (CKQueryCursor cursor, NSError operationError, NSOperationQueue operationQueue, TaskCompletionSource<CASuperLottoBagCompletionItem> source)
+      {
+
+          if (operationError != null) {
+              Console.WriteLine ($"{this.GetType ().Name} Unable to load data from iCloud: {operationError.LocalizedDescription}");
+
+              source.SetResult (null);
+              return;
+          }
+
+          if (cursor != null) {
+              var q2 = new CKQueryOperation (cursor);
+
+              q2.RecordFetched += (obj) => OnPostFetched (obj);
+
+              q2.Completed += (cursor2, operationError2) => OnBatchCompleted (cursor2, operationError2, operationQueue, source);
+
+              operationQueue.AddOperation (q2);
+
+          } else {
+
+              var item = new CASuperLottoBagCompletionItem {
+                  Data = data
+              };
+
+              source.SetResult(item);
+          }
+      }
+
+  }
+}

@@ -1,0 +1,13 @@
+using CoreGraphics;
+using UIKit;
+
+namespace LotteryBox.iOS.Providers
+{
+    public class CollectionViewLayoutProvider2
+    {
+        public CollectionViewLayoutProvider2()
+        {
+
+        }
+    }
+}

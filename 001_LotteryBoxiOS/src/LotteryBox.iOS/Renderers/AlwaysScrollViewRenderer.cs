@@ -1,0 +1,19 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.iOS;
+using LotteryBox.iOS.Renderers;
+
+namespace LotteryBox.iOS.Renderers
+{
+    public class AlwaysScrollViewRenderer: ScrollViewRenderer
+    {
+        public static void Initialize()
+        {
+        }
+
+        protected override void OnElementChanged(VisualElementChangedEventArgs e)
+        {
+            base.OnElementChanged(e);
+            AlwaysBounceVertical = true;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms.Platform.iOS;
+
+namespace LotteryBox.iOS.Renderers
+{
+    public class PoolNoHighlightViewCell : ViewCellRenderer
+    {
+
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using Xamarin.Forms.Platform.iOS;
+using Foundation;
+using UIKit;
+using LotteryBox;
+using LotteryBox.iOS.Renderers;
+using Xamarin.Forms;
+using LotteryBox.ViewModels;
+using LotteryBox.Models;
+using CoreGraphics;
+using LotteryBox.Views.MyPopups;
+
+namespace LotteryBox.iOS.Renderers
+{
+    public class PoolsListViewRenderer2 : ListViewRenderer
+    {
+        #region ViewModel
+        private PoolListNoPrimaryGameSelectionViewModel _ViewModel;
+        #endregion
+
+        protected override void OnElementChanged(ElementChangedEventArgs<ListView> e)
+        {
+            base.OnElementChanged(e);
+
+            if (e.NewElement != null)
+            {
+                _ViewModel = e.NewElement.BindingContext as PoolListNoPrimaryGameSelectionViewModel;
+
+                Control.AllowsSelection = true;
+                Control.AllowsMultipleSelection = true;
+
+                e.NewElement.ItemSelected += List_CellItemTaped;
+
+                return;
+            }
+
+            return;
+        }
+
+        private async void List_CellItemTaped(object source, EventArgs e)
+        {
+            var tmpVM = source as ListView;
+            if (tmpVM != null)
+            {
+                _ViewModel.SelectedItem.Clear();
+
+                _ViewModel.SelectedItem.Add((Pool)tmpVM.SelectedItem);
+
+                return;             
+            }
+            return;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Foundation;
+using UIKit;
+using Xamarin.Forms.Platform.iOS;
+using Xamarin.Forms;
+
+namespace LotteryBox.iOS.Renderers
+{
+    public class SpecialFrameRenderer : FrameRenderer
+    {
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Frame> e)
+        {
+            base.OnElementChanged(e);
+
+            if (Element != null)
+            {
+                Layer.CornerRadius = Element.CornerRadius;
+            }
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using AVFoundation;
+using Foundation;
+using LotteryBox.iOS;
+using LotteryBox.iOS.Services;
+using LotteryBox.IContracts;
+using AudioToolbox;
+using UIKit;
+
+[assembly: Xamarin.Forms.Dependency(typeof(AudioService))]
+namespace LotteryBox.iOS.Services
+{
+	public class AudioService : IAudioService
+	{
+		AVAudioPlayer _AudioPlayer;
+		Action _OnFinishedPlaying;
+		public Action OnFinishedPlaying
+		{
+			set
+			{
+				_OnFinishedPlaying = value;
+			}
+		}
+
+
+		public AudioService()
+		{
+		
+		}
+		public void Play(string pathToAudioFile, float volume)
+		{
+			var url = new NSUrl("file://" + pathToAudioFile);
+
+			_AudioPlayer = AVAudioPlayer.FromUrl(url);
+			if (_AudioPlayer == null)
+			{
+				if (_OnFinishedPlaying != null)
+					_OnFinishedPlaying();
+				return;
+			}
+
+			_AudioPlayer.Volume = volume;
+			_AudioPlayer.NumberOfLoops = 0;
+
+			_AudioPlayer.FinishedPlaying += Player_FinishedPlaying;
+
+			if (!_AudioPlayer.PrepareToPlay())
+			{
+				_AudioPlayer.FinishedPlaying -= Player_FinishedPlaying;
+				if (_OnFinishedPlaying != null)
+					_OnFinishedPlaying();
+
+				_AudioPlayer.Dispose();
+				_AudioPlayer = null;
+				return;
+			}
+
+			_AudioPlayer.Play();
+		}
+
+		void Player_FinishedPlaying(object sender, AVStatusEventArgs e)
+		{
+			_AudioPlayer.FinishedPlaying -= Player_FinishedPlaying;
+			if (_OnFinishedPlaying != null)
+				_OnFinishedPlaying();
+
+			_AudioPlayer.Dispose();
+			_AudioPlayer = null;
+		}
+
+        public void Pause()
+        {
+            if (_AudioPlayer != null)
+            {
+                _AudioPlayer.Pause();
+            }
+        }
+
+        public void Stop()
+		{
+			if (_AudioPlayer != null)
+			{
+				_AudioPlayer.Stop();
+			}
+		}
+
+        public void Play()
+        {
+            if (_AudioPlayer != null)
+                _AudioPlayer.Play();
+        }
+
+        public async void PlayEffect(uint code)
+        {
+            var action = new SystemSound(code);
+            await action.PlayAlertSoundAsync();
+        }
+
+        public async void RemoveSound()
+        {
+        }
+    }
+}

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using LotteryBox.Data.Models;
+using CloudKit;
+using LotteryBox.iOS.CloudKit;
+using System.Threading.Tasks;
+using Foundation;
+using LotteryBox.IContracts;
+using LotteryBox.iOS.Helpers;
+
+namespace LotteryBox.iOS.CloudKit
+{
+    public class NewYorkLottoHistoryCloudKit : CloudKitBase, INewYorkLottoHistoryCloudKit
+    {
+        const string RecordType = "NewYorkLottoHistory";
+
+        const string Ball1 = "Ball1";
+
+        const string Ball2 = "Ball2";
+
+        const string Ball3 = "Ball3";
+
+        const string Ball4 = "Ball4";
+
+        const string Ball5 = "Ball5";
+
+        const string Ball6 = "Ball6";
+
+        const string BonusBall = "BonusBall";
+
+        const string DrawDate = "DrawDate";
+
+        List<CloudKitNewYorkLottoPastResult> _Data { set; get; }
+
+        public async Task<List<CloudKitNewYorkLottoPastResult>> GetNewYorkLottoHistory(DateTime? drawDate)
+        {
+            var query = new CKQuery(recordType: RecordType, predicate: CreatePredicateQuery(drawDate));
+
+            query.SortDescriptors = new[] { new NSSortDescriptor(key: DrawDate, true) };
+
+            var queryOperation = new CKQueryOperation(query);
+
+            var taskCompletionSource = new TaskCompletionSource<NewYorkLottoBagCompletionItem>();
+
+            queryOperation.ResultsLimit = 2000;
+
+            queryOperation.DesiredKeys = new[] { "Ball1", "Ball2", "Ball3", "Ball4", "Ball5", "BonusBall", "DrawDate", "Ball6" };
+
+            queryOperation.Query.DesiredKeys = new[] { "Ball1", "Ball2", "Ball3", "Ball4", "Ball5", "BonusBall", "DrawDate", "Ball6" };
+
+            var _OperationQueue = new NSOperationQueue();
+
+            queryOperation.RecordFetchedEx = OnPostFetched;
+
+            queryOperation.CompletionEx = (cursor, operationError) => OnBatchCompleted(cursor, operationError, _OperationQueue, taskCompletionSource);
+
+            ExcecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
+
+            await taskCompletionSource.Task;
+            return this._Data;
+        }
+
+        public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<NewYorkLottoBagCompletionItem> source)
+        {
+            queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            {
+                source.SetResult(new NewYorkLottoBagCompletionItem
+                {
+                    Error = operationError,
+                    Success = operationError == null
+                });
+                NSOperationQueue.MainQueue.AddOperation(() => operationQueue.Dispose());
+            });
+            base.CloudDatabase.AddOperation(queryoperation);
+        }
+
+        List<CloudKitNewYorkLottoPastResult> fetchedResults = new List<CloudKitNewYorkLottoPastResult>();
+
+        CKQueryCursor postCursor;
+
+
+        void OnPostFetched(CKRecord item)
+        {
+            if (item != null)
+            {
+                string Ball1 = item[NewYorkLottoHistoryCloudKit.Ball1].ToString();
+
+                string Ball2 = item[NewYorkLottoHistoryCloudKit.Ball2].ToString();
+
+                string Ball3 = item[NewYorkLottoHistoryCloudKit.Ball3].ToString();
+
+                string Ball4 = item[NewYorkLottoHistoryCloudKit.Ball4].ToString();
+
+                string Ball5 = item[NewYorkLottoHistoryCloudKit.Ball5].ToString();
+
+                string Ball6 = item[NewYorkLottoHistoryCloudKit.Ball6].ToString();
+
+                string BonusBall = item[NewYorkLottoHistoryCloudKit.BonusBall].ToString();
+
+                var Dates = item[NewYorkLottoHistoryCloudKit.DrawDate];
+
+                 DateTime DrawDate = DateTime.Parse(Dates.ToString());
+
+                var mode = new CloudKitNewYorkLottoPastResult
+                {
+                    Ball1 = Int32.Parse(Ball1),
+                    Ball2 = Int32.Parse(Ball2),
+                    Ball3 = Int32.Parse(Ball3),
+                    Ball4 = Int32.Parse(Ball4),
+                    Ball5 = Int32.Parse(Ball5),
+                    Ball6 = Int32.Parse(Ball6),
+                    BonusBall = Int32.Parse(BonusBall),
+                    DrawDate = DrawDate,
+                };
+                fetchedResults.Add(mode);
+            }
+        }
+
+
+
+        void OnBatchCompleted(CKQueryCursor cursor, NSError operationError, NSOperationQueue operationQueue, TaskCompletionSource<NewYorkLottoBagCompletionItem> source)
+        {
+            if (cursor != null)
+            {
+                postCursor = cursor;
+                var cursorOperation = new CKQueryOperation(cursor);
+                cursorOperation.RecordFetchedEx = OnPostFetched;
+                cursorOperation.CompletionEx = (subcursor, suboperationError) => OnBatchCompleted(subcursor, suboperationError, operationQueue, source);
+                base.CloudDatabase.AddOperation(cursorOperation);
+            }
+            else
+            {
+                source.SetResult(new NewYorkLottoBagCompletionItem
+                {
+                    Error = operationError,
+                    Success = operationError == null
+                });
+            }
+            NSOperationQueue.MainQueue.AddOperation(() => operationQueue.Dispose());
+            if (operationError != null)
+                Console.WriteLine("Operation failed: {0}", operationError);
+            else
+                PopulateTable();
+        }
+
+        void PopulateTable()
+        {
+            _Data = fetchedResults;
+        }
+    }
+}

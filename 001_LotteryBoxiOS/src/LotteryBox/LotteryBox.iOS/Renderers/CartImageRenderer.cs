@@ -1,0 +1,27 @@
+using CoreGraphics;
+using LotteryBox.Controls;
+using LotteryBox.iOS.Renderers;
+using UIKit;
+using Xamarin.Forms.Platform.iOS;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CartImage), typeof(CartImageRenderer))]
+namespace LotteryBox.iOS.Renderers
+{
+    /// <summary>
+    /// Cart image renderer iOS
+    /// </summary>
+    public class CartImageRenderer : ImageRenderer
+    {
+        /// <summary>
+        /// on Element changed
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Image> e)
+        {
+            base.OnElementChanged(e);
+
+            if (Control == null)
+                return;
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Threading.Tasks;
+using UIKit;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.iOS;
+using Foundation;
+using CoreGraphics;
+using LotteryBox.Controls;
+using LotteryBox.iOS.Renderers;
+using LotteryBox.Models;
+using LotteryBox.Helpers;
+using LotteryBox.ViewModels;
+
+
+[assembly: ExportRenderer(typeof(PoolsList), typeof(PoolsListViewRenderer))]
+namespace LotteryBox.iOS.Renderers
+{
+    /// <summary>
+    /// Pools list view renderer iOS
+    /// </summary>
+    public class PoolsListViewRenderer : ListViewRenderer
+    {
+        PoolListViewModel _ViewModel;
+
+        /// <summary>
+        /// on Element changed
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnElementChanged(ElementChangedEventArgs<ListView> e)
+        {
+            base.OnElementChanged(e);
+
+            if (e.NewElement == null || Control == null)
+                return;
+
+            Control.SeparatorStyle = UITableViewCellSeparatorStyle.None;
+            Control.SeparatorColor = UIColor.Clear;
+            Control.BackgroundColor = UIColor.Clear;
+            Control.ShowsVerticalScrollIndicator = false;
+            Control.ShowsHorizontalScrollIndicator = false;
+            Control.RemoveSizingConstraints();
+        }
+
+        async private void List_CellItemTaped(object source, EventArgs e)
+        {
+            //Stop from excessive calling
+            if (Helpers.CalendarEventCaller.IsWorking)
+                return;
+
+            await Task.Delay(1);
+
+            Helpers.CalendarEventCaller.IsWorking = true;
+            var listView = source as PoolsList;
+
+            if (listView != null)
+            {
+                _ViewModel = listView.BindingContext as PoolListViewModel;
+
+                _ = App.Navigation.PushAsync(new Views.NumberPickerPage(BalletSelectionType.Random, _ViewModel.AccessableBalloptions, _ViewModel.CurrentGame, listView.SelectedItem as CollectionAutoFillButton, _ViewModel.ListedPowerballOptions, _ViewModel.NumberOfNumbersInPool));
+
+                ElementController.SetValueFromRenderer(Xamarin.Forms.ListView.IsEnabledProperty, false); //disable the tapping if you are tapping a already selected cell, so that it cant tap teh same selected cell multiple times
+            }
+            Helpers.CalendarEventCaller.IsWorking = false;
+        }
+    }
+}

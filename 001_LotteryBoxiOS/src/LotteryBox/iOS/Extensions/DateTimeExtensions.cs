@@ -1,0 +1,8 @@
+using System;
+using Foundation;
+
+namespace LotteryBox.iOS.Extensions{
+    public static partial class DateTimeExtensions{
+        private static readonly DateTime _nsRef = (new NSDate()).ToDateTime();
+    }
+}

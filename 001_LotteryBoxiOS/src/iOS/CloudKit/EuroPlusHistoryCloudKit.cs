@@ -1,0 +1,120 @@
+using CloudKit;
+using Foundation;
+using LotteryBox.Data.Models;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using LotteryBox.Models;
+using LotteryBox.Libraries;
+using LotteryBox.iOS.Helpers;
+using LotteryBox.IContracts;
+
+namespace LotteryBox.iOS.CloudKit
+{
+    public class EuroJackpotHistoryCloudKit : CloudKitBase, IEuroJackpotHistoryCloudKit
+    {
+        const string RecordType = "EuroJackpotHistory";
+        const string Ball1 = "Ball1";
+        const string Ball2 = "Ball2";
+        const string Ball3 = "Ball3";
+        const string Ball4 = "Ball4";
+        const string Ball5 = "Ball5";
+        const string MegaBall1 = "MegaBall1";
+        const string MegaBall2 = "MegaBall2";
+        const string DrawDate = "DrawDate";
+        List<CloudKitEuroJackpotPastResult> _Data { set {; } }
+        CKQueryCursor postCursor;
+
+        public EuroJackpotHistoryCloudKit()
+        {
+        }
+
+        public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<EuroJackpotBagCompletionItem> source)
+        {
+            postCursor = null;
+            _results = null;
+            queryoperation.DesiredKeys = new string[] { Ball1, Ball2, Ball3, Ball4, Ball5, MegaBall1, MegaBall2, DrawDate
+            };
+            queryoperation.RecordFetched += (item) => OnPostFetched(item);
+            queryoperation.QueryCompletionBlock += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
+            Database.Execute(queryoperation);
+        }
+
+        void OnPostFetched(CKRecord item)
+        {
+            if (_results == null) _results = new List<CloudKitEuroJackpotPastResult>();
+            var temp = new CloudKitEuroJackpotPastResult();
+            temp.id = item.RecordID.RecordName;
+            if (item[Ball1] != null)temp.B1 = ((NSNumber)item[Ball1]).Int32Value;
+            if (item[Ball2] != null)temp.B2 = ((NSNumber)item[Ball2]).Int32Value;
+            if (item[Ball3] != null)temp.B3 = ((NSNumber)item[Ball3]).Int32Value;
+            if (item[Ball4] != null)temp.B4 = ((NSNumber)item[Ball4]).Int32Value;
+            if (item[Ball5] != null)temp.B5 = ((NSNumber)item[Ball5]).Int32Value;
+            if (item[MegaBall1] != null)temp.B6 = ((NSNumber)item[MegaBall1]).Int32Value;
+            if (item[MegaBall2] != null)temp.B7 = ((NSNumber)item[MegaBall2]).Int32Value;
+            if (item[DrawDate] != null)temp.DrawDate = DateTime.Parse(((NSDate)item[DrawDate]).ToDateTime().ToString());
+
+            _results.Add(temp);
+        }
+
+        void OnBatchCompleted(CKQueryCursor cursor, NSError operationError, NSOperationQueue operationQueue, TaskCompletionSource<EuroJackpotBagCompletionItem> source)
+        {
+            if (cursor != null)
+            {
+                var operation = new CKQueryOperation(cursor);
+                operation.RecordFetched += (item) => OnPostFetched(item);
+                operation.QueryCompletionBlock += (nextCursor, nextOperationError) => OnBatchCompleted(nextCursor, nextOperationError, operationQueue, source);
+                operationQueue.AddOperation(operation);
+                return;
+            }
+
+            source.SetResult(new EuroJackpotBagCompletionItem() { Data = _results, Error = operationError });
+        }
+
+        List<CloudKitEuroJackpotPastResult> _results;
+
+        public async Task<List<CloudKitEuroJackpotPastResult>> GetAll(DateTime? drawDate = null)
+        {
+            NSPredicate predicate = NSPredicate.FromBoolean(true);
+            if (drawDate.HasValue)
+            {
+                var gte = drawDate.Value.Date;
+                var lt = drawDate.Value.Date.AddDays(1);
+                var _gte = (NSDate)gte;
+                var _lt = (NSDate)lt;
+                predicate = NSPredicate.FromFormat(@"DrawDate >= %@ AND DrawDate < %@", _gte, _lt);
+            }
+            var query = new CKQuery(RecordType, predicate);
+            query.SortDescriptors = new NSSortDescriptor[] { new NSSortDescriptor(DrawDate, false) };
+            var queryOperation = new CKQueryOperation(query);
+            var operationQueue = new NSOperationQueue();
+            var taskCompletionSource = new TaskCompletionSource<EuroJackpotBagCompletionItem>();
+
+            ExcecuteQueryOperation(queryOperation, operationQueue, taskCompletionSource);
+
+            var completionItem = await taskCompletionSource.Task;
+            if (completionItem != null && completionItem.Error != null) return null;
+            return completionItem.Data;
+        }
+
+        public async Task<CloudKitEuroJackpotPastResult> GetById(string id)
+        {
+            var itemID = new CKRecordID(id);
+            var item = await Database.FetchRecordAsync(itemID);
+            var CurrentGameResult = new CloudKitEuroJackpotPastResult();
+            if (item != null)
+            {
+                CurrentGameResult.id = item.RecordID.RecordName;
+                if (item[Ball1] != null)CurrentGameResult.B1 = ((NSNumber)item[Ball1]).Int32Value;
+                if (item[Ball2] != null)CurrentGameResult.B2 = ((NSNumber)item[Ball2]).Int32Value;
+                if (item[Ball3] != null)CurrentGameResult.B3 = ((NSNumber)item[Ball3]).Int32Value;
+                if (item[Ball4] != null)CurrentGameResult.B4 = ((NSNumber)item[Ball4]).Int32Value;
+                if (item[Ball5] != null)CurrentGameResult.B5 = ((NSNumber)item[Ball5]).Int32Value;
+                if (item[MegaBall1] != null)CurrentGameResult.B6 = ((NSNumber)item[MegaBall1]).Int32Value;
+                if (item[MegaBall2] != null)CurrentGameResult.B7 = ((NSNumber)item[MegaBall2]).Int32Value;
+                if (item[DrawDate] != null)CurrentGameResult.DrawDate = DateTime.Parse(((NSDate)item[DrawDate]).ToDateTime().ToString());
+            }
+            return CurrentGameResult;
+        }
+    }
+}

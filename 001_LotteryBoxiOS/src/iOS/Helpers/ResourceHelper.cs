@@ -1,0 +1,7 @@
+namespace LotteryBox.iOS.Helpers{
+    public class ResourceHelper{
+        public ResourceHelper(){
+
+        }
+    }
+}

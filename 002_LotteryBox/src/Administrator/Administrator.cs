@@ -1,0 +1,13 @@
+using LotteryBox.Data;
+using LotteryBox.Data.Models;
+using LotteryBox.Managers;
+using LotteryBox.ViewModels;
+
+namespace LotteryBox.Models
+{
+    public class Administrator
+    {
+        string id;
+        public string Id { set { id = value; } }
+    }
+}

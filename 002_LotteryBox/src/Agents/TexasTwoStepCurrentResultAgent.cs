@@ -1,0 +1,67 @@
+using System;
+using System.Threading.Tasks;
+using LotteryBox.Data;
+using LotteryBox.Data.Models;
+using LotteryBox.Models;
+
+namespace LotteryBox.Agents
+{
+    public partial class TexasTwoStepCurrentResultAgent
+    {
+        public async Task<HistoryItem> GetAsync()
+        {
+            PlatformStore database = await PlatformStore.GetInstance();
+
+            CurrentResult retVal = await GetAsyncFromCloudKit(database);
+
+            if (retVal != null)
+            {
+                CurrentResult indexToBeReplaced = await database.GetAsync<CurrentResult>(0);
+
+                if (indexToBeReplaced == null)
+                {
+                    await database.InsertAsync(retVal);
+                }
+                else if (indexToBeReplaced.CloudKitRecordId != retVal.CloudKitRecordId)
+                {
+                    await database.ReplaceAsync(retVal);
+                }
+
+                return retVal.ConvertToHistoryItem();
+            }
+
+            return (await GetAsyncFromLattesDb(database))?.ConvertToHistoryItem();
+
+        }
+
+        private async Task<CurrentResult> GetAsyncFromCloudKit(PlatformStore database)
+        {
+
+            var currentGameRecord = await database.GetAsync<CloudKitGame>(Game.TexasTwoStep.ToInt());
+            if (currentGameRecord == null)
+                return null;
+
+            var batch = GetBatch(currentGameRecord);
+            if (batch == null)
+                return null;
+
+            var retVal = new CurrentResult
+            {
+                CloudKitRecordId = batch.CloudKitReference,
+                Draw = batch.DrawDate,
+                DrawnNumbers = batch.WinningNumbers,
+                GameId = Game.TexasTwoStep.ToInt(),
+                PlacePickNumbers = string.Empty,
+                PowerPlay = batch.Multiplier
+            };
+
+            return retVal;
+        }
+
+        private async Task<CurrentResult> GetAsyncFromLattesDb(PlatformStore database)
+        {
+            var retVal = await database.GetAsync<CurrentResult>(0);
+            return retVal;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Essentials;
+
+namespace LotteryBox.Agents
+{
+    public class DateAgent
+    {
+    }
+}

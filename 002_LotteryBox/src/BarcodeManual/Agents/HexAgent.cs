@@ -1,0 +1,6 @@
+namespace LotteryBox.Agents
+{
+    public class HexAgent
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using LotteryBox.Common;
+using Xamarin.Forms;
+using static LotteryBox.Models.Constant;
+using LotteryBox.Data.Enums;
+using LotteryBox.Data.Models;
+using LotteryBox.Enums;
+using LotteryBox.Models;
+
+namespace LotteryBox.Agents
+{
+    internal class PastResultAgent
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LotteryBox.Controls
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class PoolCustomViewCell : ViewCell
+    {
+        public delegate void CellTapedEvent(object source, System.EventArgs e);
+        public event CellTapedEvent CellTaped;
+        TapGestureRecognizer tapGestureRecognizer;
+
+        public PoolCustomViewCell()
+		{
+            InitializeComponent();
+
+            tapGestureRecognizer = new TapGestureRecognizer
+            {
+                NumberOfTapsRequired = 1,
+            };
+
+            tapGestureRecognizer.Tapped += TapGestureRecognizer_Tapped;
+
+            GestureRecognizers.Add(tapGestureRecognizer);
+		}
+
+        public int NumberOfTapsRequired
+        {
+            set { tapGestureRecognizer.NumberOfTapsRequired = value; }
+        }
+
+        void TapGestureRecognizer_Tapped(object sender, System.EventArgs e)
+        {
+            CellTaped?.Invoke(this, e);
+        }
+
+        public TapGestureRecognizer TapGestureRecognizer
+        {
+            get { return tapGestureRecognizer; }
+        }
+    }
+}

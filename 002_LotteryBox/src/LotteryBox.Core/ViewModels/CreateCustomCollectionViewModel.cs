@@ -1,0 +1,44 @@
+using Xamarin.Forms;
+
+using Plugin.InAppBilling;
+
+using LotteryBox.Enums;
+using LotteryBox.Helpers;
+using LotteryBox.Models;
+using LotteryBox.Data;
+using LotteryBox.Data.Enums;
+
+namespace LotteryBox.ViewModels
+{
+    public class CreateCustomCollectionViewModel : ViewModelBase
+    {
+        CustomCollectionItem _CustomCollectionItem;
+        string _StatusMessage;
+        bool _IsSuccess;
+        bool _IsAddEntryVisible;
+        int _ParentListId;
+        GameType _GameType;
+        bool _IsEditMode;
+
+        public int ParentListId { set => _ParentListId = value; }
+
+        public GameType GameType { set => _GameType = value; }
+
+        public bool IsEditMode { set => _IsEditMode = value; }
+
+        public CustomCollectionItem CustomCollectionItem { set => _CustomCollectionItem = value; }
+
+        public string StatusMessage { set => _StatusMessage = value; }
+
+        public bool IsSuccess { set => _IsSuccess = value; }
+
+        public CreateCustomCollectionViewModel(bool isEditMode, CustomCollectionItem customCollectionItem = null, GameType gameType = GameType.None)
+        {
+            _IsEditMode = isEditMode;
+            _GameType = gameType;
+
+            if (customCollectionItem != null)
+                _CustomCollectionItem = customCollectionItem;
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using LotteryBox.Data;
+using LotteryBox.Services;
+using LotteryBox.Strings;
+using LotteryBox.Utilities;
+using LotteryBox.Views;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LotteryBox
+{
+	public partial class App : Application
+	{
+		private static bool _IsFakeVersion;
+		private static PlatformStore _Database;
+
+		private static bool CanSavePushNotification
+		{
+			set
+			{
+
+			}
+		}
+
+		public App()
+		{
+			__InitComponentRuntime();
+		}
+		#region App Initial Setup
+		public static Task<PlatformStore> CreateDatabase()
+		{
+			return Task.Run(() =>
+			{
+				_Database = new PlatformStore();
+				return _Database;
+			});
+		}
+
+		protected async override void OnStart()
+		{
+			try
+			{
+				await CreateDatabase();
+
+
+				await _Database.GetInitialSetup();
+
+			}
+			catch
+			{
+
+			}
+
+		}
+
+		[System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+		private void InitializeComponent()
+		{
+
+		}
+		#endregion
+
+		private void __InitComponentRuntime()
+		{
+			this.LoadFromXaml(typeof(App));
+		}
+	}
+}

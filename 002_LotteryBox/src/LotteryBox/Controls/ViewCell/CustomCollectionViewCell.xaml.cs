@@ -1,0 +1,26 @@
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LotteryBox.Controls
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class CustomCollectionViewCell : ViewCell
+    {
+        public int NumberOfTapsRequired { set { } }
+        public delegate void CellTapedEvent(object source, EventArgs e);
+        public event CellTapedEvent CellTaped;
+
+        public CustomCollectionViewCell()
+        {
+
+            InitializeComponent();
+        }
+
+        private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        {
+        }
+
+        public TapGestureRecognizer TapGestureRecognizer { get { return tapGestureRecognizer; } }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace LotteryBox.Data.Models
+{
+    public class NotificationDTO
+    {
+        public int Id { set; get; }
+        public string ContainerName { set; get; }
+        public int ContainerType { set; get; }
+        public bool IsNotify { set; get; }
+        public int GameType { set; get; }
+        //Notification Date Interval Variables
+        public DateTime StartDate { set; get; }
+        public DateTime EndDate { set; get; }
+        public int NotificationId { set; get; }
+        public bool IsActive { set; get; }
+    }
+}

@@ -1,0 +1,41 @@
+using SQLite;
+using System;
+
+namespace LotteryBox.Data.Models
+{
+    public class NotificationHistory
+    {
+        [PrimaryKey, AutoIncrement]
+        public int Id { get; set; }
+        [NotNull]
+        public string Message { get; set; }
+        [NotNull]
+        public DateTime NotificationDate { get; set; }
+        [NotNull]
+        public string DrawDate { get; set; }
+        [NotNull]
+        public string ContainerName { get; set; }
+        [NotNull]
+        public string Ball1 { get; set; }
+        [NotNull]
+        public string Ball2 { get; set; }
+        [NotNull]
+        public string Ball3 { get; set; }
+        [NotNull]
+        public string Ball4 { get; set; }
+        [NotNull]
+        public string Ball5 { get; set; }
+        [NotNull]
+        public string Ball6 { get; set; }
+        [NotNull]
+        public string MegaBall1 { get; set; }
+        [NotNull]
+        public string MegaBall2 { get; set; }
+        [NotNull]
+        public bool IsRead { get; set; }
+        [NotNull]
+        public int GameType { get; set; }
+        public string RaceTime { get; set; }
+        public string BonusNumber { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace LotteryBox
+{
+	public class GameChecker
+	{
+	}
+}

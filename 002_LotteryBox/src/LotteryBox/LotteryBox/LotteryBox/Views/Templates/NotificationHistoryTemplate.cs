@@ -1,0 +1,23 @@
+using System;
+using LotteryBox.Controls;
+using LotteryBox.Heplers;
+using LotteryBox.Localization;
+using LotteryBox.Models;
+using LotteryBox.Views;
+using Syncfusion.ListView.XForms;
+using Xamarin.Forms;
+
+namespace LotteryBox.Templates
+{
+    public class NotificationHistoryTemplate : ViewCell
+    {
+        public NotificationHistoryTemplate()
+        {
+        }
+
+        private async void OnDeleteCommand(object sender, EventArgs e)
+        {
+           
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace LotteryBox.Controls
+{
+    public class CustomTabbedPage : Xamarin.Forms.TabbedPage
+    {
+        public CustomTabbedPage()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace LotteryBox.Controls
+{
+    public class FeedListView : ListView
+    {
+        public FeedListView()
+        {
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using FormsToolkit;
+using LotteryBox.Core;
+using LotteryBox.Enums;
+using LotteryBox.Models;
+using LotteryBox.ViewModels;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+namespace LotteryBox.Pages {
+	[XamlCompilation (XamlCompilationOptions.Compile)]
+	public partial class AddCustomCollectionPage : ContentPage
+	{
+		protected override void OnAppearing()
+		{
+			base.OnAppearing();
+
+			this.Title = "Add Custom Collection".Translate();
+
+			foreach(var item in cvCustomCollectionItem.ItemsSource)
+			{
+				(item as CustomCollectionItem).Title = (item as CustomCollectionItem).Title.Translate();
+			}
+		}
+
+		public AddCustomCollectionPage(bool isEditMode, CustomCollectionItem customCollectionItem = null)
+		{
+			InitializeComponent();
+		}
+
+		async void OnButtonClicked(object sender, EventArgs e)
+		{
+			CustomCollectionItem totalsms = (CustomCollectionItem)((ImageButton)sender).CommandParameter;
+			CombinationType combinationType = XFUtils.EnumFromString<CombinationType>(totalsms.Title.ToString());
+
+			if (combinationType != CombinationType.Manual && combinationType != CombinationType.QuickPicks)
+			{
+				combinationType = CombinationType.QuickDraw;
+			}
+
+			((ImageButton)sender).IsEnabled = false;
+			await Task.Factory.StartNew(async () => {
+				await Task.Delay(500);
+				Device.BeginInvokeOnMainThread(() => {
+					((ImageButton)sender).IsEnabled = true;
+				});
+			});
+
+			switch (combinationType)
+			{
+				case CombinationType.QuickDraw:
+					var cp = new ContentPage();
+					cp.Title = "ADD " + combinationType.ToString() + " COMBINATION";
+					cp.Content = new CustomQuickPickRangePage();
+					await Navigation.PushModalAsync(new NavigationPage(cp));
+
+					MessagingCenterService.Subscribe<CustomSelectMultiplePage>(this, "CustomPoolAdded", async (obj) => {
+						await Navigation.PopAsync();
+					});
+					break;
+				default:
+					break;
+			}
+		}
+	}
+}

@@ -1,0 +1,71 @@
+using FormsToolkit;
+using LotteryBox.Core;
+using LotteryBox.Data.Models;
+using LotteryBox.Data.Repositories;
+using LotteryBox.Enums;
+using LotteryBox.Fakes;
+using LotteryBox.Models;
+using LotteryBox.Repositories;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+namespace LotteryBox.Pages {
+	[XamlCompilation (XamlCompilationOptions.Compile)]
+	public partial class CustomGameCollectionPage : ContentPage
+	{
+		public CustomGameCollectionPage ()
+		{
+			InitializeComponent ();
+
+		}
+
+		protected override void OnAppearing()
+		{
+			base.OnAppearing();
+			AppDataRepository _appDataRepository = new AppDataRepository(App.CurrentSqliteConnection);
+		}
+
+		async void OnEditCustomCollectionItemClicked(object sender, object e)
+		{
+			CustomCollectionItem customCollectionItem = (CustomCollectionItem)((Button)sender).Parent.BindingContext;
+
+			customCollectionItem.IsBusy = true;
+
+			Purchase pageposition = new Purchase();
+			pageposition.Id = customCollectionItem.pool.PurchaseId;
+			pageposition.Date = customCollectionItem.pool.Date;
+			pageposition.Time = customCollectionItem.pool.Time;
+
+			AppDataRepository appDataRepository = new AppDataRepository(App.CurrentSqliteConnection);
+			Purchase currentGame = appDataRepository.GetCurrentGame(pageposition);
+
+			CombinationType combinationType = XFUtils.EnumFromString<CombinationType>(customCollectionItem.CombinationType.ToString());
+			IPoolItemDetail selectedPoolItemDetail = customCollectionItem.pool;
+
+			customCollectionItem.IsBusy = false;
+		}
+
+		void OnSaveSwipeInvoked(object sender, EventArgs args)
+		{
+			CustomCollectionItem totalsms = (CustomCollectionItem)((SwipeItem)sender).CommandParameter;
+
+			AppDataRepository _appDataRepository = new AppDataRepository(App.CurrentSqliteConnection);
+
+			_appDataRepository.SavePool(totalsms.pool);
+		}
+
+		void OnRefreshSwipeInvoked(object sender, EventArgs args)
+		{
+			Task.Factory.StartNew(async () => {
+				Device.BeginInvokeOnMainThread(() => {
+
+					CustomCollectionItem totalsms = (CustomCollectionItem)((SwipeItem)sender).CommandParameter;
+					AppDataRepository _appDataRepository = new AppDataRepository(App.CurrentSqliteConnection);
+
+					_appDataRepository.SavePool(totalsms.pool);
+				});
+			});
+		}
+	}
+}

@@ -1,0 +1,65 @@
+using LotteryBox.Validation;
+
+
+namespace LotteryBox.Models
+{
+    /// <summary>
+    /// CustomGameItem - used with custom game screen
+    /// </summary>
+    public class CustomGameItem : ValidatableBase
+    {
+        int _Id;
+        int _CustomGameId;
+        string _SelectedMainBallMax;
+        string _SelectedMinBallMatch;
+        string _SelectedGameType;
+        string _SelectedGameTheme;
+        bool _IsCurrentGame;
+        bool _HasMinBallMatch;
+        string _GameName;
+        string _Description;
+        string _MinBallMatch;
+        string _SelectedMegaBallMax;
+
+
+        public CustomGameItem()
+        {
+
+        }
+
+        public int Id { get => _Id; set => _Id = value; }
+        public int CustomGameId { get => _CustomGameId; set => _CustomGameId = value; }
+        public bool IsCurrentGame { get => _IsCurrentGame; set => _IsCurrentGame = value; }
+        public bool HasMinBallMatch { get => _HasMinBallMatch; set => _HasMinBallMatch = value; }
+        public string Description { get => _Description; set => _Description = value; }
+        public string MinBallMatch { get => _MinBallMatch; set => _MinBallMatch = value; }
+        public string GameName { get => _GameName; set => _GameName = value; }
+        public string SelectedGameTheme { get => _SelectedGameTheme; set => _SelectedGameTheme = value; }
+        public string SelectedGameType { get => _SelectedGameType; set => _SelectedGameType = value; }
+        public string SelectedMainBallMax { get => _SelectedMainBallMax; set => _SelectedMainBallMax = value; }
+        public string SelectedMegaBallMax { get => _SelectedMegaBallMax; set => _SelectedMegaBallMax = value; }
+        public string SelectedMinBallMatch { get => _SelectedMinBallMatch; set => _SelectedMinBallMatch = value; }
+
+        /// <summary>
+        /// Clears all fields in current screen.
+        /// </summary>
+        public void Clear()
+        {
+            Id = -1;
+            IsCurrentGame = false;
+            HasMinBallMatch = false;
+            GameName = string.Empty;
+            Description = string.Empty;
+            SelectedGameTheme = string.Empty;
+            SelectedGameType = string.Empty;
+            SelectedMainBallMax = string.Empty;
+            MinBallMatch = string.Empty;
+            SelectedMinBallMatch = string.Empty;
+            SelectedMegaBallMax = string.Empty;
+        }
+
+        public override void Validate(GameRule gameRule)
+        {
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using LotteryBox.Enums;
+using System.ComponentModel;
+using Xamarin.Forms;
+
+namespace LotteryBox.Models
+{
+    public class SettingsItem : INotifyPropertyChanged
+    {
+        private string _Name, _Subtitle;
+        private bool _IsTellAFriend;
+        private SettingsType _SettingsType;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        public virtual void OnPropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+                this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        public string Name
+        {
+            set
+            {
+                if (_Name != value)
+                    _Name = value;
+            }
+            get { return _Name; }
+        }
+
+        public string Subtitle
+        {
+            set
+            {
+                if (_Subtitle != value)
+                    _Subtitle = value;
+            }
+            get { return _Subtitle; }
+        }
+
+        public bool IsTellAFriend
+        {
+            set
+            {
+                if (_IsTellAFriend != value)
+                    _IsTellAFriend = value;
+            }
+            get { return _IsTellAFriend; }
+        }
+
+        public SettingsType SettingsType
+        {
+            set
+            {
+                if (_SettingsType != value)
+                    _SettingsType = value;
+            }
+            get { return _SettingsType; }
+        }
+
+        public Image Icon { set; get; }
+
+        public Color SymbolForeground { set; get; }
+
+        public Color TextColor { set; get; }
+
+    }
+}

@@ -1,0 +1,25 @@
+using LotteryBox.Business.Helpers;
+using LotteryBox.Enums;
+using LotteryBox.IAP.ViewModels;
+using LotteryBox.Rules;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace LotteryBox.Pages
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class ReadyToPurchasePage : ContentPage
+	{
+		public ReadyToPurchasePage(IAPProductType iAPProductType)
+		{
+			InitializeComponent();
+            btn_later.IsVisible = iAPProductType == IAPProductType.Settings;   
+		}
+
+        void OnButtonClicked(object sender, System.EventArgs e)
+        {
+            PasswordSharedViewModel.Instance.Mode = EPasswordMode.Setup;
+            DataRulesHelper.IapSuccessAccess = true;
+        }
+	}
+}

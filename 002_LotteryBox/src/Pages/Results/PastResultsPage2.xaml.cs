@@ -1,0 +1,35 @@
+using System.Threading.Tasks;
+using LotteryBox.CustomControl;
+using LotteryBox.Pages.Tickets.Check;
+using LotteryBox.Translations;
+using LotteryBox.ViewModels;
+using Xamarin.Forms;
+using LotteryBox.Models;
+
+namespace LotteryBox.Pages.Results
+{
+    public partial class PastResultsPage2 : ContentPage
+    {
+        public PastResultsPage2()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            var vm = new PastResultsViewModel()
+            {
+                CanLoadExtra = true
+            };
+            BindingContext = vm;
+        }
+
+        public void DispatchThisToCheckNumbersView(HistoryItem item)
+        {
+            var myView = new TabbedNumberPopup(item);
+            Navigation.PushModalAsync(myView).ConfigureAwait(false);
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using Xamarin.Forms;
+using LotteryBox.Data.Enums;
+using LotteryBox.Models;
+using LotteryBox.Pages.Tickets;
+using System.Threading.Tasks;
+using LotteryBox.Services;
+using LotteryBox.Translations;
+using LotteryBox.ViewModels;
+using LotteryBox.Data.Models;
+using LotteryBox.Enums;
+using LotteryBox.IContracts;
+using LotteryBox.Views;
+
+namespace LotteryBox.Pages
+{
+    public partial class ShareGameResultsPage : ContentPage
+    {
+        string _gameName = string.Empty;
+        GameType _gameType = GameType.LottoOrLotti;
+        IVisualForm shareBox = null;
+        IVisualForm shareNumbers = null;
+        public ShareGameResultsPage(GameType gameType, string gameName = null)
+        {
+            InitializeComponent();
+            if (gameName != null)
+                _gameName = gameName;
+            _gameType = gameType;
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            this.SetAppTheme(AppThemeHelper.CurrentTheme);
+
+            if (GameInfo == null)
+                GameInfo = new GameInfo();
+            var gameInfo = GameInfo;
+            if (_gameName == string.Empty)
+                _gameName = gameInfo.GameName;
+
+            ShareGameResultsList.GameName = _gameName;
+
+            if (shareBox == null && shareNumbers == null)
+            {
+                shareNumbers = TextGrid;
+                shareBox = !App.CurrentMode.IsL ? BoxView : (IVisualForm)TextGrid;
+                ToggleButton.IsVisible = !App.CurrentMode.IsL;
+
+                Task.Run(ShareGameResultsList.FilterSortGroupRefresh);
+            }
+        }
+    }
+}

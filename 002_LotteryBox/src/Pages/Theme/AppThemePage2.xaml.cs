@@ -1,0 +1,39 @@
+using LotteryBox.Pages.Index;
+using LotteryBox.ViewModels;
+using Xamarin.Forms;
+using static LotteryBox.ViewModels.ThemeViewModel;
+using LotteryBox.Pages.Results;
+using LotteryBox.Translations;
+using LotteryBox.Data.Enums;
+using LotteryBox.Configurations;
+
+namespace LotteryBox.Pages
+{
+    public partial class AppThemePage2 : ContentPage
+    {
+        public AppThemePage2()
+        {
+            InitializeComponent();
+
+            Vetlist.ItemTapped += Vetlist_ItemTapped;
+            Btn1.Clicked += Button_Clicked;
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            BindingContext = new ThemeViewModel();
+        }
+
+        private void Vetlist_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+        }
+
+        private void Button_Clicked(object sender, System.EventArgs e)
+        {
+        }
+    }
+
+
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace LotteryBox.Controls
+{
+    public class CategoryCell : ViewCell
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using LotteryBox.Data.Models;
+using LotteryBox.Managers;
+using LotteryBox.Models;
+using LotteryBox.Resources;
+using Xamarin.Forms;
+
+namespace LotteryBox.Providers
+{
+	public class FeatureProvider
+	{
+		public FeatureProvider()
+		{
+		}
+	}
+}

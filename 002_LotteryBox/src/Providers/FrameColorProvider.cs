@@ -1,0 +1,15 @@
+using LotteryBox.Controls;
+using LotteryBox.Managers;
+using LotteryBox.Models;
+using LotteryBox.ViewModels;
+using Xamarin.Forms;
+
+namespace LotteryBox.Providers
+{
+    public class FrameColorProvider
+    {
+        public FrameColorProvider()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using LotteryBox.Managers;
+using LotteryBox.Models;
+using Xamarin.Forms;
+
+namespace LotteryBox.Providers
+{
+    public class GameNameProvider
+    {
+        public GameNameProvider()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LotteryBox.Providers
+{
+    public class HorseNameProvider
+    {
+        public HorseNameProvider()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using LotteryBox.Managers;
+using LotteryBox.Models;
+
+namespace LotteryBox.Providers
+{
+    public class IncrementProvider
+    {
+        public IncrementProvider()
+        {
+        }
+    }
+}

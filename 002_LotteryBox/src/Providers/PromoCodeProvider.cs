@@ -1,0 +1,11 @@
+using LotteryBox.Managers;
+
+namespace LotteryBox.Providers
+{
+    public class PromoCodeProvider
+    {
+        public PromoCodeProvider()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using LotteryBox.Data.Models;
+using LotteryBox.IContracts;
+
+namespace LotteryBox.Providers
+{
+    public class TemplateProvider
+    {
+        public TemplateProvider()
+        {
+        }
+    }
+}

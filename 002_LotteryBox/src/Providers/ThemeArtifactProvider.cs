@@ -1,0 +1,12 @@
+using Xamanimation;
+using Xamarin.Forms;
+
+namespace LotteryBox.Providers
+{
+    public class ThemeArtifactProvider
+    {
+        public ThemeArtifactProvider()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace LotteryBox.Services
+{
+    // LotteryBox.Services.CloudKitCADailyDerbyService
+    using LotteryBox.Data.Models;
+    
+    public class CloudKitCADailyDerbyService
+    {
+        public CloudKitCADailyDerbyService()
+        {
+        }
+    }
+}

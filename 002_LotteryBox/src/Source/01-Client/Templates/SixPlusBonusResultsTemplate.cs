@@ -1,0 +1,15 @@
+namespace LotteryBox.Templates
+{
+    // Xamarin.Forms.ViewCell
+    // LotteryBox.Templates.SixPlusBonusResultsTemplate
+    using FormsToolkit;
+    using LotteryBox.Data.Models;
+    using Xamarin.Forms;
+    
+    public class SixPlusBonusResultsTemplate : ViewCell
+    {
+        public SixPlusBonusResultsTemplate()
+        {
+        }
+    }
+}

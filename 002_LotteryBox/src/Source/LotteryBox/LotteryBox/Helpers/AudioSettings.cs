@@ -1,0 +1,17 @@
+namespace LotteryBox.Helpers
+{
+    public class AudioSettings
+    {
+        private float _BagCompletionVolume;
+        private float _SaveItemVolume;
+        private float _EnqueueVolume;
+        private float _BallSelectrVolume;
+        private bool _CanRunBagCompletionSoundEffect, _CanRunSaveItemSoundEffect ;
+        public float BagCompletionVolume { set { _BagCompletionVolume = value; } }
+        public float SaveItemVolume { set { _SaveItemVolume = value; } }
+        public float EnqueueVolume { set { _EnqueueVolume = value; } }
+        public float BallSelectrVolume { set { _BallSelectrVolume = value; } }
+        public bool CanRunBagCompletionSoundEffect { set { _CanRunBagCompletionSoundEffect = value; } }
+        public bool CanRunSaveItemSoundEffect { set { _CanRunSaveItemSoundEffect = value; } }
+    }
+}

@@ -1,0 +1,9 @@
+namespace LotteryBox.Helpers
+{
+    public class DateUtility
+    {
+        public DateUtility()
+        {
+        }
+    }
+}

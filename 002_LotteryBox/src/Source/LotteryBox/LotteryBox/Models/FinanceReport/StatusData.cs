@@ -1,0 +1,11 @@
+using System.Collections.ObjectModel;
+
+namespace LotteryBox.Models.FinanceReport
+{
+    public class StatusData: ObservableCollection<SpendingStatus>
+    {
+        public StatusData() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
+namespace LotteryBox.Models
+{
+    public class WinningLineItem : INotifyPropertyChanged
+    {
+        private string _BallNumber;
+        private string _BallColor;
+        private bool _CanSaveTicket;
+        protected virtual void OnPropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        public bool CanSaveTicket { set; get; }
+        public int Id { set; get; }
+        public WinningLineItem() =>LineItem= new ObservableCollection<WinningItem>();
+        public ObservableCollection<WinningItem> LineItem {private set; get; }
+
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace LotteryBox.Templates
+{
+    public class CheckNumbersItemTemplate : ViewCell
+    {
+        public CheckNumbersItemTemplate()
+        {
+        }
+    }
+}

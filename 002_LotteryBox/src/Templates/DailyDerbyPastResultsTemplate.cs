@@ -1,0 +1,20 @@
+using System;
+using LotteryBox.Services;
+using LotteryBox.ViewModels;
+using Syncfusion.SfChart.XForms;
+
+using Xamarin.Forms;
+
+namespace LotteryBox.Templates
+{
+    public class DailyDerbyPastResultsTemplate : ViewCell
+    {
+        public DailyDerbyPastResultsTemplate()
+        {
+        }
+
+        void Delete_Clicked(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace LotteryBox.Templates
+{
+    // Xamarin.Forms.ViewCell
+    // LotteryBox.Templates.PrimaryGameTemplate
+    using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
+    
+    [XamlFilePath("Templates\\Primary Game\\PrimaryGameTemplate.xaml")]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PrimaryGameTemplate : ViewCell
+    {
+        public PrimaryGameTemplate()
+        {
+        }
+    }
+}

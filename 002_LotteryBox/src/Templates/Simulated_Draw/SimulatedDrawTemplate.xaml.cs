@@ -1,0 +1,16 @@
+namespace LotteryBox.Templates
+{
+    // Xamarin.Forms.ViewCell
+    // LotteryBox.Templates.SimulatedDrawTemplate
+    using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
+    
+    [XamlFilePath("Templates\\Simulated Draw\\SimulatedDrawTemplate.xaml")]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SimulatedDrawTemplate : ViewCell
+    {
+        public SimulatedDrawTemplate()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace LotteryBox.Tools
+{
+    public class ItemFinder
+    {
+    }
+}

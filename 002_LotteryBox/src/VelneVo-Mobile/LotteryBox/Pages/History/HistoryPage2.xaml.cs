@@ -1,0 +1,146 @@
+using LotteryBox.Database;
+using LotteryBox.Helpers;
+using LotteryBox.Models;
+using LotteryBox.ViewModels;
+using System;
+using System.Threading.Tasks;
+using Syncfusion.SfChart.XForms;
+using Xamarin.Forms;
+using System.Collections.ObjectModel;
+using Distribution;
+
+namespace LotteryBox.Pages.History
+{
+    public partial class HistoryPage2 : ContentPage
+    {
+        App app;
+        PoolHistoryDatabase poolHistoryDb;
+
+        OverviewPageVM viewModel2;
+
+        ObservableCollection<BarModel> barSource;
+
+        double heightOfChart = 80;
+
+        public HistoryPage2()
+        {
+            InitializeComponent();
+
+            app = (App)App.Current;
+            poolHistoryDb = PoolHistoryDatabase.Instance;
+            viewModel2 = new OverviewPageVM(poolHistoryDb);
+
+            barSource = new ObservableCollection<BarModel>();
+
+            nativeListView.SelectionMode = ListViewSelectionMode.Single;
+
+            chartBall.ItemsSource = barSource;
+            chartStar.ItemsSource = barSource;
+            boonus.ItemsSource = barSource;
+            this.BindingContext = this;
+        }
+
+        protected async override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            await ListHistory();
+
+            this.nativeListView.SelectionMode = ListViewSelectionMode.Single;
+        }
+
+
+        async Task ListHistory()
+        {
+            try
+            {
+                viewModel2.HistoryCollection.Clear();
+
+                foreach (var coll in await poolHistoryDb.GetPoolHistory())
+                {
+                    viewModel2.HistoryCollection.Add(coll);
+
+                    // Get any error.
+                    await ErrorHandling.ProcessResponce(coll.idPoolHistory);
+                }
+
+                
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("ERROR", "Failed to display History of the pool", "OK");
+            }
+        }
+
+        void nativeListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            if(e != null)
+            {
+                if (e.SelectedItem != null)
+                {
+                    var item = (IPoolHistory)e.SelectedItem;
+                    var votes = item.Add(ref heightOfChart);
+
+                    SpinnnerUpdate.IsRunning = true;
+                    SpinnnerUpdate.IsVisible = true;
+
+                    chartBall.IsVisible = false;
+                    chartBall.IsVisible = false;
+                    pullTVAmount.IsVisible = false;
+                    drawInfo.IsVisible = false;
+                    poolCollType.IsVisible = true;
+                    poolCollType.IsVisible = true;
+                    clubPercentageItem.IsVisible = true;
+                    chartStar.IsVisible = false;
+
+                    participationPercentageLabel.Text = votes.participationPercentageAmount;
+                    votes.BuildVoteChart(ref votesChart, ref barSource, viewModel2);
+
+                    drawSuccessPercentageLabel.Text =
+                        $"{360 - (item.PercentageLeftover())} / 360 (draws completed, {item.PercentageLeftover()} left)";
+                }
+            }
+        }
+
+        #region Edit or delete
+        private async void EditDrawButton_Invoked(object sender, EventArgs e)
+        {
+            try
+            {
+                var item = (MenuItem)sender;
+                var indexOfItem = viewModel2.HistoryCollection.IndexOf((IPoolHistory)item.Parameter);
+
+                if (await DisplayAlert("EDIT", $"Do you want to edit {viewModel2.HistoryCollection[indexOfItem].PoolHistoryName}", "Yes", "No"))
+                {
+                    await Navigation.PushModalAsync(new NavigationPage(new EditHistoryPoolPage((IPoolHistory)item.Parameter)));
+                }
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("FAILED", "Something went wrong", "OK");
+            }
+        }
+
+        private async void DeleteDrawButton_Invoked(object sender, EventArgs e)
+        {
+            try
+            {
+                var item = (MenuItem)sender;
+                var indexOfItem = viewModel2.HistoryCollection.IndexOf((IPoolHistory)item.Parameter);
+
+
+                if (await DisplayAlert("DELETE", $"Do you want to delete {viewModel2.HistoryCollection[indexOfItem].PoolHistoryName}", "Yes", "No"))
+                {
+                    viewModel2.HistoryCollection.RemoveAt(indexOfItem);
+                    await poolHistoryDb.DeletePoolHistoryItemAsync(((IPoolHistory)item.Parameter).idPoolHistory);
+                    await DisplayAlert("DELETED", "Pool History has been deleted.", "OK");
+                }
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("FAILED", "Failed to delete pool history", "OK");
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,26 @@
+using LotteryBox.Database;
+using LotteryBox.Models;
+using Xamarin.Forms;
+using Xamarin.Essentials;
+using LotteryBox.Helpers;
+
+namespace LotteryBox.Pages.Members
+{
+    public partial class EmailMembersPage : ContentPage
+    {
+        string recipents;
+        MemberDatabase memberDb;
+
+        public EmailMembersPage()
+        {
+            InitializeComponent();
+
+            poolPickerView.ItemsSource = PoolDatabase.Instance.Pools;
+
+            memberDb = MemberDatabase.Instance;
+            recipents = SettingsHelper.MemberIdValues;
+
+            this.BindingContext = this;
+        }
+    }
+}
