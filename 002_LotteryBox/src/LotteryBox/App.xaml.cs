@@ -1,8 +1,4 @@
 using LotteryBox.Data;
-using LotteryBox.Services;
-using LotteryBox.Strings;
-using LotteryBox.Utilities;
-using LotteryBox.Views;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
@@ -27,6 +23,7 @@ namespace LotteryBox
 		public App()
 		{
 			__InitComponentRuntime();
+			MainPage = new Controls.CustomTabbedPage();
 		}
 		#region App Initial Setup
 		public static Task<PlatformStore> CreateDatabase()

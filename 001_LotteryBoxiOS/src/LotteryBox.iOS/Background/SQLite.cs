@@ -7,5 +7,6 @@ namespace LotteryBox.iOS
 {
     public class SQLite_iOS : ISQLite
     {
+        public string GetDatabasePath() => System.IO.Path.Combine(Xamarin.Essentials.FileSystem.AppDataDirectory, "LotteryBox.db3");
     }
 }

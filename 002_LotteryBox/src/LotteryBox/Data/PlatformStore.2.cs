@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 
-using FormsToolkit;
 using LotteryBox.Data.Models;
 
 namespace LotteryBox.Data
@@ -47,7 +46,7 @@ namespace LotteryBox.Data
             var id = await GetIdAsync<AppTheme>("Theme", selected.Name);
 
             // Update the current preference to alter, and the availability of the pref
-            result = await UpdatePreferenceAsync((int)previous.PreferenceType, id, isActive: false);
+            result = await UpdatePreferenceAsync((int)previous.PreferenceType, previous.PreferenceValue, isActive: false);
 
             // Create new preference for the new theme
             result = await AddPreferenceAsync(selected.IsExclusive ? AppPreferenceType.ExclusiveTheme : AppPreferenceType.SubscriptionTheme, id, true);

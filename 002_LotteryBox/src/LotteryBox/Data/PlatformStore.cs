@@ -1,7 +1,5 @@
-using FormsToolkit;
 using SQLite;
 using LotteryBox.Data.Models;
-using LotteryBox.Data.Enums;
 using Xamarin.Forms;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +19,7 @@ namespace LotteryBox.Data
                 return
                     await
                         storeManager.GetConnection().Table<ExclusiveFeature>().FirstOrDefaultAsync(
-                            exclusiveFeature => exclusiveFeature.Key == key);
+                            exclusiveFeature => exclusiveFeature.FeatureKey == key);
             }
             catch
             {
@@ -111,7 +109,7 @@ namespace LotteryBox.Data
         {
             try
             {
-                return await storeManager.GetConnection().Table<Purchase>().Where(a => a.Name == gameName).FirstOrDefaultAsync();
+                return await storeManager.GetConnection().Table<Purchase>().Where(a => a.GameName == gameName).FirstOrDefaultAsync();
             }
             catch(Exception ex)
             {
@@ -140,7 +138,7 @@ namespace LotteryBox.Data
         {
             try
             {
-                return await storeManager.GetConnection().Table<CloudKitLuckyForLifePastResult>().OrderByDescending(a => a.Date).ToListAsync();
+                return await storeManager.GetConnection().Table<CloudKitLuckyForLifePastResult>().OrderByDescending(a => a.DrawDate).ToListAsync();
             }
             catch (Exception ex)
             {
@@ -151,7 +149,7 @@ namespace LotteryBox.Data
         {
             try
             {
-                return await storeManager.GetConnection().Table<CloudKitMegaMillionsPastResult>().OrderByDescending(a => a.Date).ToListAsync();
+                return await storeManager.GetConnection().Table<CloudKitMegaMillionsPastResult>().OrderByDescending(a => a.DrawDate).ToListAsync();
             }
             catch (Exception ex)
             {
@@ -175,7 +173,7 @@ namespace LotteryBox.Data
         {
             try
             {
-                return await storeManager.GetConnection().Table<CloudKitMissouriShowMeCashPastResult>().OrderByDescending(a => a.Date).ToListAsync();
+                return await storeManager.GetConnection().Table<CloudKitMissouriShowMeCashPastResult>().OrderByDescending(a => a.DrawDate).ToListAsync();
             }
             catch (Exception ex)
             {
@@ -187,7 +185,7 @@ namespace LotteryBox.Data
         {
             try
             {
-                return await storeManager.GetConnection().Table<CloudKitMissourriLottoPastResult>().OrderByDescending(a => a.Date).ToListAsync();
+                return await storeManager.GetConnection().Table<CloudKitMissourriLottoPastResult>().OrderByDescending(a => a.DrawDate).ToListAsync();
             }
             catch (Exception ex)
             {
@@ -199,7 +197,7 @@ namespace LotteryBox.Data
         {
             try
             {
-                return await storeManager.GetConnection().Table<CloudKitNewYorkLottoPastResult>().OrderByDescending(a => a.Date).ToListAsync();
+                return await storeManager.GetConnection().Table<CloudKitNewYorkLottoPastResult>().OrderByDescending(a => a.DrawDate).ToListAsync();
             }
             catch (Exception ex)
             {
@@ -211,7 +209,7 @@ namespace LotteryBox.Data
         {
             try
             {
-                return await storeManager.GetConnection().Table<CloudKitNorthCarolinaCash5PastResult>().OrderByDescending(a => a.Date).ToListAsync();
+                return await storeManager.GetConnection().Table<CloudKitNorthCarolinaCash5PastResult>().OrderByDescending(a => a.DrawDate).ToListAsync();
             }
             catch (Exception ex)
             {
@@ -225,7 +223,7 @@ namespace LotteryBox.Data
         {
             try
             {
-                return await storeManager.GetConnection().Table<Notification>().Where(a => a.Name == name).FirstOrDefaultAsync();
+                return await storeManager.GetConnection().Table<Notification>().Where(a => a.ContainerName == name).FirstOrDefaultAsync();
             }
             catch (Exception ex)
             {
@@ -262,7 +260,7 @@ namespace LotteryBox.Data
                     containerType.ToString();
             try
             {
-                return await storeManager.GetConnection().Table<Notification>().Where(a => a.Name == name).FirstOrDefaultAsync();
+                return await storeManager.GetConnection().Table<Notification>().Where(a => a.ContainerName == name).FirstOrDefaultAsync();
             }
             catch (Exception ex)
             {

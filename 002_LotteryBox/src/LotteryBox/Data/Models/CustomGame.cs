@@ -126,6 +126,21 @@ namespace LotteryBox.Data.Models
         ///</summary>
         public string DefaultCustomRange { set; get; }
         public int MinBallMatch { set; get; } = -1;
+        public int Number1 { set; get; }
+        public int Number2 { set; get; }
+        public int Number3 { set; get; }
+        public int Number4 { set; get; }
+        public int Number5 { set; get; }
+        public int Number6 { set; get; }
+        public decimal TicketPrice { set; get; }
+        public int Max2 { set; get; }
+        public int Max3 { set; get; }
+        public int Max4 { set; get; }
+        public int Max5 { set; get; }
+        public int Max6 { set; get; }
+        public int Max7 { set; get; }
+        public int CombinationType { set; get; }
+        public bool IsTimed { set; get; }
     }
 
     public class CustomGameDTO
@@ -139,5 +154,22 @@ namespace LotteryBox.Data.Models
         public string Background { set; get; }
         public int CustomGameId { set; get; }
         public bool HasMinBallMatch { set; get; }
+        public int Number1 { set; get; }
+        public int Number2 { set; get; }
+        public int Number3 { set; get; }
+        public int Number4 { set; get; }
+        public int Number5 { set; get; }
+        public int Number6 { set; get; }
+        public decimal TicketPrice { set; get; }
+        public int Max2 { set; get; }
+        public int Max3 { set; get; }
+        public int Max4 { set; get; }
+        public int Max5 { set; get; }
+        public int Max6 { set; get; }
+        public int Max7 { set; get; }
+        public int CombinationType { set; get; }
+        public bool IsTimed { set; get; }
+        public bool HasBonusBall { set; get; }
+        public string ThemeName { set; get; }
     }
 }

@@ -2,7 +2,6 @@ namespace LotteryBox.Data.Models
 {
     using System;
     using SQLite;
-    using LotteryBox.Common;
     using static LotteryBox.Helpers.ConstantsHelper;
 
     public class CustomRange

@@ -19,5 +19,6 @@ namespace LotteryBox.Data.Models
         public DateTime CreatedDate { set; get; }
         [NotNull]
         public decimal Amount { set; get; }
+        public int Year { set; get; }
     }
 }

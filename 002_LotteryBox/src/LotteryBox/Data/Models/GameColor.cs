@@ -1,7 +1,6 @@
 namespace LotteryBox.Data.Models
 {
     using SQLite;
-    using LotteryBox.Common;
     using static LotteryBox.Helpers.ConstantsHelper;
 
     public class GameColor

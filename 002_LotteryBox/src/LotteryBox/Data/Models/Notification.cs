@@ -1,3 +1,4 @@
+using System;
 using SQLite;
 
 namespace LotteryBox.Data.Models
@@ -14,5 +15,14 @@ namespace LotteryBox.Data.Models
         public bool IsNotify { get; set; }
         [NotNull]
         public int GameType { get; set; }
+        public DateTime StartDate { get; set; }
+        public int RepeatInterval { get; set; }
+        public int RepeatType { get; set; }
+        public int StartHour { get; set; }
+        public int StartMinute { get; set; }
+        public int EndHour { get; set; }
+        public int EndMinute { get; set; }
+        public int RemindBeforeSeconds { get; set; }
+        public int RepetitionNumber { get; set; }
     }
 }

@@ -14,5 +14,8 @@ namespace LotteryBox.Data.Models
         public DateTime EndDate { set; get; }
         public int NotificationId { set; get; }
         public bool IsActive { set; get; }
+        public DateTime AvailableDate { set; get; }
+        public int RemindBeforeSeconds { set; get; }
+        public int RepetitionNumber { set; get; }
     }
 }

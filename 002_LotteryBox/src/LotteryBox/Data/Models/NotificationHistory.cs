@@ -37,5 +37,6 @@ namespace LotteryBox.Data.Models
         public int GameType { get; set; }
         public string RaceTime { get; set; }
         public string BonusNumber { get; set; }
+        public int NotificationId { get; set; }
     }
 }

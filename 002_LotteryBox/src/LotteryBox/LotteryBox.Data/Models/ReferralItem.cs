@@ -10,6 +10,7 @@ namespace LotteryBox.Data.Models
         public bool CanDeleteReferrer { get; set; }
         public bool CanDeleteReferred { get; set; }
         public int CloudKitModificationType { get; set; }
+        public bool IsBusy { get; set; }
         public ReferralItem() { }
 
         public int AmountEarned

@@ -8,14 +8,13 @@ using System.Xml.Serialization;
 using LotteryBox.Data.Models;
 using LotteryBox.Models;
 using SQLite;
-using LotteryBox.Services;
 
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
 
 namespace LotteryBox.Data
 {
-    public class PlatformStore
+    public partial class PlatformStore
     {
         //******************************************************************
         // Messages
@@ -55,12 +54,12 @@ namespace LotteryBox.Data
 
             foreach (CustomGame customGame in customGames)
             {
-                Purchase purchase = purchases.Where(p => p.GameName == customGame.Name).FirstOrDefault();
+                Purchase purchase = purchases.Where(p => p.GameName == customGame.GameName).FirstOrDefault();
                 string themeName = (purchase == null) ? "light" : purchase.ThemeName;
 
                 customGameDTOs.Add(new CustomGameDTO()
                 {
-                    GameName = customGame.Name,
+                    GameName = customGame.GameName,
                     Number1 = customGame.Number1,
                     Number2 = customGame.Number2,
                     Number3 = customGame.Number3,
@@ -131,14 +130,8 @@ namespace LotteryBox.Data
 
                 customCollectionInfo.Add(new CustomCollectionInfo()
                 {
-                    Id = collection.Id,
-                    Name = collection.Name,
-                    Numbers = numbers.ToArray(),
-                    Gematria = collection.Gematria,
-                    Numerology = collection.Numerology,
-                    Root = collection.Root,
-                    Calculation = collection.Calculation,
-                    Soul = collection.Soul
+                    CustomCollection = collection,
+                    Numbers = numbers,
                 });
             }
 

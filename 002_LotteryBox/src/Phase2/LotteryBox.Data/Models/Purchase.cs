@@ -1,3 +1,4 @@
+using System;
 using SQLite;
 
 namespace LotteryBox.Data.Models
@@ -31,6 +32,8 @@ namespace LotteryBox.Data.Models
         [NotNull]
         public bool IsActive { get; set; }
         public int CustomGameType { get; set; }
+        public string ThemeName { get; set; }
+        public DateTime DrawingDateTime { get; set; }
 
     }
 

@@ -1,6 +1,4 @@
-using LotteryBox.Data.Enums;
 using LotteryBox.Data.Models;
-using LotteryBox.Extensions;
 using LotteryBox.Models;
 using SQLite;
 using Xamarin.Forms;
@@ -13,6 +11,8 @@ namespace LotteryBox.Data
 
 	     public PlatformStore()
 		   {
+			   database = new SQLiteAsyncConnection(DependencyService.Get<ISQLite>().GetDatabasePath());
+			   storeManager = new StoreManager(database);
 			 }
 	 }
 }

@@ -1,0 +1,8 @@
+namespace LotteryBox.Data.Models
+{
+    public enum AppPreferenceType
+    {
+        ExclusiveTheme,
+        SubscriptionTheme
+    }
+}

@@ -1,0 +1,6 @@
+namespace LotteryBox.Helpers
+{
+    public static class ConstantsHelper
+    {
+    }
+}

@@ -1,0 +1,167 @@
+// Stand-in for Xamarin.Forms: the element tree (parents, children, names) and the base of every visual.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Xamarin.Forms
+{
+    public abstract class Element : BindableObject
+    {
+        Element parent;
+        internal Dictionary<string, object> NameScope;
+
+        public string StyleId { get; set; }
+        public string ClassId { get; set; }
+        public string AutomationId { get; set; }
+        public Guid Id { get; } = Guid.NewGuid();
+
+        public Element Parent
+        {
+            get => parent;
+            set
+            {
+                if (parent == value) return;
+                parent = value;
+                if (parent != null && !ContextSetExplicitly) SetInheritedContext(parent.BindingContext);
+                OnParentSet();
+                OnPropertyChanged(nameof(Parent));
+            }
+        }
+
+        protected virtual void OnParentSet() { }
+
+        /// <summary>The elements below this one: content, children, toolbar items, pages.</summary>
+        public virtual IEnumerable<Element> LogicalChildren => Enumerable.Empty<Element>();
+
+        internal override IEnumerable<BindableObject> InheritingChildren() => LogicalChildren;
+
+        public T FindByName<T>(string name) => (T)FindByName(name);
+
+        public object FindByName(string name)
+        {
+            for (Element e = this; e != null; e = e.Parent)
+                if (e.NameScope != null && e.NameScope.TryGetValue(name, out var found)) return found;
+            return null;
+        }
+
+        internal void Adopt(Element child) { if (child != null) child.Parent = this; }
+    }
+
+    /// <summary>A list of children that sets each child's parent.</summary>
+    public class ElementCollection<T> : ObservableCollection<T> where T : Element
+    {
+        readonly Element owner;
+        public ElementCollection(Element owner) { this.owner = owner; }
+        protected override void InsertItem(int index, T item) { base.InsertItem(index, item); owner.Adopt(item); }
+        protected override void SetItem(int index, T item) { base.SetItem(index, item); owner.Adopt(item); }
+    }
+
+    public class VisualElement : Element
+    {
+        public static readonly BindableProperty IsVisibleProperty = BindableProperty.Create(nameof(IsVisible), typeof(bool), typeof(VisualElement), true);
+        public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create(nameof(IsEnabled), typeof(bool), typeof(VisualElement), true);
+        public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(Color), typeof(VisualElement), Color.Default);
+        public static readonly BindableProperty OpacityProperty = BindableProperty.Create(nameof(Opacity), typeof(double), typeof(VisualElement), 1.0);
+        public static readonly BindableProperty HeightRequestProperty = BindableProperty.Create(nameof(HeightRequest), typeof(double), typeof(VisualElement), -1.0);
+        public static readonly BindableProperty WidthRequestProperty = BindableProperty.Create(nameof(WidthRequest), typeof(double), typeof(VisualElement), -1.0);
+
+        public bool IsVisible { get => (bool)GetValue(IsVisibleProperty); set => SetValue(IsVisibleProperty, value); }
+        public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
+        public Color BackgroundColor { get => (Color)GetValue(BackgroundColorProperty); set => SetValue(BackgroundColorProperty, value); }
+        public double Opacity { get => (double)GetValue(OpacityProperty); set => SetValue(OpacityProperty, value); }
+        public double HeightRequest { get => (double)GetValue(HeightRequestProperty); set => SetValue(HeightRequestProperty, value); }
+        public double WidthRequest { get => (double)GetValue(WidthRequestProperty); set => SetValue(WidthRequestProperty, value); }
+        public ResourceDictionary Resources { get; set; } = new ResourceDictionary();
+        public double Width => WidthRequest;
+        public double Height => HeightRequest;
+        public bool IsFocused { get; private set; }
+
+        public event EventHandler<FocusEventArgs> Focused;
+        public event EventHandler<FocusEventArgs> Unfocused;
+
+        public bool Focus() { IsFocused = true; Focused?.Invoke(this, new FocusEventArgs(this, true)); return true; }
+        public void Unfocus() { IsFocused = false; Unfocused?.Invoke(this, new FocusEventArgs(this, false)); }
+    }
+
+    public class FocusEventArgs : EventArgs
+    {
+        public FocusEventArgs(VisualElement visualElement, bool isFocused) { VisualElement = visualElement; IsFocused = isFocused; }
+        public VisualElement VisualElement { get; }
+        public bool IsFocused { get; }
+    }
+
+    public class View : VisualElement
+    {
+        public IList<IGestureRecognizer> GestureRecognizers { get; } = new ObservableCollection<IGestureRecognizer>();
+        public LayoutOptions HorizontalOptions { get; set; }
+        public LayoutOptions VerticalOptions { get; set; }
+        public Thickness Margin { get; set; }
+    }
+
+    public interface IGestureRecognizer { }
+
+    public class TapGestureRecognizer : Element, IGestureRecognizer
+    {
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(System.Windows.Input.ICommand), typeof(TapGestureRecognizer));
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(TapGestureRecognizer));
+        public System.Windows.Input.ICommand Command { get => (System.Windows.Input.ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
+        public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
+        public int NumberOfTapsRequired { get; set; } = 1;
+        public event EventHandler Tapped;
+
+        internal void SendTapped(View sender)
+        {
+            Tapped?.Invoke(sender, new TappedEventArgs(CommandParameter));
+            if (Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
+        }
+    }
+
+    public class TappedEventArgs : EventArgs
+    {
+        public TappedEventArgs(object parameter) { Parameter = parameter; }
+        public object Parameter { get; }
+    }
+
+    public struct LayoutOptions
+    {
+        public LayoutAlignment Alignment { get; set; }
+        public bool Expands { get; set; }
+        public LayoutOptions(LayoutAlignment alignment, bool expands) { Alignment = alignment; Expands = expands; }
+        public static readonly LayoutOptions Start = new LayoutOptions(LayoutAlignment.Start, false);
+        public static readonly LayoutOptions Center = new LayoutOptions(LayoutAlignment.Center, false);
+        public static readonly LayoutOptions End = new LayoutOptions(LayoutAlignment.End, false);
+        public static readonly LayoutOptions Fill = new LayoutOptions(LayoutAlignment.Fill, false);
+        public static readonly LayoutOptions StartAndExpand = new LayoutOptions(LayoutAlignment.Start, true);
+        public static readonly LayoutOptions CenterAndExpand = new LayoutOptions(LayoutAlignment.Center, true);
+        public static readonly LayoutOptions EndAndExpand = new LayoutOptions(LayoutAlignment.End, true);
+        public static readonly LayoutOptions FillAndExpand = new LayoutOptions(LayoutAlignment.Fill, true);
+    }
+
+    public enum LayoutAlignment { Start, Center, End, Fill }
+
+    public struct Thickness
+    {
+        public double Left, Top, Right, Bottom;
+        public Thickness(double uniform) : this(uniform, uniform, uniform, uniform) { }
+        public Thickness(double horizontal, double vertical) : this(horizontal, vertical, horizontal, vertical) { }
+        public Thickness(double left, double top, double right, double bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
+        public static implicit operator Thickness(double uniform) => new Thickness(uniform);
+    }
+
+    public static class ViewExtensions
+    {
+        public static Task<bool> FadeTo(this VisualElement view, double opacity, uint length = 250, Easing easing = null) { view.Opacity = opacity; return Task.FromResult(true); }
+        public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250, Easing easing = null) => Task.FromResult(true);
+        public static Task<bool> TranslateTo(this VisualElement view, double x, double y, uint length = 250, Easing easing = null) => Task.FromResult(true);
+        public static Task<bool> RotateTo(this VisualElement view, double rotation, uint length = 250, Easing easing = null) => Task.FromResult(true);
+    }
+
+    public class Easing
+    {
+        public static readonly Easing Linear = new Easing(), SinIn = new Easing(), SinOut = new Easing(), SinInOut = new Easing(),
+            CubicIn = new Easing(), CubicOut = new Easing(), CubicInOut = new Easing(), BounceIn = new Easing(), BounceOut = new Easing(),
+            SpringIn = new Easing(), SpringOut = new Easing();
+    }
+}

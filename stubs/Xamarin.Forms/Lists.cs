@@ -1,0 +1,139 @@
+// Stand-in for Xamarin.Forms: DataTemplate, cells and ListView. A list makes one cell a row from its
+// ItemTemplate, with the item as the cell's BindingContext, when the device shows it or taps a row.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
+
+namespace Xamarin.Forms
+{
+    public class DataTemplate
+    {
+        readonly Func<object> factory;
+        public DataTemplate() { }
+        public DataTemplate(Func<object> loadTemplate) { factory = loadTemplate; }
+        public DataTemplate(Type type) { factory = () => Activator.CreateInstance(type); }
+        public object CreateContent() => factory?.Invoke();
+    }
+
+    public abstract class DataTemplateSelector : DataTemplate
+    {
+        protected abstract DataTemplate OnSelectTemplate(object item, BindableObject container);
+        public DataTemplate SelectTemplate(object item, BindableObject container) => OnSelectTemplate(item, container);
+    }
+
+    public abstract class Cell : Element
+    {
+        public event EventHandler Tapped;
+        public bool IsEnabled { get; set; } = true;
+        public double Height { get; set; }
+        public IList<MenuItem> ContextActions { get; } = new List<MenuItem>();
+        protected virtual void OnTapped() => Tapped?.Invoke(this, EventArgs.Empty);
+        internal void SendTapped() => OnTapped();
+        protected virtual void OnAppearing() { }
+        internal void SendAppearing() => OnAppearing();
+    }
+
+    public class MenuItem : Element
+    {
+        public string Text { get; set; }
+        public bool IsDestructive { get; set; }
+        public ICommand Command { get; set; }
+        public object CommandParameter { get; set; }
+        public event EventHandler Clicked;
+    }
+
+    [ContentProperty("View")]
+    public class ViewCell : Cell
+    {
+        View view;
+        public View View { get => view; set { view = value; Adopt(value); } }
+        public override IEnumerable<Element> LogicalChildren => view == null ? Enumerable.Empty<Element>() : new Element[] { view };
+    }
+
+    public class TextCell : Cell
+    {
+        public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(TextCell));
+        public static readonly BindableProperty DetailProperty = BindableProperty.Create(nameof(Detail), typeof(string), typeof(TextCell));
+        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
+        public string Detail { get => (string)GetValue(DetailProperty); set => SetValue(DetailProperty, value); }
+    }
+
+    public enum ListViewCachingStrategy { RetainElement, RecycleElement, RecycleElementAndDataTemplate }
+    public enum SeparatorVisibility { Default, None }
+
+    public class ItemTappedEventArgs : EventArgs
+    {
+        public ItemTappedEventArgs(object group, object item, int itemIndex) { Group = group; Item = item; ItemIndex = itemIndex; }
+        public object Group { get; }
+        public object Item { get; }
+        public int ItemIndex { get; }
+    }
+
+    public class SelectedItemChangedEventArgs : EventArgs
+    {
+        public SelectedItemChangedEventArgs(object selectedItem, int selectedItemIndex) { SelectedItem = selectedItem; SelectedItemIndex = selectedItemIndex; }
+        public object SelectedItem { get; }
+        public int SelectedItemIndex { get; }
+    }
+
+    public class ItemsView<TVisual> : View where TVisual : BindableObject
+    {
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(ItemsView<TVisual>));
+        public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(ItemsView<TVisual>));
+        public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
+        public DataTemplate ItemTemplate { get => (DataTemplate)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
+    }
+
+    public class ListView : ItemsView<Cell>
+    {
+        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(ListView), null, BindingMode.OneWayToSource,
+            propertyChanged: (b, o, n) => ((ListView)b).ItemSelected?.Invoke(b, new SelectedItemChangedEventArgs(n, -1)));
+        public static readonly BindableProperty IsRefreshingProperty = BindableProperty.Create(nameof(IsRefreshing), typeof(bool), typeof(ListView), false, BindingMode.TwoWay);
+
+        public ListView() { }
+        public ListView(ListViewCachingStrategy strategy) { }
+
+        public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
+        public bool IsRefreshing { get => (bool)GetValue(IsRefreshingProperty); set => SetValue(IsRefreshingProperty, value); }
+        public bool HasUnevenRows { get; set; }
+        public int RowHeight { get; set; }
+        public bool IsPullToRefreshEnabled { get; set; }
+        public ICommand RefreshCommand { get; set; }
+        public SeparatorVisibility SeparatorVisibility { get; set; }
+        public Color SeparatorColor { get; set; }
+        public View Header { get; set; }
+        public View Footer { get; set; }
+
+        public event EventHandler<ItemTappedEventArgs> ItemTapped;
+        public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
+        public event EventHandler Refreshing;
+
+        public void BeginRefresh() { IsRefreshing = true; Refreshing?.Invoke(this, EventArgs.Empty); RefreshCommand?.Execute(null); }
+        public void EndRefresh() => IsRefreshing = false;
+
+        /// <summary>The items as the rows show them.</summary>
+        public List<object> Rows() => ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+
+        /// <summary>The cell of one row: made from the ItemTemplate (or its selector) with the item as BindingContext.</summary>
+        public Cell CellFor(object item)
+        {
+            var template = ItemTemplate is DataTemplateSelector s ? s.SelectTemplate(item, this) : ItemTemplate;
+            var cell = template?.CreateContent() as Cell ?? new TextCell { Text = item?.ToString() };
+            cell.BindingContext = item;
+            cell.Parent = this;
+            return cell;
+        }
+
+        /// <summary>Taps row <paramref name="index"/>: the cell's Tapped, then the list's ItemTapped and selection.</summary>
+        public void TapRow(int index)
+        {
+            var rows = Rows();
+            var item = rows[index];
+            CellFor(item).SendTapped();
+            ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item, index));
+            SelectedItem = item;
+        }
+    }
+}

@@ -1,0 +1,208 @@
+// Stand-in for Xamarin.Forms.Platform.iOS: Forms.Init, FormsApplicationDelegate, and the text device that
+// shows the current page as text and takes typed taps (see README.md, "Running").
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Foundation;
+using UIKit;
+
+namespace Xamarin.Forms
+{
+    public static class Forms
+    {
+        public static bool IsInitialized { get; private set; }
+        public static void Init() { IsInitialized = true; }
+    }
+}
+
+namespace Xamarin.Forms.Platform.iOS
+{
+    public class FormsApplicationDelegate : UIApplicationDelegate
+    {
+        protected void LoadApplication(Application application)
+        {
+            Application.Current = application;
+            application.SendStart();
+        }
+    }
+
+    /// <summary>
+    /// The device: starts the app delegate on a main-thread loop, runs typed commands on the visible page,
+    /// and prints the page as text: title, tabs, toolbar items, then each visible element in order.
+    /// </summary>
+    public class TextDevice
+    {
+        readonly MainThreadLoop loop = new MainThreadLoop();
+        static readonly TimeSpan Settle = TimeSpan.FromSeconds(20);
+
+        public string Start(Type delegateType)
+        {
+            SynchronizationContext.SetSynchronizationContext(loop);
+            Device.MainLoop = loop;
+            var appDelegate = (UIApplicationDelegate)Activator.CreateInstance(delegateType);
+            UIApplication.SharedApplication.Delegate = appDelegate;
+            loop.Post(_ => appDelegate.FinishedLaunching(UIApplication.SharedApplication, new NSDictionary()), null);
+            loop.RunUntilIdle(Settle);
+            return Screen();
+        }
+
+        public void Stop()
+        {
+            Application.Current?.SendSleep();
+            loop.RunUntilIdle(Settle);
+        }
+
+        public string Do(string command)
+        {
+            string error = null;
+            loop.Post(_ => error = Run(command.Trim()), null);
+            loop.RunUntilIdle(Settle);
+            return (error != null ? "!! " + error + "\n" : "") + Screen();
+        }
+
+        string Run(string command)
+        {
+            var space = command.IndexOf(' ');
+            var verb = space < 0 ? command : command.Substring(0, space);
+            var rest = space < 0 ? "" : command.Substring(space + 1).Trim();
+            string name = rest, value = "";
+            var split = rest.IndexOf(' ');
+            if (split > 0) { name = rest.Substring(0, split); value = rest.Substring(split + 1); }
+            var page = Application.Current?.VisiblePage;
+            switch (verb)
+            {
+                case "show": return null;
+                case "back": Application.Current.GoBack(); return null;
+                case "answer":
+                    return Page.OpenAlert == null ? "no alert is open" : Page.OpenAlert.Answer(rest) ? null : "the alert has no button " + rest;
+                case "tap": return Tap(page, rest);
+                case "type":
+                    var input = Visible(page).OfType<InputView>().FirstOrDefault(i => i.StyleId == name || i.Placeholder == name);
+                    if (input == null) return "no entry " + name;
+                    input.Text = value;
+                    input.SendCompleted();
+                    return null;
+                case "toggle":
+                    var sw = Visible(page).OfType<Switch>().FirstOrDefault(s => s.StyleId == name);
+                    if (sw == null) return "no switch " + name;
+                    sw.IsToggled = !sw.IsToggled;
+                    return null;
+                case "pick":
+                    var picker = Visible(page).OfType<Picker>().FirstOrDefault(p => p.StyleId == name || p.Title == name);
+                    if (picker == null) return "no picker " + name;
+                    var items = picker.Shown();
+                    var index = items.FindIndex(i => picker.Display(i) == value);
+                    if (index < 0) return "the picker has no item " + value;
+                    picker.SelectedIndex = index;
+                    return null;
+                case "row":
+                    var list = Visible(page).OfType<ListView>().FirstOrDefault(l => l.StyleId == name);
+                    if (list == null) return "no list " + name;
+                    if (!int.TryParse(value, out var row) || row < 0 || row >= list.Rows().Count) return "no row " + value;
+                    list.TapRow(row);
+                    return null;
+                default: return "unknown command " + verb;
+            }
+        }
+
+        static string Tap(Page page, string text)
+        {
+            foreach (var p in Chain(page))
+            {
+                if (p.Parent is TabbedPage tabs && tabs.Children.FirstOrDefault(c => c.Title == text) is Page tab) { tabs.CurrentPage = tab; return null; }
+                if (p.ToolbarItems.FirstOrDefault(t => t.Text == text || t.StyleId == text) is ToolbarItem item) { item.Activate(); return null; }
+            }
+            var all = Visible(page).ToList();
+            if (all.OfType<Button>().FirstOrDefault(b => b.Text == text || b.StyleId == text) is Button button)
+            {
+                if (!button.IsEnabled) return "the button " + text + " is disabled";
+                button.SendClicked();
+                return null;
+            }
+            foreach (var e in all.Where(e => e.StyleId == text || (e as Label)?.Text == text))
+                for (Element v = e; v != null && !(v is Page); v = v.Parent)
+                    if (v is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+                    {
+                        foreach (var g in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) g.SendTapped(view);
+                        return null;
+                    }
+                    else if (v is Cell cell) { cell.SendTapped(); return null; }
+            return "nothing to tap named " + text;
+        }
+
+        // The pages the user sees, outermost first: tabbed page, its navigation page, the page on top.
+        static IEnumerable<Page> Chain(Page page)
+        {
+            while (page != null)
+            {
+                yield return page;
+                page = page is NavigationPage n ? n.CurrentPage : page is TabbedPage t ? t.CurrentPage : null;
+            }
+        }
+
+        static Page Top(Page page) => Chain(page).Last();
+
+        // The visible elements of the page on top, in order, rows of lists included.
+        static IEnumerable<Element> Visible(Page page) => page == null ? Enumerable.Empty<Element>() : Walk(Top(page));
+
+        static IEnumerable<Element> Walk(Element e)
+        {
+            if (e is VisualElement v && !v.IsVisible) yield break;
+            yield return e;
+            var children = e is ListView list ? list.Rows().Select(list.CellFor) : e.LogicalChildren.Where(c => !(c is ToolbarItem));
+            foreach (var child in children.ToList())
+                foreach (var d in Walk(child)) yield return d;
+        }
+
+        public string Screen()
+        {
+            var page = Application.Current?.VisiblePage;
+            var sb = new StringBuilder();
+            if (page == null) return "(no page)";
+            foreach (var p in Chain(page))
+                if (p is TabbedPage tabs)
+                    sb.AppendLine("tabs: " + string.Join(" | ", tabs.Children.Select(c => c == tabs.CurrentPage ? "[" + c.Title + "]" : c.Title)));
+            var top = Top(page);
+            sb.AppendLine("== " + (top.Title ?? top.GetType().Name) + " ==");
+            var toolbar = Chain(page).SelectMany(p => p.ToolbarItems).Select(t => "[" + (t.Text ?? t.StyleId) + "]").ToList();
+            if (toolbar.Count > 0) sb.AppendLine("toolbar: " + string.Join(" ", toolbar));
+            Print(top, sb, 0);
+            if (Page.OpenAlert is Alert alert)
+                sb.AppendLine($"ALERT {alert.Title}: {alert.Message} " + string.Join(" ", alert.Buttons.Select(b => "[" + b + "]")));
+            return sb.ToString().TrimEnd();
+        }
+
+        static void Print(Element e, StringBuilder sb, int depth)
+        {
+            if (e is VisualElement v && !v.IsVisible) return;
+            var pad = new string(' ', depth * 2);
+            switch (e)
+            {
+                case Label label when !string.IsNullOrEmpty(label.Text): sb.AppendLine(pad + label.Text); return;
+                case Button button: sb.AppendLine(pad + "[" + (button.Text ?? button.StyleId) + "]"); return;
+                case InputView input: sb.AppendLine(pad + (input.StyleId ?? input.Placeholder) + ": " + input.Text); return;
+                case Switch sw: sb.AppendLine(pad + sw.StyleId + ": " + (sw.IsToggled ? "on" : "off")); return;
+                case Picker picker:
+                    sb.AppendLine(pad + (picker.StyleId ?? picker.Title) + ": " + picker.Display(picker.SelectedItem)
+                        + " (" + string.Join(" | ", picker.Shown().Select(picker.Display)) + ")");
+                    return;
+                case ActivityIndicator busy when busy.IsRunning: sb.AppendLine(pad + "(busy)"); return;
+                case TextCell cell: sb.AppendLine(pad + cell.Text + (cell.Detail != null ? " - " + cell.Detail : "")); return;
+                case ListView list:
+                    var rows = list.Rows();
+                    sb.AppendLine(pad + "list " + list.StyleId + ": " + rows.Count + " rows");
+                    for (int i = 0; i < rows.Count; i++)
+                    {
+                        var row = new StringBuilder();
+                        Print(list.CellFor(rows[i]), row, 0);
+                        sb.AppendLine(pad + "  " + i + ". " + string.Join(" · ", row.ToString().Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0)));
+                    }
+                    return;
+            }
+            foreach (var child in e.LogicalChildren.Where(c => !(c is ToolbarItem)).ToList())
+                Print(child, sb, e is Layout || e is Page ? depth : depth);
+        }
+    }
+}
