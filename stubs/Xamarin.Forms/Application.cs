@@ -74,7 +74,13 @@ namespace Xamarin.Forms
         protected virtual void OnResume() { }
 
         bool started;
-        public void SendStart() { started = true; OnStart(); mainPage?.SendAppearing(); }
+        public void SendStart()
+        {
+            started = true;
+            OnStart();
+            if (Device.MainLoop != null) Device.MainLoop.WhenIdle(() => mainPage?.SendAppearing());
+            else mainPage?.SendAppearing();
+        }
         public void SendSleep() => OnSleep();
         public void SendResume() => OnResume();
 
@@ -166,6 +172,11 @@ namespace Xamarin.Forms
         public override void OperationStarted() => Interlocked.Increment(ref pending);
         public override void OperationCompleted() => Interlocked.Decrement(ref pending);
 
+        readonly ConcurrentQueue<Action> idleWork = new ConcurrentQueue<Action>();
+
+        /// <summary>Runs the action once the work queued before it has settled, as a page appears after launching.</summary>
+        public void WhenIdle(Action action) => idleWork.Enqueue(action);
+
         /// <summary>Runs queued work until nothing is queued or in flight for a short while, or the limit passes.</summary>
         public void RunUntilIdle(TimeSpan limit)
         {
@@ -179,7 +190,11 @@ namespace Xamarin.Forms
                     try { work.Item1(work.Item2); }
                     catch (Exception ex) { Console.Error.WriteLine("Unhandled: " + ex); }
                 }
-                else if (Volatile.Read(ref pending) <= 0 && ++quiet >= 3) return;
+                else if (Volatile.Read(ref pending) <= 0 && ++quiet >= 3)
+                {
+                    if (!idleWork.TryDequeue(out var idle)) return;
+                    Post(_ => idle(), null);
+                }
             }
         }
     }

@@ -12,6 +12,8 @@ namespace LotteryBox
 		private static bool _IsFakeVersion;
 		private static PlatformStore _Database;
 
+		public static PlatformStore Database => _Database ?? (_Database = new PlatformStore());
+
 		private static bool CanSavePushNotification
 		{
 			set
