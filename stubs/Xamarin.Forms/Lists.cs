@@ -136,4 +136,6 @@ namespace Xamarin.Forms
             SelectedItem = item;
         }
     }
+
+    public class TableView : View { }
 }

@@ -1,5 +1,4 @@
 using LotteryBox.Data.Models;
-using LotteryBox.IContracts;
 
 namespace LotteryBox.Providers
 {

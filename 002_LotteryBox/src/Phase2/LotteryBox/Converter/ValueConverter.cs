@@ -5,6 +5,13 @@ namespace LotteryBox.Converter
 {
     public partial class ValueConverter
     {
+        public static IValueConverter Create<TSource, TDestination>(
+            Func<TSource, TDestination> converter,
+            Func<TDestination, TSource> backConverter)
+        {
+            return new ValueConverterImpl<TSource, TDestination>(converter, backConverter);
+        }
+
         private partial class ValueConverterImpl<TSource, TDestination> : IValueConverter
         {
             Func<TSource, TDestination> _converter;
@@ -16,6 +23,16 @@ namespace LotteryBox.Converter
             {
                 _converter = converter;
                 _backConverter = backConverter;
+            }
+
+            public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            {
+                return _converter((TSource)value);
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            {
+                return _backConverter((TDestination)value);
             }
         }
     }

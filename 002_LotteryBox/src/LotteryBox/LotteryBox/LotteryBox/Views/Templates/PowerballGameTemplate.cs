@@ -1,12 +1,7 @@
 using System;
 using LotteryBox.Controls;
-using LotteryBox.Localization;
-using LotteryBox.Views;
 using Xamarin.Forms;
 using LotteryBox.Helpers;
-using Syncfusion.Data;
-using Syncfusion.ListView.XForms;
-using LotteryBox.Performings;
 
 namespace LotteryBox.Templates
 {

@@ -1,8 +1,5 @@
 using System;
 using LotteryBox.Controls;
-using LotteryBox.Localization;
-using LotteryBox.Performings;
-using LotteryBox.Views;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates

@@ -1,0 +1,44 @@
+using System;
+using System.Globalization;
+using LotteryBox.Converter;
+using Xunit;
+
+namespace LotteryBox.Tests
+{
+    public class UiBlocksTests
+    {
+        static readonly CultureInfo Culture = CultureInfo.InvariantCulture;
+
+        [Fact]
+        public void NegateBooleanConverterNegatesBothWaysAndTakesNothingAsFalse()
+        {
+            var converter = new NegateBooleanConverter();
+
+            Assert.Equal(false, converter.Convert(true, typeof(bool), null, Culture));
+            Assert.Equal(true, converter.Convert(false, typeof(bool), null, Culture));
+            Assert.Equal(true, converter.Convert(null, typeof(bool), null, Culture));
+            Assert.Equal(true, converter.ConvertBack(false, typeof(bool), null, Culture));
+        }
+
+        [Fact]
+        public void StringCaseConverterUsesTheCaseItsParameterNames()
+        {
+            var converter = new StringCaseConverter();
+
+            Assert.Equal("POWERBALL", converter.Convert("Powerball", typeof(string), null, Culture));
+            Assert.Equal("POWERBALL", converter.Convert("Powerball", typeof(string), "U", Culture));
+            Assert.Equal("powerball", converter.Convert("Powerball", typeof(string), "l", Culture));
+            Assert.Null(converter.Convert(null, typeof(string), "L", Culture));
+            Assert.Equal("Powerball", converter.ConvertBack("Powerball", typeof(string), "U", Culture));
+        }
+
+        [Fact]
+        public void ValueConverterRunsItsFunctionsEachWay()
+        {
+            var converter = ValueConverter.Create<int, string>(n => n.ToString("D2"), s => int.Parse(s));
+
+            Assert.Equal("07", converter.Convert(7, typeof(string), null, Culture));
+            Assert.Equal(12, converter.ConvertBack("12", typeof(int), null, Culture));
+        }
+    }
+}
