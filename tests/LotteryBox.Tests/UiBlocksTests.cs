@@ -31,14 +31,5 @@ namespace LotteryBox.Tests
             Assert.Null(converter.Convert(null, typeof(string), "L", Culture));
             Assert.Equal("Powerball", converter.ConvertBack("Powerball", typeof(string), "U", Culture));
         }
-
-        [Fact]
-        public void ValueConverterRunsItsFunctionsEachWay()
-        {
-            var converter = ValueConverter.Create<int, string>(n => n.ToString("D2"), s => int.Parse(s));
-
-            Assert.Equal("07", converter.Convert(7, typeof(string), null, Culture));
-            Assert.Equal(12, converter.ConvertBack("12", typeof(int), null, Culture));
-        }
     }
 }

@@ -5,13 +5,6 @@ namespace LotteryBox.Converter
 {
     public partial class ValueConverter
     {
-        public static IValueConverter Create<TSource, TDestination>(
-            Func<TSource, TDestination> converter,
-            Func<TDestination, TSource> backConverter)
-        {
-            return new ValueConverterImpl<TSource, TDestination>(converter, backConverter);
-        }
-
         private partial class ValueConverterImpl<TSource, TDestination> : IValueConverter
         {
             Func<TSource, TDestination> _converter;
