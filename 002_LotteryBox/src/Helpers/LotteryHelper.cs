@@ -1,0 +1,23 @@
+using Xamarin.Forms;
+
+namespace LotteryBox.Helpers
+{
+    /// <summary>The draws left on the billing card, and the short messages shown to the user.</summary>
+    public static class LotteryHelper
+    {
+        /// <summary>The draws left on the billing card: a draw takes one, a draw that could not be made gives it back.</summary>
+        public static int DrawCounter { get; set; }
+
+        /// <summary>Set once a draw has changed DrawCounter.</summary>
+        public static bool CounterModified { get; set; }
+
+        /// <summary>Shows a short message over the visible page; callers may be on any thread.</summary>
+        public static void ShowToast(string message, ToastLength length) => ShowAlert(message);
+
+        /// <summary>Shows a notification's text ("title: message") over the visible page; callers may be on any thread.</summary>
+        public static void ShowNotification(string message) => ShowAlert(message);
+
+        static void ShowAlert(string message) =>
+            Device.BeginInvokeOnMainThread(() => Application.Current?.MainPage?.DisplayAlert(null, message, "OK"));
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using LotteryBox.Data.Models;
+using Xamarin.Forms;
+
+namespace LotteryBox.ViewModels
+{
+    /// <summary>The base of the app's view models: change notification and the state their pages show.</summary>
+    public class ViewModelBase : TrackableObject
+    {
+        bool _IsBusy, _IsRefreshing;
+        string _Title;
+        Purchase _CurrentGame;
+
+        public bool IsBusy { get => _IsBusy; set => SetProperty(ref _IsBusy, value); }
+
+        /// <summary>Pull to refresh, and the number of refreshes since the last load.</summary>
+        public bool IsRefreshing { get => _IsRefreshing; set => SetProperty(ref _IsRefreshing, value); }
+        public int RefreshCount { get; set; }
+
+        public string Title { get => _Title; set => SetProperty(ref _Title, value); }
+
+        /// <summary>The object the view model shows (a pool, a pool's name, a game's results).</summary>
+        public object BindingContext { get; set; }
+
+        public virtual Purchase CurrentGame { get => _CurrentGame; set => SetProperty(ref _CurrentGame, value); }
+
+        /// <summary>The page that shows the view model's alerts and prompts.</summary>
+        public Page Page => Application.Current?.MainPage;
+
+        protected void onPropertyChanged([CallerMemberName] string propertyName = null) => OnPropertyChanged(propertyName);
+
+        protected void RaisePropertyChanged([CallerMemberName] string propertyName = null) => OnPropertyChanged(propertyName);
+
+        /// <summary>Stores the value and raises PropertyChanged, only when it differs from the stored one.</summary>
+        protected bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(backingStore, value))
+                return false;
+
+            backingStore = value;
+            OnPropertyChanged(propertyName);
+            return true;
+        }
+    }
+}
