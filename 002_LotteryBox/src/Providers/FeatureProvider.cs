@@ -1,5 +1,4 @@
 using LotteryBox.Data.Models;
-using LotteryBox.Managers;
 using LotteryBox.Models;
 using LotteryBox.Resources;
 using Xamarin.Forms;

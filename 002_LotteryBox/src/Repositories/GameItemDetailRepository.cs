@@ -1,11 +1,11 @@
 using LotteryBox.IContracts;
 using LotteryBox.Models;
 using LotteryBox.Resources;
-using FormsToolkit;
 using LotteryBox.Data.Models;
-using LotteryBox.Managers;
 using LotteryBox.Data;
-using LotteryBox.Services.Contracts;
+using Xamarin.Forms;
+
+[assembly: Dependency(typeof(LotteryBox.Repositoties.GameItemDetailRepository))]
 
 namespace LotteryBox.Repositoties
 {

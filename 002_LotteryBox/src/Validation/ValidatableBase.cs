@@ -69,6 +69,25 @@ namespace LotteryBox.Validation
 				PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
 
+		public void RaisePropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+		{
+			OnPropertyChanged(propertyName);
+		}
+
+		/// <summary>
+		/// Adds the error of a validation rule to the model's errors; null when the rule holds
+		/// </summary>
+		public void AddError(string error)
+		{
+			if (error == null)
+				return;
+
+			if (!Errors.ContainsKey(string.Empty))
+				RegisterProperty(string.Empty);
+
+			AddValidationMessage(new ValidationErrorMessage(error));
+		}
+
 		public ValidatableBase()
 		{
 			validationMessages = new Dictionary<string, List<IValidationMessage>>();

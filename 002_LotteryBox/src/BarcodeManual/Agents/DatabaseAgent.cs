@@ -5,7 +5,7 @@ using LotteryBox.Enums;
 using Xamarin.Essentials;
 using LotteryBox.Common;
 using LotteryBox.Models;
-using GameType = LotteryBox.Enums.GameType;
+using GameType = LotteryBox.Data.Enums.GameType;
 
 namespace LotteryBox.Agents
 {

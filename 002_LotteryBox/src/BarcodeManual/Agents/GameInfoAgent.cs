@@ -16,7 +16,7 @@ namespace LotteryBox.Agents
             bool isGetResults = false,
             bool isForceRefresh = false)
         {
-            return await GetGameInfo(currentGame.ProductId, isGetResults, isForceRefresh);
+            return await GetGameInfo(currentGame.PurchaseId, isGetResults, isForceRefresh);
         }
         
     }

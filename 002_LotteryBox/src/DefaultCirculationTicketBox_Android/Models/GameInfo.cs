@@ -75,6 +75,42 @@ namespace LotteryBox.Models
         /// </summary>
         public string MegaBallName { get; set; }
 
+        public int MinimumNumberOfBallsPerSpin { get; set; }
+
+        public int MaximumNumberOfBallsPerSpin { get; set; }
+
+        public int GameMode { get; set; }
+
+        public int TotalLines { get; set; }
+
+        public int Counter { get; set; }
+
+        public int Limit { get; set; }
+
+        public bool Upcoming { get; set; }
+
+        public int LocationSort { get; set; }
+
+        public string LocalName { get; set; }
+
+        public GameResultsType ResultsType { get; set; }
+
+        public LicenseType LicenseType { get; set; }
+
+        public int GameID => GameType;
+
+        public int GameId => GameType;
+
+        public int GameTypeId => GameType;
+
+        public int LotteryGameID => GameType;
+
+        public string GameTypeName => GameName;
+
+        public string LotteryGameName => GameName;
+
+        public bool MegaBallIsUsed => HasMegaBall1;
+
         #endregion
     }
 }

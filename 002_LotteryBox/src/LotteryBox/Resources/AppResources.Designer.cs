@@ -3464,5 +3464,356 @@ namespace LotteryBox.Resources {
                 return ResourceManager.GetString("Yeehah", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Draw.
+        /// </summary>
+        internal static string Draw {
+            get {
+                return ResourceManager.GetString("Draw", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to draw date.
+        /// </summary>
+        internal static string DrawDateLower {
+            get {
+                return ResourceManager.GetString("DrawDateLower", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Hello.
+        /// </summary>
+        internal static string FeedPageGenericGreetingsLabel {
+            get {
+                return ResourceManager.GetString("FeedPageGenericGreetingsLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Good morning.
+        /// </summary>
+        internal static string FeedPageMorningGreetingsLabel {
+            get {
+                return ResourceManager.GetString("FeedPageMorningGreetingsLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Good afternoon.
+        /// </summary>
+        internal static string FeedPageAfternoonGreetingsLabel {
+            get {
+                return ResourceManager.GetString("FeedPageAfternoonGreetingsLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Good evening.
+        /// </summary>
+        internal static string FeedPageNightGreetingsLabel {
+            get {
+                return ResourceManager.GetString("FeedPageNightGreetingsLabel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Low.
+        /// </summary>
+        internal static string MediaVolumeLow {
+            get {
+                return ResourceManager.GetString("MediaVolumeLow", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Medium.
+        /// </summary>
+        internal static string MediaVolumeMedium {
+            get {
+                return ResourceManager.GetString("MediaVolumeMedium", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Standard.
+        /// </summary>
+        internal static string MediaVolumeStandard {
+            get {
+                return ResourceManager.GetString("MediaVolumeStandard", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to High.
+        /// </summary>
+        internal static string MediaVolumeHigh {
+            get {
+                return ResourceManager.GetString("MediaVolumeHigh", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The invite was not sent..
+        /// </summary>
+        internal static string MessageInviteNotSent {
+            get {
+                return ResourceManager.GetString("MessageInviteNotSent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No members on file..
+        /// </summary>
+        internal static string MessageNoRecords {
+            get {
+                return ResourceManager.GetString("MessageNoRecords", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The invite was sent..
+        /// </summary>
+        internal static string MessageSuccess {
+            get {
+                return ResourceManager.GetString("MessageSuccess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Notification Messages.
+        /// </summary>
+        internal static string NotificationTitle {
+            get {
+                return ResourceManager.GetString("NotificationTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Notification Dates.
+        /// </summary>
+        internal static string NotificationsTitle {
+            get {
+                return ResourceManager.GetString("NotificationsTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Number of Shuffles.
+        /// </summary>
+        internal static string NumberOfShuffles {
+            get {
+                return ResourceManager.GetString("NumberOfShuffles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The notification setting was removed..
+        /// </summary>
+        internal static string ResponseA3 {
+            get {
+                return ResourceManager.GetString("ResponseA3", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No notifications found..
+        /// </summary>
+        internal static string ResponseI2 {
+            get {
+                return ResourceManager.GetString("ResponseI2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Notification Settings.
+        /// </summary>
+        internal static string SettingsPageTitle {
+            get {
+                return ResourceManager.GetString("SettingsPageTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 1 Shuffle.
+        /// </summary>
+        internal static string ShuffleOne {
+            get {
+                return ResourceManager.GetString("ShuffleOne", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 5 Shuffles.
+        /// </summary>
+        internal static string ShuffleFive {
+            get {
+                return ResourceManager.GetString("ShuffleFive", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 6 Shuffles.
+        /// </summary>
+        internal static string ShuffleSix {
+            get {
+                return ResourceManager.GetString("ShuffleSix", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 7 Shuffles.
+        /// </summary>
+        internal static string ShuffleSeven {
+            get {
+                return ResourceManager.GetString("ShuffleSeven", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Spin Sound.
+        /// </summary>
+        internal static string SpinSound {
+            get {
+                return ResourceManager.GetString("SpinSound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Tap the balls to pick your numbers..
+        /// </summary>
+        internal static string WelcomeMessage {
+            get {
+                return ResourceManager.GetString("WelcomeMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to We apologise.
+        /// </summary>
+        internal static string apologise_error_header {
+            get {
+                return ResourceManager.GetString("apologise_error_header", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Back.
+        /// </summary>
+        internal static string back {
+            get {
+                return ResourceManager.GetString("back", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Something went wrong. Please try again..
+        /// </summary>
+        internal static string error_try_again {
+            get {
+                return ResourceManager.GetString("error_try_again", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Next.
+        /// </summary>
+        internal static string next {
+            get {
+                return ResourceManager.GetString("next", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to None.
+        /// </summary>
+        internal static string none {
+            get {
+                return ResourceManager.GetString("none", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Each notification tells you how a pool&apos;s combinations matched the latest draw..
+        /// </summary>
+        internal static string notifications_basic_tutorial_bullet_text {
+            get {
+                return ResourceManager.GetString("notifications_basic_tutorial_bullet_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pool Notifications.
+        /// </summary>
+        internal static string notifications_basic_tutorial_header_text {
+            get {
+                return ResourceManager.GetString("notifications_basic_tutorial_header_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to See the notifications of this pool..
+        /// </summary>
+        internal static string notifications_basic_tutorial_subheader_text {
+            get {
+                return ResourceManager.GetString("notifications_basic_tutorial_subheader_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Each game shows the days remaining and the history you can keep..
+        /// </summary>
+        internal static string preference_settings_basic_tutorial_bullet_text {
+            get {
+                return ResourceManager.GetString("preference_settings_basic_tutorial_bullet_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Preferences.
+        /// </summary>
+        internal static string preference_settings_basic_tutorial_header_text {
+            get {
+                return ResourceManager.GetString("preference_settings_basic_tutorial_header_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Manage your game subscriptions..
+        /// </summary>
+        internal static string preference_settings_basic_tutorial_subheader_text {
+            get {
+                return ResourceManager.GetString("preference_settings_basic_tutorial_subheader_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add members to the pool and keep track of their combinations..
+        /// </summary>
+        internal static string subscription_basic_tutorial_bullet_text {
+            get {
+                return ResourceManager.GetString("subscription_basic_tutorial_bullet_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pool Members.
+        /// </summary>
+        internal static string subscription_basic_tutorial_header_text {
+            get {
+                return ResourceManager.GetString("subscription_basic_tutorial_header_text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Manage the members of this pool..
+        /// </summary>
+        internal static string subscription_basic_tutorial_subheader_text {
+            get {
+                return ResourceManager.GetString("subscription_basic_tutorial_subheader_text", resourceCulture);
+            }
+        }
     }
 }

@@ -79,7 +79,7 @@ namespace LotteryBox.ViewModels
             _MembersBag = new ObservableRangeCollection<ContactItem>();
             _PoolLineItemBag = new ObservableRangeCollection<HistoryItem>();
             BindingContext = pool;
-            Message = AppResource.loading;
+            Message = AppResources.Loading;
             IsShowControls = false;
             HasNoElements = false;
             CollectionCount = string.Empty;
@@ -114,11 +114,11 @@ namespace LotteryBox.ViewModels
                 {
                     await Status.Instance.LightBoxViewService.DisplayBoxView(new Status.BoxViewConfiguration
                     {
-                        Heading = AppResource.subscription_basic_tutorial_header_text,
-                        SubHeading = AppResource.subscription_basic_tutorial_subheader_text,
-                        BulletText = AppResource.subscription_basic_tutorial_bullet_text,
-                        BackItem = AppResource.back,
-                        NextItem = AppResource.next,
+                        Heading = AppResources.subscription_basic_tutorial_header_text,
+                        SubHeading = AppResources.subscription_basic_tutorial_subheader_text,
+                        BulletText = AppResources.subscription_basic_tutorial_bullet_text,
+                        BackItem = AppResources.back,
+                        NextItem = AppResources.next,
                         CanNavigateBack = true,
                         PreferenceKey = "IsManageSubscriptionTutorial"
                     });
@@ -126,7 +126,7 @@ namespace LotteryBox.ViewModels
             }
             catch
             {
-                await PageDialogService.Instance.WarningAsync(AppResource.apologise_error_header, AppResource.error_try_again, AppResource.Ok);
+                await PageDialogService.Instance.WarningAsync(AppResources.apologise_error_header, AppResources.error_try_again, AppResources.Ok);
             }
             finally
             {

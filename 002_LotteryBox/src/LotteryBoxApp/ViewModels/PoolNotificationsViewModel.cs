@@ -76,7 +76,7 @@ namespace LotteryBox.ViewModels
 
             _NotificationsBag = new ObservableRangeCollection<NotificationHistoryItem>();
             BindingContext = poolName;
-            Message = AppResource.loading;
+            Message = AppResources.Loading;
             IsShowControls = false;
 
             PoolName = poolName;
@@ -140,11 +140,11 @@ namespace LotteryBox.ViewModels
                 {
                     await Status.Instance.LightBoxViewService.DisplayBoxView(new Status.BoxViewConfiguration
                     {
-                        Heading = AppResource.notifications_basic_tutorial_header_text,
-                        SubHeading = AppResource.notifications_basic_tutorial_subheader_text,
-                        BulletText = AppResource.notifications_basic_tutorial_bullet_text,
-                        BackItem = AppResource.back,
-                        NextItem = AppResource.next,
+                        Heading = AppResources.notifications_basic_tutorial_header_text,
+                        SubHeading = AppResources.notifications_basic_tutorial_subheader_text,
+                        BulletText = AppResources.notifications_basic_tutorial_bullet_text,
+                        BackItem = AppResources.back,
+                        NextItem = AppResources.next,
                         CanNavigateBack = true,
                         PreferenceKey = "IsNotificationsLevelTutorial"
                     });
@@ -152,7 +152,7 @@ namespace LotteryBox.ViewModels
             }
             catch
             {
-                await PageDialogService.Instance.WarningAsync(AppResource.apologise_error_header, AppResource.error_try_again, AppResource.Ok);
+                await PageDialogService.Instance.WarningAsync(AppResources.apologise_error_header, AppResources.error_try_again, AppResources.Ok);
             }
             finally
             {

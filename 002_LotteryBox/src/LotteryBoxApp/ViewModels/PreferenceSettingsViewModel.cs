@@ -83,7 +83,7 @@ namespace LotteryBox.ViewModels
                     else
                     {
                         item.IsExpired = true;
-                        item.DaysRemaining = AppResource.none;
+                        item.DaysRemaining = AppResources.none;
                         item.ExpiredText = ManageSubscription.Instance.GetGameTypeText(item.GameId);
                         item.HistoryDate = ManageSubscription.Instance.GetHistoryDateText(item.GameId, true);
                         item.HistoryDateLimit = ManageSubscription.Instance.GetHistoryDateLimit(item.GameId, true);
@@ -96,11 +96,11 @@ namespace LotteryBox.ViewModels
 
             await Status.Instance.LightBoxViewService.DisplayBoxView(new Status.BoxViewConfiguration
             {
-                Heading = AppResource.preference_settings_basic_tutorial_header_text,
-                SubHeading= AppResource.preference_settings_basic_tutorial_subheader_text,
-                BulletText= AppResource.preference_settings_basic_tutorial_bullet_text,
-                BackItem = AppResource.back,
-                NextItem = AppResource.next,
+                Heading = AppResources.preference_settings_basic_tutorial_header_text,
+                SubHeading= AppResources.preference_settings_basic_tutorial_subheader_text,
+                BulletText= AppResources.preference_settings_basic_tutorial_bullet_text,
+                BackItem = AppResources.back,
+                NextItem = AppResources.next,
                 CanNavigateBack = true
             });
         }

@@ -1,0 +1,9 @@
+namespace LotteryBox.Enums
+{
+    public enum AppPage
+    {
+        FeedPage,
+        NumberPickerPage,
+        PowerballPickerPage
+    }
+}
