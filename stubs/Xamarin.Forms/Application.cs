@@ -177,7 +177,7 @@ namespace Xamarin.Forms
         /// <summary>Runs the action once the work queued before it has settled, as a page appears after launching.</summary>
         public void WhenIdle(Action action) => idleWork.Enqueue(action);
 
-        /// <summary>Runs queued work until nothing is queued or in flight for a short while, or the limit passes.</summary>
+        /// <summary>Runs queued work until nothing is queued or in flight (or only an alert waits) for a short while, or the limit passes.</summary>
         public void RunUntilIdle(TimeSpan limit)
         {
             var end = DateTime.UtcNow + limit;
@@ -190,7 +190,7 @@ namespace Xamarin.Forms
                     try { work.Item1(work.Item2); }
                     catch (Exception ex) { Console.Error.WriteLine("Unhandled: " + ex); }
                 }
-                else if (Volatile.Read(ref pending) <= 0 && ++quiet >= 3)
+                else if ((Volatile.Read(ref pending) <= 0 || Page.OpenAlert != null) && ++quiet >= 3)
                 {
                     if (!idleWork.TryDequeue(out var idle)) return;
                     Post(_ => idle(), null);
