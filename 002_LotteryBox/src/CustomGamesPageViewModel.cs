@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using LotteryBox.Models;
 using LotteryBox.Data;
-using LotteryBox.Views;
 
 namespace LotteryBox.ViewModels
 {

@@ -154,6 +154,14 @@ namespace Xamarin.Forms
             else action();
         }
 
+        /// <summary>Runs the action on the main thread; the task ends when it has run.</summary>
+        public static Task InvokeOnMainThreadAsync(Action action)
+        {
+            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            BeginInvokeOnMainThread(() => { try { action(); done.SetResult(true); } catch (Exception ex) { done.SetException(ex); } });
+            return done.Task;
+        }
+
         public static void StartTimer(TimeSpan interval, Func<bool> callback)
         {
             Timer timer = null;

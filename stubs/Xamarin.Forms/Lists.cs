@@ -135,7 +135,12 @@ namespace Xamarin.Forms
             ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item, index));
             SelectedItem = item;
         }
+
+        protected virtual void SetupContent(Cell content, int index) { }
+        protected virtual void UnhookContent(Cell content) { }
     }
 
     public class TableView : View { }
+
+    public class SwipeItem : MenuItem { }
 }

@@ -65,6 +65,10 @@ namespace Xamarin.Forms
 
         public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons)
             => Alert.Show(title, null, buttons.Concat(new[] { destruction, cancel }).Where(b => b != null).ToArray(), cancel);
+
+        /// <summary>A prompt: accepting it returns the initial value (the device types no text into alerts), cancelling it null.</summary>
+        public async Task<string> DisplayPromptAsync(string title, string message, string accept = "OK", string cancel = "Cancel", string placeholder = null, int maxLength = -1, Keyboard keyboard = null, string initialValue = "")
+            => await Alert.Show(title, message, new[] { accept, cancel }, cancel) == accept ? initialValue : null;
     }
 
     /// <summary>An alert or action sheet shown to the user, answered by one of its buttons.</summary>

@@ -194,4 +194,10 @@ namespace Xamarin.Forms
     {
         public Color Color { get; set; }
     }
+
+    /// <summary>A button that shows an image: the device taps it by its x:Name.</summary>
+    public class ImageButton : Button
+    {
+        public ImageSource Source { get; set; }
+    }
 }

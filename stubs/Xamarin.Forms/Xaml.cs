@@ -67,6 +67,7 @@ namespace Xamarin.Forms.Xaml
         class Scope
         {
             public object Root;
+            public object Page; // the root of the XAML file, whose methods handle the events of its templates' copies
             public Dictionary<string, object> Names = new Dictionary<string, object>();
             public List<ResourceDictionary> Resources = new List<ResourceDictionary>();
         }
@@ -89,7 +90,7 @@ namespace Xamarin.Forms.Xaml
                 var outer = scope.Resources.ToList();
                 return new DataTemplate(() =>
                 {
-                    var inner = new Scope { Resources = outer };
+                    var inner = new Scope { Resources = outer, Page = scope.Page ?? scope.Root };
                     var made = Create(content, inner);
                     inner.Root = made;
                     if (made is Element me && me.NameScope == null) me.NameScope = inner.Names;
@@ -201,9 +202,9 @@ namespace Xamarin.Forms.Xaml
             var ev = type.GetEvent(name);
             if (ev != null)
             {
-                var method = scope.Root.GetType().GetMethod(value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                var method = (scope.Root ?? scope.Page).GetType().GetMethod(value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (method == null) throw new InvalidOperationException($"No method {value} for event {name}");
-                ev.AddEventHandler(obj, Delegate.CreateDelegate(ev.EventHandlerType, scope.Root, method));
+                ev.AddEventHandler(obj, Delegate.CreateDelegate(ev.EventHandlerType, scope.Root ?? scope.Page, method));
                 return;
             }
             var bindable = type.GetField(name + "Property", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null) as BindableProperty;
@@ -211,7 +212,7 @@ namespace Xamarin.Forms.Xaml
             var prop = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
             if (prop == null) throw new InvalidOperationException($"{type.Name} has no property {name}");
             var v = IsExtension(value) ? Extension(value, scope) : ConvertString(value, prop.PropertyType);
-            if (v is BindingBase) throw new InvalidOperationException($"{type.Name}.{name} is not bindable");
+            if (v is BindingBase && !typeof(BindingBase).IsAssignableFrom(prop.PropertyType)) throw new InvalidOperationException($"{type.Name}.{name} is not bindable");
             prop.SetValue(obj, BindableObject.Convert(v, prop.PropertyType));
         }
 

@@ -17,8 +17,35 @@ namespace Xamarin.Forms
     }
 }
 
+namespace Xamarin.Forms
+{
+    /// <summary>Registers a renderer for a control; the device draws nothing, so nothing reads it.</summary>
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ExportRendererAttribute : Attribute
+    {
+        public ExportRendererAttribute(Type handler, Type target) { Handler = handler; Target = target; }
+        public Type Handler { get; }
+        public Type Target { get; }
+    }
+}
+
 namespace Xamarin.Forms.Platform.iOS
 {
+    public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+    {
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement) { OldElement = oldElement; NewElement = newElement; }
+        public TElement OldElement { get; }
+        public TElement NewElement { get; }
+    }
+
+    /// <summary>The renderer of a ListView: a table view that is never drawn.</summary>
+    public class ListViewRenderer
+    {
+        public ListView Element { get; private set; }
+        public UITableView Control { get; protected set; }
+        protected virtual void OnElementChanged(ElementChangedEventArgs<ListView> e) { Element = e.NewElement; }
+    }
+
     public class FormsApplicationDelegate : UIApplicationDelegate
     {
         protected void LoadApplication(Application application)

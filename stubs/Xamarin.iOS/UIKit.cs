@@ -30,4 +30,35 @@ namespace UIKit
     {
         public virtual bool FinishedLaunching(UIApplication application, NSDictionary launchOptions) => true;
     }
+
+    public class UIColor : NSObject
+    {
+        public static UIColor Clear { get; } = new UIColor();
+    }
+
+    public class NSLayoutConstraint : NSObject { }
+
+    public class UIView : NSObject
+    {
+        readonly System.Collections.Generic.List<NSLayoutConstraint> constraints = new System.Collections.Generic.List<NSLayoutConstraint>();
+        public UIColor BackgroundColor { get; set; }
+        public NSLayoutConstraint[] Constraints => constraints.ToArray();
+        public void RemoveConstraints(NSLayoutConstraint[] removed) { foreach (var c in removed) constraints.Remove(c); }
+    }
+
+    public class UIScrollView : UIView
+    {
+        public bool ShowsVerticalScrollIndicator { get; set; }
+        public bool ShowsHorizontalScrollIndicator { get; set; }
+    }
+
+    public enum UITableViewCellSeparatorStyle { None, SingleLine }
+
+    public class UITableView : UIScrollView
+    {
+        public UITableViewCellSeparatorStyle SeparatorStyle { get; set; }
+        public UIColor SeparatorColor { get; set; }
+    }
+
+    public class UITableViewDelegate : NSObject { }
 }

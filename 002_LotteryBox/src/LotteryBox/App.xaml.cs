@@ -65,5 +65,14 @@ namespace LotteryBox
 		{
 			this.LoadFromXaml(typeof(App));
 		}
+
+		/// <summary>Whether in-app billing runs: then quick picks count against the games bought</summary>
+		public static bool IsInAppBillingActive { get; set; }
+
+		/// <summary>The store's connection, for repositories that read and write at once</summary>
+		public static SQLite.SQLiteAsyncConnection CurrentSqliteConnection => Database.Connection;
+
+		/// <summary>The services the platform registers, resolved through DependencyService</summary>
+		public static DependencyContainer Container { get; } = new DependencyContainer();
 	}
 }

@@ -224,6 +224,23 @@ namespace LotteryBox.Models
             get { return _JackpotCaption; }
         }
 
+        #region A play bought in a custom collection
+
+        public int LotteryKind { set; get; }
+        public string LotteryName { set; get; }
+        public int NumberA { set; get; }
+        public int NumberB { set; get; }
+        public int NumberC { set; get; }
+        public int NumberD { set; get; }
+        public int NumberE { set; get; }
+        public int NumberF { set; get; }
+        public int PowerBall { set; get; }
+        public decimal WinningTurnover { set; get; }
+        public decimal PlayersTurnover { set; get; }
+        public decimal Price { set; get; }
+        public string Case0 { set; get; }
+
+        #endregion
     }
 
 }

@@ -198,6 +198,19 @@ namespace LotteryBox.Models
             }
             get { return _Horse3Name; }
         }
+
+        public int GameID { set; get; }
+
+        public int LineNumber { set; get; }
+
+        /// <summary>The line's numbers, comma separated</summary>
+        public string CombinationDetail { set; get; }
+
+        public string Date { set; get; }
+
+        public string Time { set; get; }
+
+        public string Prize { set; get; }
     }
 
     class Race

@@ -63,5 +63,16 @@ namespace LotteryBox.Models
 
         public Color TextColor { set; get; }
 
+        public SettingsItem()
+        {
+        }
+
+        /// <summary>An item of a settings group that opens the given screen, named after it</summary>
+        public SettingsItem(SettingEnums group, SettingEnums screen)
+        {
+            Name = screen.ToString();
+        }
+
+        public IsTitledType IsTitled { set; get; }
     }
 }

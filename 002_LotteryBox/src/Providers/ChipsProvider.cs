@@ -1,6 +1,5 @@
 using LotteryBox.Data;
 using LotteryBox.Enums;
-using LotteryBox.Managers;
 using LotteryBox.Models;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using LotteryBox.Managers;
 using LotteryBox.Models;
 
 namespace LotteryBox.Providers

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using LotteryBox.Pages.Custom;
 using LotteryBox.Models;
 using Xamarin.Forms;
 
@@ -8,14 +10,30 @@ namespace LotteryBox.Templates
     {
         public CustomGameItemTemplate()
         {
+            var name = new Label();
+            name.SetBinding(Label.TextProperty, new Binding("GameName"));
+            var description = new Label();
+            description.SetBinding(Label.TextProperty, new Binding("Description"));
+            var edit = new Button { Text = "Edit" };
+            edit.Clicked += Edit_Clicked;
+            var delete = new Button { Text = "Delete" };
+            delete.Clicked += Delete_Clicked;
+            View = new StackLayout { Children = { name, description, edit, delete } };
         }
 
-        void Delete_Clicked(object sender, EventArgs e)
+        async void Delete_Clicked(object sender, EventArgs e)
         {
+            var game = (CustomGameItem)BindingContext;
+            await App.Database.DeleteCustomGameAsync(game.GameName);
+            ((ObservableCollection<CustomGameItem>)((ListView)Parent).ItemsSource).Remove(game);
         }
 
         async void Edit_Clicked(object sender, EventArgs e)
         {
+            Element page = this;
+            while (!(page is CustomGamesPage))
+                page = page.Parent;
+            ((CustomGamesPage)page).EditGame((CustomGameItem)BindingContext);
         }
     }
 }

@@ -42,5 +42,10 @@ namespace LotteryBox.ViewModels
             OnPropertyChanged(propertyName);
             return true;
         }
+
+        string _Message;
+
+        /// <summary>The message the page shows: a result, or what to mend</summary>
+        public string Message { get => _Message; set => SetProperty(ref _Message, value); }
     }
 }

@@ -112,5 +112,17 @@ namespace LotteryBox.Models
         public bool MegaBallIsUsed => HasMegaBall1;
 
         #endregion
+
+        #region Pick rules
+
+        /// <summary>The rule of each main ball number, and of each mega ball number</summary>
+        public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, RuleNotation>> MainBallRuleNotationList { get; set; }
+
+        public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, RuleNotation>> MegaBallRuleNotationList { get; set; }
+
+        /// <summary>The game's rule for each day of the week (see DayOfWeek.GetScrubberDate)</summary>
+        public System.Collections.Generic.List<GameRule> PurchaseDaysRuleList { get; set; }
+
+        #endregion
     }
 }

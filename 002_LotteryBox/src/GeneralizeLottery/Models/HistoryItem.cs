@@ -1095,5 +1095,8 @@ namespace LotteryBox.Models
         }
 
         #endregion
+
+        /// <summary>The line's main balls, comma separated</summary>
+        public string CombinationNumber => string.Join(",", System.Array.FindAll(new[] { BallNumber1, BallNumber2, BallNumber3, BallNumber4, BallNumber5, BallNumber6 }, b => !string.IsNullOrEmpty(b)));
     }
 }

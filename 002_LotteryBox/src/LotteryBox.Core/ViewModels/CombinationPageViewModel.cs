@@ -6,13 +6,10 @@ using System.Timers;
 
 using Xamarin.Forms;
 
-using Plugin.InAppBilling;
 
-using LotteryBox.Constants;
 using LotteryBox.Data;
 using LotteryBox.Data.Enums;
 using LotteryBox.Enums;
-using LotteryBox.Factories;
 using LotteryBox.Helpers;
 using LotteryBox.IContracts;
 using LotteryBox.Models;

@@ -1,6 +1,6 @@
+using System.Collections.Generic;
 using Xamarin.Forms;
 
-using Plugin.InAppBilling;
 
 using LotteryBox.Enums;
 using LotteryBox.Helpers;
@@ -40,5 +40,13 @@ namespace LotteryBox.ViewModels
             if (customCollectionItem != null)
                 _CustomCollectionItem = customCollectionItem;
         }
+
+        /// <summary>The ways to add a combination to a collection: picked by hand, quick picks, quick draws within a custom range</summary>
+        public List<CustomCollectionItem> CustomCollectionItems { get; } = new List<CustomCollectionItem>
+        {
+            new CustomCollectionItem { Title = CombinationType.Manual.ToString() },
+            new CustomCollectionItem { Title = CombinationType.QuickPicks.ToString() },
+            new CustomCollectionItem { Title = CombinationType.QuickDraw.ToString() }
+        };
     }
 }

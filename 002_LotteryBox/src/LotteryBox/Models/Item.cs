@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using SQLite;
 using Xamarin.Forms;
+using LotteryBox.Enums;
 
 
 namespace LotteryBox.Models
@@ -93,5 +94,11 @@ namespace LotteryBox.Models
                 }
             }
         }
+
+        public string BallNumber { get; set; }
+
+        public GameItemType Type { get; set; }
+
+        public System.Guid Id { get; set; }
     }
 }

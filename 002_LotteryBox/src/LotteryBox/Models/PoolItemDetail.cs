@@ -1,6 +1,7 @@
 using LotteryBox.IContracts;
 using System;
 using System.ComponentModel;
+using LotteryBox.Enums;
 using Xamarin.Forms;
 
 namespace LotteryBox.Models
@@ -396,6 +397,7 @@ namespace LotteryBox.Models
 
         public int GameType
         {
+            get { return this._GameType; }
             set
             {
                 if (this._GameType != value)
@@ -405,5 +407,69 @@ namespace LotteryBox.Models
                 }
             }
         }
+
+        #region The pool as IPoolItemDetail
+
+        public int Id { get; set; }
+
+        public int idPool => Id;
+
+        public string PoolName { get; set; }
+
+        public string CustomPoolName { get; set; }
+
+        public string GameName { get; set; }
+
+        public decimal Fee { get; set; }
+
+        public string Locator { get; set; }
+
+        #endregion
+
+        #region A custom collection or custom range kept as a pool
+
+        public int ID { get => Id; set => Id = value; }
+
+        public GameRule GameRule { get; set; }
+
+        /// <summary>The key of the range the pool was made from ("min|max")</summary>
+        public string CreationKeyBasket { get; set; }
+
+        public string CreatedBy { get; set; }
+
+        public bool IsPoolButtonChecked { get; set; }
+
+        /// <summary>The pool's numbers, comma separated</summary>
+        public string PoolNumber { get; set; }
+
+        public NumberType PoolNumberType { get; set; }
+
+        public int PoolBallsCombination { get; set; }
+
+        public decimal BoxCost { get; set; }
+
+        public DateTime PurchaseTime { get; set; }
+
+        public int MaximumDrawTime { get; set; }
+
+        public int TotalWinFrequency { get; set; }
+
+        public decimal TotalWinAmount { get; set; }
+
+        public int PurchaseId { get; set; }
+
+        public DateTime Date { get; set; }
+
+        public TimeSpan Time { get; set; }
+
+        public int OutValue1 { get; set; }
+        public int OutValue2 { get; set; }
+        public int OutValue3 { get; set; }
+        public int OutValue4 { get; set; }
+        public int OutValue5 { get; set; }
+        public int OutValue6 { get; set; }
+        public int OutValue7 { get; set; }
+
+        #endregion
     }
 }

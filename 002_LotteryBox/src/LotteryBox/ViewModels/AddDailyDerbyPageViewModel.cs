@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 
 using LotteryBox.Data.Models;
 using LotteryBox.Enums;
@@ -118,5 +121,36 @@ namespace LotteryBox.ViewModels
             OwnCombinationLineItem = new Models.HistoryItem();
                         SelectedDataType = "Standard History";
         }
+
+        #region Daily Derby play
+        ObservableCollection<PoolItemDetail> _Plays;
+
+        /// <summary>Whether the play goes to a custom range pool</summary>
+        public bool IsCustomRange { get; set; }
+
+        /// <summary>The current game's information</summary>
+        public GameInfo Game => GameInfoManager.CurrentGameInfo;
+
+        /// <summary>Whether the play is made for a Daily Derby game</summary>
+        public bool CurrentGameValid => CurrentGame != null && Game?.IsDailyDerby == true;
+
+        /// <summary>The derby chosen, none yet</summary>
+        public int? CurrentDerbyNo { get; set; }
+
+        public List<string> Pick3Games { get; } = new List<string> { "D1", "D2", "D3", "D4", "D5" };
+
+        /// <summary>The plays to choose from: a quick pick of the game's horses, chosen</summary>
+        public ObservableCollection<PoolItemDetail> Plays =>
+            _Plays ?? (_Plays = new ObservableCollection<PoolItemDetail>(CurrentGameValid ? new[] { QuickPickPlay() } : new PoolItemDetail[0]));
+
+        PoolItemDetail QuickPickPlay()
+        {
+            CombinationHelper.PickCombinationNumbers(GameInfoManager.CurrentGameRule, false, out var horses);
+            return new PoolItemDetail { PoolNumber = string.Join(",", horses), IsPoolButtonChecked = true };
+        }
+
+        /// <summary>The numbers of the chosen play</summary>
+        public string Previews => Plays.FirstOrDefault(p => p.IsPoolButtonChecked)?.PoolNumber.Replace(",", ", ");
+        #endregion
     }
 }

@@ -1,4 +1,3 @@
-using Controls;
 using System.Collections.Generic;
 using Xamarin.Forms;
 
@@ -29,16 +28,19 @@ namespace LotteryBox.ViewModels
 
         public CustomGameItem Game
         {
+            get => _Game;
             set { SetProperty(ref _Game, value); }
         }
         
         public string StatusMessage
         {
+            get => _StatusMessage;
             set { SetProperty(ref _StatusMessage, value); }
         }
 
         public List<string> ThemeBag
         {
+            get => _ThemeBag;
             set { SetProperty(ref _ThemeBag, value); }
         }
 

@@ -4,7 +4,6 @@ using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 using Foundation;
-using CoreGraphics;
 using LotteryBox.Controls;
 using LotteryBox.ViewModels;
 using LotteryBox.iOS.Renderers;

@@ -19,6 +19,7 @@ namespace LotteryBox.Controls
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
+            CellTaped?.Invoke(this, e);
         }
 
         public TapGestureRecognizer TapGestureRecognizer { get { return tapGestureRecognizer; } }

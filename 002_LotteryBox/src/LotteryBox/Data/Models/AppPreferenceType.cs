@@ -3,6 +3,7 @@ namespace LotteryBox.Data.Models
     public enum AppPreferenceType
     {
         ExclusiveTheme,
-        SubscriptionTheme
+        SubscriptionTheme,
+        InstantPickUsage
     }
 }

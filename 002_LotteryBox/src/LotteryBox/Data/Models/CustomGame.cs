@@ -141,6 +141,19 @@ namespace LotteryBox.Data.Models
         public int Max7 { set; get; }
         public int CombinationType { set; get; }
         public bool IsTimed { set; get; }
+
+        ///<summary>
+        ///how many main balls a line of the game has
+        ///</summary>
+        public int BallsPicked { set; get; }
+        ///<summary>
+        ///the game's theme (color) name
+        ///</summary>
+        public string Theme { set; get; }
+        ///<summary>
+        ///the purchase (lottery) the game is played as
+        ///</summary>
+        public int LotteryId { set; get; }
     }
 
     public class CustomGameDTO

@@ -5,10 +5,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using LotteryBox.Data;
+using LotteryBox.Data.Enums;
 using LotteryBox.Enums;
+using LotteryBox.Extensions;
 using LotteryBox.Helpers;
 using LotteryBox.IContracts;
 using LotteryBox.Models;
+using LotteryBox.Resources;
 using Xamarin.Forms;
 
 namespace LotteryBox.ViewModels
@@ -474,5 +477,11 @@ namespace LotteryBox.ViewModels
         }
 
         #endregion
+
+        /// <summary>The balls the page picks: main balls or mega balls</summary>
+        public ItemType ItemType { get; set; }
+
+        /// <summary>The name of the pool the combination goes to</summary>
+        public string PoolName { get; set; }
     }
 }

@@ -1,4 +1,3 @@
-using FormsToolkit;
 using LotteryBox.Models;
 using LotteryBox.ViewModels;
 using System;
@@ -14,8 +13,11 @@ namespace LotteryBox.Pages {
 			InitializeComponent ();
 		}
 
+		CustomQuickPickRangePageViewModel QuickPicksViewModel => (CustomQuickPickRangePageViewModel)BindingContext;
+
 		public void DeleteBag(PoolItemDetail item)
 		{
+			QuickPicksViewModel.DeleteCustomRange(item);
 		}
 
 		protected async void OnButtonClicked(object sender, EventArgs e)

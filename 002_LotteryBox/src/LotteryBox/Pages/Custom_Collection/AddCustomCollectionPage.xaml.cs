@@ -1,6 +1,6 @@
-using FormsToolkit;
 using LotteryBox.Core;
 using LotteryBox.Enums;
+using LotteryBox.Helpers;
 using LotteryBox.Models;
 using LotteryBox.ViewModels;
 using System;
@@ -26,6 +26,7 @@ namespace LotteryBox.Pages {
 		public AddCustomCollectionPage(bool isEditMode, CustomCollectionItem customCollectionItem = null)
 		{
 			InitializeComponent();
+			BindingContext = new CreateCustomCollectionViewModel(isEditMode, customCollectionItem);
 		}
 
 		async void OnButtonClicked(object sender, EventArgs e)
@@ -49,14 +50,19 @@ namespace LotteryBox.Pages {
 			switch (combinationType)
 			{
 				case CombinationType.QuickDraw:
-					var cp = new ContentPage();
+					var cp = new CustomQuickPickRangePage();
 					cp.Title = "ADD " + combinationType.ToString() + " COMBINATION";
-					cp.Content = new CustomQuickPickRangePage();
 					await Navigation.PushModalAsync(new NavigationPage(cp));
 
-					MessagingCenterService.Subscribe<CustomSelectMultiplePage>(this, "CustomPoolAdded", async (obj) => {
+					MessagingCenterService.Subscribe<CustomQuickPickRangePage>(this, "CustomPoolAdded", async (obj) => {
 						await Navigation.PopAsync();
 					});
+					break;
+				case CombinationType.Manual:
+					await Navigation.PushAsync(new OrganicPickPage(GameInfoManager.CurrentGameInfo, GameInfoManager.CurrentGameRule, GameInfoManager.CurrentGame, combinationType, false, null));
+					break;
+				case CombinationType.QuickPicks:
+					await Navigation.PushAsync(new CombinationQuickPickPage());
 					break;
 				default:
 					break;

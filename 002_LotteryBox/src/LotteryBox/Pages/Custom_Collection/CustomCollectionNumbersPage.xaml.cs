@@ -1,15 +1,12 @@
-using Behaviors;
-using FormsToolkit;
-using ImageCircle.Forms.Plugin.Abstractions;
 using LotteryBox.Core;
 using LotteryBox.Data.Models;
 using LotteryBox.Data.Repositories;
 using LotteryBox.Enums;
 using LotteryBox.Fakes;
 using LotteryBox.Models;
+using LotteryBox.ViewModels;
 using System;
 using System.Threading.Tasks;
-using Xamanimation;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace LotteryBox.Pages {
@@ -19,6 +16,20 @@ namespace LotteryBox.Pages {
 		public CustomCollectionNumbersPage (CustomCollectionItem customCollectionItem, GameInfo gameInfo, GameRule gameRule, Purchase currentGame, CombinationType combinationType, bool isAddToCustomPool, IPoolItemDetail selectedPoolItemDetail)
 		{
 			InitializeComponent ();
+			BindingContext = new CustomCollectionNumbersPageViewModel(customCollectionItem, Navigation);
+		}
+
+		CustomCollectionNumbersPageViewModel ViewModel => (CustomCollectionNumbersPageViewModel)BindingContext;
+
+		void OnAddClicked(object sender, EventArgs e)
+		{
+			ViewModel.UpdateBag(new CombinationItem { BallNumber = NumbersEntry.Text });
+			NumbersEntry.Text = null;
+		}
+
+		void OnRemoveClicked(object sender, EventArgs e)
+		{
+			ViewModel.RemoveBall((CombinationItem)((Button)sender).BindingContext);
 		}
 
 		protected override void OnAppearing()

@@ -1,11 +1,11 @@
-using FormsToolkit;
 using LotteryBox.Core;
 using LotteryBox.Data.Models;
 using LotteryBox.Data.Repositories;
 using LotteryBox.Enums;
 using LotteryBox.Fakes;
+using LotteryBox.Helpers;
 using LotteryBox.Models;
-using LotteryBox.Repositories;
+using LotteryBox.ViewModels;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -17,13 +17,16 @@ namespace LotteryBox.Pages {
 		public CustomGameCollectionPage ()
 		{
 			InitializeComponent ();
-
+			BindingContext = new CustomGameCollectionPageViewModel(Navigation);
 		}
+
+		CustomGameCollectionPageViewModel ViewModel => (CustomGameCollectionPageViewModel)BindingContext;
 
 		protected override void OnAppearing()
 		{
 			base.OnAppearing();
 			AppDataRepository _appDataRepository = new AppDataRepository(App.CurrentSqliteConnection);
+			ViewModel.LoadGames(_appDataRepository);
 		}
 
 		async void OnEditCustomCollectionItemClicked(object sender, object e)
@@ -44,6 +47,7 @@ namespace LotteryBox.Pages {
 			IPoolItemDetail selectedPoolItemDetail = customCollectionItem.pool;
 
 			customCollectionItem.IsBusy = false;
+			await Navigation.PushAsync(new CustomCollectionNumbersPage(customCollectionItem, GameInfoManager.CurrentGameInfo, GameInfoManager.CurrentGameRule, currentGame, combinationType, false, selectedPoolItemDetail));
 		}
 
 		void OnSaveSwipeInvoked(object sender, EventArgs args)
@@ -66,6 +70,21 @@ namespace LotteryBox.Pages {
 					_appDataRepository.SavePool(totalsms.pool);
 				});
 			});
+		}
+
+		async void OnAddClicked(object sender, EventArgs args)
+		{
+			await Navigation.PushAsync(new AddCustomCollectionPage(false));
+		}
+
+		async void OnDailyDerbyClicked(object sender, EventArgs args)
+		{
+			await Navigation.PushAsync(new AddDailyDerbyPage(GameInfoManager.CurrentGame, CombinationType.BallBoxCombination));
+		}
+
+		async void OnCustomGamesClicked(object sender, EventArgs args)
+		{
+			await Navigation.PushAsync(new Custom.CustomGamesPage());
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using FormsToolkit;
 using LotteryBox.Core;
 using LotteryBox.Data.Models;
 using LotteryBox.Data.Repositories;
@@ -73,7 +72,10 @@ namespace LotteryBox.Pages {
 
 			this.isAddToCustomPool = isAddToCustomPool;
 			this.pool = pool;
+			BindingContext = new AddDailyDerbyPageViewModel(Navigation, currentGame, combinationType, isAddToCustomPool, pool);
 		}
+
+		AddDailyDerbyPageViewModel DailyDerbyViewModel => (AddDailyDerbyPageViewModel)BindingContext;
 
 		async void OnAddCombinationClicked(object sender, EventArgs args)
 		{
@@ -132,10 +134,10 @@ namespace LotteryBox.Pages {
 						appDataRepository.SavePool(customCollectionItem.pool, true, isAddToCustomPool);
 
 						Navigation.PopToRootAsync();
-						MessagingCenter.Send<CustomCollectionPage>(new CustomCollectionPage(), "RefreshSelectedCustomPool");
+						MessagingCenter.Send<CustomGameCollectionPage>(new CustomGameCollectionPage(), "RefreshSelectedCustomPool");
 
-						if (Device.RuntimePlatform == Device.Android) { Task.Factory.StartNew(async () => { await Task.Delay(1500); MessagingCenter.Send<CustomCollectionPage>(new CustomCollectionPage(), "RefreshCombinations"); }); }
-						else { Task.Factory.StartNew(async () => { await Task.Delay(0); MessagingCenter.Send<CustomCollectionPage>(new CustomCollectionPage(), "RefreshCombinations"); }); }
+						if (Device.RuntimePlatform == Device.Android) { Task.Factory.StartNew(async () => { await Task.Delay(1500); MessagingCenter.Send<CustomGameCollectionPage>(new CustomGameCollectionPage(), "RefreshCombinations"); }); }
+						else { Task.Factory.StartNew(async () => { await Task.Delay(0); MessagingCenter.Send<CustomGameCollectionPage>(new CustomGameCollectionPage(), "RefreshCombinations"); }); }
 					});
 				});
             }

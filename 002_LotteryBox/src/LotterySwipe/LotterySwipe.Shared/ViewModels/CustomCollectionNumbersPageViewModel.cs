@@ -9,7 +9,6 @@ using LotteryKit;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
 using LotteryBox.Enums;
-using LotteryBox.Pages.PopupPages.CommonPopupPages;
 using LotteryBox.Pages;
 using LotteryBox.IContracts;
 using LotteryBox.Data.Enums;

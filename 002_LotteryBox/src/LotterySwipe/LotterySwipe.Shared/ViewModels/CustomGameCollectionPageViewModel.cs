@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 
 using Xamarin.Forms;
 
@@ -11,6 +13,7 @@ using LotteryBox.Data;
 using LotteryBox.Data.Enums;
 using LotteryBox.Pages.PopupPages.CustomCollectionListPopupPages;
 using LotteryBox.Data.Models;
+using LotteryBox.Data.Repositories;
 
 namespace LotteryBox.ViewModels
 {
@@ -132,6 +135,54 @@ namespace LotteryBox.ViewModels
         #endregion
 
         #region Methods
+
+        SettingsItem _SelectedGame;
+
+        /// <summary>The game chosen among the games: it becomes the pick pages' current game, and its collections are listed</summary>
+        public SettingsItem SelectedGame
+        {
+            get { return _SelectedGame; }
+            set { if (SetProperty(ref _SelectedGame, value) && value != null && value.IsTitled != IsTitledType.IsTitled) SelectGame(value.Name); }
+        }
+
+        /// <summary>The games to choose from (the standard games and the custom games), then the chosen game's collections</summary>
+        public async void LoadGames(AppDataRepository repository)
+        {
+            foreach (var rule in await App.Database.GetGameRules())
+                if (!GamesBag.Any(g => g.Name == rule.UUID))
+                    GamesBag.Add(new SettingsItem { Name = rule.UUID });
+
+            LoadCollections(repository);
+        }
+
+        async void SelectGame(string gameName)
+        {
+            var gameRule = await App.Database.GetGameRuleAsync(gameName);
+            var purchase = await App.Database.PurchaseByGameName(gameName) ?? new Purchase { GameName = gameName, GameType = gameRule.GameType };
+            GameInfoManager.SetCurrentGame(gameRule, purchase);
+            GameRule = gameRule;
+            GameInformation = GameInfoManager.CurrentGameInfo;
+            SelectedGameType = (GameType)gameRule.GameType;
+            GameName = gameName;
+            LoadCollections(new AppDataRepository(App.CurrentSqliteConnection));
+        }
+
+        void LoadCollections(AppDataRepository repository)
+        {
+            if (GameName == null)
+                return;
+
+            CustomCollectionBag.ReplaceRange(repository.GetCustomCollectionItems(GameName));
+            HasElements = CustomCollectionBag.Count > 0;
+            CollectionCount = $"{GameName}: {CustomCollectionBag.Count} collection(s)";
+        }
+
+        /// <summary>The plays of the collection that the user buys</summary>
+        public CustomGameCollection CustomGameCollection { get; } = new CustomGameCollection();
+
+        /// <summary>Buys the collection's plays: the app store stand-in sells nothing, so no play is bought</summary>
+        public Task ProcessPurchases() => Task.CompletedTask;
+
         #endregion
     }
 }

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using LotteryBox.Data;
 using LotteryBox.IContracts;
 using System.Runtime.CompilerServices;
+using LotteryBox.Data.Enums;
 using LotteryBox.Data.Models;
 using LotteryBox.Enums;
 using LotteryBox.Helpers;
@@ -188,6 +189,22 @@ namespace LotteryBox.ViewModels
 
         private void InitializeCommands()
         {
+            GenerateCommand = new Command(async () =>
+            {
+                var gameRule = await DataSource.GetGameRuleAsync(SelectedDataType);
+                if (gameRule == null)
+                {
+                    Message = "Please choose a game";
+                    return;
+                }
+
+                Message = null;
+                // A Daily Derby line: its horses; else the main balls and the extra balls of the game, each set without repeats
+                if (gameRule.MaxItemA > 0)
+                    await GenerateForCADailyDerby(gameRule, GameInfoManager.GetGameInfo(gameRule));
+                else
+                    await GenerateForEuro(gameRule, GameInfoManager.GetGameInfo(gameRule));
+            });
         }
 
         public void Generate6Balls(GameRule gameRule, GameInfo gameInfo)
@@ -441,9 +458,9 @@ namespace LotteryBox.ViewModels
             });
         }
 
-        public void GenerateForEuro(GameRule gameRule, GameInfo gameInfo)
+        public Task GenerateForEuro(GameRule gameRule, GameInfo gameInfo)
         {
-            Task.Run(async () =>
+            return Task.Run(async () =>
             {
                 this.IsBusy = true;
 
@@ -544,9 +561,9 @@ namespace LotteryBox.ViewModels
             }
         }
 
-        public void GenerateForCADailyDerby(GameRule gameRule, GameInfo gameInfo)
+        public Task GenerateForCADailyDerby(GameRule gameRule, GameInfo gameInfo)
         {
-            Task.Run(async () =>
+            return Task.Run(async () =>
             {
                 Random r = new Random();
 
@@ -811,7 +828,7 @@ namespace LotteryBox.ViewModels
                 {
                     do
                     {
-                        number--;
+                        number = number > 1 ? number - 1 : maxNumber;
                     } while (ngList.Any(x => x.Equals(number)) || number == 0);
 
                     return number;
@@ -820,7 +837,7 @@ namespace LotteryBox.ViewModels
                 {
                     do
                     {
-                        number++;
+                        number = number < maxNumber ? number + 1 : 1;
                     } while (ngList.Any(x => x.Equals(number)) || number == 0);
 
                     return number;
@@ -838,5 +855,8 @@ namespace LotteryBox.ViewModels
         }
 
         #endregion
+
+        /// <summary>The store the quick picks read and count in</summary>
+        protected PlatformStore DataSource => App.Database;
     }
 }

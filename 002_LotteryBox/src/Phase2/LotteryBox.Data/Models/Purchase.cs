@@ -35,6 +35,25 @@ namespace LotteryBox.Data.Models
         public string ThemeName { get; set; }
         public DateTime DrawingDateTime { get; set; }
 
+        /// <summary>The name the purchase is made under: the game's name</summary>
+        [Ignore]
+        public string Name { get => GameName; set => GameName = value; }
+
+        public double Price { get; set; }
+
+        /// <summary>The game's number: its game type</summary>
+        [Ignore]
+        public int GameNo => GameType;
+
+        /// <summary>The date and time a game's page was opened at, to find the game again</summary>
+        [Ignore]
+        public DateTime Date { get; set; }
+
+        [Ignore]
+        public TimeSpan Time { get; set; }
+
+        [Ignore]
+        public bool IsActivated { get => IsActive; set => IsActive = value; }
     }
 
 }

@@ -9,6 +9,11 @@ namespace LotteryBox.Templates
     {
         public QuickPickItemTemplate()
         {
+            var lineNumber = new Label();
+            lineNumber.SetBinding(Label.TextProperty, new Binding("LineNumber", stringFormat: "{0}."));
+            var numbers = new Label();
+            numbers.SetBinding(Label.TextProperty, new Binding("CombinationDetail"));
+            View = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { lineNumber, numbers } };
         }
     }
 }

@@ -18,11 +18,13 @@ namespace LotteryBox.ViewModels
 
         public ObservableCollection<IPoolItemDetail> CustomRangeBag
         {
+            get { return _CustomRangeBag; }
             set { SetProperty(ref _CustomRangeBag, value); }
         }
 
         public CustomRangeItem CustomRangeItem
         {
+            get { return _CustomRangeItem; }
             set { SetProperty(ref _CustomRangeItem, value); }
         }
 
@@ -39,6 +41,8 @@ namespace LotteryBox.ViewModels
 
         public CustomQuickPickRangePageViewModel()
         {
+            CustomRangeItem = new CustomRangeItem();
+            PopulateAllCustomRangePools();
         }
 
         public async void DeleteCustomRange(PoolItemDetail item)

@@ -30,17 +30,18 @@ namespace LotteryBox.ViewModels
         public bool IsNotPredefinedGame { set { _IsNotPredefinedGame = value; OnPropertyChanged(); } }
         public bool NeedsMinimumBallsToMatch { set { _NeedsMinimumBallsToMatch = value; OnPropertyChanged(); } }
         public bool NeedsMegaBall { set { _NeedsMegaBall = value; OnPropertyChanged(); } }
-        public CustomGameItem CustomGameItem { set { _CustomGameItem = value; OnPropertyChanged(nameof(CustomGameItem)); } }
+        public CustomGameItem CustomGameItem { get => _CustomGameItem; set { _CustomGameItem = value; OnPropertyChanged(nameof(CustomGameItem)); } }
 
-        public List<string> ThemeBag { set { _ThemeBag = value; OnPropertyChanged(); } }
-        public List<string> GameTypeBag { set { _GameTypeBag = value; OnPropertyChanged(); } }
-        public List<string> MinBallMatchBag { set { _MinBallMatchBag = value; OnPropertyChanged(); } }
-        public List<string> MainBallMaxValueBag { set { _MainBallMaxValueBag = value; OnPropertyChanged(); } }
-        public List<string> MegaBallMaxValueBag { set { _MegaBallMaxValueBag = value; OnPropertyChanged(); } }
+        public List<string> ThemeBag { get => _ThemeBag; set { _ThemeBag = value; OnPropertyChanged(); } }
+        public List<string> GameTypeBag { get => _GameTypeBag; set { _GameTypeBag = value; OnPropertyChanged(); } }
+        public List<string> MinBallMatchBag { get => _MinBallMatchBag; set { _MinBallMatchBag = value; OnPropertyChanged(); } }
+        public List<string> MainBallMaxValueBag { get => _MainBallMaxValueBag; set { _MainBallMaxValueBag = value; OnPropertyChanged(); } }
+        public List<string> MegaBallMaxValueBag { get => _MegaBallMaxValueBag; set { _MegaBallMaxValueBag = value; OnPropertyChanged(); } }
 
         public AddCustomGamePageViewModel()
         : base()
         {
+            CustomGameItem = new CustomGameItem();
             GetThemes();
             GetGameTypes();
             GetMinBallMatch();
@@ -128,10 +129,10 @@ namespace LotteryBox.ViewModels
                 BallsPicked = _CustomGameItem.BallsPicked,
                 GameName = _CustomGameItem.GameName,
                 GameType = _CustomGameItem.GameType,
-                HasMegaBall = _CustomGameItem.HasMegaBall,
-                MainBallMaxValue = _CustomGameItem.MainBallMaxValue,
-                MegaBallMaxValue = _CustomGameItem.MegaBallMaxValue,
-                MinBallToMatch = _CustomGameItem.MinBallToMatch,
+                HasMegaBall1 = _CustomGameItem.HasMegaBall,
+                MainBallMax = _CustomGameItem.MainBallMaxValue,
+                MegaBallMax = _CustomGameItem.MegaBallMaxValue,
+                MinBallMatch = _CustomGameItem.MinBallToMatch,
                 Theme = _CustomGameItem.Theme,
                 LotteryId = _CustomGameItem.Id
             };

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using LotteryBox.Data.Enums;
+using LotteryBox.Resources;
 using LotteryBox.Validation;
 
 
@@ -60,6 +63,43 @@ namespace LotteryBox.Models
 
         public override void Validate(GameRule gameRule)
         {
+            base.Validate(gameRule);
+
+            if (string.IsNullOrWhiteSpace(GameName))
+                AddError(AppResources.GameNameIsRequired);
+
+            if (MainBallMaxValue <= 0)
+                AddError(AppResources.MaxValueIsRequired);
+
+            if (HasMegaBall && MegaBallMaxValue <= 0)
+                AddError(AppResources.MaxValueIsRequired);
         }
+
+        #region The game as the pickers set it
+
+        public int GameType => System.Enum.TryParse(SelectedGameType, out GameType type) ? (int)type : (int)Data.Enums.GameType.Custom;
+
+        /// <summary>A custom Powerball or EuroMillion game draws 5 numbers and a mega ball, a plain custom game 6 numbers</summary>
+        public bool HasMegaBall => GameType != (int)Data.Enums.GameType.Custom;
+
+        public int BallsPicked => HasMegaBall ? 5 : 6;
+
+        public int MainBallMaxValue => int.TryParse(SelectedMainBallMax, out var max) ? max : 0;
+
+        public int MegaBallMaxValue => HasMegaBall && int.TryParse(SelectedMegaBallMax, out var max) ? max : 0;
+
+        public int MinBallToMatch => int.TryParse(SelectedMinBallMatch, out var min) ? min : -1;
+
+        public string Theme => SelectedGameTheme;
+
+        /// <summary>The game's color (name or hex) and its palette's background, set on the game's page</summary>
+        public string Color { get; set; } = string.Empty;
+
+        public string PaletteBackgroundColorHexValue { get; set; }
+
+        /// <summary>The game's custom quick pick ranges</summary>
+        public List<CustomGamePointRange> PointRanges { get; set; }
+
+        #endregion
     }
 }

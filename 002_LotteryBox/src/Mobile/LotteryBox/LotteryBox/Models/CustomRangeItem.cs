@@ -1,3 +1,4 @@
+using LotteryBox.Resources;
 using LotteryBox.Validation;
 
 namespace LotteryBox.Models
@@ -26,7 +27,14 @@ namespace LotteryBox.Models
 
         public override void Validate(GameRule gameRule)
         {
+            base.Validate(gameRule);
 
+            if (!int.TryParse(SelectedDataTypeMin, out var min))
+                AddError(AppResources.MinValueIsRequired);
+            else if (!int.TryParse(SelectedDataTypeMax, out var max))
+                AddError(AppResources.MaxValueIsRequired);
+            else if (min > max)
+                AddError("The minimum value is above the maximum value");
         }
     }
 }

@@ -13,5 +13,14 @@ namespace LotteryBox.Helpers
         public float BallSelectrVolume { set { _BallSelectrVolume = value; } }
         public bool CanRunBagCompletionSoundEffect { set { _CanRunBagCompletionSoundEffect = value; } }
         public bool CanRunSaveItemSoundEffect { set { _CanRunSaveItemSoundEffect = value; } }
+
+        /// <summary>The sound effects of the pick pages</summary>
+        public System.Collections.Generic.Dictionary<LotteryBox.Enums.ViewSFX, SoundEffect> ManageSFX { get; } =
+            new System.Collections.Generic.Dictionary<LotteryBox.Enums.ViewSFX, SoundEffect>
+            {
+                [LotteryBox.Enums.ViewSFX.Save] = new SoundEffect { Uri = "Sounds/Save.mp3" },
+                [LotteryBox.Enums.ViewSFX.ClickMain] = new SoundEffect { Uri = "Sounds/ClickMain.mp3" },
+                [LotteryBox.Enums.ViewSFX.ClickMega] = new SoundEffect { Uri = "Sounds/ClickMega.mp3" }
+            };
     }
 }

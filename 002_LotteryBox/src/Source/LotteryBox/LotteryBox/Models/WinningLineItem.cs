@@ -21,5 +21,7 @@ namespace LotteryBox.Models
         public WinningLineItem() =>LineItem= new ObservableCollection<WinningItem>();
         public ObservableCollection<WinningItem> LineItem {private set; get; }
 
+        /// <summary>The balls of a drawn line, as the quick pick page makes them</summary>
+        public ObservableCollection<Item> WinningLine { get; set; } = new ObservableCollection<Item>();
     }
 }

@@ -1,4 +1,5 @@
 using LotteryBox.Data;
+using LotteryBox.Helpers;
 using LotteryBox.Models;
 using LotteryBox.ViewModels.Lottery;
 using System;
@@ -6,9 +7,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using LotteryBox.Pages.Lottery;
-using LotteryBox.Utilities;
-using CheckBox = Xamarin.Forms.CheckBox;
 
 namespace LotteryBox.Pages
 {
@@ -45,5 +43,7 @@ namespace LotteryBox.Pages
         #endregion
 
 
+        /// <summary>The quick pick lines the page shows</summary>
+        ObservableRangeCollection<QuickPickItem> QuickPickList => ((QuickPickPageViewModel)BindingContext).QuickPickItemBag;
     }
 }

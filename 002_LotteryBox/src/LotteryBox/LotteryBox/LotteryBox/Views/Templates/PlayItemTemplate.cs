@@ -1,9 +1,5 @@
 using LotteryBox.Helpers;
-using LotteryBox.Localization;
-using LotteryBox.Performings;
-using LotteryBox.Views;
 using Xamarin.Forms;
-using FormsToolkit;
 
 namespace LotteryBox.Templates
 {

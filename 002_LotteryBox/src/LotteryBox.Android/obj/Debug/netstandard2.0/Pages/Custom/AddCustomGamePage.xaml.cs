@@ -1,6 +1,8 @@
 using LotteryBox.Models;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using LotteryBox.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -16,9 +18,23 @@ namespace LotteryBox.Pages.Custom
             this.ColorPicker.SelectedItem = Palettes.GetPaletteColorByHex(this.Game.Color.Trim().ToUpper());
         }
 
+        /// <summary>The game the page adds, or edits</summary>
+        CustomGameItem Game => (BindingContext as EditCustomGamePageViewModel)?.Game ?? ((AddCustomGamePageViewModel)BindingContext).CustomGameItem;
+
         protected override void OnAppearing()
         {
             base.OnAppearing();
+        }
+
+        void OnAddClicked(object sender, EventArgs e)
+        {
+            if (!(BindingContext is AddCustomGamePageViewModel viewModel))
+                return;
+
+            Game.Validate(null);
+            viewModel.Message = Game.Errors.Values.SelectMany(m => m).Select(m => m.Message).FirstOrDefault();
+            if (viewModel.Message == null)
+                viewModel.ConfigureGame();
         }
 
         protected void OnButtonClicked(object sender, EventArgs e)
@@ -87,7 +103,7 @@ namespace LotteryBox.Pages.Custom
 
                             await this.Navigation.PopModalAsync();
 
-                            await this.Navigation.PushModalAsync(new AddCustomRangePage());
+                            await this.Navigation.PushModalAsync(new AddCustomRangePage { Game = Game });
                         }
 
                         else

@@ -120,7 +120,7 @@ namespace LotteryBox.Pages.Custom
 
                         await App.Database.UpdateCustomGameItemAsync(Game);
 
-                        this.ColorPicker.SetIndexOfItemsSourceByEvaluatingInterior(item => ((ColorActivity)item).ColorName == col.FirstOrDefault());
+                        this.ColorPicker.SetIndexOfItemsSourceByEvaluatingInterior(item => ((ColorActivity)item).ColorName.FirstOrDefault() == col.FirstOrDefault());
 
                         this.LastSelected = col.FirstOrDefault();
 
@@ -136,6 +136,12 @@ namespace LotteryBox.Pages.Custom
         {
             base.OnAppearing();
         }
+
+        /// <summary>The game whose ranges the page adds</summary>
+        public CustomGameItem Game { get; set; }
+
+        /// <summary>The first letter of the color of the range added last</summary>
+        char? LastSelected { get; set; }
     }
 
 }

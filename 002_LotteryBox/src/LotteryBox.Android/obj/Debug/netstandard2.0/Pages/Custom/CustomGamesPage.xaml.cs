@@ -1,4 +1,6 @@
 using LotteryBox.Models;
+using LotteryBox.Resources;
+using LotteryBox.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -14,12 +16,24 @@ namespace LotteryBox.Pages.Custom
 
         public void EditGame(CustomGameItem game)
         {
-
+            Navigation.PushModalAsync(new AddCustomGamePage { BindingContext = new EditCustomGamePageViewModel(game) });
         }
 
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+
+            var viewModel = new CustomGamesPageViewModel();
+            foreach (var game in await App.Database.GetCustomGameItemsAsync())
+                viewModel.CustomGamesBag.Add(game);
+            viewModel.NoCustomGameFound = viewModel.CustomGamesBag.Count == 0;
+            viewModel.Message = AppResources.NoCustomGamesFound;
+            BindingContext = viewModel;
+        }
+
+        async void OnAddClicked(object sender, System.EventArgs e)
+        {
+            await Navigation.PushModalAsync(new AddCustomGamePage());
         }
     }
 
