@@ -23,3 +23,59 @@ namespace Xamarin.Essentials
         }
     }
 }
+
+namespace Xamarin.Essentials
+{
+    /// <summary>The app's preferences: kept in Preferences.json in the data folder (FileSystem.AppDataDirectory).</summary>
+    public static class Preferences
+    {
+        internal static readonly object Gate = new object();
+        static string FilePath => Path.Combine(FileSystem.AppDataDirectory, "Preferences.json");
+
+        internal static Dictionary<string, string> Read()
+        {
+            lock (Gate)
+                return File.Exists(FilePath)
+                    ? System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath))
+                    : new Dictionary<string, string>();
+        }
+
+        internal static void Write(string key, string value)
+        {
+            lock (Gate)
+            {
+                var all = Read();
+                all[key] = value;
+                File.WriteAllText(FilePath, System.Text.Json.JsonSerializer.Serialize(all));
+            }
+        }
+
+        public static string Get(string key, string defaultValue) => Read().TryGetValue(key, out var value) ? value : defaultValue;
+
+        public static void Set(string key, string value) => Write(key, value);
+    }
+
+    /// <summary>Secure storage: kept beside the preferences, under keys of its own.</summary>
+    public static class SecureStorage
+    {
+        public static Task<string> GetAsync(string key) =>
+            Task.FromResult(Preferences.Read().TryGetValue("SecureStorage." + key, out var value) ? value : null);
+
+        public static Task SetAsync(string key, string value)
+        {
+            Preferences.Write("SecureStorage." + key, value);
+            return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>Opening a link: there is no browser here, so nothing is opened.</summary>
+    public static class Launcher
+    {
+        public static Task OpenAsync(Uri uri) => Task.CompletedTask;
+    }
+
+    public class FeatureNotSupportedException : NotSupportedException
+    {
+        public FeatureNotSupportedException(string message = null) : base(message) { }
+    }
+}

@@ -52,5 +52,6 @@ namespace Xamarin.Forms
         public static readonly Color LightGray = FromRgb(211, 211, 211);
         public static readonly Color Yellow = new Color(1, 1, 0);
         public static readonly Color Orange = FromRgb(255, 165, 0);
+        public static readonly Color DarkGreen = FromRgb(0, 100, 0);
     }
 }

@@ -139,3 +139,38 @@ namespace Xamarin.Forms
 
     public class TableView : View { }
 }
+
+namespace Xamarin.Forms
+{
+    public enum SelectionMode { None, Single, Multiple }
+
+    public class SelectionChangedEventArgs : EventArgs
+    {
+        public SelectionChangedEventArgs(object previousSelection, object currentSelection)
+        {
+            PreviousSelection = previousSelection == null ? new List<object>() : new List<object> { previousSelection };
+            CurrentSelection = currentSelection == null ? new List<object>() : new List<object> { currentSelection };
+        }
+        public IReadOnlyList<object> PreviousSelection { get; }
+        public IReadOnlyList<object> CurrentSelection { get; }
+    }
+
+    /// <summary>A list whose rows the device shows and taps as a ListView's; a change of SelectedItem raises SelectionChanged.</summary>
+    public class CollectionView : ListView
+    {
+        object previous;
+
+        public CollectionView()
+        {
+            ItemSelected += (s, e) =>
+            {
+                var before = previous;
+                previous = e.SelectedItem;
+                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(before, e.SelectedItem));
+            };
+        }
+
+        public SelectionMode SelectionMode { get; set; }
+        public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
+    }
+}

@@ -195,3 +195,23 @@ namespace Xamarin.Forms
         public Color Color { get; set; }
     }
 }
+
+namespace Xamarin.Forms
+{
+    public class DateChangedEventArgs : EventArgs
+    {
+        public DateChangedEventArgs(DateTime oldDate, DateTime newDate) { OldDate = oldDate; NewDate = newDate; }
+        public DateTime OldDate { get; }
+        public DateTime NewDate { get; }
+    }
+
+    /// <summary>A date the user picks (the device's "pick NAME yyyy-MM-dd"); DateSelected follows each change.</summary>
+    public class DatePicker : View
+    {
+        public static readonly BindableProperty DateProperty = BindableProperty.Create(nameof(Date), typeof(DateTime), typeof(DatePicker), DateTime.Today, BindingMode.TwoWay,
+            propertyChanged: (b, o, n) => ((DatePicker)b).DateSelected?.Invoke(b, new DateChangedEventArgs((DateTime)o, (DateTime)n)));
+        public DateTime Date { get => (DateTime)GetValue(DateProperty); set => SetValue(DateProperty, value); }
+        public string Format { get; set; }
+        public event EventHandler<DateChangedEventArgs> DateSelected;
+    }
+}

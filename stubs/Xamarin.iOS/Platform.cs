@@ -91,6 +91,12 @@ namespace Xamarin.Forms.Platform.iOS
                     return null;
                 case "pick":
                     var picker = Visible(page).OfType<Picker>().FirstOrDefault(p => p.StyleId == name || p.Title == name);
+                    if (picker == null && Visible(page).OfType<DatePicker>().FirstOrDefault(d => d.StyleId == name) is DatePicker datePicker)
+                    {
+                        if (!DateTime.TryParse(value, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var date)) return "not a date " + value;
+                        datePicker.Date = date;
+                        return null;
+                    }
                     if (picker == null) return "no picker " + name;
                     var items = picker.Shown();
                     var index = items.FindIndex(i => picker.Display(i) == value);
@@ -151,10 +157,13 @@ namespace Xamarin.Forms.Platform.iOS
         {
             if (e is VisualElement v && !v.IsVisible) yield break;
             yield return e;
-            var children = e is ListView list ? list.Rows().Select(list.CellFor) : e.LogicalChildren.Where(c => !(c is ToolbarItem));
+            var children = e is ListView list ? HeaderOf(list).Concat(list.Rows().Select(list.CellFor)) : e.LogicalChildren.Where(c => !(c is ToolbarItem));
             foreach (var child in children.ToList())
                 foreach (var d in Walk(child)) yield return d;
         }
+
+        // A list's header view, shown above its rows.
+        static IEnumerable<Element> HeaderOf(ListView list) => list.Header == null ? Enumerable.Empty<Element>() : new Element[] { list.Header };
 
         public string Screen()
         {
@@ -190,7 +199,9 @@ namespace Xamarin.Forms.Platform.iOS
                     return;
                 case ActivityIndicator busy when busy.IsRunning: sb.AppendLine(pad + "(busy)"); return;
                 case TextCell cell: sb.AppendLine(pad + cell.Text + (cell.Detail != null ? " - " + cell.Detail : "")); return;
+                case DatePicker datePicker: sb.AppendLine(pad + datePicker.StyleId + ": " + datePicker.Date.ToString("yyyy-MM-dd")); return;
                 case ListView list:
+                    foreach (var header in HeaderOf(list)) Print(header, sb, depth);
                     var rows = list.Rows();
                     sb.AppendLine(pad + "list " + list.StyleId + ": " + rows.Count + " rows");
                     for (int i = 0; i < rows.Count; i++)
@@ -204,5 +215,49 @@ namespace Xamarin.Forms.Platform.iOS
             foreach (var child in e.LogicalChildren.Where(c => !(c is ToolbarItem)).ToList())
                 Print(child, sb, e is Layout || e is Page ? depth : depth);
         }
+    }
+}
+
+namespace Xamarin.Forms
+{
+    /// <summary>Registers an iOS renderer for a Xamarin.Forms element type.</summary>
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ExportRendererAttribute : Attribute
+    {
+        public ExportRendererAttribute(Type handler, Type target) { Handler = handler; Target = target; }
+        public Type Handler { get; }
+        public Type Target { get; }
+    }
+}
+
+namespace Xamarin.Forms.Platform.iOS
+{
+    public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+    {
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement) { OldElement = oldElement; NewElement = newElement; }
+        public TElement OldElement { get; }
+        public TElement NewElement { get; }
+    }
+
+    /// <summary>A renderer's base: the element and its native control. Renderers don't draw here.</summary>
+    public class ViewRenderer<TView, TNativeView> : UIView where TView : View where TNativeView : UIView
+    {
+        public TView Element { get; private set; }
+        public TNativeView Control { get; private set; }
+
+        protected virtual void OnElementChanged(ElementChangedEventArgs<TView> e) => Element = e.NewElement;
+        protected void SetNativeControl(TNativeView control) => Control = control;
+    }
+
+    public class ListViewRenderer : ViewRenderer<ListView, UITableView> { }
+
+    public class ImageRenderer : ViewRenderer<Image, UIImageView> { }
+
+    public class FormsUIImageView : UIImageView { }
+
+    public static class ColorExtensions
+    {
+        public static UIColor ToUIColor(this Color color) => new UIColor(color.R, color.G, color.B, color.A);
+        public static Color ToColor(this UIColor color) => new Color(color.Red, color.Green, color.Blue, color.Alpha);
     }
 }

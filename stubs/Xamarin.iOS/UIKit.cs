@@ -11,6 +11,9 @@ namespace UIKit
 
         public UIApplicationDelegate Delegate { get; set; }
 
+        /// <summary>The app's one window, whose root controller presents the app's own controllers.</summary>
+        public UIWindow KeyWindow { get; } = new UIWindow { RootViewController = new UIViewController() };
+
         public static void Main(string[] args, string principalClassName, Type delegateType)
         {
             var device = new Xamarin.Forms.Platform.iOS.TextDevice();
@@ -29,5 +32,68 @@ namespace UIKit
     public class UIApplicationDelegate : NSObject
     {
         public virtual bool FinishedLaunching(UIApplication application, NSDictionary launchOptions) => true;
+    }
+}
+
+namespace UIKit
+{
+    public class UIColor : NSObject
+    {
+        public UIColor(double red, double green, double blue, double alpha) { Red = red; Green = green; Blue = blue; Alpha = alpha; }
+        public double Red { get; }
+        public double Green { get; }
+        public double Blue { get; }
+        public double Alpha { get; }
+        public static UIColor Clear { get; } = new UIColor(0, 0, 0, 0);
+    }
+
+    public class UIView : NSObject
+    {
+        public UIColor BackgroundColor { get; set; }
+    }
+
+    public class UITableView : UIView
+    {
+        public UIColor SeparatorColor { get; set; }
+    }
+
+    public class UIImageView : UIView { }
+
+    public class UIWindow : UIView
+    {
+        public UIViewController RootViewController { get; set; }
+    }
+
+    /// <summary>A controller: presenting one shows it (OnPresented), nothing is drawn.</summary>
+    public class UIViewController : NSObject
+    {
+        public UIViewController PresentedViewController { get; private set; }
+
+        public void PresentModalViewController(UIViewController controller, bool animated) => PresentViewController(controller, animated, null);
+
+        public void PresentViewController(UIViewController controller, bool animated, Action completion)
+        {
+            PresentedViewController = controller;
+            controller.OnPresented();
+            completion?.Invoke();
+        }
+
+        public void DismissViewController(bool animated, Action completion) => completion?.Invoke();
+
+        protected internal virtual void OnPresented() { }
+    }
+
+    public class UITableViewDelegate : NSObject { }
+
+    public class UIColorPickerViewControllerDelegate : NSObject
+    {
+        public virtual void DidFinish(UIColorPickerViewController viewController) { }
+        public virtual void DidSelectColor(UIColorPickerViewController viewController) { }
+    }
+
+    public class UIColorPickerViewController : UIViewController
+    {
+        public UIColor SelectedColor { get; set; }
+        public UIColorPickerViewControllerDelegate Delegate { get; set; }
     }
 }

@@ -1,6 +1,5 @@
 using LotteryBox.Data;
 using LotteryBox.Data.Models;
-using LotteryBox.Managers;
 using LotteryBox.ViewModels;
 
 namespace LotteryBox.Models

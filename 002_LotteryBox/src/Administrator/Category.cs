@@ -28,5 +28,15 @@ namespace LotteryBox.Models
 
         bool _IsShowInFeedPage;
         public bool IsShowInFeedPage { set { _IsShowInFeedPage = value; } }
+
+        public int GameId { get; set; }
+        public string RemaingDays { get; set; }
+        public bool IsExpired { get; set; }
+        public string DaysRemaining { get; set; }
+        public string ExpiredText { get; set; }
+        public string HistoryDate { get; set; }
+        public string HistoryDateLimit { get; set; }
+        public int UseCount { get; set; }
+        public string DisplaySubHeader { get; set; }
     }
 }

@@ -61,6 +61,9 @@ namespace LotteryBox
 		}
 		#endregion
 
+		/// <summary>The store, as the app menu calls it</summary>
+		public static PlatformStore LotteryDataBase => Database;
+
 		private void __InitComponentRuntime()
 		{
 			this.LoadFromXaml(typeof(App));

@@ -224,6 +224,9 @@ namespace LotteryBox.Models
             get { return _JackpotCaption; }
         }
 
+
+        public Data.Models.Purchase Purchase { set; get; }
+        public Color BackgroundColor { set; get; }
     }
 
 }

@@ -1,3 +1,4 @@
+using System;
 using LotteryBox.Enums;
 using System.ComponentModel;
 using Xamarin.Forms;
@@ -63,5 +64,31 @@ namespace LotteryBox.Models
 
         public Color TextColor { set; get; }
 
+
+        public SettingsItem()
+        {
+        }
+
+        /// <summary>A menu item: its name, its icon's file and what choosing it does</summary>
+        public SettingsItem(string name, string icon, Action action)
+        {
+            Name = name;
+            Icon = new Image { Source = ImageSource.FromFile(icon + ".png") };
+            Action = action;
+        }
+
+        public Action Action { set; get; }
+
+        public bool IsExpanded { set; get; }
+
+        public string GameName { set; get; }
+
+        public int GameID { set; get; }
+
+        public GameInfo GameInfo { set; get; }
+
+        public int PlayCounts { set; get; }
+
+        public bool IsBusy { set; get; }
     }
 }

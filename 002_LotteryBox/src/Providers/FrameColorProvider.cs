@@ -1,5 +1,4 @@
 using LotteryBox.Controls;
-using LotteryBox.Managers;
 using LotteryBox.Models;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;

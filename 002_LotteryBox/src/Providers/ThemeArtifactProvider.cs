@@ -1,4 +1,3 @@
-using Xamanimation;
 using Xamarin.Forms;
 
 namespace LotteryBox.Providers

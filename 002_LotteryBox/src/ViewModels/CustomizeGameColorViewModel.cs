@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
 using LotteryBox.BL.CustomExceptions;
-using Plugin.InAppBilling;
 using System.Linq;
 using LotteryBox.Data.Enums;
 using LotteryBox.Data;
@@ -89,7 +88,7 @@ namespace LotteryBox.ViewModels {
 
         public async void UpdateGameColor(bool isUpdateMainBallColor, Color selectedColor) {
 
-            PlatformStore database = DependencyService.Get<PlatformStore>();
+            PlatformStore database = App.Database;
 
             Data.Models.Purchase item = await database.GetbyProdIdAsync(_GameName);
 
@@ -194,5 +193,10 @@ namespace LotteryBox.ViewModels {
 
 
         }
+
+        /// <summary>What a color picked for the main ball, or the bonus ball, does (set by the iOS color picker)</summary>
+        public EventHandler UpdateMainBallColorEvent { get; set; }
+
+        public EventHandler UpdateBonusnBallColorEvent { get; set; }
     }
 }

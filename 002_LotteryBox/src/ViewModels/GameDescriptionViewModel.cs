@@ -14,11 +14,11 @@ namespace LotteryBox.ViewModels {
         int _GameItemType;
         bool _NeedsPreviewButton;
 
-        public bool NeedsPreviewButton { set => _NeedsPreviewButton = value; }
-        public string GameName { set => _GameName = value; }
-        public string FriendlyName { set => _FriendlyName = value; }
-        public string GameDescription { set => _GameDescription = value; }
-        public int GameItemType { set => _GameItemType = value; }
+        public bool NeedsPreviewButton { get => _NeedsPreviewButton; set => _NeedsPreviewButton = value; }
+        public string GameName { get => _GameName; set => _GameName = value; }
+        public string FriendlyName { get => _FriendlyName; set => _FriendlyName = value; }
+        public string GameDescription { get => _GameDescription; set => _GameDescription = value; }
+        public int GameItemType { get => _GameItemType; set => _GameItemType = value; }
 
         public GameDescriptionViewModel(InAppProduct item) {
             _GameItemType = Convert.ToInt32((GameType)Convert.ToInt32(item.Id));

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using LotteryBox.Data;
 using LotteryBox.Data.Models;
-using FormsToolkit;
 using System.Linq;
 using System.Collections.Generic;
 using LotteryBox.Models;

@@ -4,12 +4,11 @@ using System.Collections.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using FormsToolkit;
-using Plugin.InAppBilling;
 using LotteryBox.ViewModels;
 using LotteryBox.Models;
 using Xamarin.Essentials;
 using LotteryBox.Data;
+using LotteryBox.Extensions;
 
 namespace LotteryBox.ViewModels
 {

@@ -1,4 +1,3 @@
-using FormsToolkit;
 using Foundation;
 using LotteryBox.Data;
 using LotteryBox.IContracts;

@@ -1,14 +1,9 @@
-using DataModels;
-using OSLog;
 using Xamarin.Forms.Platform.iOS;
 using UIKit;
 using Xamarin.Forms;
 using LotteryBox.iOS.Services;
 using LotteryBox.ViewModels;
 using LotteryBox.IContracts;
-using Factories;
-using FormsToolkit;
-using Xamarin.Forms.Internals;
 
 [assembly: Xamarin.Forms.Dependency(typeof(ColorPickerService))]
 namespace LotteryBox.iOS.Services
@@ -17,6 +12,10 @@ namespace LotteryBox.iOS.Services
 	{
 		public void LaunchColorPicker(CustomizeGameColorViewModel vm, bool isUpdateMainBallColor)
 		{
+			vm.UpdateMainBallColorEvent = (sender, e) => vm.UpdateGameColor(true, ((UIColor)sender).ToColor());
+			vm.UpdateBonusnBallColorEvent = (sender, e) => vm.UpdateGameColor(false, ((UIColor)sender).ToColor());
+			var picker = new UIColorPickerViewController { Delegate = new Delegates.ColorPickerDelegate(vm, isUpdateMainBallColor) };
+			UIApplication.SharedApplication.KeyWindow.RootViewController.PresentViewController(picker, true, null);
 		}
 
         public ColorPickerService()

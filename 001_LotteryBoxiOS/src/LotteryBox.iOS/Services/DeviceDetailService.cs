@@ -1,4 +1,3 @@
-using FormsToolkit;
 using UIKit;
 using LotteryBox.Data;
 using LotteryBox.IContracts;

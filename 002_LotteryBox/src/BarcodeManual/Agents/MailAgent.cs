@@ -1,7 +1,4 @@
 using System.Net.Mail;
-using LotteryBox.Contracts;
-using LotteryBox.Messages;
-using FormsToolkit;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace LotteryBox.Agents

@@ -1095,5 +1095,14 @@ namespace LotteryBox.Models
         }
 
         #endregion
+
+        public int? NumberCombos { get; set; }
+        public int NumberCount { get; set; }
+        public string PoolDescription { get; set; }
+        public string GameName { get; set; }
+        public string StateDescription { get; set; }
+        public string PurchaseDate { get; set; }
+        public bool IsVisible { get; set; }
+        public bool IsExpanded { get; set; }
     }
 }

@@ -95,5 +95,12 @@ namespace LotteryBox.Models
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public string MenuText { get; set; }
+        public string Color { get; set; }
+        public string BackColor { get; set; }
+        public bool Disabled { get; set; }
     }
 }

@@ -3815,5 +3815,14 @@ namespace LotteryBox.Resources {
                 return ResourceManager.GetString("subscription_basic_tutorial_subheader_text", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Finance Report.
+        /// </summary>
+        internal static string FinanceReport {
+            get {
+                return ResourceManager.GetString("FinanceReport", resourceCulture);
+            }
+        }
     }
 }

@@ -1,4 +1,3 @@
-using Controls;
 using Xamarin.Forms;
 
 

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using LotteryBox.Data;
 using LotteryBox.Data.Action;
 using LotteryBox.Enum;
-using LotteryBox.Model;
 using LotteryBox.Models;
 using LotteryBox.Resources;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using System;
-using LotteryBox.Rules;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -16,10 +15,17 @@ namespace LotteryBox.Pages
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            var viewModel = (ViewModels.MaintenancePageViewModel)BindingContext;
+            viewModel.PickerItemBag = await viewModel.GetTypes();
         }
 
-        public void OnButtonClicked(object sender, EventArgs e)
+        public async void OnButtonClicked(object sender, EventArgs e)
         {
+            var viewModel = (ViewModels.MaintenancePageViewModel)BindingContext;
+            var data = await viewModel.LoadData(viewModel.SelectedDataType);
+            viewModel.PoolLineItemBag = new Helpers.ObservableRangeCollection<Models.HistoryItem>(data);
+            viewModel.HasNoElements = data.Count == 0;
+            viewModel.Message = LotteryBox.Resources.AppResources.MaintenanceDone;
         }
     }
 }

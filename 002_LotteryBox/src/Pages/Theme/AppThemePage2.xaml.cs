@@ -1,11 +1,7 @@
-using LotteryBox.Pages.Index;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;
 using static LotteryBox.ViewModels.ThemeViewModel;
-using LotteryBox.Pages.Results;
-using LotteryBox.Translations;
 using LotteryBox.Data.Enums;
-using LotteryBox.Configurations;
 
 namespace LotteryBox.Pages
 {
@@ -28,10 +24,12 @@ namespace LotteryBox.Pages
 
         private void Vetlist_ItemTapped(object sender, ItemTappedEventArgs e)
         {
+            ((ThemeViewModel)BindingContext).SelectTheme(e.Item as Models.ThemeItem);
         }
 
         private void Button_Clicked(object sender, System.EventArgs e)
         {
+            ((ThemeViewModel)BindingContext).ApplyTheme();
         }
     }
 

@@ -1,4 +1,3 @@
-using CoreGraphics;
 using LotteryBox.Controls;
 using LotteryBox.iOS.Renderers;
 using LotteryBox.ViewModels;

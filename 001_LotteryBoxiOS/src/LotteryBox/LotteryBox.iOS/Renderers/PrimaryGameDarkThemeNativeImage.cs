@@ -1,6 +1,5 @@
 using Foundation;
 using UIKit;
-using CoreGraphics;
 using Xamarin.Forms.Platform.iOS;
 
 

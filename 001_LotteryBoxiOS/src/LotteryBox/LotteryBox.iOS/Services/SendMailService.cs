@@ -5,6 +5,7 @@ using LotteryBox.IContracts;
 using MessageUI;
 using UIKit;
 
+[assembly: Xamarin.Forms.Dependency(typeof(LotteryBox.iOS.Services.SendMailService))]
 namespace LotteryBox.iOS.Services
 {
     /// <summary>

@@ -19,5 +19,8 @@ namespace LotteryBox.Data.Models
         public DateTime? DrawStartDate { get; set; }
         public DateTime? DrawEndDate { get; set; }
         public string GameName { get; set; }
+
+        [Ignore]
+        public string Title => Name;
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xamarin.Forms;
 
 namespace LotteryBox.Controls
@@ -6,6 +7,12 @@ namespace LotteryBox.Controls
     {
         public GameColorListView()
         {
+        }
+
+        /// <summary>Shows the rows again from the items</summary>
+        public void Reload()
+        {
+            ItemsSource = ItemsSource?.Cast<object>().ToList();
         }
     }
 }

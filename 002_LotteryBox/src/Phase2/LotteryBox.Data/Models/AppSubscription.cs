@@ -19,6 +19,8 @@ namespace LotteryBox.Data.Models
         public bool AutoRenewing { get; set; }
         public string Name { get; set; }
         public int ItemType { get; set; } 
+
+        public int UseCount { get; set; }
     }
 
 }

@@ -35,6 +35,31 @@ namespace LotteryBox.Data.Models
         public string ThemeName { get; set; }
         public DateTime DrawingDateTime { get; set; }
 
+
+        public string Name { get; set; }
+        public int? NumCombo { get; set; }
+        public string PoolName { get; set; } = "";
+        public int PoolId { get; set; }
+        public string Timestamp { get; set; }
+        public bool IsTherePurchased { get; set; }
+        public bool IsOptionalColorPurchased { get; set; }
+        public bool IsOptionalColorRedeemed { get; set; }
+        public bool IsSequentialOptionPurchased { get; set; }
+        public bool IsSequencialOptionRedeemed { get; set; }
+        public bool DisabledSoundAds { get; set; }
+        /// <summary>The game's colors, kept in the GameColor table for the current theme (see PlatformStore.Colors)</summary>
+        [Ignore]
+        public string MainBallOption { get; set; }
+        [Ignore]
+        public string SequentialOption { get; set; }
+        [Ignore]
+        public string DefaultMainBallOption { get; set; }
+        [Ignore]
+        public string DefaultSequentialOption { get; set; }
+        [Ignore]
+        public int IsWhiteOption { get; set; }
+        [Ignore]
+        public int DefaultIsWhiteOption { get; set; }
     }
 
 }

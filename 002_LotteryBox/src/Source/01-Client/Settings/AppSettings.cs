@@ -1,7 +1,6 @@
 namespace LotteryBox.Settings
 {
     // LotteryBox.Settings.AppSettings
-    using FormsToolkit;
     using Xamarin.Forms;
     
     public static class AppSettings

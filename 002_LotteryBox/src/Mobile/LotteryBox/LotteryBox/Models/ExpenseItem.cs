@@ -11,7 +11,7 @@ namespace LotteryBox.Models
         string _AmountText;
         DateTime _CreatedDate;
         string _CreatedDateText;
-        string _ExpenseType;
+        int _ExpenseType;
 
         public ExpenseItem()
         {
@@ -25,7 +25,7 @@ namespace LotteryBox.Models
         //
         // Summary:
         //     Type of expense
-        public string ExpenseType { get => _ExpenseType; set => _ExpenseType = value; }
+        public int ExpenseType { get => _ExpenseType; set => _ExpenseType = value; }
 
         /// <summary>
         /// Clears all fields in current screen.
@@ -33,5 +33,22 @@ namespace LotteryBox.Models
         public void Clear()
         {
         }        
+
+        public decimal ExpenseAmount { get => Amount; set => Amount = value; }
+        public DateTime ExpenseDate { get => CreatedDate; set => CreatedDate = value; }
+        public DateTime Date => CreatedDate;
+        public int ExpenseID { get => Id; set => Id = value; }
+        public int ExpenseCategoryId { get => ExpenseType; set => ExpenseType = value; }
+        public string ExpenseCategory { get; set; }
+        public string ExpenseDescription { get => ExpenseCategory; set => ExpenseCategory = value; }
+        public string FixNo { get; set; }
+        public bool CanDelete { get; set; }
+        public string UniqueID { get; set; }
+        public string DisplayIdentifier { get; set; }
+        public string Platform { get; set; }
+        public string RaffleState { get; set; }
+        public string LoginID { get; set; }
+        public DateTime Attime { get; set; }
+        public string ImageSource { get; set; }
     }
 }

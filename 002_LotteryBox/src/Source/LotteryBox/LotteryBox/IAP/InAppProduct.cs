@@ -190,5 +190,7 @@ namespace LotteryBox.IAP
                 }
             }
         }
+
+        public string Id { set; get; }
     }
 }

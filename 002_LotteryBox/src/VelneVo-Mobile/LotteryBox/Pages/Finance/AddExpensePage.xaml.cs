@@ -32,7 +32,7 @@ namespace LotteryBox.Pages.Finance
                     var expenseItem = new ExpenseItem()
                     {
                         ExpenseDate = DateTimeSelector.Date,
-                        ExpenseAmount = double.Parse(string.IsNullOrEmpty(amountEntry.Text) ? ResourcesHelper.ZeroAmt : amountEntry.Text),
+                        ExpenseAmount = decimal.Parse(string.IsNullOrEmpty(amountEntry.Text) ? ResourcesHelper.ZeroAmt : amountEntry.Text),
                         ExpenseCategory = ExpenseCategoriesCollection[picker.SelectedIndex],
                         ExpenseCategoryId = picker.SelectedIndex,
                     };

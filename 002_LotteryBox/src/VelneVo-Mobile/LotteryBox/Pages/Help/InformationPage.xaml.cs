@@ -1,5 +1,4 @@
 using LotteryBox.Helpers;
-using Plugin.InAppBilling;
 using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -36,6 +36,8 @@ namespace LotteryBox.Pages
 
         void nativeListView2_ItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
+            if (nativeListView2.SelectedItem == null)
+                return;
             for (int id = 0; id < ((SettingsPageViewModel)BindingContext).GameConfig.Count; id++)
             {
                 ((SettingsPageViewModel)BindingContext).GameConfig[id].IsChecked = false;

@@ -1,10 +1,7 @@
 using System;
-using FormsToolkit;
 using LotteryBox.Data.Enums;
 using LotteryBox.Data.Models;
-using LotteryBox.Pages.Game_List;
 using LotteryBox.IAP;
-using LotteryBox.Resources.Localization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -17,6 +14,9 @@ namespace LotteryBox.Pages
         {
             InitializeComponent();
             NavigationPage.SetBackButtonTitle(this, string.Empty);
+            var viewModel = new ViewModels.GameDescriptionViewModel(product);
+            viewModel.GetGameDescription();
+            BindingContext = viewModel;
         }
 
         protected override void OnAppearing()
@@ -27,7 +27,8 @@ namespace LotteryBox.Pages
 
         protected void OnPreviewClicked(object sender, EventArgs e)
         {
-
+            var viewModel = (ViewModels.GameDescriptionViewModel)BindingContext;
+            Navigation.PushAsync(new Help.InformationPage(viewModel.GameDescription, null, viewModel.NeedsPreviewButton));
         }
     }
 }

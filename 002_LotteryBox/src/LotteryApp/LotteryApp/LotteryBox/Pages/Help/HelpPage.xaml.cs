@@ -1,6 +1,4 @@
 using System;
-using FormsToolkit;
-using LotteryBox.Resources.Localization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -18,10 +16,12 @@ namespace LotteryBox.Pages
 
         protected void OnSenEmailClicked(object sender, EventArgs e)
         {
+            DependencyService.Get<IContracts.ISendMailService>()?.ComposeMail(new[] { Settings.AppSettings.SupportEmail }, "Lottery Box help");
         }
 
         protected void OnTermsOfUseButtonClicked(object sender, EventArgs e)
         {
+            Navigation.PushAsync(new TermsOfUsePage());
         }
     }
 }

@@ -1,9 +1,7 @@
 using LotteryBox.Helpers;
-using LotteryBox.Localization;
 using LotteryBox.Models;
 using LotteryBox.Views;
 using Xamarin.Forms;
-using Xamanimation;
 
 namespace LotteryBox.Templates
 {

@@ -1,9 +1,6 @@
 using LotteryBox.Controls;
 using LotteryBox.Helpers;
-using LotteryBox.Localization;
-using LotteryBox.Performings;
 using LotteryBox.Views;
-using Xamanimation;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates

@@ -30,6 +30,7 @@ namespace LotteryBox.Pages.Finance
 
         private async Task RefreshExpenses()
         {
+            BindingContext = new ViewModels.ExpensesPageViewModel();
             var val = await App.Database.GetExpenseItemsAsync();
 
             ExpensesListView.ItemsSource = val;

@@ -10,6 +10,8 @@ namespace LotteryBox.Pages.Finance
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FinanceReportPage : ContentPage
     {
+        readonly List<BetItem> Bets = new List<BetItem>();
+
         public FinanceReportPage()
         {
             InitializeComponent();
@@ -109,7 +111,7 @@ namespace LotteryBox.Pages.Finance
 
                         BetItem bs5 = new BetItem()
                         {
-                            Amount = Math.Round(theExpenses.Sum(e => e.Amount), 2),
+                            Amount = Math.Round((double)theExpenses.Sum(e => e.Amount), 2),
                             Won = 0,
                             GameType = "Expenses",
                             GameTypeVisible = true

@@ -1,0 +1,8 @@
+namespace LotteryBox.Enum
+{
+    /// <summary>The user's preferences kept in the store</summary>
+    public enum PreferenceKeys
+    {
+        IsShowJackpot
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using LotteryBox.Data.Enums;
+using LotteryBox.Helpers;
+using LotteryBox.IAP;
+using LotteryBox.Pages;
+using LotteryBox.Pages.Finance;
+using LotteryBox.Resources;
+using LotteryBox.Utilities;
+using Xamarin.Forms;
+
+namespace LotteryBox.ViewModels.Settings
+{
+    /// <summary>The settings menu: each option opens its page, for the game checked at the foot of the menu</summary>
+    public class SettingsPageViewModel : ViewModelBase
+    {
+        readonly Dictionary<string, Func<SettingsFooterModel, Page>> _Pages;
+
+        public bool IsInitialized { get; private set; }
+
+        public ObservableCollection<string> SettingsOptions { get; } = new ObservableCollection<string>();
+
+        public ObservableCollection<SettingsFooterModel> GameConfig { get; } = new ObservableCollection<SettingsFooterModel>();
+
+        public SettingsPageViewModel()
+        {
+            Title = AppResources.Settings;
+            _Pages = new Dictionary<string, Func<SettingsFooterModel, Page>>
+            {
+                [AppResources.Expenses] = game => new ExpensesPage(),
+                [AppResources.FinanceReport] = game => new FinanceReportPage(),
+                [AppResources.Preferences] = game => new PreferencePage(),
+                [AppResources.GameTheme] = game => new GameColorsPage(game.GameType, game.Name),
+                [SettingsConstant.Theme.Name] = game => new AppThemePage2(),
+                [SettingsConstant.LotterySubscriptions.Name] = game => new GameDescriptionPage(new InAppProduct { Id = ((int)game.GameType).ToString(), Name = game.Name }),
+                [SettingsConstant.HelpAndSupport.Name] = game => new HelpPage(),
+                [SettingsConstant.Terms.Name] = game => new TermsOfUsePage(),
+                [AppResources.Maintenance] = game => new MaintenancePage()
+            };
+        }
+
+        public void OnAppearing()
+        {
+            IsInitialized = true;
+            foreach (var option in _Pages.Keys)
+                SettingsOptions.Add(option);
+            foreach (var game in new[] { (GameType.Powerball, Constants.cPowerballName), (GameType.MegaMillions, Constants.cMegaMillionsName),
+                (GameType.SuperLotto, Constants.cSuperLottoName), (GameType.Pick3, Constants.cPick3Name), (GameType.Lotto649, "Lotto 6/49"), (GameType.DailyGrand, "Daily Grand") })
+                GameConfig.Add(new SettingsFooterModel { GameType = game.Item1, Name = game.Item2 });
+            GameConfig[0].IsChecked = true;
+            GameConfig[0].Color = Color.DarkGreen;
+        }
+
+        public async Task SelectSetting(string textOption)
+        {
+            if (!_Pages.TryGetValue(textOption, out var page))
+                return;
+            var game = GameConfig.FirstOrDefault(g => g.IsChecked) ?? GameConfig.First();
+            await Application.Current.MainPage.Navigation.PushAsync(page(game));
+        }
+    }
+}
