@@ -241,6 +241,9 @@ namespace LotteryBox.Models
         public string Case0 { set; get; }
 
         #endregion
+
+        public Data.Models.Purchase Purchase { set; get; }
+        public Color BackgroundColor { set; get; }
     }
 
 }

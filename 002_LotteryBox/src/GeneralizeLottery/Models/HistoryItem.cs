@@ -1098,5 +1098,13 @@ namespace LotteryBox.Models
 
         /// <summary>The line's main balls, comma separated</summary>
         public string CombinationNumber => string.Join(",", System.Array.FindAll(new[] { BallNumber1, BallNumber2, BallNumber3, BallNumber4, BallNumber5, BallNumber6 }, b => !string.IsNullOrEmpty(b)));
+        public int? NumberCombos { get; set; }
+        public int NumberCount { get; set; }
+        public string PoolDescription { get; set; }
+        public string GameName { get; set; }
+        public string StateDescription { get; set; }
+        public string PurchaseDate { get; set; }
+        public bool IsVisible { get; set; }
+        public bool IsExpanded { get; set; }
     }
 }

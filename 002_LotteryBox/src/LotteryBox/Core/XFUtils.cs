@@ -7,7 +7,7 @@ namespace LotteryBox.Core
     public static class XFUtils
     {
         /// <summary>The enum value named by the text (spaces and case left aside)</summary>
-        public static T EnumFromString<T>(string text) where T : struct => (T)Enum.Parse(typeof(T), text.Replace(" ", ""), true);
+        public static T EnumFromString<T>(string text) where T : struct => (T)System.Enum.Parse(typeof(T), text.Replace(" ", ""), true);
 
         /// <summary>The text in the app's language: its resource when it names one, else itself</summary>
         public static string Translate(this string text) => AppResources.ResourceManager.GetString(text) ?? text;

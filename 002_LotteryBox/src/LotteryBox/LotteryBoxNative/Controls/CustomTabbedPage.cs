@@ -7,6 +7,7 @@ namespace LotteryBox.Controls
         public CustomTabbedPage()
         {
             Children.Add(new NavigationPage(new Pages.CustomGameCollectionPage()) { Title = "Picks" });
+            Children.Add(new NavigationPage(new Pages.SettingsPage()) { Title = "Settings" });
         }
     }
 }

@@ -101,5 +101,10 @@ namespace LotteryBox.Models
         public List<CustomGamePointRange> PointRanges { get; set; }
 
         #endregion
+
+        // What the finance report reads of a custom game's plays: no play amounts are stored for custom games
+        public System.DateTime Date { get; set; }
+        public double AmountPlayed { get; set; }
+        public double UnmodifiedAmountWon { get; set; }
     }
 }
