@@ -23,3 +23,18 @@ namespace Xamarin.Essentials
         }
     }
 }
+
+namespace Xamarin.Essentials
+{
+    public class ShareTextRequest
+    {
+        public string Title { get; set; }
+        public string Text { get; set; }
+    }
+
+    /// <summary>The share sheet: the device stand-in has no other apps, so a request is taken and nothing is sent.</summary>
+    public static class Share
+    {
+        public static System.Threading.Tasks.Task RequestAsync(ShareTextRequest request) => System.Threading.Tasks.Task.CompletedTask;
+    }
+}

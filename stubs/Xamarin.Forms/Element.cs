@@ -164,4 +164,10 @@ namespace Xamarin.Forms
             CubicIn = new Easing(), CubicOut = new Easing(), CubicInOut = new Easing(), BounceIn = new Easing(), BounceOut = new Easing(),
             SpringIn = new Easing(), SpringOut = new Easing();
     }
+
+    /// <summary>What a renderer uses to set an element's value from the platform side.</summary>
+    public interface IElementController
+    {
+        void SetValueFromRenderer(BindableProperty property, object value);
+    }
 }

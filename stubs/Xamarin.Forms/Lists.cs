@@ -50,6 +50,9 @@ namespace Xamarin.Forms
         View view;
         public View View { get => view; set { view = value; Adopt(value); } }
         public override IEnumerable<Element> LogicalChildren => view == null ? Enumerable.Empty<Element>() : new Element[] { view };
+        /// <summary>Tap gestures on the whole cell: a tap on the cell fires them.</summary>
+        public IList<IGestureRecognizer> GestureRecognizers { get; } = new List<IGestureRecognizer>();
+        protected override void OnTapped() { base.OnTapped(); foreach (var g in GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) g.SendTapped(View); }
     }
 
     public class TextCell : Cell
@@ -123,8 +126,13 @@ namespace Xamarin.Forms
             var cell = template?.CreateContent() as Cell ?? new TextCell { Text = item?.ToString() };
             cell.BindingContext = item;
             cell.Parent = this;
+            SetupContent(cell, Rows().IndexOf(item));
             return cell;
         }
+
+        /// <summary>Called for each cell made for a row, as a subclass hooks its cells.</summary>
+        protected virtual void SetupContent(Cell content, int index) { }
+        protected virtual void UnhookContent(Cell content) { }
 
         /// <summary>Taps row <paramref name="index"/>: the cell's Tapped, then the list's ItemTapped and selection.</summary>
         public void TapRow(int index)

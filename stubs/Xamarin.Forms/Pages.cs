@@ -267,4 +267,12 @@ namespace Xamarin.Forms
         public Color BarBackgroundColor { get; set; }
         public Color BarTextColor { get; set; }
     }
+
+    /// <summary>A page with a master and a detail page; the detail is what the user sees.</summary>
+    public class MasterDetailPage : Page
+    {
+        Page detail;
+        public Page Detail { get => detail; set { detail?.SendDisappearing(); detail = value; Adopt(value); if (Shown) value?.SendAppearing(); } }
+        public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(new[] { detail }.Where(p => p != null));
+    }
 }

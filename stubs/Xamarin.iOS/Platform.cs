@@ -206,3 +206,51 @@ namespace Xamarin.Forms.Platform.iOS
         }
     }
 }
+
+namespace Xamarin.Forms
+{
+    /// <summary>Registers a renderer for an element type. The text device draws nothing, so it only records the pairing.</summary>
+    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class ExportRendererAttribute : Attribute
+    {
+        public ExportRendererAttribute(Type handler, Type target) { Handler = handler; Target = target; }
+        public Type Handler { get; }
+        public Type Target { get; }
+    }
+}
+
+namespace Xamarin.Forms.Platform.iOS
+{
+    public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+    {
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement) { OldElement = oldElement; NewElement = newElement; }
+        public TElement OldElement { get; }
+        public TElement NewElement { get; }
+    }
+
+    /// <summary>A renderer: the element it shows and its native control. Renderers don't draw here.</summary>
+    public class ViewRenderer<TView, TNativeView> : UIView where TView : View where TNativeView : UIView
+    {
+        public TView Element { get; protected set; }
+        public TNativeView Control { get; protected set; }
+        protected IElementController ElementController => new RendererElementController(Element);
+
+        protected virtual void OnElementChanged(ElementChangedEventArgs<TView> e) { }
+
+        class RendererElementController : IElementController
+        {
+            readonly BindableObject element;
+            public RendererElementController(BindableObject element) { this.element = element; }
+            public void SetValueFromRenderer(BindableProperty property, object value) => element.SetValue(property, value);
+        }
+    }
+
+    public class ListViewRenderer : ViewRenderer<ListView, UITableView>
+    {
+        public ListViewRenderer() { Control = new UITableView(); }
+    }
+
+    public class CellRenderer : NSObject { }
+
+    public class ViewCellRenderer : CellRenderer { }
+}

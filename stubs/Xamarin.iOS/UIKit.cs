@@ -31,3 +31,77 @@ namespace UIKit
         public virtual bool FinishedLaunching(UIApplication application, NSDictionary launchOptions) => true;
     }
 }
+
+namespace UIKit
+{
+    // Views, tables and context menus that the renderers and table delegates set up. Nothing is drawn.
+    public class UIColor : NSObject
+    {
+        public static UIColor Clear { get; } = new UIColor();
+    }
+
+    public class UIImage : NSObject
+    {
+        public string Name { get; private set; }
+        public static UIImage FromBundle(string name) => new UIImage { Name = name };
+    }
+
+    public class UIView : NSObject
+    {
+        public UIColor BackgroundColor { get; set; }
+        /// <summary>Drops the size constraints the view was made with (the stand-in keeps none).</summary>
+        public void RemoveSizingConstraints() { }
+    }
+
+    public enum UITableViewCellSeparatorStyle { None, SingleLine }
+
+    public class UITableView : UIView
+    {
+        public bool AllowsSelection { get; set; }
+        public bool AllowsMultipleSelection { get; set; }
+        public UITableViewCellSeparatorStyle SeparatorStyle { get; set; }
+        public UIColor SeparatorColor { get; set; }
+        public bool ShowsVerticalScrollIndicator { get; set; }
+        public bool ShowsHorizontalScrollIndicator { get; set; }
+    }
+
+    public class UITableViewSource : NSObject { }
+
+    public class UITableViewDelegate : NSObject
+    {
+        public virtual void RowSelected(UITableView tableView, NSIndexPath indexPath) { }
+        public virtual UIContextMenuConfiguration GetContextMenuConfiguration(UITableView tableView, NSIndexPath indexPath, CoreGraphics.CGPoint point) => null;
+    }
+
+    public class UIMenuElement : NSObject
+    {
+        public string Title { get; protected set; }
+    }
+
+    public class UIMenu : UIMenuElement
+    {
+        public UIMenuElement[] Children { get; private set; }
+        public static UIMenu Create(string title, UIMenuElement[] children) => new UIMenu { Title = title, Children = children };
+    }
+
+    public delegate void UIActionHandler(UIAction action);
+
+    public class UIAction : UIMenuElement
+    {
+        public UIImage Image { get; private set; }
+        public UIActionHandler Handler { get; private set; }
+        public static UIAction Create(string title, UIImage image, string identifier, UIActionHandler handler) =>
+            new UIAction { Title = title, Image = image, Handler = handler };
+    }
+
+    public delegate NSObject UIContextMenuContentPreviewProvider();
+    public delegate UIMenu UIContextMenuActionProvider(UIMenuElement[] suggestedActions);
+
+    public class UIContextMenuConfiguration : NSObject
+    {
+        public NSObject Identifier { get; private set; }
+        public UIContextMenuActionProvider ActionProvider { get; private set; }
+        public static UIContextMenuConfiguration Create(NSObject identifier, UIContextMenuContentPreviewProvider previewProvider, UIContextMenuActionProvider actionProvider) =>
+            new UIContextMenuConfiguration { Identifier = identifier, ActionProvider = actionProvider };
+    }
+}

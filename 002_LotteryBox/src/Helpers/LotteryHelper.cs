@@ -19,5 +19,12 @@ namespace LotteryBox.Helpers
 
         static void ShowAlert(string message) =>
             Device.BeginInvokeOnMainThread(() => Application.Current?.MainPage?.DisplayAlert(null, message, "OK"));
+
+        /// <summary>Delivers a notification for the device's push-storage token: it is shown here and kept in the notification history.</summary>
+        public static void SendNotification(Models.Shared.Notification notification, Data.PlatformStore database)
+        {
+            ShowNotification(notification.Content.Title + ": " + notification.Content.Message);
+            database.SaveNotificationHistory(new Data.Models.NotificationHistory(notification.Content));
+        }
     }
 }

@@ -224,6 +224,13 @@ namespace LotteryBox.Models
             get { return _JackpotCaption; }
         }
 
+        public int LottoGameTypeID => GameType;
+
+        /// <summary>The game's latest winning numbers, as the live feed updates them</summary>
+        public string LottoGameNumbers { get; set; }
+
+        public Data.Models.UserPreference UserPreference { get; set; }
+
     }
 
 }

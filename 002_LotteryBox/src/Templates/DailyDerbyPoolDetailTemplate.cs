@@ -1,8 +1,6 @@
 using System;
-using FormsToolkit;
 using LotteryBox.Data;
 using LotteryBox.Models;
-using LotteryBox.Theme;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;
 

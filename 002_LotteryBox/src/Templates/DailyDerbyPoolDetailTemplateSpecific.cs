@@ -1,10 +1,7 @@
 using System;
-using FormsToolkit;
 using LotteryBox.Data;
 using LotteryBox.Models;
-using LotteryBox.Theme;
 using LotteryBox.ViewModels;
-using Plugin.InAppBilling;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates

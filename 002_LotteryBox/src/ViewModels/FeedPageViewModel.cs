@@ -7,7 +7,6 @@ namespace LotteryBox.ViewModels
     using LotteryBox.Data;
     using LotteryBox.Data.Models;
     using LotteryBox.Helpers;
-    using LotteryBox.Localization;
     using LotteryBox.Models;
     using LotteryBox.Resources;
     using Xamarin.Forms;

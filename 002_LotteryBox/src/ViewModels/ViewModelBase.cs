@@ -42,5 +42,8 @@ namespace LotteryBox.ViewModels
             OnPropertyChanged(propertyName);
             return true;
         }
+
+        /// <summary>The message a page shows when it has no records to list.</summary>
+        public string DefaultMessage => Resources.AppResources.NoRecordsOnFile;
     }
 }

@@ -1,4 +1,7 @@
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
+
+[assembly: ExportRenderer(typeof(LotteryBox.Controls.PoolCustomViewCell), typeof(LotteryBox.iOS.Renderers.PoolNoHighlightViewCell))]
 
 namespace LotteryBox.iOS.Renderers
 {

@@ -8,7 +8,9 @@ using Xamarin.Forms;
 using LotteryBox.ViewModels;
 using LotteryBox.Models;
 using CoreGraphics;
-using LotteryBox.Views.MyPopups;
+using LotteryBox.Controls;
+
+[assembly: ExportRenderer(typeof(NativePoolsNoPrimaryGameListView), typeof(PoolsListViewRenderer2))]
 
 namespace LotteryBox.iOS.Renderers
 {
@@ -44,7 +46,7 @@ namespace LotteryBox.iOS.Renderers
             {
                 _ViewModel.SelectedItem.Clear();
 
-                _ViewModel.SelectedItem.Add((Pool)tmpVM.SelectedItem);
+                _ViewModel.SelectedItem.Add((PoolItemDetail)tmpVM.SelectedItem);
 
                 return;             
             }

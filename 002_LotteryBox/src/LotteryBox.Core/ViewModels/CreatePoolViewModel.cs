@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 
-using Plugin.InAppBilling;
 
 using LotteryBox.Enums;
 using LotteryBox.Helpers;
@@ -23,7 +22,7 @@ namespace LotteryBox.ViewModels
 
         public GameType GameType { set => _GameType = value; }
 
-        public PoolItem CurrentPoolItem { set => _CurrentPoolItem = value; }
+        public PoolItem CurrentPoolItem { get => _CurrentPoolItem; set => _CurrentPoolItem = value; }
 
         public string StatusMessage { set => _StatusMessage = value; }
 

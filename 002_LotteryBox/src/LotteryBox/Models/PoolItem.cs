@@ -1,3 +1,4 @@
+using LotteryBox.Resources;
 using LotteryBox.Validation;
 using System;
 using System.Runtime.CompilerServices;
@@ -26,6 +27,7 @@ namespace LotteryBox.Models
 
         public int Id
         {
+            get => this._Id;
             set
             {
                 this._Id = value;
@@ -38,6 +40,7 @@ namespace LotteryBox.Models
 
         public int GameType
         {
+            get => this._GameType;
             set
             {
                 if (this._GameType != value)
@@ -50,6 +53,7 @@ namespace LotteryBox.Models
 
         public string Name
         {
+            get => this._Name;
             set
             {
                 if (this._Name != value)
@@ -62,6 +66,7 @@ namespace LotteryBox.Models
 
         public decimal ContributionCost
         {
+            get => this._ContributionCost;
             set
             {
                 if (this._ContributionCost != value)
@@ -74,6 +79,7 @@ namespace LotteryBox.Models
 
         public bool HasMembers
         {
+            get => this._HasMembers;
             set
             {
                 if (this._HasMembers != value)
@@ -98,6 +104,7 @@ namespace LotteryBox.Models
 
         public DateTime StartDate
         {
+            get => this._StartDate;
             set
             {
                 if (this._StartDate != value)
@@ -110,6 +117,7 @@ namespace LotteryBox.Models
 
         public DateTime EndDate
         {
+            get => this._EndDate;
             set
             {
                 if (this._EndDate != value)
@@ -147,6 +155,26 @@ namespace LotteryBox.Models
 
         public override void Validate(LotteryBox.Models.GameRule currentGame = null)
         {
+            base.Validate(currentGame);
+            AddError(string.IsNullOrWhiteSpace(this._Name) ? AppResources.PoolNameRequired : null);
+            AddError(this._Name?.Length > 51 ? AppResources.PoolNameMaxLength : null);
         }
+
+        public int PoolID { get => this._Id; set => this.Id = value; }
+
+        public string PoolName { get => this._Name; set => this.Name = value; }
+
+        public string GameName { get; set; }
+
+        /// <summary>The pool's combination, its numbers joined by "-"</summary>
+        public string Numbers { get; set; }
+
+        public DateTime DateCreated { get; set; }
+
+        public string Message { get; set; }
+
+        public int ListId { get; set; }
+
+        public bool CanEdit { get; set; }
     }
 }

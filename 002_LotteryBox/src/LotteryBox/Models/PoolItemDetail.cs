@@ -1,5 +1,7 @@
+using LotteryBox.Data.Models;
 using LotteryBox.IContracts;
 using System;
+using System.Linq;
 using System.ComponentModel;
 using Xamarin.Forms;
 
@@ -276,6 +278,7 @@ namespace LotteryBox.Models
 
         public string ContributionCostText
         {
+            get => this._ContributionCostText;
             set
             {
                 if (this._ContributionCostText != value)
@@ -312,6 +315,7 @@ namespace LotteryBox.Models
 
         public string DrawDateRange
         {
+            get => this._DrawDateRange;
             set
             {
                 if (this._DrawDateRange != value)
@@ -396,6 +400,7 @@ namespace LotteryBox.Models
 
         public int GameType
         {
+            get => this._GameType;
             set
             {
                 if (this._GameType != value)
@@ -405,5 +410,74 @@ namespace LotteryBox.Models
                 }
             }
         }
+
+        public PoolItemDetail()
+        {
+        }
+
+        /// <summary>
+        /// A stored pool and its combination, as the pool lists show it
+        /// </summary>
+        public PoolItemDetail(Pool pool, PoolCombination combination)
+        {
+            Id = pool.Id;
+            Name = pool.Name;
+            GameName = pool.GameName;
+            GameType = pool.GameType;
+            Type = (LotteryBox.Data.Enums.GameType)pool.GameType;
+            HasMembers = pool.HasMembers;
+            ContributionCost = pool.ContributionCost;
+            ContributionCostText = pool.ContributionCost.ToString("0.00");
+            DrawStartDate = pool.DrawStartDate ?? pool.PoolDate;
+            DrawEndDate = pool.DrawEndDate ?? pool.PoolDate;
+            DrawDateRange = $"{_DrawStartDate:yyyy-MM-dd} - {_DrawEndDate:yyyy-MM-dd}";
+            Numbers = combination == null ? string.Empty
+                : string.Join("-", new[] { combination.Ball1, combination.Ball2, combination.Ball3, combination.Ball4, combination.Ball5, combination.Ball6 }.Where(b => !string.IsNullOrEmpty(b)));
+            Entry = new PoolItem { PoolID = pool.Id, PoolName = pool.Name, GameType = pool.GameType, GameName = pool.GameName, DateCreated = pool.PoolDate, Numbers = Numbers };
+            PoolDTO = new PoolDTO { Id = pool.Id, Name = pool.Name, GameType = pool.GameType, PoolDate = pool.PoolDate, HasMembers = pool.HasMembers, ContributionCost = pool.ContributionCost, Fund = pool.Fund, DrawStartDate = pool.DrawStartDate, DrawEndDate = pool.DrawEndDate };
+        }
+
+        public int Id { get; set; }
+
+        public int ID => Id;
+
+        public int idPool => Id;
+
+        public string Name { get; set; }
+
+        public string PoolName => Name;
+
+        public string CustomPoolName => Name;
+
+        public string GameName { get; set; }
+
+        public decimal Fee => _ContributionCost;
+
+        /// <summary>
+        /// The pool's key, as members and invites refer to it
+        /// </summary>
+        public string Locator => Id.ToString();
+
+        /// <summary>
+        /// The pool's combination, its numbers joined by "-"
+        /// </summary>
+        public string Numbers { get; set; }
+
+        public PoolItem Entry { get; set; }
+
+        public PoolDTO PoolDTO { get; set; }
+
+        public LotteryBox.Data.Enums.GameType Type { get; set; }
+
+        public bool HasBeenChecked { get; set; }
+
+        public object HistoricInformation { get; set; }
+
+        public object SimulationInformation { get; set; }
+
+        /// <summary>
+        /// The action picked in the pool's context menu (Delete, Update, Share, Promotions)
+        /// </summary>
+        public string SwipeCommand { get; set; }
     }
 }

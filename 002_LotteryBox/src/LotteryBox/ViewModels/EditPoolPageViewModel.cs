@@ -1,10 +1,10 @@
 using LotteryBox.Data;
 using LotteryBox.DataServices;
 using LotteryBox.Helpers;
-using LotteryBox.Helpers.Localization;
 using LotteryBox.IContracts;
 using LotteryBox.Models;
 using System;
+using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -50,7 +50,7 @@ namespace LotteryBox.ViewModels
             _CurrentPoolItem = new PoolItem { CanEdit = true, PoolID = pool.Entry.PoolID, DateCreated = pool.Entry.DateCreated, Message = pool.Entry.Message, ListId = ParentListId, PoolName = pool.Entry.PoolName };
         }
 
-        private async void doEdit()
+        public async Task doEdit()
         {
             PlatformStore _cStore = await AzureFileStore.GetInstance();
             await _cStore.AddPoolItem(_CurrentPoolItem);

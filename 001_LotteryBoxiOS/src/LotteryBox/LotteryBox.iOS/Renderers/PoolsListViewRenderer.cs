@@ -12,7 +12,7 @@ using LotteryBox.Helpers;
 using LotteryBox.ViewModels;
 
 
-[assembly: ExportRenderer(typeof(PoolsList), typeof(PoolsListViewRenderer))]
+[assembly: ExportRenderer(typeof(NativePoolsListView), typeof(PoolsListViewRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     /// <summary>
@@ -50,7 +50,7 @@ namespace LotteryBox.iOS.Renderers
             await Task.Delay(1);
 
             Helpers.CalendarEventCaller.IsWorking = true;
-            var listView = source as PoolsList;
+            var listView = source as NativePoolsListView;
 
             if (listView != null)
             {

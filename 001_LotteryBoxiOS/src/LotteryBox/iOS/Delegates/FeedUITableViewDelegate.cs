@@ -1,11 +1,8 @@
 using Foundation;
-using LotteryBox.Commands.Game;
 using LotteryBox.Enums;
-using LotteryBox.Localization;
 using LotteryBox.Models;
 using LotteryBox.Pages;
 using LotteryBox.ViewModels;
-using LotteryBox.ViewModels.FeedPage.Row;
 using UIKit;
 
 namespace LotteryBox.iOS.Delegates{

@@ -17,5 +17,7 @@ namespace LotteryBox.Data.Models
         public DateTime AvailableDate { set; get; }
         public int RemindBeforeSeconds { set; get; }
         public int RepetitionNumber { set; get; }
+        public string Title { set; get; }
+        public string Message { set; get; }
     }
 }

@@ -38,5 +38,21 @@ namespace LotteryBox.Data.Models
         public string RaceTime { get; set; }
         public string BonusNumber { get; set; }
         public int NotificationId { get; set; }
+
+        public NotificationHistory()
+        {
+        }
+
+        /// <summary>The history entry of a notification shown on the device</summary>
+        public NotificationHistory(NotificationDTO notification)
+        {
+            Message = notification.Title + ": " + notification.Message;
+            NotificationDate = DateTime.Now;
+            DrawDate = NotificationDate.ToString("yyyy-MM-dd");
+            ContainerName = notification.ContainerName ?? string.Empty;
+            Ball1 = Ball2 = Ball3 = Ball4 = Ball5 = Ball6 = MegaBall1 = MegaBall2 = string.Empty;
+            GameType = notification.GameType;
+            NotificationId = notification.NotificationId;
+        }
     }
 }

@@ -6,6 +6,7 @@ namespace LotteryBox.Controls
     {
         public CustomTabbedPage()
         {
+            Children.Add(new NavigationPage(new Pages.PoolsPage(false, true)) { Title = "Pools" });
         }
     }
 }

@@ -17,7 +17,7 @@ namespace LotteryBox.Controls
 			base.SetupContent(content, index);
 
 			if (content != null)
-				((TicketSelectView)content).CellTaped += Cell_CellTaped;
+				((PoolCustomViewCell)content).CellTaped += Cell_CellTaped;
 		}
 
 		void Cell_CellTaped(object source, EventArgs e)
@@ -27,7 +27,7 @@ namespace LotteryBox.Controls
 
 		protected override void UnhookContent(Cell content)
 		{
-			((TicketSelectView)content).CellTaped -= Cell_CellTaped;
+			((PoolCustomViewCell)content).CellTaped -= Cell_CellTaped;
 			base.UnhookContent(content);
 		}
     }

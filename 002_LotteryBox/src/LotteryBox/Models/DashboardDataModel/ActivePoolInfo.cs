@@ -15,6 +15,7 @@ namespace LotteryBox.Models
 
         public int Id
         {
+            get => this._Id;
             set
             {
                 if (this._Id != value)
@@ -60,5 +61,9 @@ namespace LotteryBox.Models
                 }
             }
         }
+
+        /// <summary>The contacts that have paid into the pool</summary>
+        public int Members { get; set; }
+
     }
 }

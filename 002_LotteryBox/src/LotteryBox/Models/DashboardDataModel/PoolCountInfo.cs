@@ -10,6 +10,7 @@ namespace LotteryBox.Models
 
         public int TotalCount
         {
+            get => this._TotalCount;
             set
             {
                 if (this._TotalCount != value)
@@ -22,6 +23,7 @@ namespace LotteryBox.Models
 
         public int ActiveCount
         {
+            get => this._ActiveCount;
             set
             {
                 if (this._ActiveCount != value)

@@ -1,6 +1,5 @@
 using System.Windows.Input;
 
-using Plugin.InAppBilling;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -272,5 +271,11 @@ namespace LotteryBox.ViewModels
 
 		ICommand deleteCommand;
 		public ICommand DeleteCommand => deleteCommand ?? (deleteCommand = new Command<Models.HistoryItem>(DeleteLineItem));
+
+		void DeleteLineItem(Models.HistoryItem lineItem)
+		{
+			_PoolLineItemBag?.Remove(lineItem);
+			UpdateCollectionCount();
+		}
 	}
 }

@@ -15,5 +15,11 @@ namespace LotteryBox.Data.Models
         public int CombinationCount { get; set; }
         public DateTime? DrawStartDate { get; set; }
         public DateTime? DrawEndDate { get; set; }
+        public int PoolId => Id;
+        public int BonificationId { get; set; }
+        public int RefundId { get; set; }
+        public int RetirementId { get; set; }
+        public int DatesId { get; set; }
+        public int ResultId { get; set; }
     }
 }

@@ -13,5 +13,13 @@ namespace LotteryBox.Data.Models
         {
 
         }
+
+        /// <summary>The game is shown first in the feed</summary>
+        public bool IsPinned { get; set; }
+
+        /// <summary>The user's play won the latest draw, and the alert shown about it</summary>
+        public bool IsWinner { get; set; }
+        public string WinningAlertMessage { get; set; }
+
     }
 }

@@ -17,7 +17,7 @@ using Xamarin.Forms;
 
 namespace LotteryBox.ViewModels
 {
-    public class PoolListNoPrimaryGameSelectionViewModel : ViewModelBase
+    public partial class PoolListNoPrimaryGameSelectionViewModel : ViewModelBase
     {
         private PoolItemDetail _SelectedPoolItemDetail;
         private INavigation _Navigation;

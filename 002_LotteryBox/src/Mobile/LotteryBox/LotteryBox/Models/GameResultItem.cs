@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using LotteryBox.Data.Models;
 
 using System.Runtime.CompilerServices;
@@ -50,5 +51,11 @@ namespace LotteryBox.Models
         public string GameWildCard { get => _GameWildCard; set => _GameWildCard = value; }
         public string Jackpot { get => _Jackpot; set => _Jackpot = value; }
         public string Message { get => _Message; set => _Message = value; }
+
+        public Data.Enums.GameType LotteryGameType => (Data.Enums.GameType)_GameType;
+
+        /// <summary>The numbers drawn, joined by "-"</summary>
+        public string WinningNumber => string.Join("-", new[] { _Ball1, _Ball2, _Ball3, _Ball4, _Ball5, _Ball6, _Ball7 }.Where(b => !string.IsNullOrEmpty(b)));
+
     }
 }

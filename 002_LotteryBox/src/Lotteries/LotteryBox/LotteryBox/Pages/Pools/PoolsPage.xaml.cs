@@ -5,10 +5,7 @@ using LotteryBox.Utilities;
 using LotteryBox.ViewModels.Pools;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Syncfusion.SfChart.XForms;
-using LotteryBox.Pages.Primary_Game;
 using LotteryBox.ViewModels.Primary_Game;
-using CheckBox = Xamarin.Forms.CheckBox;
 
 namespace LotteryBox.Pages
 {

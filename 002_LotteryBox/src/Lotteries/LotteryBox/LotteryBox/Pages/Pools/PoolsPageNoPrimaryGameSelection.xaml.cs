@@ -5,7 +5,6 @@ using LotteryBox.Utilities;
 using LotteryBox.ViewModels.Pools;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using CheckBox = Xamarin.Forms.CheckBox;
 
 namespace LotteryBox.Pages
 {

@@ -1,8 +1,6 @@
 using System;
 using LotteryBox.Controls;
-using LotteryBox.Localization;
 using LotteryBox.Models;
-using LotteryBox.Performings;
 using LotteryBox.Views;
 using Xamarin.Forms;
 

@@ -1,7 +1,4 @@
 using System;
-using LotteryBox.Heplers;
-using LotteryBox.Sections;
-using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates

@@ -1,10 +1,7 @@
 using LotteryBox.Helpers;
 using LotteryBox.Models;
-using LotteryBox.Views;
 using LotteryBox.Controls;
-using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
-using LotteryBox.Localization;
 
 namespace LotteryBox.Templates
 {

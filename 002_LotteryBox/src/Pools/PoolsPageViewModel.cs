@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Windows.Input;
+using LotteryBox.Data.Enums;
+using LotteryBox.Models;
+using LotteryBox.Views.Pages;
+using Xamarin.Forms;
+
+namespace LotteryBox.ViewModels.Pools
+{
+    /// <summary>
+    /// The pools page: the stored pools, the pool picked in the list, and the actions on it (edit, draw, delete)
+    /// </summary>
+    public class PoolsPageViewModel : PoolListNoPrimaryGameSelectionViewModel
+    {
+        /// <summary>Sent by the pool forms once a pool is saved</summary>
+        public const string PoolSavedMessage = "PoolSaved";
+
+        INavigation _PageNavigation;
+        bool _IsInitialized;
+        bool _NeedsClose;
+        bool _OpenPoolPopup;
+        PoolItem _SelectedPoolItem;
+        PoolCountInfo _PoolCount;
+
+        public PoolsPageViewModel(INavigation navigation, GameType gameType, bool needsClose)
+            : this(navigation, null, gameType, needsClose)
+        {
+        }
+
+        public PoolsPageViewModel(INavigation navigation, string gameName, GameType gameType, bool needsClose)
+            : base(navigation, false, gameType, gameName)
+        {
+            _PageNavigation = navigation;
+            NeedsClose = needsClose;
+            OrganicDrawTitle = "Organic Draw";
+            SimulatedDrawTitle = "Simulated Draw";
+            CurrentTheme = OrganicDrawTitle;
+
+            AddPoolCommand = new Command(async () => await _PageNavigation.PushModalAsync(new NavigationPage(new CreateHistoricalPoolPage(PageType.Create))));
+
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(SelectedPoolItemDetail))
+                {
+                    SelectedPoolItem = SelectedPoolItemDetail?.Entry;
+                    OpenPoolPopup = SelectedPoolItemDetail != null;
+                }
+            };
+            PoolBag.CollectionChanged += async (s, e) =>
+            {
+                if (SelectedPoolItemDetail != null && !PoolBag.Contains(SelectedPoolItemDetail))
+                    SelectedPoolItemDetail = null;
+                if (e.Action == NotifyCollectionChangedAction.Remove)
+                    PoolCount = await App.Database.GetPoolCountInfo();
+            };
+            MessagingCenter.Subscribe<PoolItem>(this, PoolSavedMessage, _ => IsInitialized = false);
+        }
+
+        public bool IsInitialized { get => _IsInitialized; set => SetProperty(ref _IsInitialized, value); }
+
+        /// <summary>The page is shown to pick a pool: a picked pool opens in the pool popup</summary>
+        public bool NeedsClose { get => _NeedsClose; set => SetProperty(ref _NeedsClose, value); }
+
+        public bool OpenPoolPopup { get => _OpenPoolPopup; set => SetProperty(ref _OpenPoolPopup, value); }
+
+        public PoolItem SelectedPoolItem { get => _SelectedPoolItem; set => SetProperty(ref _SelectedPoolItem, value); }
+
+        public PoolCountInfo PoolCount { get => _PoolCount; set => SetProperty(ref _PoolCount, value); }
+
+        /// <summary>The kinds of draw a pool can run: organic (drawn here) or simulated (the wheel)</summary>
+        public List<string> DrawTypes => new List<string> { OrganicDrawTitle, SimulatedDrawTitle };
+
+        public ICommand AddPoolCommand { get; }
+
+        /// <summary>Loads the stored pools and their counts</summary>
+        public async void OnAppearing()
+        {
+            IsInitialized = true;
+            IsBusy = true;
+            PoolBag.ReplaceRange(await App.Database.GetPoolItemDetails());
+            PoolCount = await App.Database.GetPoolCountInfo();
+            HasElements = PoolBag.Any();
+            IsBusy = false;
+        }
+    }
+}
