@@ -78,4 +78,16 @@ namespace Xamarin.Essentials
     {
         public FeatureNotSupportedException(string message = null) : base(message) { }
     }
+
+    public class ShareTextRequest
+    {
+        public string Title { get; set; }
+        public string Text { get; set; }
+    }
+
+    /// <summary>The share sheet: the device stand-in has no other apps, so a request is taken and nothing is sent.</summary>
+    public static class Share
+    {
+        public static System.Threading.Tasks.Task RequestAsync(ShareTextRequest request) => System.Threading.Tasks.Task.CompletedTask;
+    }
 }

@@ -220,7 +220,7 @@ namespace Xamarin.Forms.Platform.iOS
 
 namespace Xamarin.Forms
 {
-    /// <summary>Registers an iOS renderer for a Xamarin.Forms element type.</summary>
+    /// <summary>Registers an iOS renderer for a Xamarin.Forms element type; the text device draws nothing, so nothing reads it.</summary>
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed class ExportRendererAttribute : Attribute
     {
@@ -242,14 +242,29 @@ namespace Xamarin.Forms.Platform.iOS
     /// <summary>A renderer's base: the element and its native control. Renderers don't draw here.</summary>
     public class ViewRenderer<TView, TNativeView> : UIView where TView : View where TNativeView : UIView
     {
-        public TView Element { get; private set; }
-        public TNativeView Control { get; private set; }
+        public TView Element { get; protected set; }
+        public TNativeView Control { get; protected set; }
+        protected IElementController ElementController => new RendererElementController(Element);
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<TView> e) => Element = e.NewElement;
         protected void SetNativeControl(TNativeView control) => Control = control;
+
+        class RendererElementController : IElementController
+        {
+            readonly BindableObject element;
+            public RendererElementController(BindableObject element) { this.element = element; }
+            public void SetValueFromRenderer(BindableProperty property, object value) => element.SetValue(property, value);
+        }
     }
 
-    public class ListViewRenderer : ViewRenderer<ListView, UITableView> { }
+    public class ListViewRenderer : ViewRenderer<ListView, UITableView>
+    {
+        public ListViewRenderer() { Control = new UITableView(); }
+    }
+
+    public class CellRenderer : NSObject { }
+
+    public class ViewCellRenderer : CellRenderer { }
 
     public class ImageRenderer : ViewRenderer<Image, UIImageView> { }
 

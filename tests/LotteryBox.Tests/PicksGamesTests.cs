@@ -45,6 +45,7 @@ namespace LotteryBox.Tests
         static TextDevice AddCustomGame(string name)
         {
             var device = AppHost.Start(out _);
+            device.Do("tap Picks");
             device.Do("tap Custom Games");
             device.Do("tap New Game");
             device.Do("type GameNameEntry " + name);
@@ -60,6 +61,7 @@ namespace LotteryBox.Tests
         public void QuickPickMakesTwoLinesForTheChosenGame()
         {
             var device = AppHost.Start(out _);
+            device.Do("tap Picks");
             device.Do("tap Add");
             device.Do("tap QuickPicks");
             Assert.Contains("Please choose a game", device.Do("tap Generate"));
@@ -82,6 +84,7 @@ namespace LotteryBox.Tests
         public void OrganicPickKeepsTheGamesCountOfBallsAndSavesThemAsACollection()
         {
             var device = AppHost.Start(out _);
+            device.Do("tap Picks");
             device.Do("pick GamePicker Powerball");
             device.Do("tap Add");
             device.Do("tap Manual");
@@ -132,6 +135,7 @@ namespace LotteryBox.Tests
         public void CustomGameIsAddedListedAndEdited()
         {
             var device = AppHost.Start(out _);
+            device.Do("tap Picks");
             device.Do("tap Custom Games");
             device.Do("tap New Game");
             device.Do("pick GameTypePicker CustomPowerball");
@@ -154,6 +158,7 @@ namespace LotteryBox.Tests
         public void CustomCollectionNumbersAreSetAndListedForItsGame()
         {
             var device = AppHost.Start(out _);
+            device.Do("tap Picks");
             device.Do("pick GamePicker Mega Millions");
             device.Do("tap Add");
             device.Do("tap Manual");
@@ -176,6 +181,7 @@ namespace LotteryBox.Tests
         public void DailyDerbyPlayIsAddedForADailyDerbyGameOnly()
         {
             var device = AppHost.Start(out _);
+            device.Do("tap Picks");
             device.Do("pick GamePicker Powerball");
             var screen = device.Do("tap Daily Derby");
             Assert.Contains("Please choose Daily Derby no. to proceed.", screen);

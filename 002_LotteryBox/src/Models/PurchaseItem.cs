@@ -244,6 +244,13 @@ namespace LotteryBox.Models
 
         public Data.Models.Purchase Purchase { set; get; }
         public Color BackgroundColor { set; get; }
+        public int LottoGameTypeID => GameType;
+
+        /// <summary>The game's latest winning numbers, as the live feed updates them</summary>
+        public string LottoGameNumbers { get; set; }
+
+        public Data.Models.UserPreference UserPreference { get; set; }
+
     }
 
 }

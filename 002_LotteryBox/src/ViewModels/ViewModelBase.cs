@@ -47,5 +47,7 @@ namespace LotteryBox.ViewModels
 
         /// <summary>The message the page shows: a result, or what to mend</summary>
         public string Message { get => _Message; set => SetProperty(ref _Message, value); }
+        /// <summary>The message a page shows when it has no records to list.</summary>
+        public string DefaultMessage => Resources.AppResources.NoRecordsOnFile;
     }
 }

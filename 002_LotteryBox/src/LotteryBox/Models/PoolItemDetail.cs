@@ -1,5 +1,7 @@
+using LotteryBox.Data.Models;
 using LotteryBox.IContracts;
 using System;
+using System.Linq;
 using System.ComponentModel;
 using LotteryBox.Enums;
 using Xamarin.Forms;
@@ -277,6 +279,7 @@ namespace LotteryBox.Models
 
         public string ContributionCostText
         {
+            get => this._ContributionCostText;
             set
             {
                 if (this._ContributionCostText != value)
@@ -313,6 +316,7 @@ namespace LotteryBox.Models
 
         public string DrawDateRange
         {
+            get => this._DrawDateRange;
             set
             {
                 if (this._DrawDateRange != value)
@@ -408,27 +412,76 @@ namespace LotteryBox.Models
             }
         }
 
-        #region The pool as IPoolItemDetail
+        public PoolItemDetail()
+        {
+        }
+
+        /// <summary>
+        /// A stored pool and its combination, as the pool lists show it
+        /// </summary>
+        public PoolItemDetail(Pool pool, PoolCombination combination)
+        {
+            Id = pool.Id;
+            Name = pool.Name;
+            GameName = pool.GameName;
+            GameType = pool.GameType;
+            Type = (LotteryBox.Data.Enums.GameType)pool.GameType;
+            HasMembers = pool.HasMembers;
+            ContributionCost = pool.ContributionCost;
+            ContributionCostText = pool.ContributionCost.ToString("0.00");
+            DrawStartDate = pool.DrawStartDate ?? pool.PoolDate;
+            DrawEndDate = pool.DrawEndDate ?? pool.PoolDate;
+            DrawDateRange = $"{_DrawStartDate:yyyy-MM-dd} - {_DrawEndDate:yyyy-MM-dd}";
+            Numbers = combination == null ? string.Empty
+                : string.Join("-", new[] { combination.Ball1, combination.Ball2, combination.Ball3, combination.Ball4, combination.Ball5, combination.Ball6 }.Where(b => !string.IsNullOrEmpty(b)));
+            Entry = new PoolItem { PoolID = pool.Id, PoolName = pool.Name, GameType = pool.GameType, GameName = pool.GameName, DateCreated = pool.PoolDate, Numbers = Numbers };
+            PoolDTO = new PoolDTO { Id = pool.Id, Name = pool.Name, GameType = pool.GameType, PoolDate = pool.PoolDate, HasMembers = pool.HasMembers, ContributionCost = pool.ContributionCost, Fund = pool.Fund, DrawStartDate = pool.DrawStartDate, DrawEndDate = pool.DrawEndDate };
+        }
 
         public int Id { get; set; }
 
+        public int ID { get => Id; set => Id = value; }
+
         public int idPool => Id;
 
-        public string PoolName { get; set; }
+        public string Name { get; set; }
 
-        public string CustomPoolName { get; set; }
+        public string PoolName { get => Name; set => Name = value; }
+
+        public string CustomPoolName { get => Name; set => Name = value; }
 
         public string GameName { get; set; }
 
-        public decimal Fee { get; set; }
+        public decimal Fee => _ContributionCost;
 
-        public string Locator { get; set; }
+        /// <summary>
+        /// The pool's key, as members and invites refer to it
+        /// </summary>
+        public string Locator => Id.ToString();
 
-        #endregion
+        /// <summary>
+        /// The pool's combination, its numbers joined by "-"
+        /// </summary>
+        public string Numbers { get; set; }
+
+        public PoolItem Entry { get; set; }
+
+        public PoolDTO PoolDTO { get; set; }
+
+        public LotteryBox.Data.Enums.GameType Type { get; set; }
+
+        public bool HasBeenChecked { get; set; }
+
+        public object HistoricInformation { get; set; }
+
+        public object SimulationInformation { get; set; }
+
+        /// <summary>
+        /// The action picked in the pool's context menu (Delete, Update, Share, Promotions)
+        /// </summary>
+        public string SwipeCommand { get; set; }
 
         #region A custom collection or custom range kept as a pool
-
-        public int ID { get => Id; set => Id = value; }
 
         public GameRule GameRule { get; set; }
 

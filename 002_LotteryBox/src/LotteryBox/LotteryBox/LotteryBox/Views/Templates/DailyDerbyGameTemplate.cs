@@ -1,6 +1,7 @@
 using System;
 using LotteryBox.Controls;
 using LotteryBox.Models;
+using LotteryBox.Views;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates
