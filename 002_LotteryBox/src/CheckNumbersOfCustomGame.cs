@@ -4,13 +4,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using LotteryBox.Models;
 using LotteryBox.Data;
-using LotteryBox.Views;
-using FormsToolkit;
 using Xamarin.Forms;
 using LotteryBox.Utilities;
 using static LotteryBox.Utilities.AnimationClass;
 using LotteryBox.Data.Models;
-using Plugin.InAppBilling;
 using LotteryBox.IContracts;
 using LotteryBox.ViewModels.Generic;
 

@@ -159,6 +159,13 @@ namespace Xamarin.Forms
             Timer timer = null;
             timer = new Timer(_ => BeginInvokeOnMainThread(() => { if (!callback()) timer.Dispose(); }), null, interval, interval);
         }
+
+        public static Task InvokeOnMainThreadAsync(Func<Task> funcTask)
+        {
+            var done = new TaskCompletionSource<bool>();
+            BeginInvokeOnMainThread(async () => { try { await funcTask(); done.SetResult(true); } catch (Exception e) { done.SetException(e); } });
+            return done.Task;
+        }
     }
 
     /// <summary>The main thread: a queue of work that one thread runs, and a count of async void work in flight.</summary>

@@ -42,6 +42,7 @@ namespace Xamarin.Forms
         public ICommand Command { get; set; }
         public object CommandParameter { get; set; }
         public event EventHandler Clicked;
+        public object Parameter { get; set; }
     }
 
     [ContentProperty("View")]
@@ -105,6 +106,7 @@ namespace Xamarin.Forms
         public Color SeparatorColor { get; set; }
         public View Header { get; set; }
         public View Footer { get; set; }
+        public ListViewSelectionMode SelectionMode { get; set; } = ListViewSelectionMode.Single;
 
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
         public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
@@ -138,4 +140,6 @@ namespace Xamarin.Forms
     }
 
     public class TableView : View { }
+
+    public enum ListViewSelectionMode { None, Single }
 }

@@ -205,4 +205,38 @@ namespace Xamarin.Forms.Platform.iOS
                 Print(child, sb, e is Layout || e is Page ? depth : depth);
         }
     }
+
+    public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+    {
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement) { OldElement = oldElement; NewElement = newElement; }
+        public TElement OldElement { get; }
+        public TElement NewElement { get; }
+    }
+
+    /// <summary>A renderer: it keeps its element and native control and draws nothing.</summary>
+    public class ViewRenderer<TView, TNativeView> : UIView where TView : View where TNativeView : UIView
+    {
+        public TView Element { get; private set; }
+        public TNativeView Control { get; private set; }
+        protected virtual void OnElementChanged(ElementChangedEventArgs<TView> e) { }
+        protected void SetNativeControl(TNativeView control) => Control = control;
+    }
+
+    public class ListViewRenderer : ViewRenderer<ListView, UITableView> { }
+
+    public interface IVisualElementRenderer
+    {
+        UIViewController ViewController { get; }
+    }
+
+    public static class Platform
+    {
+        class PageRenderer : IVisualElementRenderer
+        {
+            public UIViewController ViewController => UIApplication.SharedApplication.KeyWindow.RootViewController;
+        }
+
+        public static IVisualElementRenderer GetRenderer(VisualElement element) => new PageRenderer();
+    }
 }
+

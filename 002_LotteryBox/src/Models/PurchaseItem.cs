@@ -224,6 +224,8 @@ namespace LotteryBox.Models
             get { return _JackpotCaption; }
         }
 
+        /// <summary>The date of the draw the game's numbers are checked against</summary>
+        public System.DateTime DrawDate { set; get; }
     }
 
 }

@@ -2,7 +2,6 @@ using System;
 using LotteryBox.Models;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;
-using FormsToolkit;
 using LotteryBox.Data;
 
 namespace LotteryBox.Templates

@@ -1,5 +1,4 @@
 using System;
-using FormsToolkit;
 using LotteryBox.Models;
 using Xamarin.Forms;
 

@@ -2,7 +2,6 @@ using LotteryBox.Data;
 using LotteryBox.Data.Enums;
 using LotteryBox.Data.Models;
 using LotteryBox.Helpers;
-using LotteryBox.IAP;
 using LotteryBox.IContracts;
 using LotteryBox.Models;
 using LotteryBox.Views;

@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using static LotteryBox.Enums;
 
 namespace LotteryBox.ViewModels
 {
@@ -34,12 +33,12 @@ namespace LotteryBox.ViewModels
         #endregion
 
         #region Public Properties
-        public string LoadingText { set => SetProperty(ref _LoadingText, value); }
+        public string LoadingText { get => _LoadingText; set => SetProperty(ref _LoadingText, value); }
         public bool HasBallTypePicker { set => SetProperty(ref _HasBallTypePicker, value); }
         public string SelectedDataType { set => SetProperty(ref _SelectedDataType, value); }
         public string SelectedReportType { set => SetProperty(ref _SelectedReportType, value); }
 
-        public ObservableCollection<DataPoint> DataPointBag { set => SetProperty(ref _DataPointBag, value); }
+        public ObservableCollection<DataPoint> DataPointBag { get => _DataPointBag; set => SetProperty(ref _DataPointBag, value); }
         public ObservableCollection<string> DateModelBag { set => SetProperty(ref _DateModelBag, value); }
         public ObservableCollection<string> BallOptionsBag { set => SetProperty(ref _BallOptionsBag, value); }
         #endregion
@@ -145,7 +144,7 @@ namespace LotteryBox.ViewModels
                 }
 
                 // change the view depending on the data type that was selected
-                if (_SelectedDataType == "Number Frequency")
+                if (_SelectedDataType == "NumberFrequency")
                 {
                     await _IStatistics.BuildNumberFrequencyTable(dt, draws);
                 }
@@ -324,6 +323,15 @@ namespace LotteryBox.ViewModels
             {
                 BaseContentPage.HandleException(ex);
             }
+        }
+
+        /// <summary>The numbers of the draws ("5 12 23 34 45") by how often they were drawn, hottest first (coldest first when not hot)</summary>
+        private string BuildFrequency(List<string> numbersList, bool hot)
+        {
+            var counts = numbersList.SelectMany(n => n.Split(' ', StringSplitOptions.RemoveEmptyEntries)).GroupBy(n => n)
+                .Select(g => (Number: g.Key, Count: g.Count()));
+            counts = hot ? counts.OrderByDescending(c => c.Count) : counts.OrderBy(c => c.Count);
+            return string.Join(", ", counts.Select(c => $"{c.Number}: {c.Count}"));
         }
         #endregion
     }

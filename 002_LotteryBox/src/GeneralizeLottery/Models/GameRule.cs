@@ -33,5 +33,52 @@ namespace LotteryBox.Models
         public bool NeedsBonusBallValidation { get; set; }
 
         #endregion
+
+        #region Checking numbers
+
+        /// <summary>The balls of a combination (main balls and mega ball) and of the text that holds them</summary>
+        public int NumberOfBalls { get; set; }
+        public int Length { get; set; }
+        public bool HasMegaBall { get; set; }
+        public bool HasMegaBallEntry { get; set; }
+        public bool HasMegaBallEntry2 { get; set; }
+        public bool IsDailyDerby { get; set; }
+        public bool IsCA_Fantasy5 { get; set; }
+        public bool IsCA_Daily4 { get; set; }
+
+        /// <summary>The message shown while no draw can be checked, and whether checking is off for the game</summary>
+        public string CheckPossiblyText { get; set; }
+        public bool IsNoCheckPossiblyConfigured { get; set; }
+
+        /// <summary>The pools checked at once, by their number after '#' in the checked numbers</summary>
+        public System.Collections.Generic.Dictionary<int, string> PoolIds { get; set; } = new System.Collections.Generic.Dictionary<int, string>();
+
+        /// <summary>The prizes by match: "5+1", "5", ..., "0+1" (main balls matched, +1 with the mega ball), or a named match ("p")</summary>
+        public System.Collections.Generic.Dictionary<string, string> Prizes { get; set; } = new System.Collections.Generic.Dictionary<string, string>();
+
+        /// <summary>The ball at index of the numbers text ("5 12 23 34 45 6", optionally followed by "#pool")</summary>
+        public string GetBallSubstringAt(int index, string numbers)
+        {
+            var balls = numbers.Split('#')[0].Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+            return index < balls.Length ? balls[index] : string.Empty;
+        }
+
+        /// <summary>The prize of a named match, null when it wins nothing</summary>
+        public string GetStringAmount(int combinations, string match, string matchedText = null)
+        {
+            return match != null && Prizes.TryGetValue(match, out var prize) ? prize : null;
+        }
+
+        /// <summary>The prize of matchingLength main balls, with or without the mega ball; null when it wins nothing
+        /// (fewer main balls than minBallSetting win only with the mega ball)</summary>
+        public string GetStringAmount(int matchingLength, bool? megaBallMatch, int minBallSetting)
+        {
+            if (matchingLength < minBallSetting && megaBallMatch != true)
+                return null;
+
+            return GetStringAmount(1, matchingLength + (megaBallMatch == true ? "+1" : string.Empty));
+        }
+
+        #endregion
     }
 }

@@ -1095,5 +1095,54 @@ namespace LotteryBox.Models
         }
 
         #endregion
+
+        #region Checked numbers, plays and draws
+
+        /// <summary>The ball numbers under the names that the checks use</summary>
+        public string Ball1Number { get => BallNumber1; set => BallNumber1 = value; }
+        public string Ball2Number { get => BallNumber2; set => BallNumber2 = value; }
+        public string Ball3Number { get => BallNumber3; set => BallNumber3 = value; }
+        public string Ball4Number { get => BallNumber4; set => BallNumber4 = value; }
+        public string Ball5Number { get => BallNumber5; set => BallNumber5 = value; }
+        public string Ball6Number { get => BallNumber6; set => BallNumber6 = value; }
+        public string MegaBall { get => MegaBallNumber; set => MegaBallNumber = value; }
+        public string PowerBall { get; set; }
+        public string EuroBall1 { get; set; }
+        public string EuroBall2 { get; set; }
+
+        /// <summary>The prize of a check, null when the numbers won nothing</summary>
+        public string AmountWon { get; set; }
+        public string HighlightColor { get; set; }
+        public string PoolId { get; set; }
+        public string DateOnly { get; set; }
+        public string BingoCaption { get; set; }
+        public string BallBackgroundColor1 { get; set; }
+        public string BallBackgroundColor2 { get; set; }
+        public string BallBackgroundColor3 { get; set; }
+        public string BallBackgroundColor4 { get; set; }
+        public string BallBackgroundColor5 { get; set; }
+        public string BallBackgroundColor6 { get; set; }
+
+        public bool IsGenerated { get; set; }
+        public string MegaNumbers { get; set; }
+        public string Remarks { get; set; }
+        public int LotteryId { get; set; }
+
+        public int HistoryItemType { get; set; }
+        public GameInfo SelectedGameInfo { get; set; }
+
+        /// <summary>A past draw of a game: its numbers ("5 12 23 34 45"), extra ball, date and jackpot</summary>
+        public string Numbers { get; set; }
+        public Color Color { get; set; }
+        public string Jackpot { get; set; }
+        public string JackpotNumber { get; set; }
+        public string TicketNumber { get; set; }
+        public DateTime WinningDate { get; set; }
+        public string DateString => WinningDate.ToString("yyyy-MM-dd");
+        public Enums.GameTypes LotteryType { get; set; }
+        public string Multiplier { get; set; }
+        public string Provider { get; set; }
+
+        #endregion
     }
 }

@@ -208,4 +208,25 @@ public class BetBucketViewModel : ViewModelBase, IBetBucketViewModel
 
         Task.WaitAll(tasks, Statics.CancellationToken);
     }
+
+    /// <summary>The plays in the bet bucket of the game</summary>
+    public async Task LoadBetBucket(int gameType)
+    {
+        var plays = await Statics.GetDatabase().GetLotteryItemsAsync(gameType, true);
+        BetBucketLineItemBag = new ObservableRangeCollection<HistoryItem>(plays.Select(p => new HistoryItem
+        {
+            Id = p.Id, GameType = p.GameType, BallNumber1 = p.Ball1, BallNumber2 = p.Ball2, BallNumber3 = p.Ball3, BallNumber4 = p.Ball4, BallNumber5 = p.Ball5, MegaBallNumber = p.MegaBall1,
+        }));
+        NoDataFound = plays.Count == 0;
+        UpdateCollectionCount();
+    }
+
+    /// <summary>Takes the play out of the bet bucket</summary>
+    public async Task RemovePlay(HistoryItem play)
+    {
+        await Statics.GetDatabase().DeleteLotteryItemAsync(play.Id);
+        BetBucketLineItemBag.Remove(play);
+        NoDataFound = BetBucketLineItemBag.Count == 0;
+        UpdateCollectionCount();
+    }
 }

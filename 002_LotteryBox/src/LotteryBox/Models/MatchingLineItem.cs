@@ -8,6 +8,15 @@ namespace LotteryBox.Models
         private bool _IsJackPotHit;
         private string _MatchMessage;
         private string _JackpotMatchMessage;
+        private Color _RaceTimeColor, _BallNumber1Color, _BallNumber2Color, _BallNumber3Color, _BallNumber4Color, _BallNumber5Color, _BallNumber6Color, _BonusNumberColor;
+
+        /// <summary>What the numbers matched ("4 of 6", "3 and the POWERPLAY") and the matched and chosen numbers</summary>
+        public string Matched { get; set; }
+        public string Match { get; set; }
+        public string NumberMatch { get; set; }
+        public string NumberChoices { get; set; }
+        public string Prize { get; set; }
+        public string AdditionalInfo { get; set; }
 
         public Color RaceTimeColor
         {

@@ -250,5 +250,10 @@ namespace LotteryBox.Models
                 }
             }
         }
+
+        /// <summary>What the auto-check found: the match ("5", "4_MegaBall", ...) and the prize</summary>
+        public string Match { get; set; }
+
+        public string AmountWon { get; set; }
     }
 }

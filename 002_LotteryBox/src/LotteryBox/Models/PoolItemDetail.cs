@@ -405,5 +405,18 @@ namespace LotteryBox.Models
                 }
             }
         }
+
+        // The pool as IPoolItemDetail reads it: the game item's id, names and contribution
+        int IPoolItemDetail.Id => _GameItemId;
+        int IPoolItemDetail.idPool => _GameItemId;
+        string IPoolItemDetail.PoolName => _GameItemName;
+        string IPoolItemDetail.CustomPoolName => _DisplayName;
+        string IPoolItemDetail.GameName => _GameTitle;
+        int IPoolItemDetail.GameType => _GameType;
+        decimal IPoolItemDetail.Fee => _ContributionCost;
+        string IPoolItemDetail.Locator => _ParentId;
+
+        /// <summary>The pool's combinations, checked against a custom game's draw</summary>
+        public System.Collections.Generic.List<LotteryBox.Data.Models.PoolCombination> Combinations { get; set; } = new System.Collections.Generic.List<LotteryBox.Data.Models.PoolCombination>();
     }
 }

@@ -1,14 +1,10 @@
-using LotteryBox.BusinessServices;
 using LotteryBox.Data;
 using LotteryBox.Data.Models;
-using LotteryBox.DataServices;
 using LotteryBox.Helpers;
 using LotteryBox.IContracts;
 using LotteryBox.Models;
-using LotteryBox.Services;
-using LotteryBox.Services.Interface;
-using Plugin.InAppBilling;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Xamarin.Forms;
 
 namespace LotteryBox.ViewModels
@@ -378,6 +374,19 @@ namespace LotteryBox.ViewModels
         {
             Navigation = navigation;
             AppHelpers.WriteLog($"Called {nameof(FavoritesViewModel)} Constructor");
+            LoadFavorites();
+        }
+
+        /// <summary>The plays kept as favorites (kept, not in the bet bucket) of the game</summary>
+        private async void LoadFavorites()
+        {
+            var plays = await App.Database.GetLotteryItemsAsync((int)Data.Enums.GameType.Powerball, false);
+            FavoritesLineItemBag = new ObservableRangeCollection<HistoryItem>(plays.Select(p => new HistoryItem
+            {
+                Id = p.Id, BallNumber1 = p.Ball1, BallNumber2 = p.Ball2, BallNumber3 = p.Ball3, BallNumber4 = p.Ball4, BallNumber5 = p.Ball5, MegaBallNumber = p.MegaBall1,
+            }));
+            NoDataFound = plays.Count == 0;
+            UpdateCollectionCount();
         }
 
         private void UpdateCollectionCount()

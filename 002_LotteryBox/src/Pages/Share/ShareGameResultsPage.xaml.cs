@@ -1,9 +1,7 @@
 using Xamarin.Forms;
 using LotteryBox.Data.Enums;
 using LotteryBox.Models;
-using LotteryBox.Pages.Tickets;
 using System.Threading.Tasks;
-using LotteryBox.Services;
 using LotteryBox.Translations;
 using LotteryBox.ViewModels;
 using LotteryBox.Data.Models;
@@ -19,6 +17,7 @@ namespace LotteryBox.Pages
         GameType _gameType = GameType.LottoOrLotti;
         IVisualForm shareBox = null;
         IVisualForm shareNumbers = null;
+        GameInfo GameInfo { get; set; }
         public ShareGameResultsPage(GameType gameType, string gameName = null)
         {
             InitializeComponent();
@@ -50,5 +49,16 @@ namespace LotteryBox.Pages
                 Task.Run(ShareGameResultsList.FilterSortGroupRefresh);
             }
         }
+
+        /// <summary>Shows the results as the text that is shared, or as the list</summary>
+        void OnToggle(object sender, System.EventArgs e)
+        {
+            ShareTextLabel.Text = ShareGameResultsList.ShareText;
+            TextGrid.IsVisible = BoxView.IsVisible;
+            BoxView.IsVisible = !TextGrid.IsVisible;
+        }
+
+        async void OnShare(object sender, System.EventArgs e) =>
+            await DependencyService.Get<IIosShareService>().ShowShareMenu(ShareGameResultsList.ShareText);
     }
 }

@@ -4,8 +4,9 @@ using System.Threading.Tasks;
 using LotteryBox.IContracts;
 using Foundation;
 using UIKit;
-using UserNotifications;
 using Xamarin.Essentials;
+
+[assembly: Xamarin.Forms.Dependency(typeof(LotteryBox.iOS.Services.IosShareService))]
 
 namespace LotteryBox.iOS.Services
 {

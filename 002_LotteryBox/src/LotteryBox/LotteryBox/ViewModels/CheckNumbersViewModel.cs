@@ -70,8 +70,9 @@ namespace LotteryBox.ViewModels
             }
         }
 
-        public string DrawDate
+        public DateTime DrawDate
         {
+            get => _DrawDate;
             set
             {
                 _DrawDate = value;
@@ -142,6 +143,7 @@ namespace LotteryBox.ViewModels
 
         public string NullRecordMessage
         {
+            get => _NullRecordMessage;
             set
             {
                 _NullRecordMessage = value;
@@ -151,6 +153,7 @@ namespace LotteryBox.ViewModels
 
         public HistoryItem OwnCombinationLineItem
         {
+            get => _OwnCombinationLineItem;
             set
             {
                 _OwnCombinationLineItem = value;
@@ -161,6 +164,7 @@ namespace LotteryBox.ViewModels
         private MatchingLineItem _MatchingLineItem;
         public MatchingLineItem MatchingLineItem
         {
+            get => _MatchingLineItem;
             set
             {
                 _MatchingLineItem = value;
@@ -179,7 +183,7 @@ namespace LotteryBox.ViewModels
                 {
                     //if - when the users change the picker option it should show the actual picked date's data.
                     //else - when the users are in the Check Numbers screen it should show the correct draw date.
-                    if ( item.DrawDate == _SelectedDataType )
+                    if ( item.DrawDate.ToString("d") == _SelectedDataType )
                     {
                         if  (Item is PurchaseItem)
                         {
@@ -239,7 +243,7 @@ namespace LotteryBox.ViewModels
                 OnPropertyChanged("RaceTimeSelectedDataType");
                 foreach (HistoryItem item in _MatchingNumbersLineItemBag)
                 {
-                    if (item.DrawDate == _SelectedDataType)
+                    if (item.DrawDate.ToString("d") == _SelectedDataType)
                     {
                         if (Item is PurchaseItem)
                         {
@@ -280,6 +284,7 @@ namespace LotteryBox.ViewModels
 
         public ObservableCollection<HistoryItem> MatchingNumbersLineItemBag
         {
+            get => _MatchingNumbersLineItemBag;
             set
             {
                 _MatchingNumbersLineItemBag = value;
@@ -307,7 +312,7 @@ namespace LotteryBox.ViewModels
         }
         #endregion
 
-        private string _DrawDate;
+        private DateTime _DrawDate;
         #region MegaBall entry
         public Color MegaBallEntryBackground { set; get; }
         public Color MegaPlaceHolderColor { set; get; }
@@ -447,7 +452,7 @@ namespace LotteryBox.ViewModels
             _GameBag = null;
 
             _PickerItemBag = new List<string>();
-            _PickerItemBag.Add(item.DrawDate);
+            _PickerItemBag.Add(item.DrawDate.ToString("d"));
 
             SelectedDataType = _PickerItemBag[0];
 
@@ -528,7 +533,7 @@ namespace LotteryBox.ViewModels
             _GameBag = null;
 
             _PickerItemBag = new List<string>();
-            _PickerItemBag.Add(item.DrawDate);
+            _PickerItemBag.Add(item.DrawDate.ToString("d"));
 
             SelectedDataType = _PickerItemBag[0];
 
@@ -1185,7 +1190,7 @@ namespace LotteryBox.ViewModels
         public void Clear()
         {
             MatchingNumbersLineItemBag = new ObservableCollection<HistoryItem>();
-            DrawDate = null;
+            DrawDate = default;
             OwnCombinationLineItem = null;
             MatchingLineItem = null;
             PickerItemBag = new List<string>();

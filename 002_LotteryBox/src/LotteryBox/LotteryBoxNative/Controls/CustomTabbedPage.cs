@@ -6,6 +6,9 @@ namespace LotteryBox.Controls
     {
         public CustomTabbedPage()
         {
+            Children.Add(new NavigationPage(new Pages.CheckNumbersPage()) { Title = "Check Numbers" });
+            Children.Add(new NavigationPage(new Pages.History.HistoryPage2()) { Title = "History" });
+            MessagingCenter.Subscribe<SwitchTabsMessage>(this, SwitchTabsMessage.Name, m => { if (m.TabIndex < Children.Count) CurrentPage = Children[m.TabIndex]; });
         }
     }
 }

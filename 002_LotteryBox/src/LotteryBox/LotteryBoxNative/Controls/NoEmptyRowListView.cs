@@ -7,5 +7,13 @@ namespace LotteryBox.Controls
         public NoEmptyRowListView()
         {
         }
+
+        /// <summary>Shows the rows of the items again, as they are now</summary>
+        public void Reload()
+        {
+            var items = ItemsSource;
+            ItemsSource = null;
+            ItemsSource = items;
+        }
     }
 }

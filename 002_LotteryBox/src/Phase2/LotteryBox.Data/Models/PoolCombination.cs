@@ -51,5 +51,16 @@ namespace LotteryBox.Data.Models
         {
 
         }
+
+        /// <summary>The combination's balls, main balls then mega balls</summary>
+        [Ignore]
+        public string[] CombinationArray => System.Array.FindAll(new[] { Ball1, Ball2, Ball3, Ball4, Ball5, Ball6, MegaBall1, MegaBall2 }, b => !string.IsNullOrEmpty(b));
+
+        /// <summary>The prize the combination wins when it matches</summary>
+        [Ignore]
+        public string Prize { get; set; }
+
+        [Ignore]
+        public string DateOnlyShortWithDayOfWeek => TicketDate.ToString("ddd M/d/yyyy");
     }
 }

@@ -1,4 +1,6 @@
 using LotteryBox.Data.Enums;
+using LotteryBox.Models;
+using LotteryBox.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -24,11 +26,13 @@ namespace LotteryBox.Pages
         public AutoCheckNumbersPage(bool needsCloseButton)
         {
             InitializeComponent();
+            BindingContext = new CheckNumbersViewModel(new PurchaseItem { GameName = Constants.cPowerballName }) { GameRule = CheckNumbersViewModel.PowerballRule() };
         }
 
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            ((CheckNumbersViewModel)BindingContext).AutoCheckCommand.Execute(null);
         }
     }
 }

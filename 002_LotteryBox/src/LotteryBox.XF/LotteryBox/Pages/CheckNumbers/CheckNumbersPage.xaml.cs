@@ -1,24 +1,12 @@
 using System;
 using LotteryBox.Data.Models;
+using LotteryBox.ViewModels;
 using LotteryBox.Models;
-using Syncfusion.SfChart.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Key = LotteryBox.Enums.Key;
-using FormsToolkit;
-using LotteryBox.Logic.ExperiencePoints;
-using LotteryBox.Logic.ProfitAndLoss;
 using LotteryBox.Enums;
 using LotteryBox.Data.Enums;
-using LotteryBox.Logic;
-using LotteryBox.ListViewAdapters;
 using LotteryBox.Extensions;
-using LotteryBox.Messages;
-using LotteryBox.Services;
-using Behaviors;
-using LotteryBox.Logic.Pay;
-using LotteryBox.Data.Database;
-using LotteryBox.Util;
 
 namespace LotteryBox.Pages
 {
@@ -29,6 +17,7 @@ namespace LotteryBox.Pages
         public CheckNumbersPage(object purchaseItem = null)
         {
             InitializeComponent();
+            BindingContext = new CheckNumbersViewModel(purchaseItem as PurchaseItem ?? new PurchaseItem { GameName = Constants.cPowerballName }) { GameRule = CheckNumbersViewModel.PowerballRule() };
         }
 
         protected override void OnAppearing()
@@ -38,6 +27,31 @@ namespace LotteryBox.Pages
 
         void OnChartCleared(object sender, System.EventArgs args)
         {
+        }
+
+        void OnAutoCheck(object sender, EventArgs e) => Navigation.PushAsync(new AutoCheckNumbersPage(false));
+
+        void OnBetBucket(object sender, EventArgs e) => Navigation.PushAsync(new BetBucketPage((int)GameType.Powerball));
+
+        void OnFavorites(object sender, EventArgs e) => Navigation.PushAsync(new FavPage());
+
+        void OnStatistics(object sender, EventArgs e) => Navigation.PushModalAsync(new Statistics());
+
+        void OnShare(object sender, EventArgs e) => Navigation.PushAsync(new ShareGameResultsPage(GameType.Powerball, Constants.cPowerballName));
+
+        /// <summary>Checks the pool of the first custom game that has one</summary>
+        async void OnCustomGame(object sender, EventArgs e)
+        {
+            var (game, pool, combinations) = await App.Database.GetCustomGamePool();
+            if (pool == null)
+            {
+                await DisplayAlert(Title, "No custom game has a pool to check", "OK");
+                return;
+            }
+
+            await Navigation.PushAsync(new CheckNumbersOfCustomGamePage(
+                new PurchaseItem { GameName = game.GameName, GameType = game.GameType, CustomGameType = game.CustomGameType, IsCustomGame = true },
+                new PoolItemDetail { GameItemName = pool.Name, GameType = pool.GameType, IsCustomGame = true, Combinations = combinations }));
         }
     }
 }

@@ -33,5 +33,10 @@ namespace LotteryBox.Models
         public int Occurences { get => _Occurences; set => _Occurences = value; }
         public Color SymbolForeground { get; set; }
         public Color FrequencyBallColor { get; set; }
+
+        // A point of the sum and product charts: the value of a draw's numbers, its date and color
+        public double YValue { get; set; }
+        public DateTime Date { get; set; }
+        public Color Color { get; set; }
     }
 }

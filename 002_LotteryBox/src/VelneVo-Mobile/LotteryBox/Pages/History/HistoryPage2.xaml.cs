@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Syncfusion.SfChart.XForms;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
-using Distribution;
 
 namespace LotteryBox.Pages.History
 {
@@ -37,6 +36,7 @@ namespace LotteryBox.Pages.History
             chartBall.ItemsSource = barSource;
             chartStar.ItemsSource = barSource;
             boonus.ItemsSource = barSource;
+            nativeListView.ItemsSource = viewModel2.HistoryCollection;
             this.BindingContext = this;
         }
 
@@ -101,6 +101,8 @@ namespace LotteryBox.Pages.History
                 }
             }
         }
+
+        void OnOverview(object sender, EventArgs e) => Navigation.PushAsync(new OverviewPage());
 
         #region Edit or delete
         private async void EditDrawButton_Invoked(object sender, EventArgs e)

@@ -1,7 +1,6 @@
 using LotteryBox.Data.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using FormsToolkit;
 using LotteryBox.Pages.Games;
 
 namespace LotteryBox.Pages

@@ -3,9 +3,8 @@ using LotteryBox.Data;
 using LotteryBox.Data.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using FormsToolkit;
-using LotteryBox.Pages.Game_List;
 using LotteryBox.Pages.Games;
+using LotteryBox.ViewModels;
 
 namespace LotteryBox.Pages
 {
@@ -16,6 +15,7 @@ namespace LotteryBox.Pages
         {
             InitializeComponent();
             NavigationPage.SetBackButtonTitle(this, string.Empty);
+            BindingContext = new FavoritesViewModel(Navigation);
         }
 
         protected override void OnAppearing()

@@ -1,14 +1,11 @@
 using LotteryBox.Data;
 using LotteryBox.Data.Enums;
 using LotteryBox.Data.Models;
-using LotteryBox.Resources.Localization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LotteryBox.Models;
-using LotteryBox.Effects;
-using FormsToolkit;
-using LotteryBox.Pages.Games;
-using Xamanimation;
+using LotteryBox.Database;
+using LotteryBox.ViewModels;
 using SQLite;
 
 namespace LotteryBox.Pages
@@ -22,6 +19,7 @@ namespace LotteryBox.Pages
         {
             InitializeComponent();
             NavigationPage.SetBackButtonTitle(this, string.Empty);
+            BindingContext = new OverviewPageVM(PoolHistoryDatabase.Instance);
         }
 
         void Vetlist_ItemTapped(object sender, ItemTappedEventArgs e)
@@ -32,10 +30,11 @@ namespace LotteryBox.Pages
                 ((ListView)sender).SelectedItem = null;
         }
 
-        protected override void OnAppearing()
+        protected override async void OnAppearing()
         {
             base.OnAppearing();
             ThemeHelpers.SetBackgroundColor(this);
+            await ((OverviewPageVM)BindingContext).Load();
         }
 
         protected override void OnDisappearing()

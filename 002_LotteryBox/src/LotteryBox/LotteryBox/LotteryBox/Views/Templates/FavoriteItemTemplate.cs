@@ -1,10 +1,6 @@
 using System;
 using LotteryBox.Controls;
-using LotteryBox.Heplers;
-using LotteryBox.Localization;
-using LotteryBox.Performings;
 using LotteryBox.Views;
-using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates

@@ -1,0 +1,24 @@
+using LotteryBox.Models;
+
+namespace LotteryBox.ViewModels.Generic
+{
+    /// <summary>The base of the view models that check a game's combinations: the game, the combination checked,
+    /// the index of the combination being compared and how many balls must match to count</summary>
+    public class ViewModelBase2 : ViewModelBase
+    {
+        public ViewModelBase2(PurchaseItem game)
+        {
+            Game = game;
+        }
+
+        public PurchaseItem Game { get; }
+
+        public string[] FirstCombination { get; set; }
+
+        public int ItemIndex { get; set; }
+
+        public int MinBallsToMatch { get; set; } = 3;
+
+        public string MinPrizeCaption { get; set; } = "Min prize";
+    }
+}

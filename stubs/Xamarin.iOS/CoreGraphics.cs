@@ -1,0 +1,12 @@
+// Stand-in for Xamarin.iOS's CoreGraphics namespace: the rectangle of a view's frame.
+namespace CoreGraphics
+{
+    public struct CGRect
+    {
+        public CGRect(double x, double y, double width, double height) { X = x; Y = y; Width = width; Height = height; }
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+    }
+}

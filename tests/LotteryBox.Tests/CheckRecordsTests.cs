@@ -1,0 +1,265 @@
+using System;
+using System.IO;
+using System.Linq;
+using LotteryBox.Data.Models;
+using LotteryBox.Models;
+using LotteryBox.ViewModels;
+using SQLite;
+using Xamarin.Forms.Platform.iOS;
+using Xunit;
+
+namespace LotteryBox.Tests
+{
+    /// <summary>Checking numbers, the bet bucket, favorites and overview, history, statistics and sharing (J11 to J16)</summary>
+    public class CheckRecordsTests
+    {
+        static SQLiteConnection Store() =>
+            new SQLiteConnection(Path.Combine(Environment.GetEnvironmentVariable("LOTTERYBOX_DATA_DIR"), "LotteryBox.db3"));
+
+        /// <summary>Powerball draws, stored as the past results are: 5 12 23 34 45 PB 6 (the latest), and an older one</summary>
+        static void StoreDraws()
+        {
+            using var db = Store();
+            db.Insert(new CloudKitPowerballPastResult { Id = Guid.NewGuid(), Ball1 = 5, Ball2 = 12, Ball3 = 23, Ball4 = 34, Ball5 = 45, Powerball = 6, DrawDate = new DateTime(2024, 1, 6), GameName = "Powerball" });
+            db.Insert(new CloudKitPowerballPastResult { Id = Guid.NewGuid(), Ball1 = 1, Ball2 = 12, Ball3 = 30, Ball4 = 40, Ball5 = 50, Powerball = 9, DrawDate = new DateTime(2024, 1, 3), GameName = "Powerball" });
+        }
+
+        /// <summary>Types the five balls, the Powerball and the Power Play ("5 12 23 1 2 6 2") on the check page</summary>
+        static string Type(TextDevice device, string numbers)
+        {
+            var n = numbers.Split(' ');
+            var names = new[] { "Ball1", "Ball2", "Ball3", "Ball4", "Ball5", "Powerball", "PowerPlay" };
+            return names.Select((name, i) => device.Do($"type {name} {(i < n.Length ? n[i] : "")}")).Last();
+        }
+
+        static TextDevice StartWithDraws()
+        {
+            var device = AppHost.Start(out _);
+            StoreDraws();
+            return device;
+        }
+
+        [Fact]
+        public void CheckingTwoTicketsShowsThePrizeOfTheWinningOneAndATypingMistake()
+        {
+            var device = StartWithDraws();
+
+            Type(device, "5 12 23 1 2 6 2");
+            var screen = device.Do("tap Check");
+            Assert.Contains("Draw of 01/06/2024: 5 12 23 34 45 PB 6", screen);
+            Assert.Contains("Prize: $100", screen);
+
+            Type(device, "1 2 3 4 7 9 2");
+            screen = device.Do("tap Check");
+            Assert.Contains("1 2 3 4 7 9: no prize", screen);
+            Assert.DoesNotContain("Prize:", screen);
+
+            Type(device, "1 2 3 4 70 9 2");
+            Assert.Contains("ALERT Check numbers: Ball 5 is invalid", device.Do("tap Check"));
+            device.Do("answer OK");
+        }
+
+        [Fact]
+        public void AutoCheckListsThePlaysOfTheBetBucketThatWon()
+        {
+            var device = StartWithDraws();
+            Type(device, "5 12 23 34 1 9 2");
+            device.Do("tap Place in Bet Bucket");
+            Type(device, "1 2 3 4 7 9 2");
+            device.Do("tap Place in Bet Bucket");
+
+            var screen = device.Do("tap Auto Check");
+
+            Assert.Contains("== Auto Check ==", screen);
+            Assert.Contains("1 of 2 plays won", screen);
+            Assert.Contains("0. 5 12 23 34 1 9 - $100", screen);
+        }
+
+        [Fact]
+        public void CheckingACustomGameListsThePoolsBestMatches()
+        {
+            var device = AppHost.Start(out _);
+            using (var db = Store())
+            {
+                db.Insert(new CustomGame { GameName = "Lotto 6", GameType = 29, MainBallMin = 1, MainBallMax = 49, Forground = "#FFFFFF", Background = "#000000", GameRuleText = "6 of 49" });
+                var pool = new Pool { Name = "Office pool", GameType = 29, PoolDate = DateTime.Today, GameName = "Lotto 6" };
+                db.Insert(pool);
+                foreach (var balls in new[] { "1 2 3 4 5 6", "1 2 3 40 41 42", "10 20 30 31 32 33" }.Select(c => c.Split(' ')))
+                    db.Insert(new PoolCombination { Ball1 = balls[0], Ball2 = balls[1], Ball3 = balls[2], Ball4 = balls[3], Ball5 = balls[4], Ball6 = balls[5],
+                        MegaBall1 = "", MegaBall2 = "", PoolId = pool.Id, GameType = 29, TicketDate = new DateTime(2024, 1, 6) });
+            }
+
+            Assert.Contains("== Lotto 6: Office pool ==", device.Do("tap Custom Game"));
+            foreach (var (ball, i) in "1 2 3 4 9 8".Split(' ').Select((b, i) => (b, i)))
+                device.Do($"type Ball{i + 1} {ball}");
+            var screen = device.Do("tap Check");
+
+            Assert.Contains("list MatchingNumbersList: 1 rows", screen);
+            Assert.Contains("4 of 6 · Min prize:", screen);
+        }
+
+        [Fact]
+        public void PlaysPutInTheBetBucketCanBeRemoved()
+        {
+            var device = AppHost.Start(out _);
+            Type(device, "1 2 3 4");
+            Assert.Contains("ALERT Check numbers: Ball 5 is required", device.Do("tap Place in Bet Bucket"));
+            device.Do("answer OK");
+            Type(device, "1 2 3 4 5 6 2");
+            device.Do("tap Place in Bet Bucket");
+            Type(device, "7 8 9 10 11 12 2");
+            Assert.Contains("7 8 9 10 11 12: placed in the bet bucket", device.Do("tap Place in Bet Bucket"));
+
+            Assert.Contains("2 Entries", device.Do("tap Bet Bucket"));
+            Assert.Contains("Remove 1 2 3 4 5 PB 6 from the bet bucket?", device.Do("row nativeListView 0"));
+            var screen = device.Do("answer Remove");
+
+            Assert.Contains("1 Entries", screen);
+            Assert.Contains("0. 7 · 8 · 9 · 10 · 11 · PB 12", screen);
+        }
+
+        [Fact]
+        public void AFavoriteIsKeptAndTheOverviewShowsTheCheckedNumbers()
+        {
+            var device = StartWithDraws();
+            Type(device, "5 12 23 34 45 27 2");
+            Assert.Contains("ALERT Check numbers: Powerball number is invalid", device.Do("tap Add to Favorites"));
+            device.Do("answer OK");
+            Type(device, "5 12 23 34 45 6 2");
+            device.Do("tap Add to Favorites");
+            device.Do("tap Check");
+
+            var screen = device.Do("tap Favorites");
+            Assert.Contains("Combinations(1)", screen);
+            Assert.Contains("0. 5 · 12 · 23 · 34 · 45 · PB 6", screen);
+
+            device.Do("back");
+            device.Do("tap History");
+            Assert.Contains("0. Powerball 5 12 23 34 45 6 - 01/06/2024: Jackpot", device.Do("tap Overview"));
+        }
+
+        [Fact]
+        public void HistoryListsTheChecksAndWhatTheyWon()
+        {
+            var device = StartWithDraws();
+            Type(device, "5 12 23 1 2 6 2");
+            device.Do("tap Check");
+            Type(device, "1 2 3 4 7 9 2");
+            device.Do("tap Check");
+
+            var screen = device.Do("tap History");
+            Assert.Contains("0. Powerball 1 2 3 4 7 9 - 01/06/2024: no prize", screen);
+            Assert.Contains("1. Powerball 5 12 23 1 2 6 - 01/06/2024: $100", screen);
+
+            screen = device.Do("row nativeListView 1");
+            Assert.Contains("1 of 1 draws won (100%)", screen);
+            Assert.Contains("1 / 360 (draws completed, 359 left)", screen);
+        }
+
+        [Fact]
+        public void StatisticsCountHowOftenEachNumberOfTheStoredDrawsWasDrawn()
+        {
+            var device = StartWithDraws();
+            device.Do("tap Statistics");
+
+            var screen = device.Do("tap Number Frequency");
+
+            Assert.Contains("list FrequencyList: 9 rows", screen);
+            Assert.Contains("0. 12 - drawn 2 times", screen);
+            Assert.Contains("8. 50 - drawn 1 times", screen);
+            Assert.Contains("== Check Numbers ==", device.Do("tap Show Ticket"));
+        }
+
+        [Fact]
+        public void SharingAGamesResultsSharesThemAsText()
+        {
+            var device = StartWithDraws();
+            device.Do("tap Share");
+
+            var screen = device.Do("show");
+            Assert.Contains("0. 5 12 23 34 45 - PB 6", screen);
+            Assert.Contains("1. 1 12 30 40 50 - PB 9", screen);
+
+            screen = device.Do("tap Share");
+            Assert.Contains("ALERT Shared: Powerball", screen);
+            Assert.Contains("01/03/2024  1 12 30 40 50  9", screen);
+            device.Do("answer OK");
+        }
+
+        [Fact]
+        public void PrizesFollowTheMatchedBallsAndThePowerball()
+        {
+            var device = StartWithDraws();
+            string Prize(string numbers)
+            {
+                Type(device, numbers + " 2");
+                return device.Do("tap Check").Split('\n').First(l => l.StartsWith(numbers + ":")).Trim();
+            }
+
+            Assert.EndsWith(": Jackpot", Prize("5 12 23 34 45 6"));
+            Assert.EndsWith(": $1,000,000", Prize("5 12 23 34 45 7"));
+            Assert.EndsWith(": $50,000", Prize("5 12 23 34 1 6"));
+            Assert.EndsWith(": $7", Prize("5 12 23 1 2 7"));
+            Assert.EndsWith(": $4", Prize("1 2 3 4 7 6"));
+            Assert.EndsWith(": no prize", Prize("5 12 1 2 3 7"));
+            // the drawn Powerball counts in any place of the typed numbers
+            Assert.EndsWith(": $4", Prize("6 1 2 3 4 7"));
+        }
+
+        [Fact]
+        public void AFivePlusOnePlayNeedsFiveBallsAPowerballAndAPowerPlayInRange()
+        {
+            var rule = new GameRule { MainBallMin = 1, MainBallMax = 69, PowerballBallMax = 26, MegaBallName = "Powerball" };
+            string FirstError(string b1, string b5, string pb, string pp)
+            {
+                var play = new HistoryItem { GameType = 0, BallNumber1 = b1, BallNumber2 = "2", BallNumber3 = "3", BallNumber4 = "4", BallNumber5 = b5, MegaBallNumber = pb, PowerPlayNumber = pp };
+                play.Validate(rule);
+                return play.Errors.Values.SelectMany(e => e).FirstOrDefault()?.Message;
+            }
+
+            Assert.Null(FirstError("1", "69", "26", "2"));
+            Assert.Equal("Ball 5 is required", FirstError("1", "", "26", "2"));
+            Assert.Equal("Ball 1 is invalid", FirstError("70", "5", "26", "2"));
+            Assert.Equal("Ball 1 is invalid", FirstError("0", "5", "26", "2"));
+            Assert.Equal("Powerball number is invalid", FirstError("1", "5", "27", "2"));
+            Assert.Equal("Powerplay number is required", FirstError("1", "5", "26", ""));
+        }
+
+        [Fact]
+        public void AGameRuleSplitsTheCheckedNumbersAndPaysOnlyItsPrizes()
+        {
+            var rule = new GameRule { Prizes = { ["1"] = "$1", ["1+1"] = "$2", ["p"] = "$3" } };
+
+            Assert.Equal("6", rule.GetBallSubstringAt(5, "5 12 23 34 45 6#0"));
+            Assert.Equal("", rule.GetBallSubstringAt(6, "5 12 23 34 45 6#0"));
+            Assert.Null(rule.GetStringAmount(1, false, 2));
+            Assert.Equal("$1", rule.GetStringAmount(1, false, 0));
+            Assert.Equal("$2", rule.GetStringAmount(1, true, 2));
+            Assert.Null(rule.GetStringAmount(2, true, 2));
+            Assert.Equal("$3", rule.GetStringAmount(3, "p"));
+        }
+
+        [Fact]
+        public void ACustomGameCheckKeepsOnlyTheBestMatchesWithAtLeastTheMinimumBalls()
+        {
+            PoolCombination Combination(string balls, string prize)
+            {
+                var b = balls.Split(' ');
+                return new PoolCombination { Ball1 = b[0], Ball2 = b[1], Ball3 = b[2], Ball4 = b[3], Ball5 = b[4], Ball6 = b[5], Prize = prize, TicketDate = new DateTime(2024, 1, 6) };
+            }
+            var pool = new PoolItemDetail { Combinations = { Combination("1 2 3 4 5 6", "1500"), Combination("1 2 3 4 40 41", "80"), Combination("1 2 3 30 31 32", "5"), Combination("1 2 20 21 22 23", null) } };
+            var viewModel = new CheckNumbersOfCustomGameViewModel(new PurchaseItem(), pool) { MatchingNumbersLineItemBag = new System.Collections.ObjectModel.ObservableCollection<HistoryItem>(), NeedsBallNumber6Entry = true };
+
+            viewModel.AddToMatchingNumbers_Lotto6("1", "2", "3", "4", "5", "9");
+            Assert.Equal(new[] { "5 of 6\nMin prize: $1,500" }, viewModel.MatchingNumbersLineItemBag.Select(i => i.BingoCaption));
+
+            viewModel.Clear();
+            viewModel.AddToMatchingNumbers_Lotto6("1", "2", "3", "4", "50", "51");
+            Assert.Equal(new[] { "4 of 6\nMin prize: $1,500", "4 of 6\nMin prize: $80" }, viewModel.MatchingNumbersLineItemBag.Select(i => i.BingoCaption).OrderBy(c => c));
+
+            viewModel.Clear();
+            viewModel.AddToMatchingNumbers_Lotto6("1", "2", "50", "51", "52", "53");
+            Assert.Empty(viewModel.MatchingNumbersLineItemBag);
+        }
+    }
+}
