@@ -4,13 +4,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using LotteryBox.Models;
 using LotteryBox.Data;
-using LotteryBox.Views;
-using FormsToolkit;
 using Xamarin.Forms;
 using LotteryBox.Utilities;
 using static LotteryBox.Utilities.AnimationClass;
 using LotteryBox.Data.Models;
-using Plugin.InAppBilling;
 using LotteryBox.IContracts;
 using LotteryBox.ViewModels.Generic;
 
@@ -349,7 +346,7 @@ namespace LotteryBox.ViewModels
 
             if (NeedsBallNumber5Entry == false)
             {
-                if (Settings.InternationalPowerballMegamillionsRule == false)
+                if (Generic.Settings.InternationalPowerballMegamillionsRule == false)
                 {
                     FirstCombination = new string[] { ballNumber1, ballNumber2, ballNumber3, ballNumber4, ballNumber5, megaBallNumber };
                     var clientNumbers = new string[] { ballNumber1, ballNumber2, ballNumber3, ballNumber4, ballNumber5, megaBallNumber };

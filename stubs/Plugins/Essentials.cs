@@ -22,6 +22,17 @@ namespace Xamarin.Essentials
             }
         }
     }
+
+    /// <summary>Runs work on the Xamarin.Forms stand-in's main loop.</summary>
+    public static class MainThread
+    {
+        public static Task InvokeOnMainThreadAsync(Action action)
+        {
+            var done = new TaskCompletionSource<bool>();
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() => { try { action(); done.SetResult(true); } catch (Exception e) { done.SetException(e); } });
+            return done.Task;
+        }
+    }
 }
 
 namespace Xamarin.Essentials

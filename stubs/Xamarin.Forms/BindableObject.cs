@@ -139,6 +139,17 @@ namespace Xamarin.Forms
         protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null)
             => PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
 
+        /// <summary>The public instance property of that name; where a class hides its base's (new), the most derived one.</summary>
+        internal static PropertyInfo FindProperty(Type type, string name)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                var found = t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (found != null) return found;
+            }
+            return type.GetInterfaces().Select(i => i.GetProperty(name)).FirstOrDefault(p => p != null);
+        }
+
         internal static object Convert(object value, Type type)
         {
             if (value == null || type == typeof(object) || type.IsInstanceOfType(value)) return value;
@@ -227,7 +238,7 @@ namespace Xamarin.Forms
             if (b >= 0) { name = part.Substring(0, b); index = part.Substring(b + 1, part.Length - b - 2); }
             if (name.Length > 0)
             {
-                var prop = obj.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+                var prop = BindableObject.FindProperty(obj.GetType(), name);
                 obj = prop?.GetValue(obj);
                 if (obj == null) return null;
             }
@@ -248,7 +259,7 @@ namespace Xamarin.Forms
             object owner = Source ?? target.BindingContext;
             for (int i = 0; i < parts.Length - 1 && owner != null; i++) owner = Step(owner, parts[i]);
             if (owner == null) return;
-            var prop = owner.GetType().GetProperty(parts[parts.Length - 1], BindingFlags.Public | BindingFlags.Instance);
+            var prop = BindableObject.FindProperty(owner.GetType(), parts[parts.Length - 1]);
             if (prop == null || !prop.CanWrite) return;
             if (Converter != null) value = Converter.ConvertBack(value, prop.PropertyType, ConverterParameter, CultureInfo.CurrentCulture);
             try { prop.SetValue(owner, Convert(value, prop.PropertyType)); } catch (Exception) { }

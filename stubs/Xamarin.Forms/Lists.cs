@@ -42,6 +42,7 @@ namespace Xamarin.Forms
         public ICommand Command { get; set; }
         public object CommandParameter { get; set; }
         public event EventHandler Clicked;
+        public object Parameter { get; set; }
     }
 
     [ContentProperty("View")]
@@ -108,6 +109,7 @@ namespace Xamarin.Forms
         public Color SeparatorColor { get; set; }
         public View Header { get; set; }
         public View Footer { get; set; }
+        public ListViewSelectionMode SelectionMode { get; set; } = ListViewSelectionMode.Single;
 
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
         public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
@@ -183,4 +185,5 @@ namespace Xamarin.Forms
         public SelectionMode SelectionMode { get; set; }
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
     }
+    public enum ListViewSelectionMode { None, Single }
 }

@@ -156,7 +156,7 @@ namespace Xamarin.Forms
         {
             if (item == null) return "";
             if (ItemDisplayBinding is Binding b && !string.IsNullOrEmpty(b.Path))
-                return item.GetType().GetProperty(b.Path)?.GetValue(item)?.ToString() ?? "";
+                return BindableObject.FindProperty(item.GetType(), b.Path)?.GetValue(item)?.ToString() ?? "";
             return item.ToString();
         }
 

@@ -135,7 +135,7 @@ namespace Xamarin.Forms.Xaml
                     var content = type.GetCustomAttribute<ContentPropertyAttribute>(true)?.Name;
                     if (obj is ResourceDictionary rd) { AddResource(rd, child, scope); continue; }
                     if (content == null) throw new InvalidOperationException($"{type.Name} has no content property for <{child.Name.LocalName}>");
-                    AssignProperty(obj, type.GetProperty(content), new[] { child }, scope);
+                    AssignProperty(obj, BindableObject.FindProperty(type, content), new[] { child }, scope);
                 }
             }
             if (!el.HasElements && !string.IsNullOrWhiteSpace(el.Value))
@@ -157,7 +157,7 @@ namespace Xamarin.Forms.Xaml
         static void SetPropertyElement(object obj, XElement child, Scope scope)
         {
             var name = child.Name.LocalName.Substring(child.Name.LocalName.LastIndexOf('.') + 1);
-            var prop = obj.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            var prop = BindableObject.FindProperty(obj.GetType(), name);
             if (prop == null)
             {
                 // An attached property written as an element, such as <Grid.Row>.
@@ -209,7 +209,7 @@ namespace Xamarin.Forms.Xaml
             }
             var bindable = type.GetField(name + "Property", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null) as BindableProperty;
             if (bindable != null && obj is BindableObject bo) { SetBindable(bo, bindable, value, scope); return; }
-            var prop = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            var prop = BindableObject.FindProperty(type, name);
             if (prop == null) throw new InvalidOperationException($"{type.Name} has no property {name}");
             var v = IsExtension(value) ? Extension(value, scope) : ConvertString(value, prop.PropertyType);
             if (v is BindingBase && !typeof(BindingBase).IsAssignableFrom(prop.PropertyType)) throw new InvalidOperationException($"{type.Name}.{name} is not bindable");

@@ -216,6 +216,21 @@ namespace Xamarin.Forms.Platform.iOS
                 Print(child, sb, e is Layout || e is Page ? depth : depth);
         }
     }
+
+    public interface IVisualElementRenderer
+    {
+        UIViewController ViewController { get; }
+    }
+
+    public static class Platform
+    {
+        class PageRenderer : IVisualElementRenderer
+        {
+            public UIViewController ViewController => UIApplication.SharedApplication.KeyWindow.RootViewController;
+        }
+
+        public static IVisualElementRenderer GetRenderer(VisualElement element) => new PageRenderer();
+    }
 }
 
 namespace Xamarin.Forms

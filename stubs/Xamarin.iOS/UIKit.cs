@@ -1,5 +1,6 @@
 // Stand-in for Xamarin.iOS's UIKit: UIApplication.Main runs the app delegate on the text device
 // (Xamarin.Forms.Platform.iOS.TextDevice), which takes one typed command a line from standard input.
+// An activity (share) controller is not shown as a sheet: presenting it reports the shared items as an alert.
 using System;
 using Foundation;
 
@@ -43,6 +44,7 @@ namespace UIKit
         public UIColor BackgroundColor { get; set; }
         public NSLayoutConstraint[] Constraints => constraints.ToArray();
         public void RemoveConstraints(NSLayoutConstraint[] removed) { foreach (var c in removed) constraints.Remove(c); }
+        public CoreGraphics.CGRect Frame { get; set; }
     }
 
     public class UIScrollView : UIView
@@ -87,6 +89,8 @@ namespace UIKit
     {
         public UIViewController PresentedViewController { get; private set; }
 
+        public UIView View { get; } = new UIView();
+
         public void PresentModalViewController(UIViewController controller, bool animated) => PresentViewController(controller, animated, null);
 
         public void PresentViewController(UIViewController controller, bool animated, Action completion)
@@ -94,6 +98,12 @@ namespace UIKit
             PresentedViewController = controller;
             controller.OnPresented();
             completion?.Invoke();
+        }
+
+        public System.Threading.Tasks.Task PresentViewControllerAsync(UIViewController viewController, bool animated)
+        {
+            PresentViewController(viewController, animated, null);
+            return System.Threading.Tasks.Task.CompletedTask;
         }
 
         public void DismissViewController(bool animated, Action completion) => completion?.Invoke();
@@ -162,4 +172,41 @@ namespace UIKit
         public static UIContextMenuConfiguration Create(NSObject identifier, UIContextMenuContentPreviewProvider previewProvider, UIContextMenuActionProvider actionProvider) =>
             new UIContextMenuConfiguration { Identifier = identifier, ActionProvider = actionProvider };
     }
+
+    public class UIBarButtonItem : NSObject { }
+
+    public class UIActivity : NSObject { }
+
+    public class UIActivityItemSource : NSObject { }
+
+    public enum UIPopoverArrowDirection { Up = 1, Down = 2, Left = 4, Right = 8, Any = 15, Unknown = -1 }
+
+    public class UIPopoverPresentationController : NSObject
+    {
+        public UIBarButtonItem BarButtonItem { get; set; }
+        public UIView SourceView { get; set; }
+        public CoreGraphics.CGRect SourceRect { get; set; }
+        public UIPopoverArrowDirection PermittedArrowDirections { get; set; }
+    }
+
+    public class UIActivityViewController : UIViewController
+    {
+        public UIActivityViewController(NSObject[] activityItems, UIActivity[] applicationActivities) { ActivityItems = activityItems ?? new NSObject[0]; }
+
+        public NSObject[] ActivityItems { get; }
+
+        public Action<NSString, bool, NSObject[], NSError> CompletionWithItemsHandler { get; set; }
+
+        /// <summary>Null on a phone, as on iOS; an iPad presents the sheet in a popover.</summary>
+        public UIPopoverPresentationController PopoverPresentationController => null;
+
+        /// <summary>Reports the shared items on the device as an alert (there is no share sheet), then completes.</summary>
+        protected internal override void OnPresented()
+        {
+            var text = string.Join("\n", System.Linq.Enumerable.Select(ActivityItems, i => i?.ToString()));
+            Xamarin.Forms.Application.Current?.MainPage?.DisplayAlert("Shared", text, "OK");
+            CompletionWithItemsHandler?.Invoke(new NSString("share"), true, ActivityItems, null);
+        }
+    }
 }
+

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using LotteryBox.Data;
 using LotteryBox.Data.Models;
-using LotteryBox.Enum;
+using LotteryBox.Enums;
 using LotteryBox.Models;
 using LotteryBox.ViewModels;
 using SQLite;

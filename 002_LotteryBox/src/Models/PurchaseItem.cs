@@ -251,6 +251,8 @@ namespace LotteryBox.Models
 
         public Data.Models.UserPreference UserPreference { get; set; }
 
+        /// <summary>The date of the draw the game's numbers are checked against</summary>
+        public System.DateTime DrawDate { set; get; }
     }
 
 }

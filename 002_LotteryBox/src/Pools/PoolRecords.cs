@@ -5,13 +5,6 @@ namespace LotteryBox.Data.Models
 {
     // The records a historic or simulated pool keeps beside it; deleting the pool deletes them.
 
-    public class PoolHistory
-    {
-        [PrimaryKey, AutoIncrement]
-        public int Id { get; set; }
-        public int PoolId { get; set; }
-    }
-
     public class PoolValidation
     {
         [PrimaryKey, AutoIncrement]

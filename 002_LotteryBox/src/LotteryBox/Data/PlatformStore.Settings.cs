@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using LotteryBox.Data.Models;
-using LotteryBox.Enum;
+using LotteryBox.Enums;
 
 namespace LotteryBox.Data
 {

@@ -524,5 +524,8 @@ namespace LotteryBox.Models
         public int OutValue7 { get; set; }
 
         #endregion
+
+        /// <summary>The pool's combinations, checked against a custom game's draw</summary>
+        public System.Collections.Generic.List<LotteryBox.Data.Models.PoolCombination> Combinations { get; set; } = new System.Collections.Generic.List<LotteryBox.Data.Models.PoolCombination>();
     }
 }

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using LotteryBox.Data;
 using LotteryBox.Data.Action;
-using LotteryBox.Enum;
+using LotteryBox.Enums;
 using LotteryBox.Models;
 using LotteryBox.Resources;
 using Xamarin.Forms;

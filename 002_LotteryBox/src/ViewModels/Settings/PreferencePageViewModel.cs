@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using LotteryBox.Data;
-using LotteryBox.Enum;
+using LotteryBox.Enums;
 
 namespace LotteryBox.ViewModels.Settings
 {

@@ -1,4 +1,4 @@
-namespace LotteryBox.Enum
+namespace LotteryBox.Enums
 {
     /// <summary>The user's preferences kept in the store</summary>
     public enum PreferenceKeys
