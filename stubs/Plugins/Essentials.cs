@@ -23,3 +23,38 @@ namespace Xamarin.Essentials
         }
     }
 }
+
+namespace Xamarin.Essentials
+{
+    /// <summary>The clipboard, kept in memory.</summary>
+    public static class Clipboard
+    {
+        static string text;
+        public static Task<string> GetTextAsync() => Task.FromResult(text);
+        public static Task SetTextAsync(string value) { text = value; return Task.CompletedTask; }
+    }
+}
+
+namespace Xamarin.Essentials
+{
+    /// <summary>Preferences, kept as key=value lines in preferences.txt under the data folder.</summary>
+    public static class Preferences
+    {
+        static string FilePath => Path.Combine(FileSystem.AppDataDirectory, "preferences.txt");
+
+        static Dictionary<string, string> Read() => File.Exists(FilePath)
+            ? File.ReadAllLines(FilePath).Select(l => l.Split(new[] { '=' }, 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
+            : new Dictionary<string, string>();
+
+        public static bool ContainsKey(string key) => Read().ContainsKey(key);
+
+        public static bool Get(string key, bool defaultValue) => Read().TryGetValue(key, out var v) && bool.TryParse(v, out var b) ? b : defaultValue;
+
+        public static void Set(string key, bool value)
+        {
+            var all = Read();
+            all[key] = value.ToString();
+            File.WriteAllLines(FilePath, all.Select(kv => kv.Key + "=" + kv.Value));
+        }
+    }
+}

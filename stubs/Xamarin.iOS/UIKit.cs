@@ -24,10 +24,28 @@ namespace UIKit
             }
             device.Stop();
         }
+
+        public nint ApplicationIconBadgeNumber { get; set; }
+        public UIUserNotificationSettings CurrentUserNotificationSettings { get; } = new UIUserNotificationSettings();
     }
 
     public class UIApplicationDelegate : NSObject
     {
         public virtual bool FinishedLaunching(UIApplication application, NSDictionary launchOptions) => true;
+    }
+
+    /// <summary>The device runs a recent iOS: every version check passes.</summary>
+    public class UIDevice : NSObject
+    {
+        public static UIDevice CurrentDevice { get; } = new UIDevice();
+        public bool CheckSystemVersion(int major, int minor) => true;
+    }
+
+    [Flags]
+    public enum UIUserNotificationType : ulong { None = 0, Badge = 1, Sound = 2, Alert = 4 }
+
+    public class UIUserNotificationSettings : NSObject
+    {
+        public UIUserNotificationType Types => UIUserNotificationType.Alert | UIUserNotificationType.Badge | UIUserNotificationType.Sound;
     }
 }

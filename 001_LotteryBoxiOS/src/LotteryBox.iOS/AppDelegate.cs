@@ -17,6 +17,7 @@ namespace LotteryBox.iOS
         {
             global::Xamarin.Forms.Forms.Init();
             LoadApplication(new App());
+            UserNotifications.UNUserNotificationCenter.Current.Delegate = new Services.UserNotificationCenterDelegate();
 
             return base.FinishedLaunching(app, options);
         }

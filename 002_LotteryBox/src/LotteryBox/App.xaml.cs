@@ -65,5 +65,28 @@ namespace LotteryBox
 		{
 			this.LoadFromXaml(typeof(App));
 		}
+
+		public static App Instance => (App)Current;
+
+		/// <summary>The navigation of the page the user sees</summary>
+		public static INavigation Navigation => Current.MainPage.Navigation;
+
+		/// <summary>The categories of the app's messages</summary>
+		public static System.Collections.Generic.List<(int CategoryID, string CategoryName)> Categories { get; } = new System.Collections.Generic.List<(int CategoryID, string CategoryName)>();
+
+		/// <summary>The games of the Lottery Box apps that the app's messages name</summary>
+		public static System.Collections.Generic.List<Models.GameInfo> GameInfos { get; } = new System.Collections.Generic.List<Models.GameInfo>();
+
+		public AppMessenger MessagingService { get; } = new AppMessenger();
+
+		/// <summary>Sends the app's messages to the pages that subscribe to them (MessagingCenter)</summary>
+		public class AppMessenger
+		{
+			public Task SendMessageAsync<T>(string message, T args)
+			{
+				MessagingCenter.Send(Instance, message, args);
+				return Task.CompletedTask;
+			}
+		}
 	}
 }

@@ -1,4 +1,3 @@
-using LotteryBox.Managers;
 
 namespace LotteryBox.Providers
 {

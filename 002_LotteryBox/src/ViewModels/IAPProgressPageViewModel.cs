@@ -2,7 +2,6 @@ using Plugin.InAppBilling;
 using LotteryBox.IAP;
 using Xamarin.Forms;
 using LotteryBox.Helpers;
-using LotteryBox.BL.CustomExceptions;
 using Xamarin.Essentials;
 
 namespace LotteryBox.ViewModels {

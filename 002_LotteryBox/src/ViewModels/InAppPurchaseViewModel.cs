@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using System.Windows.Input;
 using LotteryBox.Data;
 using LotteryBox.Data.Models;
-using FormsToolkit;
 using Plugin.InAppBilling;
 using Plugin.InAppBilling.Abstractions;
 using LotteryBox.IAP;

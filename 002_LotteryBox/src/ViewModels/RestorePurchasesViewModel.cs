@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using LotteryBox.Data;
-using FormsToolkit;
 using System.Linq;
 using Plugin.InAppBilling;
 using Plugin.InAppBilling.Abstractions;
@@ -61,6 +60,7 @@ namespace LotteryBox.ViewModels
                         Timestamp = DateTime.UtcNow.ToString("yyyy-MM-dd"),
                         Name = purchase.Id,
                         Token = purchase.PurchaseToken,
+                        PurchaseState = purchase.State.ToString(),
                         GameId = gameinfo.Id,
                         GameName = gameinfo.Title,
                         PlatformType = 
@@ -71,6 +71,7 @@ namespace LotteryBox.ViewModels
 
                     await App.Database.AddPurchase(purch);
                     await App.Database.UpdateTokenCount();
+                    didValidate = true;
                 }
 
             }

@@ -42,5 +42,18 @@ namespace LotteryBox.ViewModels
             OnPropertyChanged(propertyName);
             return true;
         }
+
+        bool _IsLoggedIn;
+
+        /// <summary>A user is signed in (read from secure storage by the pages that need one).</summary>
+        public bool IsLoggedIn { get => _IsLoggedIn; set => SetProperty(ref _IsLoggedIn, value); }
+
+        /// <summary>The user's settings kept in secure storage.</summary>
+        protected readonly Helpers.SecureStorageSettings _SecureStorage = new Helpers.SecureStorageSettings();
+
+        /// <summary>The date of a date field left unset (a notification interval that was reset).</summary>
+        public System.DateTime DefaultDateTime => System.DateTime.MinValue;
+
+        public System.DateTime DefaultDate => DefaultDateTime.Date;
     }
 }

@@ -112,5 +112,8 @@ namespace LotteryBox.Models
         public bool MegaBallIsUsed => HasMegaBall1;
 
         #endregion
+
+        /// <summary>The app (of the Lottery Box family) that offers the game; an app message names its game by AppID and GameID</summary>
+        public int AppID { get; set; }
     }
 }

@@ -250,5 +250,24 @@ namespace LotteryBox.Models
                 }
             }
         }
+
+        // A notification as the notification lists show it (NotificationMessagesViewModel, PoolNotificationsViewModel)
+        public int ID { get => _Id; set => Id = value; }
+        public System.DateTime IssueDate { get; set; }
+        public System.DateTime Expires { get; set; }
+        public int UnreadMessages { get; set; }
+        public LotteryGame LotteryGame { get; set; }
+        public Color BgColor { get; set; }
+        public Color TintColor { get; set; }
+        public LotteryBox.Data.Enums.GameType Game => (LotteryBox.Data.Enums.GameType)_GameType;
+        public string Status { get; set; } = string.Empty;
+        /// <summary>The draw date as a number that sorts as the dates do (yyyyMMddHHmm)</summary>
+        public long LongerGameDate => System.DateTime.TryParse(_DrawDate, out var date) ? long.Parse(date.ToString("yyyyMMddHHmm")) : 0;
+        public bool IsDrawVisible { get; set; } = true;
+        public bool IsLucky3Visible { get; set; } = true;
+        public bool IsPowerplayVisible { get; set; } = true;
+        public bool IsPoolVisible { get; set; } = true;
+        public bool IsShowPoolColor { get; set; } = true;
+        public bool IsBackgroundAccent { get; set; }
     }
 }

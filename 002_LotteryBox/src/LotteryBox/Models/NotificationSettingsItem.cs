@@ -181,5 +181,16 @@ namespace LotteryBox.Models
                 }
             }
         }
+
+        // The notification setting of a game as the settings list shows it (NotificationSettingsViewModel)
+        public int ID { get => _Id; set => Id = value; }
+        public int ParentCode { get; set; }
+        public NotificationType NotificationType { get; set; }
+        public LotteryGame LotteryGame { get; set; }
+        public System.DateTime NotificationStartDate { get; set; }
+        public System.DateTime NotificationEndDate { get; set; }
+        public System.DateTime LastModified { get; set; }
+        public Color BgColor { get; set; }
+        public Color TintColor { get; set; }
     }
 }

@@ -7,14 +7,11 @@ using Xamarin.Forms;
 
 using LotteryBox;
 using LotteryBox.Controls;
-using LotteryBox.Classes;
 using LotteryBox.Data;
 using LotteryBox.Data.Models;
 using LotteryBox.Views;
-using LotteryBox.Services;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
-using LotteryBox.SpecialPages;
 
 namespace LotteryBox.ViewModels {
   public class AppMessagesViewModel : ViewModelBase {
@@ -33,19 +30,19 @@ namespace LotteryBox.ViewModels {
     #region _Collections_
     public ObservableRangeCollection<AppMessageItem> NotificationsBag {
       get { return _NotificationsBag; }
-      set { _NotificationsBag = value; }
+      set { _NotificationsBag = value; OnPropertyChanged(); }
     }
     public bool NoNotificationsFound {
       get { return _NoNotificationsFound; }
-      set { _NoNotificationsFound = value; }
+      set { _NoNotificationsFound = value; OnPropertyChanged(); }
     }
     public bool IsShowControls {
       get { return _IsShowControls; }
-      set { _IsShowControls = value; }
+      set { _IsShowControls = value; OnPropertyChanged(); }
     }
     public string Message {
       get { return _Message; }
-      set { _Message = value; }
+      set { _Message = value; OnPropertyChanged(); }
     }
     #endregion
     #endregion
@@ -119,6 +116,12 @@ namespace LotteryBox.ViewModels {
 
     public async Task ExpireNotificationsAsync(AppMessageItem item) {
       await UpdateNotificationsAsync(item);
+    }
+
+    /// <summary>Marks every message read: the user has seen the list.</summary>
+    public async Task MarkAllRead() {
+      var database = await PlatformStore.GetDatabase();
+      await database.ExecuteAsync("UPDATE AppMessage SET IsRead = 1");
     }
   }
 }

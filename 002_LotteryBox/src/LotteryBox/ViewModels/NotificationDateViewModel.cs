@@ -110,7 +110,7 @@ namespace LotteryBox.ViewModels
 		/// <param name="id">Notification setting id.</param>
 		private async Task LoadNotificationSettings(string containerName, int id)
 		{
-			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance;
+			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 
 			var (Success, StartDate, EndDate) = await database.GetNotificationDateInterval(id);
 
@@ -136,7 +136,7 @@ namespace LotteryBox.ViewModels
 		/// <param name="containerName">Container name.</param>
 		private async Task UpdateNotification(int notificationId, DateTime startDate, DateTime endDate, string containerName)
 		{
-			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance;
+			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 
 			await database.UpdateNotificationDateIntervalAsync(notificationId, startDate, endDate);
 

@@ -57,7 +57,7 @@ namespace LotteryBox.ViewModels
 
             if (IsLoggedIn)
             {
-                LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance;
+                LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 
                 if (await database.UserPaidForNotification())
                 {
@@ -113,7 +113,7 @@ namespace LotteryBox.ViewModels
 
         private async Task UpdateRecord(NotificationHistoryItem item)
         {
-			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance;
+			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 
             await database.MarkNotificationRead(item.ID);
 

@@ -70,7 +70,7 @@ namespace LotteryBox.ViewModels
 
         private async Task GetData()
 		{
-			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance;
+			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 
 			IsLoggedIn = _SecureStorage.IsLoggedIn;
 
@@ -132,7 +132,7 @@ namespace LotteryBox.ViewModels
 				this.StatusMessage = message;
 			}
 
-            LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance;
+            LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 
             var value = await database.UpdateNotificationDateIntervalAsync(item.ID, DefaultDateTime, DefaultDateTime);
 

@@ -1,4 +1,3 @@
-using Syncfusion.SfChart.XForms;
 using Xamarin.Essentials;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,3 @@
-using LotteryBox.Model;
 using LotteryBox.Models;
 using LotteryBox.Resources;
 using System;

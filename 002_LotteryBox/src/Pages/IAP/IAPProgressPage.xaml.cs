@@ -6,10 +6,6 @@ using LotteryBox.Rules;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.InAppBilling;
-using FormsToolkit;
-using LotteryBox.Business.Helpers;
-using Xamanimation;
-using Syncfusion.SfChart.XForms;
 using LotteryBox.Enums;
 
 namespace LotteryBox.Pages
@@ -21,8 +17,8 @@ namespace LotteryBox.Pages
         {
             InitializeComponent();
 
-            lbl_price.Text = product.Price;
-            lbl_free_price.Text = product.Price;
+            lbl_price.Text = product.FormattedPrice;
+            lbl_free_price.Text = product.FormattedPrice;
         }
 
         protected override async void OnAppearing()

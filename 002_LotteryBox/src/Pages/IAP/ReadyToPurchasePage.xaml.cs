@@ -1,4 +1,3 @@
-using LotteryBox.Business.Helpers;
 using LotteryBox.Enums;
 using LotteryBox.IAP.ViewModels;
 using LotteryBox.Rules;
@@ -14,12 +13,14 @@ namespace LotteryBox.Pages
 		{
 			InitializeComponent();
             btn_later.IsVisible = iAPProductType == IAPProductType.Settings;   
+            BindingContext = new ViewModels.ReadyToPurchasePageViewModel(iAPProductType);
 		}
 
-        void OnButtonClicked(object sender, System.EventArgs e)
+        async void OnButtonClicked(object sender, System.EventArgs e)
         {
             PasswordSharedViewModel.Instance.Mode = EPasswordMode.Setup;
             DataRulesHelper.IapSuccessAccess = true;
+            await Navigation.PushAsync(new IAPPage());
         }
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using LotteryBox.IAP.ViewModels;
 using LotteryBox.Rules;
 using Plugin.InAppBilling;
@@ -13,10 +14,14 @@ namespace LotteryBox.Pages
         public RestoreIAPPage()
         {
             InitializeComponent();
+            BindingContext = new ViewModels.RestorePurchasesViewModel();
         }
 
-        public void OnButtonClicked(object sender, EventArgs e)
+        public async void OnButtonClicked(object sender, EventArgs e)
         {
+            var viewModel = (ViewModels.RestorePurchasesViewModel)BindingContext;
+            var products = new Helpers.InAppPurchaseHelper().Products.Select(p => p.Title).ToList();
+            viewModel.Message = await viewModel.RestoreAsync(products) ? LotteryBox.Resources.AppResources.PurchasesRestored : LotteryBox.Resources.AppResources.NoPurchasesFound;
         }
 
         protected override async void OnAppearing()

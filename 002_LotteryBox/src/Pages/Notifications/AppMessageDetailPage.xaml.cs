@@ -1,9 +1,7 @@
 using LotteryBox.Data.Enums;
 using LotteryBox.Models;
-using LotteryBox.Repository;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;
-using static LotteryBox.Data.AppEnums;
 
 namespace LotteryBox.Pages.Notifications
 {
@@ -12,6 +10,7 @@ namespace LotteryBox.Pages.Notifications
         public AppMessageDetailPage(AppMessageItem item)
         {
             InitializeComponent();
+            BindingContext = item;
         }
     }
 }

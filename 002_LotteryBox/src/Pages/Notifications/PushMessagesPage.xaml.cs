@@ -1,17 +1,11 @@
 using System.Threading.Tasks;
 using LotteryBox.Data.Models;
 using LotteryBox.Models;
-using LotteryBox.Repository;
-using LotteryBox.Services;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;
-using static LotteryBox.Styles.Fonts;
-using LotteryBox.Translations;
 using System;
-using FormsToolkit;
 using ContentPage = Xamarin.Forms.ContentPage;
 using LotteryBox.Data.Enums;
-using LotteryBox.ViewModels.Popups;
 
 namespace LotteryBox.Pages.Notifications
 {
@@ -28,6 +22,8 @@ namespace LotteryBox.Pages.Notifications
             try
             {
                 NotificationListView.SelectedItem = null;
+                if (e.Item is AppMessageItem item)
+                    Navigation.PushAsync(new AppMessageDetailPage(item));
             }
             catch
             {
@@ -35,16 +31,17 @@ namespace LotteryBox.Pages.Notifications
             }
         }
 
-        protected override void OnAppearing()
+        protected override async void OnAppearing()
         {
             base.OnAppearing();
 
-            BindingContext = new NotificationsViewModel();
+            BindingContext = new AppMessagesViewModel();
+            await ((AppMessagesViewModel)BindingContext).GetNotifications();
 
             Task.Run(async () =>
             {
                 await Task.Delay(500);
-                if (!(BindingContext is NotificationsViewModel vm))
+                if (!(BindingContext is AppMessagesViewModel vm))
                     return;
 
                 await vm.MarkAllRead();

@@ -3,6 +3,8 @@ using UserNotifications;
 using LotteryBox.IContracts;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(LotteryBox.iOS.Services.NotificationSettingsService))]
+
 namespace LotteryBox.iOS.Services
 {
     /// <summary>

@@ -28,5 +28,21 @@ namespace LotteryBox.Data.Models
         public int ContentType { get; set; }
 
         public string Uri { get; set; }
+
+        // The names the messages list (AppMessagesViewModel) gives the same columns
+        [Ignore]
+        public int AppMessageID { get => Id; set => Id = value; }
+        [Ignore]
+        public int CategoryID { get => ContentType; set => ContentType = value; }
+        [Ignore]
+        public string MessageDetail { get => Message; set => Message = value; }
+        [Ignore]
+        public DateTime PostDate { get => NotificationDate; set => NotificationDate = value; }
+
+        /// <summary>The rest of a message longer than 255 characters.</summary>
+        public string MessageDetail1 { get; set; }
+        public int AppID { get; set; }
+        public int GameID { get; set; }
+        public DateTime ExpireDate { get; set; }
     }
 }

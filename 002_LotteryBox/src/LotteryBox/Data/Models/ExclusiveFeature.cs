@@ -32,5 +32,20 @@ namespace LotteryBox.Data.Models
         ///</summary>
         [NotNull]
         public int ContentType { set; get; }
+
+        // The names the exclusive code page gives the same columns
+        [Ignore]
+        public int ID { get => Id; set => Id = value; }
+        [Ignore]
+        public string Tips { get => Name; set => Name = value; }
+        [Ignore]
+        public string DisplayIdentifier { get => FeatureKey; set => FeatureKey = value; }
+        ///<summary>
+        ///the day the feature is offered
+        ///</summary>
+        public System.DateTime Attime { set; get; }
+        public string Data { set; get; }
+        public string Mechanism { set; get; }
+        public string UniqueID { set; get; }
     }
 }

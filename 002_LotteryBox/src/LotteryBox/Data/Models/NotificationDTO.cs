@@ -17,5 +17,12 @@ namespace LotteryBox.Data.Models
         public DateTime AvailableDate { set; get; }
         public int RemindBeforeSeconds { set; get; }
         public int RepetitionNumber { set; get; }
+
+        // The names the notification settings give the same values
+        public int ID { get => Id; set => Id = value; }
+        public int ParentCode { get => GameType; set => GameType = value; }
+        public DateTime NotificationStartDate { get => StartDate; set => StartDate = value; }
+        public DateTime NotificationEndDate { get => EndDate; set => EndDate = value; }
+        public DateTime LastModified { set; get; }
     }
 }

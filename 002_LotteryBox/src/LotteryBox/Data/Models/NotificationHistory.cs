@@ -38,5 +38,19 @@ namespace LotteryBox.Data.Models
         public string RaceTime { get; set; }
         public string BonusNumber { get; set; }
         public int NotificationId { get; set; }
+
+        // The names the notification lists give the same columns
+        [Ignore]
+        public int ID { get => Id; set => Id = value; }
+        [Ignore]
+        public DateTime IssueDate { get => NotificationDate; set => NotificationDate = value; }
+        [Ignore]
+        public int GameID { get => GameType; set => GameType = value; }
+        [Ignore]
+        public string GameDate { get => DrawDate; set => DrawDate = value; }
+
+        /// <summary>The day after which the notification is no longer listed.</summary>
+        public DateTime Expires { get; set; }
+        public int UnreadMessages { get; set; }
     }
 }

@@ -35,6 +35,16 @@ namespace LotteryBox.Data.Models
         public string ThemeName { get; set; }
         public DateTime DrawingDateTime { get; set; }
 
+        // The names a restored purchase gives the same columns
+        [Ignore]
+        public string Name { get => PurchaseId; set => PurchaseId = value; }
+        [Ignore]
+        public string Token { get => PurchaseToken; set => PurchaseToken = value; }
+        [Ignore]
+        public int GameId { get => GameType; set => GameType = value; }
+        public string Timestamp { get; set; }
+        public string PlatformType { get; set; }
+
     }
 
 }

@@ -40,5 +40,14 @@ namespace LotteryBox.Models
         {
             return;
         }
+
+        // The exclusive feature of the day (ExclusiveCodePageViewModel): its code is Key
+        public int FeatureID { get => Id; set => Id = value; }
+        public string Value { get => Key; set => Key = value; }
+        public DateTime Date { get; set; }
+        public string Lottery { get; set; }
+        public string Mechanism { get; set; }
+        public string Title { get; set; }
+        public string UniqueID { get; set; }
     }
 }

@@ -145,4 +145,9 @@ namespace LotteryBox.Helpers
 
         #endregion Private Methods
     }
+
+    public static class ObservableRangeCollectionExtensions
+    {
+        public static ObservableRangeCollection<T> ToObservableRange<T>(this IEnumerable<T> items) => new ObservableRangeCollection<T>(items);
+    }
 }

@@ -22,6 +22,7 @@ namespace LotteryBox.IAP
         private string _FriendlyName;
         public string Name
         {
+            get { return _Name; }
             set
             {
                 if (_Name != value)
@@ -33,6 +34,7 @@ namespace LotteryBox.IAP
         }
         public string Description
         {
+            get { return _Description; }
             set
             {
                 if (_Description != value)
@@ -55,6 +57,7 @@ namespace LotteryBox.IAP
         }
         public string FormattedPrice
         {
+            get { return _FormattedPrice; }
             set
             {
                 if (_FormattedPrice != value)
@@ -181,6 +184,7 @@ namespace LotteryBox.IAP
         public Color FrameBorderColor { set; private get; }
         public bool IsSelected
         {
+            get { return _IsSelected; }
             set
             {
                 if (_IsSelected != value)
@@ -190,5 +194,13 @@ namespace LotteryBox.IAP
                 }
             }
         }
+
+        // A product as the store page lists it: Title is its App Store product id, Level its place in the list
+        public int Id { get; set; }
+        public string Title { get; set; }
+        public int Level { get; set; }
+
+        /// <summary>The product's description is shown</summary>
+        public bool IsExpanded { get; set; }
     }
 }

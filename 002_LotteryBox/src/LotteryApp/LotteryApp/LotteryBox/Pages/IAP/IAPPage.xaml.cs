@@ -1,4 +1,3 @@
-using FormsToolkit;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using LotteryBox.Data;
@@ -6,7 +5,6 @@ using System.Timers;
 using LotteryBox.Models;
 using LotteryBox.Data.Models;
 using LotteryBox.Data.Enums;
-using Xamanimation;
 using LotteryBox.IAP;
 using Device = Xamarin.Forms.Device;
 
@@ -19,6 +17,7 @@ namespace LotteryBox.Pages
         {
             InitializeComponent();
             NavigationPage.SetBackButtonTitle(this, string.Empty);
+            BindingContext = new ViewModels.InAppPurchaseViewModel2(Navigation);
         }
 
         void IAPListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
@@ -27,6 +26,7 @@ namespace LotteryBox.Pages
                 return;
 
             IAPListView.SelectedItem = null;
+            Navigation.PushAsync(new IAPProgressPage(product));
             return;
         }
 
@@ -41,6 +41,7 @@ namespace LotteryBox.Pages
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            (BindingContext as ViewModels.InAppPurchaseViewModel2)?.LoadProducts();
         }
     }
 }

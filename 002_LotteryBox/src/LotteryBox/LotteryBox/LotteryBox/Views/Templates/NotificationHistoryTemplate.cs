@@ -1,10 +1,7 @@
 using System;
 using LotteryBox.Controls;
-using LotteryBox.Heplers;
-using LotteryBox.Localization;
 using LotteryBox.Models;
 using LotteryBox.Views;
-using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates

@@ -1,10 +1,6 @@
 using System;
 using LotteryBox.Controls;
-using LotteryBox.Localization;
 using LotteryBox.Models;
-using LotteryBox.Notification;
-using LotteryBox.Performings;
-using Syncfusion.ListView.XForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -1,0 +1,7 @@
+namespace LotteryBox.Enums
+{
+    public enum EPasswordMode
+    {
+        Setup
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using LotteryBox.Data;
+using LotteryBox.Data.Models;
+using LotteryBox.Helpers.Localization;
+using LotteryBox.ViewModels;
+using Plugin.InAppBilling;
+using Plugin.InAppBilling.Abstractions;
+using UserNotifications;
+using Xunit;
+
+namespace LotteryBox.Tests
+{
+    public class IapNotifyTests
+    {
+        static InAppBillingPurchase Gold(PurchaseState state) =>
+            new InAppBillingPurchase { Id = "order-1", ProductId = "Gold", PurchaseToken = "token-1", State = state };
+
+        // Store work runs off the device's main thread, whose loop only turns inside device.Do
+        static T Sync<T>(Func<Task<T>> work) => Task.Run(work).GetAwaiter().GetResult();
+
+        static void WaitFor(Func<bool> done)
+        {
+            for (var i = 0; i < 100 && !done(); i++) Thread.Sleep(50);
+        }
+
+        [Fact]
+        public void TheStoreRefusesAnUnpaidPurchaseAndARestoreFindsNone()
+        {
+            var device = AppHost.Start(out _);
+
+            Assert.Contains("Purchasing this product will reward you", device.Do("tap Shop!"));
+            var store = device.Do("tap Purchase");
+            Assert.Contains("0. Gold · Purchasing this product", store);
+
+            Assert.Contains("ALERT Product Need To Be Purchased: Purchase Is Null [Ok]", device.Do("tap Subscribe"));
+            device.Do("answer Ok");
+            Assert.Contains("== Purchase Options ==", device.Do("row IAPListView 0"));
+            device.Do("back"); device.Do("back"); device.Do("back");
+
+            device.Do("tap Restore Purchases");
+            Assert.Contains("No purchases have been found on this device.", device.Do("tap Restore"));
+            Assert.Empty(Sync(() => App.Database.GetPurchases()));
+            Assert.False(Sync(() => App.Database.UserPaidForNotification()));
+        }
+
+        [Fact]
+        public void OnlyAPurchaseTheBillingServiceReportsPurchasedIsKeptAndRestored()
+        {
+            try
+            {
+                var device = AppHost.Start(out _);
+                InAppBillingImplementation.SetPurchases(Gold(PurchaseState.Canceled));
+                device.Do("tap Shop!"); device.Do("tap Purchase");
+                Assert.Contains("ALERT Product Need To Be Purchased", device.Do("tap Subscribe"));
+                device.Do("answer Ok"); device.Do("back"); device.Do("back");
+                device.Do("tap Restore Purchases");
+                Assert.Contains("No purchases have been found", device.Do("tap Restore"));
+                Assert.False(Sync(() => App.Database.UserPaidForNotification()));
+                device.Do("back");
+
+                InAppBillingImplementation.SetPurchases(Gold(PurchaseState.Purchased));
+                device.Do("tap Shop!"); device.Do("tap Purchase");
+                Assert.Contains("ALERT Premium Features: Gold [Ok]", device.Do("tap Subscribe"));
+                Assert.True(Sync(() => App.Database.UserPaidForNotification()));
+                device.Do("answer Ok"); device.Do("back"); device.Do("back");
+
+                device.Do("tap Restore Purchases");
+                Assert.Contains("Purchases have been successfully restored", device.Do("tap Restore"));
+                var purchase = Sync(() => App.Database.GetPurchases()).Single();
+                Assert.Equal(("order-1", "token-1"), (purchase.Name, purchase.Token));
+                Assert.Equal(1, LotteryBox.Helpers.LotteryHelper.DrawCounter);
+            }
+            finally
+            {
+                InAppBillingImplementation.SetPurchases();
+            }
+        }
+
+        [Fact]
+        public void AReceivedAppMessageIsListedOpensItsDetailAndIsMarkedRead()
+        {
+            var device = AppHost.Start(out _);
+            App.Categories.Clear();
+            App.Categories.Add((2, "Results"));
+            var database = Sync(() => PlatformStore.GetDatabase());
+            Sync(() => database.InsertAsync(new AppMessage { Title = "Draw", Message = "Powerball results are in", CategoryID = 2, NotificationDate = new DateTime(2024, 3, 2) }));
+            Sync(() => database.InsertAsync(new AppMessage { Title = "News", Message = "A new game", CategoryID = 1, NotificationDate = new DateTime(2024, 3, 5) }));
+
+            var list = device.Do("tap Application Messages");
+            Assert.Contains("0. 2024-03-05 · A new game", list);
+            Assert.Contains("1. 2024-03-02 · Powerball results are in", list);
+
+            var detail = device.Do("row NotificationListView 1");
+            Assert.Contains("== Message ==", detail);
+            Assert.Contains("Results", detail);
+            Assert.Contains("Powerball results are in", detail);
+
+            WaitFor(() => Sync(() => database.Table<AppMessage>().Where(m => !m.IsRead).CountAsync()) == 0);
+            Assert.Equal(0, Sync(() => database.Table<AppMessage>().Where(m => !m.IsRead).CountAsync()));
+        }
+
+        [Fact]
+        public void NoMessagesShowTheirNotice()
+        {
+            var device = AppHost.Start(out _);
+            var screen = device.Do("tap Application Messages");
+            Assert.Contains("No messages to display", screen);
+            Assert.DoesNotContain("list NotificationListView", screen);
+        }
+
+        [Fact]
+        public void TheExclusiveCodeOfTheDayIsRewardedWhenCopiedUnlessAlreadyShared()
+        {
+            Sync(() => AppHost.NewStore());
+            var database = Sync(() => PlatformStore.GetDatabase());
+            Sync(() => database.InsertAsync(new ExclusiveFeature { FeatureKey = "OLD-1", Name = "Old", Attime = DateTime.Today.AddDays(-1) }));
+            var today = new ExclusiveFeature { FeatureKey = "LB-2024", Name = "Lucky tips", Attime = DateTime.Today };
+            Sync(() => database.InsertAsync(today));
+
+            ExclusiveCodePageViewModel Open(string clipboard)
+            {
+                var viewModel = Sync(async () =>
+                {
+                    await Xamarin.Essentials.Clipboard.SetTextAsync(clipboard);
+                    return new ExclusiveCodePageViewModel();
+                });
+                WaitFor(() => viewModel.FeatureItem != null && (viewModel.CanShowMessage || clipboard != "LB-2024"));
+                return viewModel;
+            }
+
+            var other = Open("OLD-1");
+            Assert.Equal(("LB-2024", "Lucky tips"), (other.FeatureItem.Value, other.FeatureItem.Title));
+            Assert.False(other.CanShowMessage);
+
+            Assert.Equal(StringLiterals.exCodeDoCopyAndReward, Open("LB-2024").StatusMessage);
+
+            today.IsActive = true;
+            Sync(() => database.UpdateAsync(today));
+            Assert.Equal(StringLiterals.exCodeDoCopyAndRewardAlreadySharedBefore, Open("LB-2024").StatusMessage);
+        }
+
+        [Fact]
+        public void ALocalNotificationIsScheduledOnTheCenterWhoseDelegateTheAppSets()
+        {
+            AppHost.Start(out _);
+            Assert.IsType<LotteryBox.iOS.Services.UserNotificationCenterDelegate>(UNUserNotificationCenter.Current.Delegate);
+
+            Xamarin.Forms.DependencyService.Get<LotteryBox.IContracts.ILocalNotification>()
+                .SendLocalNotification("Winning Numbers Match!", "Office pool: 3 numbers", 0, "pool-office", null);
+
+            var request = UNUserNotificationCenter.Current.Requests.Last();
+            Assert.Equal(("pool-office", "Winning Numbers Match!", "Office pool: 3 numbers"), (request.Identifier, request.Content.Title, request.Content.Body));
+        }
+    }
+}
