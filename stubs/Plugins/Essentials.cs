@@ -64,6 +64,12 @@ namespace Xamarin.Essentials
         public static string Get(string key, string defaultValue) => Read().TryGetValue(key, out var value) ? value : defaultValue;
 
         public static void Set(string key, string value) => Write(key, value);
+
+        public static bool ContainsKey(string key) => Read().ContainsKey(key);
+
+        public static bool Get(string key, bool defaultValue) => Read().TryGetValue(key, out var v) && bool.TryParse(v, out var b) ? b : defaultValue;
+
+        public static void Set(string key, bool value) => Write(key, value.ToString());
     }
 
     /// <summary>Secure storage: kept beside the preferences, under keys of its own.</summary>
@@ -100,5 +106,16 @@ namespace Xamarin.Essentials
     public static class Share
     {
         public static System.Threading.Tasks.Task RequestAsync(ShareTextRequest request) => System.Threading.Tasks.Task.CompletedTask;
+    }
+}
+
+namespace Xamarin.Essentials
+{
+    /// <summary>The clipboard, kept in memory.</summary>
+    public static class Clipboard
+    {
+        static string text;
+        public static Task<string> GetTextAsync() => Task.FromResult(text);
+        public static Task SetTextAsync(string value) { text = value; return Task.CompletedTask; }
     }
 }

@@ -28,6 +28,9 @@ namespace UIKit
             }
             device.Stop();
         }
+
+        public nint ApplicationIconBadgeNumber { get; set; }
+        public UIUserNotificationSettings CurrentUserNotificationSettings { get; } = new UIUserNotificationSettings();
     }
 
     public class UIApplicationDelegate : NSObject
@@ -63,6 +66,20 @@ namespace UIKit
         public UIColor SeparatorColor { get; set; }
     }
 
+    /// <summary>The device runs a recent iOS: every version check passes.</summary>
+    public class UIDevice : NSObject
+    {
+        public static UIDevice CurrentDevice { get; } = new UIDevice();
+        public bool CheckSystemVersion(int major, int minor) => true;
+    }
+
+    [Flags]
+    public enum UIUserNotificationType : ulong { None = 0, Badge = 1, Sound = 2, Alert = 4 }
+
+    public class UIUserNotificationSettings : NSObject
+    {
+        public UIUserNotificationType Types => UIUserNotificationType.Alert | UIUserNotificationType.Badge | UIUserNotificationType.Sound;
+    }
 }
 
 namespace UIKit

@@ -77,5 +77,24 @@ namespace LotteryBox
 
 		/// <summary>The services the platform registers, resolved through DependencyService</summary>
 		public static DependencyContainer Container { get; } = new DependencyContainer();
+		public static App Instance => (App)Current;
+
+		/// <summary>The categories of the app's messages</summary>
+		public static System.Collections.Generic.List<(int CategoryID, string CategoryName)> Categories { get; } = new System.Collections.Generic.List<(int CategoryID, string CategoryName)>();
+
+		/// <summary>The games of the Lottery Box apps that the app's messages name</summary>
+		public static System.Collections.Generic.List<Models.GameInfo> GameInfos { get; } = new System.Collections.Generic.List<Models.GameInfo>();
+
+		public AppMessenger MessagingService { get; } = new AppMessenger();
+
+		/// <summary>Sends the app's messages to the pages that subscribe to them (MessagingCenter)</summary>
+		public class AppMessenger
+		{
+			public Task SendMessageAsync<T>(string message, T args)
+			{
+				MessagingCenter.Send(Instance, message, args);
+				return Task.CompletedTask;
+			}
+		}
 	}
 }

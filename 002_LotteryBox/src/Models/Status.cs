@@ -19,6 +19,8 @@ namespace LotteryBox.Models
             public string BackItem { get; set; }
             public string NextItem { get; set; }
             public bool CanNavigateBack { get; set; }
+            /// <summary>The preference that records that the user has been through the box</summary>
+            public string PreferenceKey { get; set; }
         }
 
         public class LightBoxView

@@ -75,6 +75,9 @@ namespace LotteryBox.Views
     /// </summary>
     public class NumberPickerPage : ContentPage
     {
+        /// <summary>The page a tapped notification opens for the game it names</summary>
+        public NumberPickerPage(string id) { Title = id; }
+
         public NumberPickerPage(BalletSelectionType selectionType, System.Collections.Generic.List<int> ballOptions, Purchase currentGame,
             CollectionAutoFillButton button, System.Collections.Generic.List<int> powerballOptions, int numberOfNumbers)
         {

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using LotteryBox.Data;
-using FormsToolkit;
 using System.Linq;
 using Plugin.InAppBilling;
 using Plugin.InAppBilling.Abstractions;
@@ -61,16 +60,18 @@ namespace LotteryBox.ViewModels
                         Timestamp = DateTime.UtcNow.ToString("yyyy-MM-dd"),
                         Name = purchase.Id,
                         Token = purchase.PurchaseToken,
+                        PurchaseState = purchase.State.ToString(),
                         GameId = gameinfo.Id,
                         GameName = gameinfo.Title,
                         PlatformType = 
-                            ((await Datastore.GetCurrentPlatformStore()) == PlatformStore.Amazon)
+                            ((await Datastore.GetCurrentPlatformStore()) is PlatformStore.Amazon)
                             ? LotteryBoxDatastore.PurchasePlatformType
                             : LotteryBoxDatastore.GooglePurchasePlatformType,
                     };
 
                     await App.Database.AddPurchase(purch);
                     await App.Database.UpdateTokenCount();
+                    didValidate = true;
                 }
 
             }

@@ -124,5 +124,7 @@ namespace LotteryBox.Models
         public System.Collections.Generic.List<GameRule> PurchaseDaysRuleList { get; set; }
 
         #endregion
+        /// <summary>The app (of the Lottery Box family) that offers the game; an app message names its game by AppID and GameID</summary>
+        public int AppID { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace LotteryBox.Data
         public static async Task<(int Id, string Title)> GetCurrentGameAndId()
         {
             var current = (await App.Database.GetPurchases())?.FirstOrDefault(p => p.IsCurrentGame);
-            return current == null ? (-1, null) : (current.GameType, current.GameName);
+            return (current?.GameType ?? 0, current?.GameName ?? string.Empty);
         }
     }
 
@@ -26,5 +26,14 @@ namespace LotteryBox.Data
         public class Amazon : PlatformStore
         {
         }
+    }
+
+    /// <summary>
+    /// The platforms a purchase is recorded for
+    /// </summary>
+    public static class LotteryBoxDatastore
+    {
+        public const string PurchasePlatformType = "Amazon";
+        public const string GooglePurchasePlatformType = "Google";
     }
 }

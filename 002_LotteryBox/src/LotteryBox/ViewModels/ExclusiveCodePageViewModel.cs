@@ -1,7 +1,6 @@
 using LotteryBox.Data;
 using LotteryBox.DataServices;
 using LotteryBox.Helpers;
-using LotteryBox.Helpers.Common;
 using LotteryBox.Helpers.Localization;
 using LotteryBox.IContracts;
 using LotteryBox.Models;

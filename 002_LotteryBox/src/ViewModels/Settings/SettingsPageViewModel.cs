@@ -35,7 +35,7 @@ namespace LotteryBox.ViewModels.Settings
                 [AppResources.Preferences] = game => new PreferencePage(),
                 [AppResources.GameTheme] = game => new GameColorsPage(game.GameType, game.Name),
                 [SettingsConstant.Theme.Name] = game => new AppThemePage2(),
-                [SettingsConstant.LotterySubscriptions.Name] = game => new GameDescriptionPage(new InAppProduct { Id = ((int)game.GameType).ToString(), Name = game.Name }),
+                [SettingsConstant.LotterySubscriptions.Name] = game => new GameDescriptionPage(new InAppProduct { Id = (int)game.GameType, Name = game.Name }),
                 [SettingsConstant.HelpAndSupport.Name] = game => new HelpPage(),
                 [SettingsConstant.Terms.Name] = game => new TermsOfUsePage(),
                 [AppResources.Maintenance] = game => new MaintenancePage()

@@ -19,5 +19,12 @@ namespace LotteryBox.Data.Models
         public int RepetitionNumber { set; get; }
         public string Title { set; get; }
         public string Message { set; get; }
+
+        // The names the notification settings give the same values
+        public int ID { get => Id; set => Id = value; }
+        public int ParentCode { get => GameType; set => GameType = value; }
+        public DateTime NotificationStartDate { get => StartDate; set => StartDate = value; }
+        public DateTime NotificationEndDate { get => EndDate; set => EndDate = value; }
+        public DateTime LastModified { set; get; }
     }
 }

@@ -12,6 +12,10 @@ namespace LotteryBox.Controls
             Children.Add(new NavigationPage(new Pages.CustomGameCollectionPage()) { Title = "Picks" });
             Children.Add(new NavigationPage(new Pages.SettingsPage()) { Title = "Settings" });
             MessagingCenter.Subscribe<SwitchTabsMessage>(this, SwitchTabsMessage.Name, m => { if (m.TabIndex < Children.Count) CurrentPage = Children[m.TabIndex]; });
+            // The store, restoring purchases and the app's messages, from any tab
+            ToolbarItems.Add(new ToolbarItem { Text = LotteryBox.Resources.AppResources.ViewProductsPage, Command = new Command(() => Navigation.PushAsync(new Pages.ReadyToPurchasePage(Enums.IAPProductType.Gold))) });
+            ToolbarItems.Add(new ToolbarItem { Text = LotteryBox.Resources.AppResources.RestorePurchases, Command = new Command(() => Navigation.PushAsync(new Pages.RestoreIAPPage())) });
+            ToolbarItems.Add(new ToolbarItem { Text = LotteryBox.Resources.AppResources.AppMessages, Command = new Command(() => Navigation.PushAsync(new Pages.Notifications.PushMessagesPage())) });
         }
     }
 }

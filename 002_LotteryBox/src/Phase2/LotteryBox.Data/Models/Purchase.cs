@@ -95,6 +95,12 @@ namespace LotteryBox.Data.Models
         [Ignore] public string JackpotNumber { get; set; }
         [Ignore] public string Multiplier { get; set; }
         [Ignore] public string Provider { get; set; }
+        // The names a restored purchase gives the same columns
+        [Ignore]
+        public string Token { get => PurchaseToken; set => PurchaseToken = value; }
+        [Ignore]
+        public int GameId { get => GameType; set => GameType = value; }
+        public string PlatformType { get; set; }
 
     }
 
