@@ -15,5 +15,16 @@ namespace CoreGraphics
         public double Y { get; set; }
         public double Width { get; set; }
         public double Height { get; set; }
+        public CGSize Size => new CGSize(Width, Height);
+        public static implicit operator CGRect(System.Drawing.RectangleF rect) => new CGRect(rect.X, rect.Y, rect.Width, rect.Height);
     }
+
+    public struct CGSize
+    {
+        public CGSize(double width, double height) { Width = width; Height = height; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+    }
+
+    public class CGColor { }
 }

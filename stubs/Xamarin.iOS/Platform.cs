@@ -13,7 +13,7 @@ namespace Xamarin.Forms
     public static class Forms
     {
         public static bool IsInitialized { get; private set; }
-        public static void Init() { IsInitialized = true; }
+        public static void Init() { IsInitialized = true; Internals.Registrar.RegisterAll(); }
     }
 }
 
@@ -230,6 +230,16 @@ namespace Xamarin.Forms.Platform.iOS
         }
 
         public static IVisualElementRenderer GetRenderer(VisualElement element) => new PageRenderer();
+
+        /// <summary>Makes the renderer registered for the element and hands it the element, as a page shows it; nothing is drawn.</summary>
+        public static object CreateRenderer(VisualElement element)
+        {
+            var handler = Internals.Registrar.GetHandlerType(element.GetType());
+            if (handler == null) return null;
+            var renderer = Activator.CreateInstance(handler);
+            (renderer as IElementRenderer)?.SetElement(element);
+            return renderer;
+        }
     }
 }
 
@@ -255,7 +265,7 @@ namespace Xamarin.Forms.Platform.iOS
     }
 
     /// <summary>A renderer's base: the element and its native control. Renderers don't draw here.</summary>
-    public class ViewRenderer<TView, TNativeView> : UIView where TView : View where TNativeView : UIView
+    public class ViewRenderer<TView, TNativeView> : UIView, IElementRenderer where TView : View where TNativeView : UIView
     {
         public TView Element { get; protected set; }
         public TNativeView Control { get; protected set; }
@@ -270,6 +280,8 @@ namespace Xamarin.Forms.Platform.iOS
             public RendererElementController(BindableObject element) { this.element = element; }
             public void SetValueFromRenderer(BindableProperty property, object value) => element.SetValue(property, value);
         }
+
+        public void SetElement(VisualElement element) => OnElementChanged(new ElementChangedEventArgs<TView>(Element, (TView)element));
     }
 
     public class ListViewRenderer : ViewRenderer<ListView, UITableView>
@@ -290,4 +302,75 @@ namespace Xamarin.Forms.Platform.iOS
         public static UIColor ToUIColor(this Color color) => new UIColor(color.R, color.G, color.B, color.A);
         public static Color ToColor(this UIColor color) => new Color(color.Red, color.Green, color.Blue, color.Alpha);
     }
+}
+
+namespace Xamarin.Forms.Internals
+{
+    /// <summary>The renderers that assemblies export with [assembly: ExportRenderer], read by Forms.Init, by the element type each renders.</summary>
+    public static class Registrar
+    {
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, Type> handlers = new System.Collections.Concurrent.ConcurrentDictionary<Type, Type>();
+
+        public static void RegisterAll()
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (var attr in System.Reflection.CustomAttributeExtensions.GetCustomAttributes<ExportRendererAttribute>(assembly))
+                    handlers[attr.Target] = attr.Handler;
+        }
+
+        /// <summary>The renderer registered for the type, else for its nearest base type that has one.</summary>
+        public static Type GetHandlerType(Type type)
+        {
+            for (; type != null; type = type.BaseType)
+                if (handlers.TryGetValue(type, out var handler)) return handler;
+            return null;
+        }
+    }
+}
+
+namespace Xamarin.Forms.Platform.iOS
+{
+    /// <summary>A renderer that takes the element it renders (its element-changed path runs).</summary>
+    public interface IElementRenderer
+    {
+        void SetElement(VisualElement element);
+    }
+
+    public class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
+    {
+        public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement) { }
+    }
+
+    public class ScrollViewRenderer : UIScrollView, IElementRenderer
+    {
+        public VisualElement Element { get; private set; }
+        protected virtual void OnElementChanged(VisualElementChangedEventArgs e) => Element = e.NewElement;
+        public void SetElement(VisualElement element) => OnElementChanged(new VisualElementChangedEventArgs(Element, element));
+    }
+
+    public class TableViewRenderer : ViewRenderer<TableView, UITableView>
+    {
+        public TableViewRenderer() { Control = new UITableView(); }
+    }
+
+    public class LabelRenderer : ViewRenderer<Label, UILabel>
+    {
+        public LabelRenderer() { Control = new UILabel(); }
+    }
+
+    public class EntryRenderer : ViewRenderer<Entry, UITextField>
+    {
+        public EntryRenderer() { Control = new UITextField(); }
+    }
+
+    public class PickerRenderer : ViewRenderer<Picker, UITextField>
+    {
+        public PickerRenderer() { Control = new UITextField(); }
+    }
+
+    public class FrameRenderer : ViewRenderer<Frame, UIView> { }
+
+    public class NavigationRenderer : UINavigationController { }
+
+    public class TabbedRenderer : UITabBarController { }
 }

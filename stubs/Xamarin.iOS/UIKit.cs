@@ -45,12 +45,18 @@ namespace UIKit
         public NSLayoutConstraint[] Constraints => constraints.ToArray();
         public void RemoveConstraints(NSLayoutConstraint[] removed) { foreach (var c in removed) constraints.Remove(c); }
         public CoreGraphics.CGRect Frame { get; set; }
+        public UIView() { }
+        public UIView(CoreGraphics.CGRect frame) { Frame = frame; }
+        public CoreAnimation.CALayer Layer { get; } = new CoreAnimation.CALayer();
+        public UIColor TintColor { get; set; }
+        public bool ResignFirstResponder() => true;
     }
 
     public class UIScrollView : UIView
     {
         public bool ShowsVerticalScrollIndicator { get; set; }
         public bool ShowsHorizontalScrollIndicator { get; set; }
+        public bool AlwaysBounceVertical { get; set; }
     }
 
     public enum UITableViewCellSeparatorStyle { None, SingleLine }
@@ -61,6 +67,9 @@ namespace UIKit
         public bool AllowsMultipleSelection { get; set; }
         public UITableViewCellSeparatorStyle SeparatorStyle { get; set; }
         public UIColor SeparatorColor { get; set; }
+        public UIView TableFooterView { get; set; }
+        public UIEdgeInsets SeparatorInset { get; set; }
+        public UITableViewSource Source { get; set; }
     }
 
 }
@@ -75,6 +84,8 @@ namespace UIKit
         public double Blue { get; }
         public double Alpha { get; }
         public static UIColor Clear { get; } = new UIColor(0, 0, 0, 0);
+        public static UIColor White { get; } = new UIColor(1, 1, 1, 1);
+        public CoreGraphics.CGColor CGColor => new CoreGraphics.CGColor();
     }
 
     public class UIImageView : UIView { }
@@ -82,6 +93,9 @@ namespace UIKit
     public class UIWindow : UIView
     {
         public UIViewController RootViewController { get; set; }
+        public UIScreen Screen { get; set; }
+        public double WindowLevel { get; set; }
+        public void MakeKeyAndVisible() { }
     }
 
     /// <summary>A controller: presenting one shows it (OnPresented), nothing is drawn.</summary>
@@ -109,6 +123,7 @@ namespace UIKit
         public void DismissViewController(bool animated, Action completion) => completion?.Invoke();
 
         protected internal virtual void OnPresented() { }
+        public virtual void ViewWillAppear(bool animated) { }
     }
 
     public class UIColorPickerViewControllerDelegate : NSObject
@@ -173,7 +188,11 @@ namespace UIKit
             new UIContextMenuConfiguration { Identifier = identifier, ActionProvider = actionProvider };
     }
 
-    public class UIBarButtonItem : NSObject { }
+    public class UIBarButtonItem : NSObject
+    {
+        public UIBarButtonItem() { }
+        public UIBarButtonItem(UIBarButtonSystemItem systemItem, EventHandler handler) { }
+    }
 
     public class UIActivity : NSObject { }
 
@@ -210,3 +229,101 @@ namespace UIKit
     }
 }
 
+
+namespace UIKit
+{
+    // Views, bars and alerts that the renderers and the dialog service set up. Nothing is drawn; a presented
+    // alert controller is shown on the device as an alert, and the button answered runs its action's handler.
+    public struct UIEdgeInsets
+    {
+        public UIEdgeInsets(double top, double left, double bottom, double right) { Top = top; Left = left; Bottom = bottom; Right = right; }
+        public double Top { get; }
+        public double Left { get; }
+        public double Bottom { get; }
+        public double Right { get; }
+        public static UIEdgeInsets Zero => new UIEdgeInsets(0, 0, 0, 0);
+    }
+
+    public enum UILineBreakMode { WordWrap, CharacterWrap, Clip, HeadTruncation, TailTruncation, MiddleTruncation }
+
+    public class UILabel : UIView
+    {
+        public int Lines { get; set; } = 1;
+        public UILineBreakMode LineBreakMode { get; set; } = UILineBreakMode.TailTruncation;
+    }
+
+    public class UITextField : UIView
+    {
+        public string Text { get; set; }
+        public UIView InputAccessoryView { get; set; }
+    }
+
+    public enum UIBarButtonSystemItem { Done, Cancel, Edit, Save, Add }
+
+    public class UIToolbar : UIView
+    {
+        public UIBarButtonItem[] Items { get; set; }
+    }
+
+    public class UITabBar : UIView
+    {
+        public UIColor BarTintColor { get; set; }
+    }
+
+    public class UITabBarController : UIViewController
+    {
+        public UITabBar TabBar { get; } = new UITabBar();
+    }
+
+    public class UINavigationController : UIViewController
+    {
+        public virtual void PushViewController(UIViewController viewController, bool animated) { }
+    }
+
+    public class UIScreen : NSObject
+    {
+        public static UIScreen MainScreen { get; } = new UIScreen();
+    }
+
+    public static class UIWindowLevel
+    {
+        public const double Normal = 0, Alert = 2000;
+    }
+
+    public enum UIAlertControllerStyle { ActionSheet, Alert }
+    public enum UIAlertActionStyle { Default, Cancel, Destructive }
+
+    public class UIAlertAction : NSObject
+    {
+        public string Title { get; private set; }
+        public UIAlertActionStyle Style { get; private set; }
+        internal Action<UIAlertAction> Handler { get; private set; }
+        public static UIAlertAction Create(string title, UIAlertActionStyle style, Action<UIAlertAction> handler) =>
+            new UIAlertAction { Title = title, Style = style, Handler = handler };
+    }
+
+    public class UIAlertController : UIViewController
+    {
+        readonly System.Collections.Generic.List<UIAlertAction> actions = new System.Collections.Generic.List<UIAlertAction>();
+        public string Title { get; private set; }
+        public string Message { get; private set; }
+
+        public static UIAlertController Create(string title, string message, UIAlertControllerStyle preferredStyle) =>
+            new UIAlertController { Title = title, Message = message };
+
+        public void AddAction(UIAlertAction action) => actions.Add(action);
+
+        public void AddTextField(Action<UITextField> configurationHandler)
+        {
+            configurationHandler(new UITextField());
+        }
+
+        /// <summary>Shows the alert on the device (its text fields keep the text they were given); the answer runs the action's handler.</summary>
+        protected internal override async void OnPresented()
+        {
+            var answer = await Xamarin.Forms.Alert.Show(Title, Message, actions.ConvertAll(a => a.Title).ToArray(), null);
+            var action = actions.Find(a => a.Title == answer);
+            action.Handler?.Invoke(action);
+        }
+    }
+}

@@ -18,7 +18,7 @@ namespace LotteryBox.Helpers
         public static void ShowNotification(string message) => ShowAlert(message);
 
         static void ShowAlert(string message) =>
-            Device.BeginInvokeOnMainThread(() => Application.Current?.MainPage?.DisplayAlert(null, message, "OK"));
+            Device.BeginInvokeOnMainThread(() => DependencyService.Get<IContracts.IDialogService>().ShowAlert(null, message));
 
         /// <summary>Delivers a notification for the device's push-storage token: it is shown here and kept in the notification history.</summary>
         public static void SendNotification(Models.Shared.Notification notification, Data.PlatformStore database)

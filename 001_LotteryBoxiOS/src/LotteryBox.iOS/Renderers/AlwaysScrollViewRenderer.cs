@@ -2,6 +2,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 using LotteryBox.iOS.Renderers;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.AlwaysScrollView), typeof(LotteryBox.iOS.Renderers.AlwaysScrollViewRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class AlwaysScrollViewRenderer: ScrollViewRenderer

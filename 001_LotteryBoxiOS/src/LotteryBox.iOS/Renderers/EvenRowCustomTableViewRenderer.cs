@@ -1,5 +1,6 @@
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.EvenRowCustomTableView), typeof(LotteryBox.iOS.Renderers.EvenRowCustomTableViewRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class EvenRowCustomTableViewRenderer : TableViewRenderer

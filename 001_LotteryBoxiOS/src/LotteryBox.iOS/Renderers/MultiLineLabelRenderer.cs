@@ -4,6 +4,7 @@ using UIKit;
 using LotteryBox.iOS.Renderers;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.MultiLineLabel), typeof(LotteryBox.iOS.Renderers.MultiLineLabelRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class MultiLineLabelRenderer : LabelRenderer

@@ -1,5 +1,6 @@
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.NoEmptyRowListView), typeof(LotteryBox.iOS.Renderers.NoEmptyRowsTableViewRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class NoEmptyRowsTableViewRenderer : ListViewRenderer

@@ -6,6 +6,7 @@ using Foundation;
 using LotteryBox.ViewModels;
 using LotteryBox;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.NonScrollableListView), typeof(LotteryBox.iOS.Renderers.NonScrollableListViewRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class NonScrollableListViewRenderer : ListViewRenderer

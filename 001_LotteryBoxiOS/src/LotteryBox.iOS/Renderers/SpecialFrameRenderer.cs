@@ -3,6 +3,7 @@ using UIKit;
 using Xamarin.Forms.Platform.iOS;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.SpecialFrame), typeof(LotteryBox.iOS.Renderers.SpecialFrameRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class SpecialFrameRenderer : FrameRenderer

@@ -1,5 +1,6 @@
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.CustomTabbedPage), typeof(LotteryBox.iOS.Renderers.TabBarRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class TabBarRenderer : TabbedRenderer

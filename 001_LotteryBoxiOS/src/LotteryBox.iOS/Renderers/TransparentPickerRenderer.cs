@@ -2,6 +2,7 @@ using Xamarin.Forms.Platform.iOS;
 using LotteryBox.iOS.Renderers;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.CustomPickerTransparent), typeof(LotteryBox.iOS.Renderers.TransparentPickerRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class TransparentPickerRenderer : PickerRenderer

@@ -2,7 +2,7 @@ using Foundation;
 using FormsToolkit;
 using LotteryBox.iOS.Services;
 using LotteryBox.IContracts;
-using Toasts;
+using Xamarin.Forms.Platform.iOS;
 using UIKit;
 using Xamarin.Forms; 
 
@@ -80,10 +80,6 @@ namespace LotteryBox.iOS.Services
 
 
         }
-
-        public delegate void AlertOKCancelDelegate(bool OK);
-
-        public delegate void AlertTextInputDelegate(bool OK, string text);
     }
 
 }

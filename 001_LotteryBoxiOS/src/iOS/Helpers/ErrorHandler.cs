@@ -1,5 +1,3 @@
-using LotteryBox.iOS.ViewControllers.Alerts;
-
 namespace LotteryBox.iOS.Helpers
 {
     public class ErrorHandler
