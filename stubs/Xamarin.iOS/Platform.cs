@@ -230,22 +230,12 @@ namespace Xamarin.Forms.Platform.iOS
         }
 
         public static IVisualElementRenderer GetRenderer(VisualElement element) => new PageRenderer();
-
-        /// <summary>Makes the renderer registered for the element and hands it the element, as a page shows it; nothing is drawn.</summary>
-        public static object CreateRenderer(VisualElement element)
-        {
-            var handler = Internals.Registrar.GetHandlerType(element.GetType());
-            if (handler == null) return null;
-            var renderer = Activator.CreateInstance(handler);
-            (renderer as IElementRenderer)?.SetElement(element);
-            return renderer;
-        }
     }
 }
 
 namespace Xamarin.Forms
 {
-    /// <summary>Registers an iOS renderer for a Xamarin.Forms element type; the text device draws nothing, so nothing reads it.</summary>
+    /// <summary>Registers an iOS renderer (Target) for a Xamarin.Forms element type (Handler); Forms.Init reads it into the Registrar. Nothing is drawn.</summary>
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed class ExportRendererAttribute : Attribute
     {
@@ -265,7 +255,7 @@ namespace Xamarin.Forms.Platform.iOS
     }
 
     /// <summary>A renderer's base: the element and its native control. Renderers don't draw here.</summary>
-    public class ViewRenderer<TView, TNativeView> : UIView, IElementRenderer where TView : View where TNativeView : UIView
+    public class ViewRenderer<TView, TNativeView> : UIView where TView : View where TNativeView : UIView
     {
         public TView Element { get; protected set; }
         public TNativeView Control { get; protected set; }
@@ -280,8 +270,6 @@ namespace Xamarin.Forms.Platform.iOS
             public RendererElementController(BindableObject element) { this.element = element; }
             public void SetValueFromRenderer(BindableProperty property, object value) => element.SetValue(property, value);
         }
-
-        public void SetElement(VisualElement element) => OnElementChanged(new ElementChangedEventArgs<TView>(Element, (TView)element));
     }
 
     public class ListViewRenderer : ViewRenderer<ListView, UITableView>
@@ -315,7 +303,7 @@ namespace Xamarin.Forms.Internals
         {
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
                 foreach (var attr in System.Reflection.CustomAttributeExtensions.GetCustomAttributes<ExportRendererAttribute>(assembly))
-                    handlers[attr.Target] = attr.Handler;
+                    handlers[attr.Handler] = attr.Target; // as in Xamarin.Forms: Handler is the element type, Target its renderer
         }
 
         /// <summary>The renderer registered for the type, else for its nearest base type that has one.</summary>
@@ -330,22 +318,14 @@ namespace Xamarin.Forms.Internals
 
 namespace Xamarin.Forms.Platform.iOS
 {
-    /// <summary>A renderer that takes the element it renders (its element-changed path runs).</summary>
-    public interface IElementRenderer
-    {
-        void SetElement(VisualElement element);
-    }
-
     public class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
     {
         public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement) { }
     }
 
-    public class ScrollViewRenderer : UIScrollView, IElementRenderer
+    public class ScrollViewRenderer : UIScrollView
     {
-        public VisualElement Element { get; private set; }
-        protected virtual void OnElementChanged(VisualElementChangedEventArgs e) => Element = e.NewElement;
-        public void SetElement(VisualElement element) => OnElementChanged(new VisualElementChangedEventArgs(Element, element));
+        protected virtual void OnElementChanged(VisualElementChangedEventArgs e) { }
     }
 
     public class TableViewRenderer : ViewRenderer<TableView, UITableView>
