@@ -287,7 +287,7 @@ namespace UIKit
 
     public static class UIWindowLevel
     {
-        public const double Normal = 0, Alert = 2000;
+        public const double Alert = 2000;
     }
 
     public enum UIAlertControllerStyle { ActionSheet, Alert }
@@ -296,10 +296,9 @@ namespace UIKit
     public class UIAlertAction : NSObject
     {
         public string Title { get; private set; }
-        public UIAlertActionStyle Style { get; private set; }
         internal Action<UIAlertAction> Handler { get; private set; }
         public static UIAlertAction Create(string title, UIAlertActionStyle style, Action<UIAlertAction> handler) =>
-            new UIAlertAction { Title = title, Style = style, Handler = handler };
+            new UIAlertAction { Title = title, Handler = handler };
     }
 
     public class UIAlertController : UIViewController
