@@ -13,7 +13,7 @@ namespace Xamarin.Forms
     public static class Forms
     {
         public static bool IsInitialized { get; private set; }
-        public static void Init() { IsInitialized = true; }
+        public static void Init() { IsInitialized = true; Internals.Registrar.RegisterAll(); }
     }
 }
 
@@ -235,7 +235,7 @@ namespace Xamarin.Forms.Platform.iOS
 
 namespace Xamarin.Forms
 {
-    /// <summary>Registers an iOS renderer for a Xamarin.Forms element type; the text device draws nothing, so nothing reads it.</summary>
+    /// <summary>Registers an iOS renderer (Target) for a Xamarin.Forms element type (Handler); Forms.Init reads it into the Registrar. Nothing is drawn.</summary>
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed class ExportRendererAttribute : Attribute
     {
@@ -290,4 +290,67 @@ namespace Xamarin.Forms.Platform.iOS
         public static UIColor ToUIColor(this Color color) => new UIColor(color.R, color.G, color.B, color.A);
         public static Color ToColor(this UIColor color) => new Color(color.Red, color.Green, color.Blue, color.Alpha);
     }
+}
+
+namespace Xamarin.Forms.Internals
+{
+    /// <summary>The renderers that assemblies export with [assembly: ExportRenderer], read by Forms.Init, by the element type each renders.</summary>
+    public static class Registrar
+    {
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<Type, Type> handlers = new System.Collections.Concurrent.ConcurrentDictionary<Type, Type>();
+
+        public static void RegisterAll()
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (var attr in System.Reflection.CustomAttributeExtensions.GetCustomAttributes<ExportRendererAttribute>(assembly))
+                    handlers[attr.Handler] = attr.Target; // as in Xamarin.Forms: Handler is the element type, Target its renderer
+        }
+
+        /// <summary>The renderer registered for the type, else for its nearest base type that has one.</summary>
+        public static Type GetHandlerType(Type type)
+        {
+            for (; type != null; type = type.BaseType)
+                if (handlers.TryGetValue(type, out var handler)) return handler;
+            return null;
+        }
+    }
+}
+
+namespace Xamarin.Forms.Platform.iOS
+{
+    public class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
+    {
+        public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement) { }
+    }
+
+    public class ScrollViewRenderer : UIScrollView
+    {
+        protected virtual void OnElementChanged(VisualElementChangedEventArgs e) { }
+    }
+
+    public class TableViewRenderer : ViewRenderer<TableView, UITableView>
+    {
+        public TableViewRenderer() { Control = new UITableView(); }
+    }
+
+    public class LabelRenderer : ViewRenderer<Label, UILabel>
+    {
+        public LabelRenderer() { Control = new UILabel(); }
+    }
+
+    public class EntryRenderer : ViewRenderer<Entry, UITextField>
+    {
+        public EntryRenderer() { Control = new UITextField(); }
+    }
+
+    public class PickerRenderer : ViewRenderer<Picker, UITextField>
+    {
+        public PickerRenderer() { Control = new UITextField(); }
+    }
+
+    public class FrameRenderer : ViewRenderer<Frame, UIView> { }
+
+    public class NavigationRenderer : UINavigationController { }
+
+    public class TabbedRenderer : UITabBarController { }
 }
