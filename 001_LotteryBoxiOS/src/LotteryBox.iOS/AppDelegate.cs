@@ -17,6 +17,7 @@ namespace LotteryBox.iOS
         {
             global::Xamarin.Forms.Forms.Init();
             LoadApplication(new App());
+            RegisterBackgroundRefresh();
 
             return base.FinishedLaunching(app, options);
         }

@@ -65,5 +65,8 @@ namespace LotteryBox
 		{
 			this.LoadFromXaml(typeof(App));
 		}
+
+		/// <summary>The store, under the name that the CloudKit services use</summary>
+		public static PlatformStore LotteryDatabase => Database;
 	}
 }

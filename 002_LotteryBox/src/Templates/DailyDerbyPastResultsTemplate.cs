@@ -1,7 +1,6 @@
 using System;
 using LotteryBox.Services;
 using LotteryBox.ViewModels;
-using Syncfusion.SfChart.XForms;
 
 using Xamarin.Forms;
 

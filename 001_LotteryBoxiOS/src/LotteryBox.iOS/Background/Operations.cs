@@ -61,6 +61,10 @@ namespace LotteryBox.iOS
 
 		void DownloadGamesFromServer(CancellationToken cancellationToken)
 		{
+			server.Success += FetchPostsSucceeded;
+			server.Cancelled += FetchPostCancelled;
+			downloadTask = server.CreateDownloadTask(cancellationToken);
+			downloadTask.Start();
 		}
 
 		void FetchPostsSucceeded(object sender, ServerSuccessEventArgs e)

@@ -9,5 +9,13 @@ namespace LotteryBox.iOS.CloudKit
         {
             get { return (AppDelegate)UIKit.UIApplication.SharedApplication.Delegate; }
         }
+
+        /// <summary>The public database that holds the games' draws</summary>
+        protected CKDatabase CloudDatabase => global::CloudKit.CKContainer.DefaultContainer.PublicCloudDatabase;
+
+        /// <summary>The draws after drawDate, every draw when it is null</summary>
+        protected Foundation.NSPredicate CreatePredicateQuery(DateTime? drawDate) => drawDate == null
+            ? Foundation.NSPredicate.FromValue(true)
+            : Foundation.NSPredicate.FromFormat("DrawDate > %@", (Foundation.NSDate)drawDate.Value);
     }
 }

@@ -11,5 +11,7 @@ namespace LotteryBox.iOS.Helpers
 
         Error completionError;
         public Error CompletionError { set => completionError = value; }
+
+        public List<CloudKitCADailyDerbyPastResult> Data { get => bags; set => bags = value; }
     }
 }

@@ -11,5 +11,9 @@ namespace LotteryBox.iOS.Helpers
 
         Error completionError;
         public Error CompletionError { set => completionError = value; }
+
+        public List<CloudKitLuckyForLifePastResult> Data { get => bags; set => bags = value; }
+
+        public Error Error { get => completionError; set => completionError = value; }
     }
 }

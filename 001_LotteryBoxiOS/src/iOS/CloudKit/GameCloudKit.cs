@@ -70,7 +70,7 @@ namespace LotteryBox.iOS.CloudKit
             _Record[GameName] = (NSString)((GameNames)game.GameType).ToString();
             var Games = ((GameNames)game.GameType).ToString().Split('_');
             _Record[GameWildCard] = (NSString)Games[Games.Length - 1];
-            _Record[Jackpot] = new NSNumber((int)game.Jackpot);
+            _Record[Jackpot] = new NSNumber(Convert.ToInt32(game.Jackpot));
             if (game.Message != null) _Record[Message] = (NSString)game.Message;
             if (game.LastUpdated != null) _Record[LastUpdatedDate] = (NSDate)DateTime.Parse(((DateTime)game.LastUpdated).ToString("MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }

@@ -1,6 +1,5 @@
 using LotteryBox.Common;
 using Xamarin.Forms;
-using static LotteryBox.Models.Constant;
 using LotteryBox.Data.Enums;
 using LotteryBox.Data.Models;
 using LotteryBox.Enums;

@@ -1095,5 +1095,33 @@ namespace LotteryBox.Models
         }
 
         #endregion
+
+        #region Past results
+
+        // A current result's extra numbers and where it was won
+        public string Number6 { get; set; }
+        public string Number7 { get; set; }
+        public string WinningLocations { get; set; }
+
+        // A draw shown as text (the Canadian games' past results)
+        public DateTime Date { get; set; }
+        public string Header { get; set; }
+        public string GameStatus { get; set; }
+        public string Content { get; set; }
+        public string Locale { get; set; }
+
+        // A draw read from a results feed
+        public string BonusNumber { get; set; }
+        public DateTime GameDate { get; set; }
+        public int GameId { get; set; }
+        public string GameName { get; set; }
+        public int Position { get; set; }
+        public string Combination { get; set; }
+        public string PowerPlayMultiplier { get; set; }
+        public string Source { get; set; }
+        public System.Collections.Generic.List<LotteryBox.Data.Models.Division> TierDivisionValues { get; set; }
+        public string GameSummary { get; set; }
+
+        #endregion
     }
 }

@@ -3815,5 +3815,14 @@ namespace LotteryBox.Resources {
                 return ResourceManager.GetString("subscription_basic_tutorial_subheader_text", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to There are no past results for this game yet.
+        /// </summary>
+        internal static string NoPastResults {
+            get {
+                return ResourceManager.GetString("NoPastResults", resourceCulture);
+            }
+        }
     }
 }

@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using LotteryBox.Data.Enums;
 using LotteryBox.Data.Generics;
-using LotteryBox.Data.Interfaces;
 using LotteryBox.Data.Models;
 using LotteryBox.Data.Services;
 using LotteryBox.Helpers;

@@ -1,7 +1,5 @@
 using System.Threading.Tasks;
-using LotteryBox.CustomControl;
 using LotteryBox.Pages.Tickets.Check;
-using LotteryBox.Translations;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;
 using LotteryBox.Models;

@@ -1,10 +1,8 @@
 using CloudKit;
 using Foundation;
-using FormsToolkit;
 using LotteryBox.Data;
 using LotteryBox.Data.Models;
 using LotteryBox.IContracts;
-using LotteryBox.Utilities;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -74,6 +74,7 @@ namespace LotteryBox.iOS.CloudKit
         {
             queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
+                _Data = fetchedResults;
                 source.SetResult(new MissouriShowMeCashBagCompletionItem
                 {
                     Error = operationError,

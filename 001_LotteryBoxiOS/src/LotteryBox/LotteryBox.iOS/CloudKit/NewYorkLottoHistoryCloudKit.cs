@@ -64,6 +64,7 @@ namespace LotteryBox.iOS.CloudKit
         {
             queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
+                _Data = fetchedResults;
                 source.SetResult(new NewYorkLottoBagCompletionItem
                 {
                     Error = operationError,

@@ -63,6 +63,7 @@ namespace LotteryBox.iOS.CloudKit
         {
             queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
+                _Data = fetchedResults;
                 source.SetResult(new NorthCarolinaCash5BagCompletionItem
                 {
                     Error = operationError,

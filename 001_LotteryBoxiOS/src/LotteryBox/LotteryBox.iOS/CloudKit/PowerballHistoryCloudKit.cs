@@ -65,6 +65,7 @@ namespace LotteryBox.iOS.CloudKit
         {
             queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
+                _Data = fetchedResults;
                 source.SetResult(new PowerballBagCompletionItem
                 {
                     Error = operationError,

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using LotteryBox.Data;
+using LotteryBox.Data.Enums;
 using LotteryBox.Data.Models;
 using LotteryBox.Models;
 

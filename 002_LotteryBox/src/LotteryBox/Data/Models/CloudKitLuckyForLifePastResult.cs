@@ -6,8 +6,12 @@ namespace LotteryBox.Data.Models
 {
     public class CloudKitLuckyForLifePastResult
     {
-        [PrimaryKey]
+        [PrimaryKey, AutoIncrement]
         public Guid Id { get; set; }
+
+        /// <summary>The CloudKit record's name</summary>
+        [Column("RecordName")]
+        public string id { get; set; }
 
         public int B1 { get; set; }
 

@@ -6,7 +6,7 @@ namespace LotteryBox.Data.Models
 {
     public class CloudKitNewYorkLottoPastResult
     {
-        [PrimaryKey]
+        [PrimaryKey, AutoIncrement]
         public Guid Id { get; set; }
 
         public int Ball1 { get; set; }

@@ -6,7 +6,7 @@ namespace LotteryBox.Data.Models
 {
     public class CloudKitNorthCarolinaCash5PastResult
     {
-        [PrimaryKey]
+        [PrimaryKey, AutoIncrement]
         public Guid Id { get; set; }
 
         public int Ball1 { get; set; }

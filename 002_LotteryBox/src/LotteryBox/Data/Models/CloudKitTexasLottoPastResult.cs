@@ -6,7 +6,7 @@ namespace LotteryBox.Data.Models
 {
     public class CloudKitTexasLottoPastResult
     {
-        [PrimaryKey]
+        [PrimaryKey, AutoIncrement]
         public Guid Id { get; set; }
 
         public int n1 { get; set; }

@@ -51,14 +51,12 @@ namespace LotteryBox.Services
 
                     // This database object should already exist, so update it
                     check.DrawDate = (DateTime)record.DrawDate;
-                    check.n1 = record.n1;
-                    check.n2 = record.n2;
-                    check.n3 = record.n3;
-                    check.n4 = record.n4;
-                    check.n5 = record.n5;
-                    check.n6 = record.n6;
-                    check.n7 = record.n7;
-                    check.n8 = record.n8;
+                    check.B1 = record.B1;
+                    check.B2 = record.B2;
+                    check.B3 = record.B3;
+                    check.B4 = record.B4;
+                    check.B5 = record.B5;
+                    check.B6 = record.B6;
 
                     return App.LotteryDatabase.UpdateMissourriLottoPastResult(check);
                 }

@@ -51,12 +51,12 @@ namespace LotteryBox.Services
 
                     // This database object should already exist, so update it
                     check.DrawDate = (DateTime)record.DrawDate;
-                    check.n1 = record.n1;
-                    check.n2 = record.n2;
-                    check.n3 = record.n3;
-                    check.n4 = record.n4;
-                    check.n5 = record.n5;
-                    check.n6 = record.n6;
+                    check.Ball1 = record.Ball1;
+                    check.Ball2 = record.Ball2;
+                    check.Ball3 = record.Ball3;
+                    check.Ball4 = record.Ball4;
+                    check.Ball5 = record.Ball5;
+                    check.Ball6 = record.Ball6;
 
                     return App.LotteryDatabase.UpdateNewYorkLottoPastResult(check);
                 }

@@ -51,11 +51,11 @@ namespace LotteryBox.Services
 
                     // This database object should already exist, so update it
                     check.DrawDate = (DateTime)record.DrawDate;
-                    check.n1 = record.n1;
-                    check.n2 = record.n2;
-                    check.n3 = record.n3;
-                    check.n4 = record.n4;
-                    check.n5 = record.n5;
+                    check.Ball1 = record.Ball1;
+                    check.Ball2 = record.Ball2;
+                    check.Ball3 = record.Ball3;
+                    check.Ball4 = record.Ball4;
+                    check.Ball5 = record.Ball5;
 
                     return App.LotteryDatabase.UpdateNorthCarolinaCash5PastResult(check);
                 }

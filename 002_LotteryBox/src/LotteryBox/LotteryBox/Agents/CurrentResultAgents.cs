@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using LotteryBox.Data;
+using LotteryBox.Data.Enums;
 using LotteryBox.Data.Models;
 using LotteryBox.Extensions;
 using LotteryBox.Models;
@@ -55,7 +56,7 @@ namespace LotteryBox.Agents
         {
             return new HistoryItem
             {
-                GameType = GameType.MegaMillions,
+                GameType = (int)GameType.MegaMillions,
                 DrawDate = currentResult.DrawDate,
                 Number6 = currentResult.Number6,
                 Number7 = currentResult.Number7,
@@ -112,7 +113,7 @@ namespace LotteryBox.Agents
         {
             return new HistoryItem
             {
-                GameType = GameType.LuckyForLife,
+                GameType = (int)GameType.LuckyForLife,
                 DrawDate = currentResult.DrawDate,
                 Number6 = currentResult.Number6,
                 Number7 = currentResult.Number7,
@@ -169,7 +170,7 @@ namespace LotteryBox.Agents
         {
             return new HistoryItem
             {
-                GameType = GameType.EuroJackpot,
+                GameType = (int)GameType.EuroJackpot,
                 DrawDate = currentResult.DrawDate,
                 Number6 = currentResult.Number6,
                 Number7 = currentResult.Number7,
@@ -226,7 +227,7 @@ namespace LotteryBox.Agents
         {
             return new HistoryItem
             {
-                GameType = GameType.NCCash5,
+                GameType = (int)GameType.NCCash5,
                 DrawDate = currentResult.DrawDate,
                 Number6 = currentResult.Number6,
                 Number7 = currentResult.Number7,
@@ -283,7 +284,7 @@ namespace LotteryBox.Agents
         {
             return new HistoryItem
             {
-                GameType = GameType.MissouriLotto,
+                GameType = (int)GameType.MissouriLotto,
                 DrawDate = currentResult.DrawDate,
                 Number6 = currentResult.Number6,
                 WinningLocations = currentResult.WinningLocations
@@ -339,7 +340,7 @@ namespace LotteryBox.Agents
         {
             return new HistoryItem
             {
-                GameType = GameType.MOShowMeCash,
+                GameType = (int)GameType.MOShowMeCash,
                 DrawDate = currentResult.DrawDate,
                 Number6 = currentResult.Number6,
                 WinningLocations = currentResult.WinningLocations

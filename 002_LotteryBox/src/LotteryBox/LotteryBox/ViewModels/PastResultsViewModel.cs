@@ -1,10 +1,15 @@
+using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using LotteryBox.Architecture;
+using System.Linq;
+using System.Threading.Tasks;
+using LotteryBox.Agents.CloudKit;
 using LotteryBox.Data;
 using LotteryBox.Data.Models;
 using LotteryBox.Enums;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
+using LotteryBox.Resources;
 using Xamarin.Forms;
 
 namespace LotteryBox.ViewModels
@@ -52,6 +57,9 @@ namespace LotteryBox.ViewModels
             set
             {
                 _SelectedDataType = value;
+                OnPropertyChanged();
+                if (CanLoadExtra)
+                    LoadPastResults();
             }
         }
 
@@ -87,6 +95,8 @@ namespace LotteryBox.ViewModels
 
         public PastResultsViewModel()
         {
+            PickerItemBag = new ObservableCollection<string>(PastResultAgents.Keys);
+            LiveResultsLineItemBag = new ObservableRangeCollection<HistoryItem>();
         }
 
         public ObservableRangeCollection<HistoryItem> LiveResultsLineItemBag
@@ -108,6 +118,44 @@ namespace LotteryBox.ViewModels
                 _CurrentGame = value;
                 OnPropertyChanged();
             }
+        }
+
+        /// <summary>Whether choosing a game loads its past results (fetching from CloudKit what the store lacks)</summary>
+        public bool CanLoadExtra { get; set; }
+
+        /// <summary>Each game's past results: its agent gives the stored draws, fetching them from CloudKit and storing them when there are none</summary>
+        static readonly Dictionary<string, Func<Task<List<HistoryItem>>>> PastResultAgents = new Dictionary<string, Func<Task<List<HistoryItem>>>>
+        {
+            [Constants.cPowerballName] = () => new CloudKitPowerballPastResultAgent().Get(false),
+            [Constants.cMegaMillionsName] = () => new CloudKitMegaMillionsPastResultAgent().GetPastResultItemsAsync(false),
+            ["New York Lotto"] = () => new CloudKitNewYorkLottoPastResultAgent().Get(false),
+            ["NC Cash 5"] = () => new CloudKitNorthCarolinaCash5PastResultAgent().Get(false),
+            ["Missouri Lotto"] = () => new CloudKitMissourriLottoPastResultAgent().Get(false),
+            ["Show Me Cash"] = () => new CloudKitMissouriShowMeCashPastResultAgent().GetPastResultItemsAsync(false),
+            ["Lucky for Life"] = () => new CloudKitLuckyForLifePastResultAgent().GetPastResultItemsAsync(false),
+            ["Euro Jackpot"] = () => new CloudKitEuroJackpotPastResultAgent().GetPastResultItemsAsync(false),
+        };
+
+        /// <summary>Shows the chosen game's past draws, newest first, or says that there are none</summary>
+        async void LoadPastResults()
+        {
+            if (SelectedDataType == null || !PastResultAgents.TryGetValue(SelectedDataType, out var agent))
+                return;
+            IsBusy = true;
+            try
+            {
+                var results = (await agent()) ?? new List<HistoryItem>();
+                LiveResultsLineItemBag = new ObservableRangeCollection<HistoryItem>(results.OrderByDescending(r => r.DrawDate));
+                HasErrors = false;
+                Message = results.Count == 0 ? AppResources.NoPastResults : null;
+            }
+            catch (Exception ex)
+            {
+                LiveResultsLineItemBag = new ObservableRangeCollection<HistoryItem>();
+                HasErrors = true;
+                Message = ex.Message;
+            }
+            IsBusy = false;
         }
     }
 }

@@ -6,6 +6,7 @@ namespace LotteryBox.Controls
     {
         public CustomTabbedPage()
         {
+            Children.Add(new NavigationPage(new Pages.Results.PastResultsPage2()) { Title = "Results" });
         }
     }
 }

@@ -2,7 +2,6 @@ namespace LotteryBox.Templates
 {
     // Xamarin.Forms.ViewCell
     // LotteryBox.Templates.SixPlusBonusResultsTemplate
-    using FormsToolkit;
     using LotteryBox.Data.Models;
     using Xamarin.Forms;
     

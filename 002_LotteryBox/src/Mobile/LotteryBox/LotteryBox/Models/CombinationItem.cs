@@ -6,7 +6,7 @@ namespace LotteryBox.Models
     /// <summary>
     /// Combination Item - used with adding winning combinations 
     /// </summary>
-    public class CombinationItem : ValidatableBase
+    public partial class CombinationItem : ValidatableBase
     {
         int _Id;
         string _BallNumber;

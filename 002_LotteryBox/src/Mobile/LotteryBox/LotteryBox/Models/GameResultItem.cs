@@ -8,7 +8,7 @@ namespace LotteryBox.Models
     /// <summary>
     /// GameResultsItem: Used with Latest Draw Screen
     /// </summary>
-    public class GameResultItem
+    public partial class GameResultItem
     {
         int _Id;
         string _Ball1;

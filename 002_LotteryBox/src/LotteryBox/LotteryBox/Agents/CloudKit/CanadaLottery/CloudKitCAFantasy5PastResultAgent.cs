@@ -6,7 +6,7 @@ using LotteryBox.Data;
 using LotteryBox.Data.Models;
 using LotteryBox.Helpers.CanadaLottery;
 using LotteryBox.Models;
-using LotteryBox.Resx;
+using LotteryBox.Resources;
 
 namespace LotteryBox.Agents.CloudKit
 {

@@ -1,7 +1,5 @@
 using System;
-using LotteryBox.Localization;
 using LotteryBox.Models;
-using LotteryBox.Views;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates

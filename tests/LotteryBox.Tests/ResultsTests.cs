@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using System.Threading.Tasks;
+using LotteryBox.Agents.CloudKit;
+using LotteryBox.Data.Models;
+using LotteryBox.iOS.CloudKit;
+using LotteryBox.Services;
+using SQLite;
+using Xunit;
+
+namespace LotteryBox.Tests
+{
+    public class ResultsTests : IDisposable
+    {
+        /// <summary>A new CloudKit records folder holding these records, one file per record type</summary>
+        static string CloudKitRecords(params (string type, object[] records)[] files)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "lotterybox-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (var (type, records) in files) AddRecords(dir, type, records);
+            Environment.SetEnvironmentVariable("LOTTERYBOX_CLOUDKIT_DIR", dir);
+            return dir;
+        }
+
+        static void AddRecords(string dir, string type, params object[] records)
+        {
+            var file = Path.Combine(dir, type + ".json");
+            var all = File.Exists(file) ? JsonSerializer.Deserialize<object[]>(File.ReadAllText(file)) : new object[0];
+            File.WriteAllText(file, JsonSerializer.Serialize(all.Concat(records)));
+        }
+
+        static object Powerball(string date, params int[] balls) => new
+        {
+            Ball1 = balls[0], Ball2 = balls[1], Ball3 = balls[2], Ball4 = balls[3], Ball5 = balls[4], Powerball = balls[5], DrawDate = date + "T00:00:00Z"
+        };
+
+        static object MegaMillions(string date, params int[] balls) => new
+        {
+            Ball1 = balls[0], Ball2 = balls[1], Ball3 = balls[2], Ball4 = balls[3], Ball5 = balls[4], MegaBall = balls[5], DrawDate = date + "T00:00:00Z"
+        };
+
+        static readonly object[] PowerballDraws =
+        {
+            Powerball("2024-01-03", 3, 11, 22, 40, 61, 9),
+            Powerball("2024-01-06", 5, 14, 27, 33, 68, 2),
+            Powerball("2024-01-01", 1, 8, 19, 45, 50, 17),
+        };
+
+        /// <summary>The rows the app stored (read from its file: the test thread is the device's main thread)</summary>
+        static int Stored<T>() where T : new()
+        {
+            using (var db = new SQLiteConnection(Path.Combine(Environment.GetEnvironmentVariable("LOTTERYBOX_DATA_DIR"), "LotteryBox.db3")))
+                return db.Table<T>().Count();
+        }
+
+        public void Dispose() => Environment.SetEnvironmentVariable("LOTTERYBOX_CLOUDKIT_DIR", null);
+
+        [Fact]
+        public void ResultsShowTheChosenGamesDrawsNewestFirstAndStoreThem()
+        {
+            CloudKitRecords(("PowerballHistory", PowerballDraws),
+                ("MegaMillionsHistory", new[] { MegaMillions("2024-01-02", 7, 12, 30, 44, 66, 21), MegaMillions("2024-01-05", 2, 9, 15, 52, 70, 4) }));
+            var device = AppHost.Start(out _);
+
+            Assert.Contains("[Results]", device.Do("tap Results"));
+            var screen = device.Do("pick GamePicker Powerball");
+
+            Assert.Contains("list PastResultsList: 3 rows", screen);
+            Assert.Contains("0. 2024-01-06 · 5 · 14 · 27 · 33 · 68 · 2\n  1. 2024-01-03 · 3 · 11 · 22 · 40 · 61 · 9\n  2. 2024-01-01", screen);
+            Assert.Equal(3, Stored<CloudKitPowerballPastResult>());
+            Assert.Contains("0. 2024-01-05 · 2 · 9 · 15 · 52 · 70 · 4", device.Do("pick GamePicker Mega Millions"));
+        }
+
+        [Fact]
+        public void TheBackgroundRefreshStoresTheNewDrawThatTheResultsThenShow()
+        {
+            var records = CloudKitRecords(("PowerballHistory", PowerballDraws));
+            var device = AppHost.Start(out _);
+            device.Do("pick GamePicker Powerball");
+            AddRecords(records, "PowerballHistory", Powerball("2024-01-08", 6, 16, 26, 36, 66, 6));
+
+            Assert.DoesNotContain("!!", device.Do("refresh"));
+            device.Do("pick GamePicker Mega Millions");
+            var screen = device.Do("pick GamePicker Powerball");
+
+            Assert.Contains("list PastResultsList: 4 rows", screen);
+            Assert.Contains("0. 2024-01-08 · 6 · 16 · 26 · 36 · 66 · 6", screen);
+            Assert.Equal(4, Stored<CloudKitPowerballPastResult>());
+        }
+
+        [Fact]
+        public void WithNoRecordsTheResultsSayThereAreNone()
+        {
+            CloudKitRecords();
+            var device = AppHost.Start(out _);
+
+            Assert.Contains("There are no past results for this game yet.", device.Do("pick GamePicker Powerball"));
+            var screen = device.Do("refresh");
+            Assert.DoesNotContain("!!", screen);
+            Assert.Contains("list PastResultsList: 0 rows", screen);
+        }
+
+        [Fact]
+        public async Task ReadersAskForTheDrawsAfterADateAndFollowCursorsThroughEveryBatch()
+        {
+            CloudKitRecords(("PowerballHistory", PowerballDraws),
+                ("MegaMillionsHistory", Enumerable.Range(0, 250).Select(d => MegaMillions(new DateTime(2020, 1, 1).AddDays(d).ToString("yyyy-MM-dd"), 1, 2, 3, 4, 5, d % 25 + 1)).ToArray()));
+
+            // One batch of Powerball draws, oldest first; with a date, only the later draws.
+            var all = await new PowerballHistoryCloudKit().GetPowerballHistory(null);
+            Assert.Equal(new[] { 1, 3, 6 }, all.Select(r => r.DrawDate.Value.Day));
+            var later = await new PowerballHistoryCloudKit().GetPowerballHistory(new DateTime(2024, 1, 3));
+            Assert.Equal(new[] { 6 }, later.Select(r => r.DrawDate.Value.Day));
+
+            // 250 Mega Millions draws come in batches of 100, newest first; with a date, that day's draw.
+            var mega = await new MegaMillionsHistoryCloudKit().GetAll();
+            Assert.Equal(250, mega.Count);
+            Assert.Equal(new DateTime(2020, 1, 1).AddDays(249), mega.First().DrawDate);
+            Assert.Equal(new DateTime(2020, 1, 11), (await new MegaMillionsHistoryCloudKit().GetAll(new DateTime(2020, 1, 11))).Single().DrawDate);
+        }
+
+        [Fact]
+        public async Task OnlyDrawsNotYetStoredAreStored()
+        {
+            var records = CloudKitRecords(("PowerballHistory", PowerballDraws),
+                ("MegaMillionsHistory", new[] { MegaMillions("2024-01-02", 7, 12, 30, 44, 66, 21) }));
+            var store = await AppHost.NewStore();
+            var service = new CloudKitPowerballService();
+
+            Assert.False(await service.OnlyScanNewResults());
+            Assert.Equal(3, (await service.UpdatePowerballPastResults()).Count);
+            Assert.True(await service.OnlyScanNewResults());
+            Assert.Empty(await service.UpdatePowerballPastResults());
+            AddRecords(records, "PowerballHistory", Powerball("2024-01-08", 6, 16, 26, 36, 66, 6));
+            Assert.Equal(8, (await service.UpdatePowerballPastResults()).Single().DrawDate.Value.Day);
+
+            // A draw of a stored date replaces the stored numbers.
+            await service.InsertOrReplaceResult(new CloudKitPowerballPastResult { DrawDate = new DateTime(2024, 1, 8), Ball1 = 7, Ball2 = 16, Ball3 = 26, Ball4 = 36, Ball5 = 66, Powerball = 6 });
+            var stored = await store.Table<CloudKitPowerballPastResult>().ToListAsync();
+            Assert.Equal(4, stored.Count);
+            Assert.Equal(7, stored.Single(r => r.DrawDate.Value.Day == 8).Ball1);
+
+            // The jackpot agents fetch again from the latest stored day and keep each draw once.
+            var agent = new CloudKitMegaMillionsPastResultAgent();
+            Assert.Single(await agent.GetPastResultItemsAsync(false));
+            AddRecords(records, "MegaMillionsHistory", MegaMillions("2024-01-05", 2, 9, 15, 52, 70, 4));
+            Assert.Equal(2, (await agent.GetPastResultItemsAsync(false)).Count);
+            Assert.Equal(2, await store.Table<CloudKitMegaMillionsPastResult>().CountAsync());
+        }
+    }
+}
