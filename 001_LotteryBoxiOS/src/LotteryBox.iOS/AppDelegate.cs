@@ -18,6 +18,7 @@ namespace LotteryBox.iOS
             global::Xamarin.Forms.Forms.Init();
             LoadApplication(new App());
             UserNotifications.UNUserNotificationCenter.Current.Delegate = new Services.UserNotificationCenterDelegate();
+            RegisterBackgroundRefresh();
 
             return base.FinishedLaunching(app, options);
         }

@@ -96,5 +96,7 @@ namespace LotteryBox
 				return Task.CompletedTask;
 			}
 		}
+		/// <summary>The store, under the name that the CloudKit services use</summary>
+		public static PlatformStore LotteryDatabase => Database;
 	}
 }

@@ -10,6 +10,9 @@ namespace LotteryBox.Models
 
         public LightBoxView LightBoxViewService { get; } = new LightBoxView();
 
+        /// <summary>Each game's results loaded this session</summary>
+        public Data.Services.GameResultsStore PowerballStore { get; } = new Data.Services.GameResultsStore();
+
         /// <summary>What a tutorial box shows: its texts and the buttons that leave it</summary>
         public class BoxViewConfiguration
         {

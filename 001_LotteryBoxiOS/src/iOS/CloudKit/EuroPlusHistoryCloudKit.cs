@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using LotteryBox.Models;
-using LotteryBox.Libraries;
 using LotteryBox.iOS.Helpers;
 using LotteryBox.IContracts;
 

@@ -2,7 +2,6 @@ using CloudKit;
 using Foundation;
 using LotteryBox.Data.Models;
 using LotteryBox.Enums;
-using LotteryBox.Libraries;
 using LotteryBox.Models;
 using System;
 using System.Collections.Generic;
@@ -70,7 +69,7 @@ namespace LotteryBox.iOS.CloudKit
             _Record[GameName] = (NSString)((GameNames)game.GameType).ToString();
             var Games = ((GameNames)game.GameType).ToString().Split('_');
             _Record[GameWildCard] = (NSString)Games[Games.Length - 1];
-            _Record[Jackpot] = new NSNumber((int)game.Jackpot);
+            _Record[Jackpot] = new NSNumber(Convert.ToInt32(game.Jackpot));
             if (game.Message != null) _Record[Message] = (NSString)game.Message;
             if (game.LastUpdated != null) _Record[LastUpdatedDate] = (NSDate)DateTime.Parse(((DateTime)game.LastUpdated).ToString("MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }

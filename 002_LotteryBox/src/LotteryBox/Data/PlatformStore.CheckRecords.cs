@@ -86,10 +86,10 @@ namespace LotteryBox.Data
 
             return new Dictionary<int, List<Purchase>>
             {
-                [1] = (await database.Table<CloudKitCash4LifePastResult>().ToListAsync()).Select(r => Draw(r.DrawDate, r.CashBall, r.Ball1, r.Ball2, r.Ball3, r.Ball4, r.Ball5)).ToList(),
+                [1] = (await database.Table<CloudKitCash4LifePastResult>().ToListAsync()).Select(r => Draw(r.DrawDate.DateTime, r.CashBall, r.Ball1, r.Ball2, r.Ball3, r.Ball4, r.Ball5)).ToList(),
                 [2] = (await GetPowerballDraws()).Select(r => Draw(r.DrawDate, r.Powerball.ToString(), r.Ball1, r.Ball2, r.Ball3, r.Ball4, r.Ball5)).ToList(),
                 [3] = (await database.Table<CloudKitMegaMillionsPastResult>().ToListAsync()).Select(r => Draw(r.DrawDate, r.B6.ToString(), r.B1, r.B2, r.B3, r.B4, r.B5)).ToList(),
-                [4] = (await database.Table<CloudKitCAFantasy5PastResult>().ToListAsync()).Select(r => Draw(r.DrawDate, null, r.Ball1, r.Ball2, r.Ball3, r.Ball4, r.Ball5)).ToList(),
+                [4] = (await database.Table<CloudKitCAFantasy5PastResult>().ToListAsync()).Select(r => Draw(r.DrawDate.DateTime, null, r.Ball1, r.Ball2, r.Ball3, r.Ball4, r.Ball5)).ToList(),
                 [5] = (await database.Table<CloudKitNorthCarolinaCash5PastResult>().ToListAsync()).Select(r => Draw(r.DrawDate, null, r.Ball1, r.Ball2, r.Ball3, r.Ball4, r.Ball5)).ToList(),
             };
         }

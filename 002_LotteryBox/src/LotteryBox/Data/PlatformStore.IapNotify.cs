@@ -14,7 +14,6 @@ namespace LotteryBox.Data
     /// </summary>
     public partial class PlatformStore
     {
-        public static Task<SQLiteAsyncConnection> GetDatabase() => Task.FromResult(App.Database.database);
 
         #region Purchases and subscriptions
 
@@ -130,16 +129,5 @@ namespace LotteryBox.Data
         }
 
         #endregion
-    }
-
-    public static class SQLiteAsyncConnectionExtensions
-    {
-        /// <summary>Creates the table of <typeparamref name="T"/> when it is missing</summary>
-        public static CreateTableResult CreateTable<T>(this SQLiteAsyncConnection connection) where T : new()
-        {
-            var sync = connection.GetConnection();
-            using (sync.Lock())
-                return sync.CreateTable<T>();
-        }
     }
 }

@@ -3824,5 +3824,14 @@ namespace LotteryBox.Resources {
                 return ResourceManager.GetString("FinanceReport", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to There are no past results for this game yet.
+        /// </summary>
+        internal static string NoPastResults {
+            get {
+                return ResourceManager.GetString("NoPastResults", resourceCulture);
+            }
+        }
     }
 }

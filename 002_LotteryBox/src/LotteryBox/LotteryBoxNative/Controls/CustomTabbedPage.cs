@@ -7,6 +7,7 @@ namespace LotteryBox.Controls
         public CustomTabbedPage()
         {
             Children.Add(new NavigationPage(new Pages.PoolsPage(false, true)) { Title = "Pools" });
+            Children.Add(new NavigationPage(new Pages.Results.PastResultsPage2()) { Title = "Results" });
             Children.Add(new NavigationPage(new Pages.CheckNumbersPage()) { Title = "Check Numbers" });
             Children.Add(new NavigationPage(new Pages.History.HistoryPage2()) { Title = "History" });
             Children.Add(new NavigationPage(new Pages.CustomGameCollectionPage()) { Title = "Picks" });

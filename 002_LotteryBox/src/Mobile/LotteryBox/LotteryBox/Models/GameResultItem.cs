@@ -9,7 +9,7 @@ namespace LotteryBox.Models
     /// <summary>
     /// GameResultsItem: Used with Latest Draw Screen
     /// </summary>
-    public class GameResultItem
+    public partial class GameResultItem
     {
         int _Id;
         string _Ball1;
