@@ -210,3 +210,9 @@ namespace UIKit
     }
 }
 
+
+namespace UIKit
+{
+    // The collection view that the simulated draw's renderer sets up. Nothing is drawn.
+    public class UICollectionViewDelegate : NSObject { }
+}

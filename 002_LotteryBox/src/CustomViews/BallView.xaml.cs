@@ -11,7 +11,7 @@ namespace LotteryBox.CustomViews
     {
         public BallView()
         {
-            
+            InitializeComponent();
         }
     }
 }

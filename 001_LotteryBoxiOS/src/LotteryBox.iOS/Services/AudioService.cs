@@ -99,5 +99,36 @@ namespace LotteryBox.iOS.Services
         public async void RemoveSound()
         {
         }
+
+        // The pick pages' sounds: a sound played at once with its loops, or loaded (for the theme) and played later
+
+        public void SetSound(string path, int loops)
+        {
+            LoadSound(null, path, loops);
+            Play();
+        }
+
+        public void LoadSound(string theme, string path, int loops)
+        {
+            _AudioPlayer = AVAudioPlayer.FromUrl(new NSUrl("file://" + path));
+            if (_AudioPlayer != null)
+                _AudioPlayer.NumberOfLoops = loops;
+        }
+
+        /// <summary>The label of a loaded sound names the effect it plays with ("Fade"); the sound plays as loaded</summary>
+        public void SetLabel(string theme, string path, string label)
+        {
+        }
+
+        public void PlayNonLooping(string uri) => Play(uri, 1);
+
+        public async System.Threading.Tasks.Task PlayForMillisecondsAsync(string uri, int milliseconds)
+        {
+            Play(uri, 1);
+            if (_AudioPlayer == null)
+                return;
+            await System.Threading.Tasks.Task.Delay(milliseconds);
+            Stop();
+        }
     }
 }

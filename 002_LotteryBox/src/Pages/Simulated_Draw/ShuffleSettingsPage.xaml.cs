@@ -1,9 +1,7 @@
-using LotteryBox.Pages.Spin;
 using LotteryBox.Services;
 using LotteryBox.Translations;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;
-using LotteryBox.Pages.Tickets;
 
 namespace LotteryBox.Pages
 {
@@ -12,6 +10,7 @@ namespace LotteryBox.Pages
         public ShuffleSettingsPage()
         {
             InitializeComponent();
+            BindingContext = new ShuffleSettingsPageViewModel();
         }
 
         protected override void OnAppearing()

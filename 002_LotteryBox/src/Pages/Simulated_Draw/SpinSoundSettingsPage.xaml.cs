@@ -1,7 +1,6 @@
 using LotteryBox.Services;
 using LotteryBox.ViewModels;
 using Xamarin.Forms;
-using LotteryBox.Pages.Tickets;
 using LotteryBox.Translations;
 
 namespace LotteryBox.Pages
@@ -11,6 +10,7 @@ namespace LotteryBox.Pages
         public SpinSoundSettingsPage()
         {
             InitializeComponent();
+            BindingContext = new SpinSoundSettingsPageViewModel();
         }
 
         protected override void OnAppearing()

@@ -3,6 +3,8 @@ using System.Threading.Tasks;
 using System;
 using AVFoundation;
 
+[assembly: Xamarin.Forms.Dependency(typeof(LotteryBox.iOS.Services.SoundImplementation))]
+
 namespace LotteryBox.iOS.Services
 {
     /// <summary>

@@ -6,6 +6,7 @@ using System.Linq;
 using LotteryBox.Architecture;
 using LotteryBox.Helpers;
 using LotteryBox.Models.Settings;
+using LotteryBox.Resources;
 using LotteryBox.Views.Pages;
 using Xamarin.Forms;
 

@@ -86,5 +86,10 @@ namespace LotteryBox.Pages {
 		{
 			await Navigation.PushAsync(new Custom.CustomGamesPage());
 		}
+
+		async void OnSimulatedDrawClicked(object sender, EventArgs args)
+		{
+			await Navigation.PushAsync(new DiffableGameBallPoolPage(GameInfoManager.CurrentGameInfo, GameInfoManager.CurrentGameRule, GameInfoManager.CurrentGame, CombinationType.Combination, false, null));
+		}
 	}
 }

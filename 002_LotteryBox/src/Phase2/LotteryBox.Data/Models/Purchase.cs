@@ -96,6 +96,14 @@ namespace LotteryBox.Data.Models
         [Ignore] public string Multiplier { get; set; }
         [Ignore] public string Provider { get; set; }
 
+        // The game's rule as the simulated draw's renderer reads it (set from the game's GameRule, not stored)
+        [Ignore] public string ck_game_name { get => GameName; set => GameName = value; }
+        [Ignore] public int ck_number_ball_limit { get; set; }
+        [Ignore] public int ck_minimum_numbers_required { get; set; }
+        [Ignore] public int NumberBallLimit { get; set; }
+        [Ignore] public int TotalPowerLimit { get; set; }
+        [Ignore] public string PowerBallName { get; set; }
+
     }
 
 }

@@ -100,5 +100,8 @@ namespace LotteryBox.Models
         public HashSet<CombinationItem> MegaBallCombinationBalls { get; } = new HashSet<CombinationItem>();
 
         #endregion
+
+        /// <summary>How the simulated draw shows the ball: a main ball or a power ball</summary>
+        public NumberState DefaultNumberState { get; set; }
     }
 }

@@ -22,5 +22,28 @@ namespace LotteryBox.Helpers
                 [LotteryBox.Enums.ViewSFX.ClickMain] = new SoundEffect { Uri = "Sounds/ClickMain.mp3" },
                 [LotteryBox.Enums.ViewSFX.ClickMega] = new SoundEffect { Uri = "Sounds/ClickMega.mp3" }
             };
+
+        /// <summary>How many times the simulated draw shuffles its ball pool before a ball is drawn, and the volume of its spin sound</summary>
+        public int NumberOfShuffles { get; set; } = 1;
+        public float SpinVolume { get; set; } = 1;
+
+        /// <summary>The settings being changed</summary>
+        public static AudioSettings Current { get; private set; } = new AudioSettings();
+
+        /// <summary>The kept settings (in the preferences): reading them makes them the current ones, setting them keeps them</summary>
+        public static AudioSettings Settings
+        {
+            get => Current = new AudioSettings
+            {
+                NumberOfShuffles = int.Parse(Xamarin.Essentials.Preferences.Get(nameof(NumberOfShuffles), "1")),
+                SpinVolume = float.Parse(Xamarin.Essentials.Preferences.Get(nameof(SpinVolume), "1"), System.Globalization.CultureInfo.InvariantCulture)
+            };
+            set
+            {
+                Xamarin.Essentials.Preferences.Set(nameof(NumberOfShuffles), value.NumberOfShuffles.ToString());
+                Xamarin.Essentials.Preferences.Set(nameof(SpinVolume), value.SpinVolume.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                Current = value;
+            }
+        }
     }
 }

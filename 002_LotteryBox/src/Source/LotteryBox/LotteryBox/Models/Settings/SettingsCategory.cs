@@ -29,5 +29,8 @@ namespace LotteryBox.Models.Settings
         public bool IsFiltered { set; get; }
 
         public bool IsEnabled { set; get; }
+
+        /// <summary>The view models the category lists</summary>
+        public System.Collections.Generic.List<LotteryBox.Architecture.IViewModelBase> Items { set; get; }
     }
 }
