@@ -53,5 +53,6 @@ namespace Xamarin.Forms
         public static readonly Color Yellow = new Color(1, 1, 0);
         public static readonly Color Orange = FromRgb(255, 165, 0);
         public static readonly Color DarkGreen = FromRgb(0, 100, 0);
+        public Color MultiplyAlpha(double alpha) => new Color(R, G, B, A * alpha);
     }
 }

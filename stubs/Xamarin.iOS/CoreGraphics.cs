@@ -8,12 +8,37 @@ namespace CoreGraphics
         public double Y { get; set; }
     }
 
-    public struct CGRect
+    public partial struct CGRect
     {
         public CGRect(double x, double y, double width, double height) { X = x; Y = y; Width = width; Height = height; }
         public double X { get; set; }
         public double Y { get; set; }
         public double Width { get; set; }
         public double Height { get; set; }
+    }
+}
+
+namespace CoreGraphics
+{
+    public struct CGSize
+    {
+        public CGSize(double width, double height) { Width = width; Height = height; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+    }
+
+    public partial struct CGRect
+    {
+        public CGSize Size { get => new CGSize(Width, Height); set { Width = value.Width; Height = value.Height; } }
+        public CGPoint Location { get => new CGPoint(X, Y); set { X = value.X; Y = value.Y; } }
+    }
+
+    /// <summary>A path (nothing is drawn) and a bitmap image's size.</summary>
+    public class CGPath : Foundation.NSObject { }
+
+    public class CGImage : Foundation.NSObject
+    {
+        public nint Width { get; set; }
+        public nint Height { get; set; }
     }
 }

@@ -291,3 +291,23 @@ namespace Xamarin.Forms.Platform.iOS
         public static Color ToColor(this UIColor color) => new Color(color.Red, color.Green, color.Blue, color.Alpha);
     }
 }
+
+namespace Xamarin.Forms.Platform.iOS
+{
+    public class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
+    {
+        public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement) { }
+    }
+
+    /// <summary>A page's renderer: a view controller for the page. The text device shows pages itself, so none is made.</summary>
+    public class PageRenderer : UIViewController
+    {
+        public VisualElement Element { get; private set; }
+
+        protected virtual void OnElementChanged(VisualElementChangedEventArgs e) => Element = e.NewElement;
+
+        public virtual void ViewDidLoad() { }
+        public virtual void ViewWillAppear(bool animated) { }
+        public virtual void ViewDidLayoutSubviews() { }
+    }
+}

@@ -38,7 +38,7 @@ namespace UIKit
 
     public class NSLayoutConstraint : NSObject { }
 
-    public class UIView : NSObject
+    public partial class UIView : NSObject
     {
         readonly System.Collections.Generic.List<NSLayoutConstraint> constraints = new System.Collections.Generic.List<NSLayoutConstraint>();
         public UIColor BackgroundColor { get; set; }
@@ -67,7 +67,7 @@ namespace UIKit
 
 namespace UIKit
 {
-    public class UIColor : NSObject
+    public partial class UIColor : NSObject
     {
         public UIColor(double red, double green, double blue, double alpha) { Red = red; Green = green; Blue = blue; Alpha = alpha; }
         public double Red { get; }
@@ -77,7 +77,7 @@ namespace UIKit
         public static UIColor Clear { get; } = new UIColor(0, 0, 0, 0);
     }
 
-    public class UIImageView : UIView { }
+    public partial class UIImageView : UIView { }
 
     public class UIWindow : UIView
     {
@@ -127,7 +127,7 @@ namespace UIKit
 namespace UIKit
 {
     // Views, tables and context menus that the renderers and table delegates set up. Nothing is drawn.
-    public class UIImage : NSObject
+    public partial class UIImage : NSObject
     {
         public string Name { get; private set; }
         public static UIImage FromBundle(string name) => new UIImage { Name = name };
@@ -215,4 +215,165 @@ namespace UIKit
 {
     // The collection view that the simulated draw's renderer sets up. Nothing is drawn.
     public class UICollectionViewDelegate : NSObject { }
+
+    public partial class UIView
+    {
+        readonly System.Collections.Generic.List<UIView> subviews = new System.Collections.Generic.List<UIView>();
+        public UIView[] Subviews => subviews.ToArray();
+        public void Add(UIView view) => subviews.Add(view);
+        public CoreGraphics.CGRect Bounds => new CoreGraphics.CGRect(0, 0, Frame.Width, Frame.Height);
+        public CoreAnimation.CALayer Layer { get; } = new CoreAnimation.CALayer();
+        public UIEdgeInsets SafeAreaInsets { get; set; }
+        public UIWindow Window => UIApplication.SharedApplication.KeyWindow;
+        public bool Hidden { get; set; }
+    }
+
+    public struct UIEdgeInsets
+    {
+        public UIEdgeInsets(double top, double left, double bottom, double right) { Top = top; Left = left; Bottom = bottom; Right = right; }
+        public double Top { get; set; }
+        public double Left { get; set; }
+        public double Bottom { get; set; }
+        public double Right { get; set; }
+    }
+
+    public partial class UIColor
+    {
+        public UIImage PatternImage { get; private set; }
+        public static UIColor FromPatternImage(UIImage image) => new UIColor(0, 0, 0, 1) { PatternImage = image };
+    }
+
+    public partial class UIImage
+    {
+        public CoreGraphics.CGImage CGImage { get; private set; } = new CoreGraphics.CGImage();
+        public void Draw(CoreGraphics.CGRect rect) => UIGraphics.Drawn = new UIImage { Name = Name, CGImage = new CoreGraphics.CGImage { Width = (nint)rect.Width, Height = (nint)rect.Height } };
+    }
+
+    /// <summary>An image context: what is drawn into it becomes its image.</summary>
+    public static class UIGraphics
+    {
+        internal static UIImage Drawn;
+        public static void BeginImageContext(CoreGraphics.CGSize size) => Drawn = null;
+        public static UIImage GetImageFromCurrentImageContext() => Drawn;
+        public static void EndImageContext() => Drawn = null;
+    }
+
+    public enum UIViewContentMode { ScaleToFill, ScaleAspectFit, ScaleAspectFill, Center }
+
+    public partial class UIImageView
+    {
+        public UIImageView() { }
+        public UIImageView(UIImage image) { Image = image; }
+        public UIImage Image { get; set; }
+        public UIViewContentMode ContentMode { get; set; }
+    }
+
+    public class UIFont : NSObject
+    {
+        public double PointSize { get; private set; }
+        public static UIFont SystemFontOfSize(double size) => new UIFont { PointSize = size };
+    }
+
+    public class UILabel : UIView
+    {
+        public string Text { get; set; }
+        public UIColor TextColor { get; set; }
+        public UIFont Font { get; set; }
+    }
+
+    public class UIButton : UIView
+    {
+        public UIImageView ImageView { get; } = new UIImageView();
+        public event EventHandler TouchUpInside;
+    }
+
+    [Flags]
+    public enum UIRectCorner { TopLeft = 1, TopRight = 2, BottomLeft = 4, BottomRight = 8, AllCorners = 15 }
+
+    public class UIBezierPath : NSObject
+    {
+        public CoreGraphics.CGPath CGPath { get; } = new CoreGraphics.CGPath();
+        public static UIBezierPath FromRect(CoreGraphics.CGRect rect) => new UIBezierPath();
+        public static UIBezierPath FromRoundedRect(CoreGraphics.CGRect rect, UIRectCorner corners, CoreGraphics.CGSize radii) => new UIBezierPath();
+    }
+
+    public class UICollectionViewLayout : NSObject { }
+
+    public class UICollectionViewFlowLayout : UICollectionViewLayout { }
+
+    public class UICollectionReusableView : UIView { }
+
+    public class UICollectionViewCell : UICollectionReusableView { }
+
+    public class UICollectionViewDataSource : NSObject { }
+
+    public delegate void UICollectionViewCellRegistrationConfigurationHandler(UICollectionViewCell cell, NSIndexPath indexPath, NSObject item);
+    public delegate void UICollectionViewSupplementaryRegistrationConfigurationHandler(UICollectionReusableView supplementaryView, string elementKind, NSIndexPath indexPath);
+
+    /// <summary>How a cell of a type is made and set up for an item.</summary>
+    public class UICollectionViewCellRegistration : NSObject
+    {
+        internal Type CellType;
+        internal UICollectionViewCellRegistrationConfigurationHandler Handler;
+        public static UICollectionViewCellRegistration GetRegistration(Type cellType, UICollectionViewCellRegistrationConfigurationHandler configurationHandler) =>
+            new UICollectionViewCellRegistration { CellType = cellType, Handler = configurationHandler };
+    }
+
+    /// <summary>How a header or footer view of a type is made and set up.</summary>
+    public class UICollectionViewSupplementaryRegistration : NSObject
+    {
+        internal Type ViewType;
+        internal string ElementKind;
+        internal UICollectionViewSupplementaryRegistrationConfigurationHandler Handler;
+        public static UICollectionViewSupplementaryRegistration GetRegistration(Type viewType, NSString elementKind, UICollectionViewSupplementaryRegistrationConfigurationHandler configurationHandler) =>
+            new UICollectionViewSupplementaryRegistration { ViewType = viewType, ElementKind = elementKind?.ToString(), Handler = configurationHandler };
+    }
+
+    public class UICollectionView : UIScrollView
+    {
+        public UICollectionView(CoreGraphics.CGRect frame, UICollectionViewLayout layout) { Frame = frame; CollectionViewLayout = layout; }
+        public UICollectionViewLayout CollectionViewLayout { get; set; }
+        public UICollectionViewDataSource DataSource { get; set; }
+        public UICollectionViewDelegate Delegate { get; set; }
+        public NSObject WeakDelegate { get; set; }
+        public NSObject WeakDataSource { get; private set; }
+        public void SetDataSource(NSObject dataSource) => WeakDataSource = dataSource;
+        public void SetDelegate(NSObject collectionDelegate) => WeakDelegate = collectionDelegate;
+        public void ReloadData() { }
+        public void ReloadItems(NSIndexPath[] indexPaths) { }
+
+        public UICollectionReusableView DequeueConfiguredReusableSupplementary(UICollectionViewSupplementaryRegistration registration, NSIndexPath indexPath)
+        {
+            var view = (UICollectionReusableView)Activator.CreateInstance(registration.ViewType);
+            registration.Handler?.Invoke(view, registration.ElementKind, indexPath);
+            return view;
+        }
+
+        public UICollectionViewCell DequeueConfiguredReusableCell(UICollectionViewCellRegistration registration, NSIndexPath indexPath, NSObject item)
+        {
+            var cell = (UICollectionViewCell)Activator.CreateInstance(registration.CellType);
+            registration.Handler?.Invoke(cell, indexPath, item);
+            return cell;
+        }
+    }
+
+    public delegate UICollectionViewCell UICollectionViewDiffableDataSourceCellProvider(UICollectionView collectionView, NSIndexPath indexPath, NSObject itemIdentifier);
+
+    /// <summary>A collection view's data from snapshots of its sections and items.</summary>
+    public class UICollectionViewDiffableDataSource<TSectionIdentifierType, TItemIdentifierType> : UICollectionViewDataSource
+    {
+        public UICollectionViewDiffableDataSource(UICollectionView collectionView, UICollectionViewDiffableDataSourceCellProvider cellProvider) { CollectionView = collectionView; CellProvider = cellProvider; }
+        public UICollectionView CollectionView { get; }
+        public UICollectionViewDiffableDataSourceCellProvider CellProvider { get; }
+        public NSDiffableDataSourceSnapshot<TSectionIdentifierType, TItemIdentifierType> Snapshot { get; private set; }
+        public void ApplySnapshot(NSDiffableDataSourceSnapshot<TSectionIdentifierType, TItemIdentifierType> snapshot, bool animatingDifferences) => Snapshot = snapshot;
+    }
+
+    public class NSDiffableDataSourceSnapshot<TSectionIdentifierType, TItemIdentifierType> : NSObject
+    {
+        public System.Collections.Generic.List<TSectionIdentifierType> SectionIdentifiers { get; } = new System.Collections.Generic.List<TSectionIdentifierType>();
+        public System.Collections.Generic.List<TItemIdentifierType> ItemIdentifiers { get; } = new System.Collections.Generic.List<TItemIdentifierType>();
+        public void AppendSections(TSectionIdentifierType[] sectionIdentifiers) => SectionIdentifiers.AddRange(sectionIdentifiers);
+        public void AppendItems(TItemIdentifierType[] identifiers) => ItemIdentifiers.AddRange(identifiers);
+    }
 }

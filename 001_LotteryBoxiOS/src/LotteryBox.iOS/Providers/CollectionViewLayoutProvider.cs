@@ -3,11 +3,14 @@ using UIKit;
 
 namespace LotteryBox.iOS.Providers
 {
-    public class CollectionViewLayoutProvider2
+    public class CollectionViewLayoutProvider
     {
-        public CollectionViewLayoutProvider2()
+        public CollectionViewLayoutProvider()
         {
 
         }
+
+        /// <summary>The layout of a game's balls: its numbers and power balls flow in the same rows</summary>
+        public UICollectionViewLayout Create(bool hasPowerBalls) => new UICollectionViewFlowLayout();
     }
 }

@@ -55,6 +55,7 @@ namespace LotteryBox.iOS.Renderers.Page
                 return;
 
             // 3: Write all Xamarin Native initialize logic here
+            _ViewModel = (DiffableGameBallPoolPageViewModel)e.NewElement.BindingContext;
             ConfigureHierarchy();
             ConfigureDataSource();
         }
@@ -292,7 +293,7 @@ namespace LotteryBox.iOS.Renderers.Page
                     message = "No PowerBall was Picked";
                 }
 
-                await Application.Current.MainPage.DisplayAlert("Ball Pick Error", message, "Dismiss");
+                await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Ball Pick Error", message, "Dismiss");
             }
         }
 
@@ -303,7 +304,7 @@ namespace LotteryBox.iOS.Renderers.Page
                 var snapshot = new NSDiffableDataSourceSnapshot<Section, BallCollectionController.BallNumberItem>();
 
                 snapshot.AppendSections(new Section[] { Section.RegularNumbers });
-                snapshot.AppendItems(numbersRange.NumbersList.ToArray());
+                snapshot.AppendItems(numbersRange.NumbersList.Select(n => new BallCollectionController.BallNumberItem(n)).ToArray());
 
                 dataSource.ApplySnapshot(snapshot, animatingDifferences: true);
         }
