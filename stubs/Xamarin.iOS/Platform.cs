@@ -354,4 +354,15 @@ namespace Xamarin.Forms.Platform.iOS
     public class NavigationRenderer : UINavigationController { }
 
     public class TabbedRenderer : UITabBarController { }
+    /// <summary>A page's renderer: a view controller for the page. The text device shows pages itself, so none is made.</summary>
+    public class PageRenderer : UIViewController
+    {
+        public VisualElement Element { get; private set; }
+
+        protected virtual void OnElementChanged(VisualElementChangedEventArgs e) => Element = e.NewElement;
+
+        public virtual void ViewDidLoad() { }
+        public virtual void ViewWillAppear(bool animated) { }
+        public virtual void ViewDidLayoutSubviews() { }
+    }
 }

@@ -76,34 +76,34 @@ namespace LotteryBox.iOS.Services
                 {
                     if (page == AppPage.NumberPickerPage)
                     {
-                        _ = App.Navigation.PushModalAsync(new Views.NavigationItems.MasterDetailMenu(new Views.PromotionsMenu(id)));
+                        _ = App.Navigation.PushModalAsync(new LotteryBox.Views.NavigationItems.MasterDetailMenu(new LotteryBox.Views.PromotionsMenu(id)));
 
                         if (UserSettings.NotificationDictionary != null)
                             UserSettings.NotificationDictionary.Clear();
                     }
                     else
                     {
-                        _ = App.Navigation.PushModalAsync(new Views.NavigationItems.MasterDetailMenu());
+                        _ = App.Navigation.PushModalAsync(new LotteryBox.Views.NavigationItems.MasterDetailMenu());
                     }
                 }
                 else if (UserSettings.IsLoggedIn)
                 {
                     if (page == AppPage.NumberPickerPage)
                     {
-                        _ = App.Navigation.PushModalAsync(new Views.NavigationItems.MasterDetailMenu(new Views.NumberPickerPage(id)));
+                        _ = App.Navigation.PushModalAsync(new LotteryBox.Views.NavigationItems.MasterDetailMenu(new LotteryBox.Views.NumberPickerPage(id)));
                     }
                     else if (page == AppPage.PowerballPickerPage)
                     {
-                        _ = App.Navigation.PushModalAsync(new Views.NavigationItems.MasterDetailMenu(new Views.PowerballPickerPage(id, 0)));
+                        _ = App.Navigation.PushModalAsync(new LotteryBox.Views.NavigationItems.MasterDetailMenu(new LotteryBox.Views.PowerballPickerPage(id, 0)));
                     }
                     else
                     {
-                        _ = App.Navigation.PushModalAsync(new Views.NavigationItems.MasterDetailMenu());
+                        _ = App.Navigation.PushModalAsync(new LotteryBox.Views.NavigationItems.MasterDetailMenu());
                     }
                 }
                 else
                 {
-                    _ = App.Navigation.PushModalAsync(new Views.LoginNavigationPage());
+                    _ = App.Navigation.PushModalAsync(new LotteryBox.Views.LoginNavigationPage());
                 }
             }
             catch (Exception e)
