@@ -98,6 +98,8 @@ namespace Xamarin.Forms
         public LayoutOptions HorizontalOptions { get; set; }
         public LayoutOptions VerticalOptions { get; set; }
         public Thickness Margin { get; set; }
+        /// <summary>Gesture recognizers take the view's BindingContext, as their bindings (CommandParameter) read it.</summary>
+        internal override IEnumerable<BindableObject> InheritingChildren() => base.InheritingChildren().Concat(GestureRecognizers.OfType<BindableObject>());
     }
 
     public interface IGestureRecognizer { }
@@ -109,7 +111,7 @@ namespace Xamarin.Forms
         public System.Windows.Input.ICommand Command { get => (System.Windows.Input.ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
         public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
         public int NumberOfTapsRequired { get; set; } = 1;
-        public event EventHandler Tapped;
+        public event EventHandler<TappedEventArgs> Tapped;
 
         internal void SendTapped(View sender)
         {

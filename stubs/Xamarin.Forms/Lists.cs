@@ -54,6 +54,7 @@ namespace Xamarin.Forms
         /// <summary>Tap gestures on the whole cell: a tap on the cell fires them.</summary>
         public IList<IGestureRecognizer> GestureRecognizers { get; } = new List<IGestureRecognizer>();
         protected override void OnTapped() { base.OnTapped(); foreach (var g in GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) g.SendTapped(View); }
+        internal override IEnumerable<BindableObject> InheritingChildren() => base.InheritingChildren().Concat(GestureRecognizers.OfType<BindableObject>());
     }
 
     public class TextCell : Cell

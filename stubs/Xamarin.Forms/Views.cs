@@ -221,3 +221,12 @@ namespace Xamarin.Forms
         public event EventHandler<DateChangedEventArgs> DateSelected;
     }
 }
+
+namespace Xamarin.Forms
+{
+    /// <summary>A search field: the device types into it by its x:Name or placeholder; TextChanged follows each change.</summary>
+    public class SearchBar : InputView
+    {
+        public ICommand SearchCommand { get; set; }
+    }
+}

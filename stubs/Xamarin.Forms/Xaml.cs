@@ -364,3 +364,13 @@ namespace Xamarin.Forms.Xaml
             ?? throw new InvalidOperationException($"Cannot convert '{value}' to {type.Name}");
     }
 }
+
+namespace Xamarin.Forms.Xaml
+{
+    /// <summary>The path of the .xaml file a class was generated from; nothing reads it.</summary>
+    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
+    public sealed class XamlFilePathAttribute : Attribute
+    {
+        public XamlFilePathAttribute(string filePath = "") { }
+    }
+}

@@ -9,6 +9,9 @@ namespace LotteryBox.Helpers
 
         /// <summary>Set when a form added or changed data that other pages show</summary>
         public static bool IsFormDirty { get; set; }
+
+        /// <summary>The ids of the members picked to receive a mail, comma separated</summary>
+        public static string MemberIdValues { get; set; }
     }
 
     /// <summary>A sound effect, by its file</summary>

@@ -11,5 +11,6 @@ namespace LotteryBox.Models
         int GameType { get; }
         decimal Fee { get; }
         string Locator { get; }
+        int UID { get; }
     }
 }

@@ -4,6 +4,10 @@ using System.Linq;
 using System.Windows.Input;
 using LotteryBox.Data.Enums;
 using LotteryBox.Models;
+using LotteryBox.Pages;
+using LotteryBox.Pages.Members;
+using LotteryBox.Pages.Primary_Game;
+using LotteryBox.ViewModels.Primary_Game;
 using LotteryBox.Views.Pages;
 using Xamarin.Forms;
 
@@ -56,6 +60,17 @@ namespace LotteryBox.ViewModels.Pools
                     PoolCount = await App.Database.GetPoolCountInfo();
             };
             MessagingCenter.Subscribe<PoolItem>(this, PoolSavedMessage, _ => IsInitialized = false);
+
+            // The pools page shows the pools of the primary game, once one is chosen
+            if (gameType == GameType.None && gameName == null)
+                GameName = SelectPrimaryGamePageViewModel.PrimaryGame;
+            MessagingCenter.Subscribe<SelectPrimaryGamePageViewModel, string>(this, SelectPrimaryGamePageViewModel.PrimaryGameChangedMessage, (s, name) => { GameName = name; IsInitialized = false; });
+
+            PrimaryGameCommand = new Command(async () => await _PageNavigation.PushAsync(App.SelectPrimaryGamePage ?? (App.SelectPrimaryGamePage = new SelectPrimaryGamePage())));
+            AddMemberCommand = new Command(async () => await _PageNavigation.PushAsync(new AddMemberPage()));
+            MembersCommand = new Command<PoolItemDetail>(async pool => await _PageNavigation.PushModalAsync(new NavigationPage(new PoolMembersPage(pool, null, null))));
+            AddMembersCommand = new Command<PoolItemDetail>(async pool => await _PageNavigation.PushAsync(new AddMemberToPoolPage(pool)));
+            EmailMembersCommand = new Command(async () => await _PageNavigation.PushAsync(new EmailMembersPage()));
         }
 
         public bool IsInitialized { get => _IsInitialized; set => SetProperty(ref _IsInitialized, value); }
@@ -74,12 +89,22 @@ namespace LotteryBox.ViewModels.Pools
 
         public ICommand AddPoolCommand { get; }
 
+        public ICommand PrimaryGameCommand { get; }
+
+        public ICommand AddMemberCommand { get; }
+
+        public ICommand MembersCommand { get; }
+
+        public ICommand AddMembersCommand { get; }
+
+        public ICommand EmailMembersCommand { get; }
+
         /// <summary>Loads the stored pools and their counts</summary>
         public async void OnAppearing()
         {
             IsInitialized = true;
             IsBusy = true;
-            PoolBag.ReplaceRange(await App.Database.GetPoolItemDetails());
+            PoolBag.ReplaceRange((await App.Database.GetPoolItemDetails()).Where(p => GameName == null || p.GameName == GameName));
             PoolCount = await App.Database.GetPoolCountInfo();
             HasElements = PoolBag.Any();
             IsBusy = false;

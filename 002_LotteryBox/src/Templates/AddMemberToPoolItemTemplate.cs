@@ -8,6 +8,9 @@ namespace LotteryBox.Templates
     {
         public AddMemberToPoolItemTemplate()
         {
+            var name = new Label();
+            name.SetBinding(Label.TextProperty, "Name");
+            View = name;
         }
 
         async void Delete_Clicked(object sender, EventArgs e)

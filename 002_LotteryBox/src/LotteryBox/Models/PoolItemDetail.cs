@@ -444,6 +444,8 @@ namespace LotteryBox.Models
 
         public int idPool => Id;
 
+        public int UID => Id;
+
         public string Name { get; set; }
 
         public string PoolName { get => Name; set => Name = value; }

@@ -1,4 +1,3 @@
-using Controls;
 using Xamarin.Forms;
 
 using LotteryBox.Models;
@@ -6,7 +5,7 @@ using LotteryBox.Models;
 
 namespace LotteryBox.ViewModels
 {
-    public class EditMemberPageViewModel : ViewModelBase
+    public partial class EditMemberPageViewModel : ViewModelBase
     {
         #region C'tor
         public EditMemberPageViewModel(ContactItem item)
@@ -36,6 +35,7 @@ namespace LotteryBox.ViewModels
 
         public string FormTitle
         {
+            get => _FormTitle;
             set { SetProperty(ref _FormTitle, value); }
         }
 
@@ -46,11 +46,13 @@ namespace LotteryBox.ViewModels
 
         public ContactItem Contact
         {
+            get => _Contact;
             set { SetProperty(ref _Contact, value); }
         }
 
         public string StatusMessage
         {
+            get => _StatusMessage;
             set { SetProperty(ref _StatusMessage, value); }
         }
 

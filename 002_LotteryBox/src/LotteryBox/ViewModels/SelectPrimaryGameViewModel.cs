@@ -1,10 +1,8 @@
 using LotteryBox.Models;
 using Xamarin.Forms;
-using Ace;
 using Xamarin.Essentials;
 using FormsToolkit;
 using LotteryBox.ViewModels;
-using Plugin.InAppBilling;
 using LotteryBox.Helpers;
 
 namespace LotteryBox.ViewModels
@@ -17,6 +15,7 @@ namespace LotteryBox.ViewModels
         ObservableRangeCollection<PrimaryGameItem> _GameBag = new ObservableRangeCollection<PrimaryGameItem>();
         public ObservableRangeCollection<PrimaryGameItem> GameBag
         {
+            get => _GameBag;
             set
             {
                 _GameBag = value;
@@ -26,6 +25,7 @@ namespace LotteryBox.ViewModels
         bool _NoRecordsFound;
         public bool NoRecordsFound
         {
+            get => _NoRecordsFound;
             set
             {
                 _NoRecordsFound = value;

@@ -10,6 +10,7 @@ namespace LotteryBox.Pages
         public AddMemberPage()
         {
             InitializeComponent();
+            BindingContext = new ViewModels.AddMemberPageViewModel(Navigation) { Contact = new ContactItem(), FormTitle = LotteryBox.Resources.AppResources.AddMemberCaption };
         }
     }
 }

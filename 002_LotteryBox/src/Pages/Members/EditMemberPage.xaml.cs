@@ -1,8 +1,6 @@
 using LotteryBox.Models;
-using LotteryBox.DataModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LotteryBox.Rules;
 
 namespace LotteryBox.Pages
 {
@@ -15,6 +13,7 @@ namespace LotteryBox.Pages
             InitializeComponent();
 
             _contactItem = item;
+            BindingContext = new ViewModels.EditMemberPageViewModel(item);
 
         }
     }

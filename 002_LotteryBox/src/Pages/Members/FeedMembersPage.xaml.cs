@@ -1,6 +1,3 @@
-using LotteryBox.Business.Helpers;
-using LotteryBox.DataModel;
-using LotteryBox.Rules;
 using Syncfusion.SfChart.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

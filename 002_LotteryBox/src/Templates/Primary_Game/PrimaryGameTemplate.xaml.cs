@@ -11,6 +11,7 @@ namespace LotteryBox.Templates
     {
         public PrimaryGameTemplate()
         {
+            InitializeComponent();
         }
     }
 }

@@ -1,7 +1,6 @@
 using LotteryBox.Data.Models;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
-using Plugin.InAppBilling;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -3,7 +3,6 @@ using System.Windows.Input;
 
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using ImageCircle.Forms.Plugin.Abstractions;
 
 using LotteryBox.Data.Enums;
 using LotteryBox.Helpers;
@@ -23,10 +22,10 @@ namespace LotteryBox.ViewModels
         bool _IsAddEntryVisible;
         bool _IsSaveMode;
 
-        public string FormTitle { set { _FormTitle = value; OnPropertyChanged(nameof(FormTitle)); } }
+        public string FormTitle { get => _FormTitle; set { _FormTitle = value; OnPropertyChanged(nameof(FormTitle)); } }
         public bool IsSaveMode { set { _IsSaveMode = value; OnPropertyChanged(nameof(IsSaveMode)); } }
-        public ContactItem Contact { set { _Contact = value; OnPropertyChanged(nameof(Contact)); } }
-        public string StatusMessage { set { _StatusMessage = value; OnPropertyChanged(nameof(StatusMessage)); } }
+        public ContactItem Contact { get => _Contact; set { _Contact = value; OnPropertyChanged(nameof(Contact)); } }
+        public string StatusMessage { get => _StatusMessage; set { _StatusMessage = value; OnPropertyChanged(nameof(StatusMessage)); } }
         public bool IsSuccess { set { _IsSuccess = value; OnPropertyChanged(nameof(IsSuccess)); } }
         public bool IsAddEntryVisible { set { _IsAddEntryVisible = value; OnPropertyChanged(nameof(IsAddEntryVisible)); } }
 
@@ -44,6 +43,9 @@ namespace LotteryBox.ViewModels
                 await _Navigation.PopAsync();
                 return;
             }
+
+            StatusMessage = _Contact.ValidationError;
+            if (_StatusMessage != null) return;
 
             var platformStore = await StoreService.GetInstance();
 

@@ -5,7 +5,7 @@ namespace LotteryBox.Models
     /// <summary>
     /// ContactItem - used with [ADD PERSON SCREEN] and Pool Tracking Contacts Database [ContactDatabase.cs]
     /// </summary>
-    public class ContactItem : ValidatableBase
+    public partial class ContactItem : ValidatableBase, IContactItemDetail
     {
         int _Id;
         string _Name;
@@ -45,6 +45,9 @@ namespace LotteryBox.Models
 
         public override void Validate(GameRule gameRule = null)
         {
+            base.Validate(gameRule);
+            AddError(string.IsNullOrWhiteSpace(Name) ? "Member name is required" : null);
+            AddError(!string.IsNullOrWhiteSpace(Email) && !System.Text.RegularExpressions.Regex.IsMatch(Email.Trim(), @"^[^@\s]+@[^@\s]+\.[^@\s]+$") ? Resources.AppResources.SendEmail : null);
         }
     }
 }

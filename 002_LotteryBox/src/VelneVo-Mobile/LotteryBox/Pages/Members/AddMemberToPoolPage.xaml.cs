@@ -31,7 +31,7 @@ namespace LotteryBox.Pages.Members
             poolDb = PoolDatabase.Instance;
 
             MemberCollection = new ObservableCollection<IContactItemDetail>();
-            memberSelected.ItemsSource = MemberCollection;
+            memberList.ItemsSource = MemberCollection;
 
             SelectedCollection = new ObservableCollection<IContactItemDetail>();
             memberSelected.ItemsSource = SelectedCollection;

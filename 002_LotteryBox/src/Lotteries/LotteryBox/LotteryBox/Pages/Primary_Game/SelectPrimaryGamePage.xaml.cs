@@ -19,6 +19,7 @@ namespace LotteryBox.Pages.Primary_Game
 
         void VehiclesListView_ItemTapped(object sender, ItemTappedEventArgs e)
         {
+            ((SelectPrimaryGamePageViewModel)BindingContext).SelectGame((Models.PrimaryGameItem)e.Item);
         }
 
 

@@ -1,12 +1,8 @@
 using System;
 using LotteryBox.Controls;
-using LotteryBox.Localization;
 using LotteryBox.Models;
-using LotteryBox.Performings;
 using LotteryBox.Views;
-using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
-using LotteryBox.Heplers;
 
 namespace LotteryBox.Templates
 {
@@ -14,6 +10,13 @@ namespace LotteryBox.Templates
     {
         public MemberItemTemplate()
         {
+            var name = new Label();
+            name.SetBinding(Label.TextProperty, nameof(ContactItem.Name));
+            var email = new Label();
+            email.SetBinding(Label.TextProperty, nameof(ContactItem.Email));
+            var edit = new Button { Text = "Edit" };
+            edit.Clicked += async (s, e) => await App.Navigation.PushAsync(new Pages.EditMemberPage((ContactItem)BindingContext));
+            View = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { name, email, edit } };
         }
 
         private async void OnRemoveCommand(object sender, EventArgs e)

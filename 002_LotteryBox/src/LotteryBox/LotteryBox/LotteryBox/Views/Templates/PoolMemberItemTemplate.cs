@@ -1,11 +1,8 @@
 using System;
 using LotteryBox.Controls;
 using LotteryBox.Helpers;
-using LotteryBox.Localization;
 using LotteryBox.Models;
-using LotteryBox.Sections;
 using LotteryBox.Views;
-using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 
 namespace LotteryBox.Templates
@@ -14,6 +11,13 @@ namespace LotteryBox.Templates
     {
         public PoolMemberItemTemplate()
         {
+            var name = new Label();
+            name.SetBinding(Label.TextProperty, nameof(ContactItem.Name));
+            var email = new Label();
+            email.SetBinding(Label.TextProperty, nameof(ContactItem.Email));
+            var phone = new Label();
+            phone.SetBinding(Label.TextProperty, nameof(ContactItem.Phone));
+            View = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { name, email, phone } };
         }
 
         private async void OnDeleteCommand(object sender, EventArgs e)
