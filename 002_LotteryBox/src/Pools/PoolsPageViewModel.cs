@@ -66,7 +66,7 @@ namespace LotteryBox.ViewModels.Pools
                 GameName = SelectPrimaryGamePageViewModel.PrimaryGame;
             MessagingCenter.Subscribe<SelectPrimaryGamePageViewModel, string>(this, SelectPrimaryGamePageViewModel.PrimaryGameChangedMessage, (s, name) => { GameName = name; IsInitialized = false; });
 
-            PrimaryGameCommand = new Command(async () => await _PageNavigation.PushAsync(App.SelectPrimaryGamePage ?? (App.SelectPrimaryGamePage = new SelectPrimaryGamePage())));
+            PrimaryGameCommand = new Command(async () => await _PageNavigation.PushAsync(App.SelectPrimaryGamePage = new SelectPrimaryGamePage()));
             AddMemberCommand = new Command(async () => await _PageNavigation.PushAsync(new AddMemberPage()));
             MembersCommand = new Command<PoolItemDetail>(async pool => await _PageNavigation.PushModalAsync(new NavigationPage(new PoolMembersPage(pool, null, null))));
             AddMembersCommand = new Command<PoolItemDetail>(async pool => await _PageNavigation.PushAsync(new AddMemberToPoolPage(pool)));
