@@ -70,6 +70,16 @@ namespace LotteryBox.Tests
             device.Do("type subjectEntry Draw tonight");
             Assert.Contains("ALERT Mail to alice@example.com: Draw tonight", device.Do("tap Send"));
             Assert.Contains("ALERT Email Members: Mail sent", device.Do("answer Send"));
+            device.Do("answer OK");
+            device.Do("back");
+
+            device.Do("row nativeListView 0");
+            screen = device.Do("tap Invite Members");
+            Assert.Contains("list membersList: 1 rows\n  0. Bob - bob@example.com", screen);
+            Assert.Contains("ALERT : The invite was sent.", device.Do("row membersList 0"));
+            device.Do("answer OK");
+            Assert.Contains("ALERT Invite: Bob has been invited or is a member already", device.Do("row membersList 0"));
+            device.Do("answer OK");
         }
 
         [Fact]

@@ -71,6 +71,12 @@ namespace LotteryBox.ViewModels.Pools
             MembersCommand = new Command<PoolItemDetail>(async pool => await _PageNavigation.PushModalAsync(new NavigationPage(new PoolMembersPage(pool, null, null))));
             AddMembersCommand = new Command<PoolItemDetail>(async pool => await _PageNavigation.PushAsync(new AddMemberToPoolPage(pool)));
             EmailMembersCommand = new Command(async () => await _PageNavigation.PushAsync(new EmailMembersPage()));
+            InviteMembersCommand = new Command<PoolItemDetail>(async pool =>
+            {
+                var page = new FeedMembersPage();
+                ((FeedMembersPageViewModel)page.BindingContext).SelectedPoolItemDetail = pool;
+                await _PageNavigation.PushAsync(page);
+            });
         }
 
         public bool IsInitialized { get => _IsInitialized; set => SetProperty(ref _IsInitialized, value); }
@@ -98,6 +104,8 @@ namespace LotteryBox.ViewModels.Pools
         public ICommand AddMembersCommand { get; }
 
         public ICommand EmailMembersCommand { get; }
+
+        public ICommand InviteMembersCommand { get; }
 
         /// <summary>Loads the stored pools and their counts</summary>
         public async void OnAppearing()

@@ -66,3 +66,50 @@ namespace LotteryBox.Data
         }
     }
 }
+
+namespace LotteryBox.Data
+{
+    /// <summary>
+    /// The invites: a pool's feed lists the members of the book not in the pool yet, and each can be invited once
+    /// </summary>
+    public partial class PlatformStore
+    {
+        public Task<PlatformStore> PlatformStoreAsync() => Task.FromResult(this);
+
+        /// <summary>The members that can be invited to the pool (its key): those not in it</summary>
+        public async Task<IEnumerable<Contact>> GetMembersAsync(string poolKey)
+        {
+            var inPool = (await GetPoolContacts(int.Parse(poolKey))).Select(c => c.Id).ToList();
+            return (await GetContacts()).Where(c => !inPool.Contains(c.Id)).OrderBy(c => c.FirstName).ThenBy(c => c.LastName);
+        }
+
+        /// <summary>A member by its key, or by a clause naming its key ("PartnerKey = 'key'"); null when none</summary>
+        public async Task<ContactItem> GetMemberAsync(string keyOrClause)
+        {
+            var quote = keyOrClause.IndexOf('\'');
+            var key = quote < 0 ? keyOrClause : keyOrClause.Substring(quote + 1, keyOrClause.Length - quote - 2).Replace("''", "'");
+            var contact = await database.Table<Contact>().Where(c => c.RowKey == key).FirstOrDefaultAsync();
+            return contact == null ? null : ContactItem.From(contact);
+        }
+
+        public Task<int> SaveInviteAsync(Invite invite) => AddRecord(invite);
+
+        /// <summary>The invites that meet the clause (a SQL condition on the Invite columns)</summary>
+        public async Task<List<Invite>> GetInvitesAsync(string whereClause)
+        {
+            await database.CreateTableAsync<Invite>();
+            return await database.QueryAsync<Invite>("select * from Invite where " + whereClause);
+        }
+
+        /// <summary>The members in a pool that meet the clause (a SQL condition on the Contact columns)</summary>
+        public async Task<List<Contact>> GetPoolMembersAsync(string whereClause)
+        {
+            await database.CreateTableAsync<PoolMember>();
+            return await database.QueryAsync<Contact>("select * from Contact where Id in (select ContactId from PoolMember) and " + whereClause);
+        }
+
+        /// <summary>An invite the partner (its key) has sent that meets the clause; null when none</summary>
+        public async Task<Invite> GetPartnerInvitesAsync(string partitionKey, string whereClause) =>
+            (await GetInvitesAsync(whereClause)).FirstOrDefault(i => i.SenderKey == partitionKey);
+    }
+}

@@ -15,6 +15,7 @@ namespace LotteryBox.Pages
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            await ((ViewModels.FeedMembersPageViewModel)BindingContext).GetMembersAsync();
         }
     }
 }

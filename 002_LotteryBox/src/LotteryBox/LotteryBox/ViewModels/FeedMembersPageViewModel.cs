@@ -7,13 +7,14 @@ using LotteryBox.Data.Models;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
 using LotteryBox.Pages;
+using LotteryBox.Resources;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
 using AppInstance = LotteryBox.App;
 namespace LotteryBox.ViewModels
 {
-	public class FeedMembersPageViewModel : ViewModelBase
+	public partial class FeedMembersPageViewModel : ViewModelBase
 	{
 		IPoolItemDetail _SelectedPoolItemDetail;
 
@@ -78,7 +79,7 @@ namespace LotteryBox.ViewModels
                 var invite = new Invite();
 				var key = Guid.NewGuid().ToString();
 				invite.RowKey = key;
-				invite.SenderKey = Settings.ProfileKey;
+				invite.SenderKey = LotteryBox.Settings.AppSettings.ProfileKey;
 				invite.RecipientKey = member.RowKey;
 				invite.PoolKey = SelectedPoolItemDetail.Locator;
 				invite.InviteStatus = InviteStatus.Pending.ToString();

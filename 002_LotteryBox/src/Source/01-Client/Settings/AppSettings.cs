@@ -36,5 +36,17 @@ namespace LotteryBox.Settings
         public static readonly string Midnight;
         
         public static readonly string Cobaltlight;
+
+        /// <summary>The key of this device's user, as the invites it sends name their sender; made once and kept in the preferences</summary>
+        public static string ProfileKey
+        {
+            get
+            {
+                var key = Xamarin.Essentials.Preferences.Get(nameof(ProfileKey), (string)null);
+                if (key == null)
+                    Xamarin.Essentials.Preferences.Set(nameof(ProfileKey), key = System.Guid.NewGuid().ToString());
+                return key;
+            }
+        }
     }
 }
