@@ -14,7 +14,7 @@ using Xamarin.Forms;
 using AppInstance = LotteryBox.App;
 namespace LotteryBox.ViewModels
 {
-	public partial class FeedMembersPageViewModel : ViewModelBase
+	public class FeedMembersPageViewModel : ViewModelBase
 	{
 		IPoolItemDetail _SelectedPoolItemDetail;
 
