@@ -1,6 +1,3 @@
-using LotteryBox.Business.Helpers;
-using LotteryBox.DataModel;
-using LotteryBox.Rules;
 using Syncfusion.SfChart.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -18,6 +15,7 @@ namespace LotteryBox.Pages
         protected override async void OnAppearing()
         {
             base.OnAppearing();
+            await ((ViewModels.FeedMembersPageViewModel)BindingContext).GetMembersAsync();
         }
     }
 }

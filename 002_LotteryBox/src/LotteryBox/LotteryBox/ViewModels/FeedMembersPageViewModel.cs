@@ -7,6 +7,7 @@ using LotteryBox.Data.Models;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
 using LotteryBox.Pages;
+using LotteryBox.Resources;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -78,7 +79,7 @@ namespace LotteryBox.ViewModels
                 var invite = new Invite();
 				var key = Guid.NewGuid().ToString();
 				invite.RowKey = key;
-				invite.SenderKey = Settings.ProfileKey;
+				invite.SenderKey = LotteryBox.Settings.AppSettings.ProfileKey;
 				invite.RecipientKey = member.RowKey;
 				invite.PoolKey = SelectedPoolItemDetail.Locator;
 				invite.InviteStatus = InviteStatus.Pending.ToString();
