@@ -59,5 +59,23 @@ namespace LotteryBox.Models
             InPool = contact.InPool ?? false,
             IsActive = true
         };
+
+        /// <summary>The member as the store keeps it (the reverse of From)</summary>
+        public Contact ConvertFrom(ContactItem item)
+        {
+            var name = (item.Name ?? string.Empty).Trim();
+            var space = name.IndexOf(' ');
+            return new Contact
+            {
+                Id = item.Id,
+                FirstName = space < 0 ? name : name.Substring(0, space),
+                LastName = space < 0 ? string.Empty : name.Substring(space + 1).Trim(),
+                Email = item.Email,
+                PhoneNumber = item.Phone,
+                Address = item.Address,
+                RowKey = item.RowKey,
+                InPool = item.InPool
+            };
+        }
     }
 }

@@ -12,5 +12,6 @@ namespace LotteryBox.Models
         decimal Fee { get; }
         string Locator { get; }
         int UID { get; }
+        System.DateTime GameDate { get; }
     }
 }

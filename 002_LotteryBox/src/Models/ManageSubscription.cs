@@ -33,5 +33,18 @@ namespace LotteryBox.Models
         public string GetHistoryDateText(int gameId, bool isExpired = false) => isExpired ? "History:" : "History since:";
 
         public string GetHistoryDateLimit(int gameId, bool isExpired = false) => isExpired ? "the latest draw only" : "every draw";
+
+        /// <summary>Makes the member the pool's manager entry for its game (a PoolMember row of Type "Manager", dated by the game)</summary>
+        public async Task CreateCurrentManager(LotteryBox.Data.Models.PoolMember member, string poolName)
+        {
+            var pool = App.Database.GetPoolList().FirstOrDefault(p => p.Name == poolName && p.GameType == member.GameDetail.GameId);
+            if (pool == null)
+                return;
+            member.PoolId = pool.Id;
+            member.Type = "Manager";
+            member.Status = member.GameDetail.Name;
+            member.CreatedAt = member.GameDetail.GameDate;
+            await App.Database.AddPoolMember(member);
+        }
     }
 }

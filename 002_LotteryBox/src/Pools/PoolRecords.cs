@@ -67,5 +67,8 @@ namespace LotteryBox.Data.Models
         public DateTime CreatedAt { get; set; }
         public string Status { get; set; }
         public string Type { get; set; }
+        /// <summary>The game of a pool's manager entry (Type "Manager")</summary>
+        [Ignore]
+        public LotteryBox.Models.GameInfoDetail GameDetail { get; set; }
     }
 }

@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using LotteryBox.Data;
 using LotteryBox.Data.Models;
 using LotteryBox.Models;
 
@@ -29,5 +34,27 @@ namespace LotteryBox.Helpers.Extension
             UnreadMessages = item.UnreadMessages,
             LotteryGame = LotteryGame.Get(item.GameType),
         };
+
+        /// <summary>Fills the bag with the draws of the pool's notifications that the ids name</summary>
+        public static async Task GenerateHistoryItems(this ObservableRangeCollection<HistoryItem> bag, PlatformStore database, IPoolItemDetail pool, List<int> notificationIds)
+        {
+            var notifications = (await database.GetNotificationsAsync(pool.PoolName)).Where(n => notificationIds.Contains(n.Id));
+            bag.ReplaceRange(notifications.Select(n => new HistoryItem
+            {
+                Id = n.Id,
+                DrawDate = DateTime.TryParse(n.DrawDate, out var drawDate) ? drawDate : n.NotificationDate,
+                BallNumber1 = n.Ball1,
+                BallNumber2 = n.Ball2,
+                BallNumber3 = n.Ball3,
+                BallNumber4 = n.Ball4,
+                BallNumber5 = n.Ball5,
+                BallNumber6 = n.Ball6,
+                MegaBallNumber = n.MegaBall1,
+                MegaBallNumber2 = n.MegaBall2,
+                BonusBall = n.BonusNumber,
+                RaceTime = n.RaceTime,
+                GameType = n.GameType,
+            }).ToList());
+        }
     }
 }

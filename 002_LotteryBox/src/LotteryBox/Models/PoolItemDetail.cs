@@ -529,5 +529,8 @@ namespace LotteryBox.Models
 
         /// <summary>The pool's combinations, checked against a custom game's draw</summary>
         public System.Collections.Generic.List<LotteryBox.Data.Models.PoolCombination> Combinations { get; set; } = new System.Collections.Generic.List<LotteryBox.Data.Models.PoolCombination>();
+
+        /// <summary>The date of the pool's (first) draw</summary>
+        public DateTime GameDate => _DrawStartDate;
     }
 }

@@ -1,5 +1,6 @@
 using LotteryBox.Platform;
 using LotteryBox.Data;
+using LotteryBox.Data.Models;
 using LotteryBox.Data.Services;
 using LotteryBox.Helpers;
 using LotteryBox.Models;

@@ -63,6 +63,10 @@ namespace LotteryBox.Data.Models
         public int GameID { get => GameType; set => GameType = value; }
         [Ignore]
         public string GameDate { get => DrawDate; set => DrawDate = value; }
+        [Ignore]
+        public int Number => Id;
+        [Ignore]
+        public int Number2 => NotificationId;
 
         /// <summary>The day after which the notification is no longer listed.</summary>
         public DateTime Expires { get; set; }
