@@ -71,7 +71,6 @@ namespace Xamarin.Forms
 
         protected virtual void OnStart() { }
         protected virtual void OnSleep() { }
-        protected virtual void OnResume() { }
 
         bool started;
         public void SendStart()
@@ -82,9 +81,6 @@ namespace Xamarin.Forms
             else mainPage?.SendAppearing();
         }
         public void SendSleep() => OnSleep();
-        public void SendResume() => OnResume();
-
-        public Task SavePropertiesAsync() => Task.CompletedTask;
     }
 
     public class ResourceDictionary : Dictionary<string, object>
@@ -109,7 +105,6 @@ namespace Xamarin.Forms
     public static class DependencyService
     {
         static readonly ConcurrentDictionary<Type, object> instances = new ConcurrentDictionary<Type, object>();
-        static readonly List<Type> registered = new List<Type>();
 
         public static T Get<T>(DependencyFetchTarget target = DependencyFetchTarget.GlobalInstance) where T : class
         {
@@ -119,16 +114,8 @@ namespace Xamarin.Forms
             return (T)instances.GetOrAdd(typeof(T), _ => Activator.CreateInstance(type));
         }
 
-        public static void Register<T>() where T : class { lock (registered) registered.Add(typeof(T)); }
-        public static void Register<T, TImpl>() where T : class where TImpl : class, T { lock (registered) registered.Add(typeof(TImpl)); }
-
         static Type Implementor(Type contract)
         {
-            lock (registered)
-            {
-                var found = registered.FirstOrDefault(contract.IsAssignableFrom);
-                if (found != null) return found;
-            }
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
                 foreach (var attr in assembly.GetCustomAttributes<DependencyAttribute>())
                     if (contract.IsAssignableFrom(attr.Implementor)) return attr.Implementor;
@@ -160,12 +147,6 @@ namespace Xamarin.Forms
             var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
             BeginInvokeOnMainThread(() => { try { action(); done.SetResult(true); } catch (Exception ex) { done.SetException(ex); } });
             return done.Task;
-        }
-
-        public static void StartTimer(TimeSpan interval, Func<bool> callback)
-        {
-            Timer timer = null;
-            timer = new Timer(_ => BeginInvokeOnMainThread(() => { if (!callback()) timer.Dispose(); }), null, interval, interval);
         }
 
         public static Task InvokeOnMainThreadAsync(Func<Task> funcTask)

@@ -46,11 +46,6 @@ namespace Xamarin.Forms
             };
         }
 
-        public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
-            BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
-            BindingPropertyChangedDelegate propertyChanged = null, BindingPropertyChangingDelegate propertyChanging = null,
-            CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null)
-            => Create(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged, propertyChanging, coerceValue, defaultValueCreator);
     }
 
     public abstract class BindableObject : INotifyPropertyChanged
@@ -64,7 +59,6 @@ namespace Xamarin.Forms
             BindableProperty.Create(nameof(BindingContext), typeof(object), typeof(BindableObject));
 
         public event PropertyChangedEventHandler PropertyChanged;
-        public event PropertyChangingEventHandler PropertyChanging;
         public event EventHandler BindingContextChanged;
 
         public object BindingContext
@@ -110,16 +104,11 @@ namespace Xamarin.Forms
             var old = GetValue(property);
             if (Equals(old, value)) return;
             property.Changing?.Invoke(this, old, value);
-            OnPropertyChanging(property.PropertyName);
             values[property] = value;
             property.Changed?.Invoke(this, old, value);
             OnPropertyChanged(property.PropertyName);
             if (!fromBinding && bindings.TryGetValue(property, out var binding)) binding.WriteBack(this, property, value);
         }
-
-        public void ClearValue(BindableProperty property) { values.Remove(property); OnPropertyChanged(property.PropertyName); }
-
-        public bool IsSet(BindableProperty property) => values.ContainsKey(property);
 
         public void SetBinding(BindableProperty property, BindingBase binding)
         {
@@ -128,16 +117,8 @@ namespace Xamarin.Forms
             binding.Apply(this, property);
         }
 
-        public void RemoveBinding(BindableProperty property)
-        {
-            if (bindings.TryGetValue(property, out var old)) { old.Detach(); bindings.Remove(property); }
-        }
-
         protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null)
             => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-
-        protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null)
-            => PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
 
         /// <summary>The public instance property of that name; where a class hides its base's (new), the most derived one.</summary>
         internal static PropertyInfo FindProperty(Type type, string name)

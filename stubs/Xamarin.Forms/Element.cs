@@ -76,20 +76,7 @@ namespace Xamarin.Forms
         public ResourceDictionary Resources { get; set; } = new ResourceDictionary();
         public double Width => WidthRequest;
         public double Height => HeightRequest;
-        public bool IsFocused { get; private set; }
-
-        public event EventHandler<FocusEventArgs> Focused;
-        public event EventHandler<FocusEventArgs> Unfocused;
-
-        public bool Focus() { IsFocused = true; Focused?.Invoke(this, new FocusEventArgs(this, true)); return true; }
-        public void Unfocus() { IsFocused = false; Unfocused?.Invoke(this, new FocusEventArgs(this, false)); }
-    }
-
-    public class FocusEventArgs : EventArgs
-    {
-        public FocusEventArgs(VisualElement visualElement, bool isFocused) { VisualElement = visualElement; IsFocused = isFocused; }
-        public VisualElement VisualElement { get; }
-        public bool IsFocused { get; }
+        public bool Focus() => true;
     }
 
     public class View : VisualElement
@@ -154,18 +141,9 @@ namespace Xamarin.Forms
 
     public static class ViewExtensions
     {
-        public static Task<bool> FadeTo(this VisualElement view, double opacity, uint length = 250, Easing easing = null) { view.Opacity = opacity; return Task.FromResult(true); }
-        public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250, Easing easing = null) => Task.FromResult(true);
-        public static Task<bool> TranslateTo(this VisualElement view, double x, double y, uint length = 250, Easing easing = null) => Task.FromResult(true);
-        public static Task<bool> RotateTo(this VisualElement view, double rotation, uint length = 250, Easing easing = null) => Task.FromResult(true);
+        public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250) => Task.FromResult(true);
     }
 
-    public class Easing
-    {
-        public static readonly Easing Linear = new Easing(), SinIn = new Easing(), SinOut = new Easing(), SinInOut = new Easing(),
-            CubicIn = new Easing(), CubicOut = new Easing(), CubicInOut = new Easing(), BounceIn = new Easing(), BounceOut = new Easing(),
-            SpringIn = new Easing(), SpringOut = new Easing();
-    }
 
     /// <summary>What a renderer uses to set an element's value from the platform side.</summary>
     public interface IElementController

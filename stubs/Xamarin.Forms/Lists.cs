@@ -66,7 +66,6 @@ namespace Xamarin.Forms
     }
 
     public enum ListViewCachingStrategy { RetainElement, RecycleElement, RecycleElementAndDataTemplate }
-    public enum SeparatorVisibility { Default, None }
 
     public class ItemTappedEventArgs : EventArgs
     {
@@ -103,10 +102,6 @@ namespace Xamarin.Forms
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
         public bool IsRefreshing { get => (bool)GetValue(IsRefreshingProperty); set => SetValue(IsRefreshingProperty, value); }
         public bool HasUnevenRows { get; set; }
-        public int RowHeight { get; set; }
-        public bool IsPullToRefreshEnabled { get; set; }
-        public ICommand RefreshCommand { get; set; }
-        public SeparatorVisibility SeparatorVisibility { get; set; }
         public Color SeparatorColor { get; set; }
         public View Header { get; set; }
         public View Footer { get; set; }
@@ -114,9 +109,7 @@ namespace Xamarin.Forms
 
         public event EventHandler<ItemTappedEventArgs> ItemTapped;
         public event EventHandler<SelectedItemChangedEventArgs> ItemSelected;
-        public event EventHandler Refreshing;
 
-        public void BeginRefresh() { IsRefreshing = true; Refreshing?.Invoke(this, EventArgs.Empty); RefreshCommand?.Execute(null); }
         public void EndRefresh() => IsRefreshing = false;
 
         /// <summary>The items as the rows show them.</summary>

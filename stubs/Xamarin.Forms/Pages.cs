@@ -137,7 +137,6 @@ namespace Xamarin.Forms
         Task PushModalAsync(Page page, bool animated);
         Task<Page> PopModalAsync();
         Task<Page> PopModalAsync(bool animated);
-        void InsertPageBefore(Page page, Page before);
         void RemovePage(Page page);
     }
 
@@ -174,7 +173,6 @@ namespace Xamarin.Forms
         public Task PushModalAsync(Page page, bool animated) { Application.Current.PushModal(page); return Task.CompletedTask; }
         public Task<Page> PopModalAsync() => PopModalAsync(true);
         public Task<Page> PopModalAsync(bool animated) => Task.FromResult(Application.Current.PopModal());
-        public void InsertPageBefore(Page page, Page before) => Nav()?.InsertPageBefore(page, before);
         public void RemovePage(Page page) => Nav()?.RemovePage(page);
     }
 
@@ -188,11 +186,7 @@ namespace Xamarin.Forms
         public Page CurrentPage => Stack.LastOrDefault();
         public Page RootPage => Stack.FirstOrDefault();
         public Color BarBackgroundColor { get; set; }
-        public Color BarTextColor { get; set; }
         public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(Stack);
-
-        public event EventHandler<NavigationEventArgs> Pushed;
-        public event EventHandler<NavigationEventArgs> Popped;
 
         public Task PushAsync(Page page)
         {
@@ -200,7 +194,6 @@ namespace Xamarin.Forms
             Stack.Add(page);
             Adopt(page);
             if (Shown) page.SendAppearing();
-            Pushed?.Invoke(this, new NavigationEventArgs(page));
             return Task.CompletedTask;
         }
 
@@ -211,13 +204,10 @@ namespace Xamarin.Forms
             Stack.RemoveAt(Stack.Count - 1);
             page.SendDisappearing();
             if (Shown) CurrentPage.SendAppearing();
-            Popped?.Invoke(this, new NavigationEventArgs(page));
             return Task.FromResult(page);
         }
 
         public async Task PopToRootAsync() { while (Stack.Count > 1) await PopAsync(); }
-
-        internal void InsertPageBefore(Page page, Page before) { Stack.Insert(Stack.IndexOf(before), page); Adopt(page); }
 
         internal void RemovePage(Page page)
         {
@@ -228,15 +218,7 @@ namespace Xamarin.Forms
         internal override void SendAppearing() { base.SendAppearing(); CurrentPage?.SendAppearing(); }
         internal override void SendDisappearing() { CurrentPage?.SendDisappearing(); base.SendDisappearing(); }
 
-        public static void SetHasNavigationBar(BindableObject page, bool value) { }
-        public static void SetHasBackButton(BindableObject page, bool value) { }
         public static void SetBackButtonTitle(BindableObject page, string value) { }
-    }
-
-    public class NavigationEventArgs : EventArgs
-    {
-        public NavigationEventArgs(Page page) { Page = page; }
-        public Page Page { get; }
     }
 
     public abstract class MultiPage<T> : Page where T : Page
@@ -269,7 +251,6 @@ namespace Xamarin.Forms
     public class TabbedPage : MultiPage<Page>
     {
         public Color BarBackgroundColor { get; set; }
-        public Color BarTextColor { get; set; }
     }
 
     /// <summary>A page with a master and a detail page; the detail is what the user sees.</summary>

@@ -106,10 +106,7 @@ namespace Xamarin.Forms
         internal void SendCompleted() => Completed?.Invoke(this, EventArgs.Empty);
     }
 
-    public class Entry : InputView
-    {
-        public bool IsPassword { get; set; }
-    }
+    public class Entry : InputView { }
 
     public class Editor : InputView { }
 
