@@ -30,6 +30,19 @@ namespace LotteryBox.Tests
             return store;
         }
 
+        /// <summary>The app's SQLite file in the current data folder, opened as a test reads or fills it</summary>
+        public static SQLite.SQLiteConnection StoreFile() =>
+            new SQLite.SQLiteConnection(Path.Combine(Environment.GetEnvironmentVariable("LOTTERYBOX_DATA_DIR"), "LotteryBox.db3"));
+
+        /// <summary>Creates a pool from the Pools tab, as the user does</summary>
+        public static void CreatePool(TextDevice device, string name, string game)
+        {
+            device.Do("tap Add Pool");
+            device.Do("type PoolName " + name);
+            device.Do("pick Game " + game);
+            device.Do("tap Save");
+        }
+
         public static TextDevice Start(out string screen)
         {
             NewDataFolder();

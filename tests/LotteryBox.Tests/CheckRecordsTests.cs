@@ -13,13 +13,10 @@ namespace LotteryBox.Tests
     /// <summary>Checking numbers, the bet bucket, favorites and overview, history, statistics and sharing (J11 to J16)</summary>
     public class CheckRecordsTests
     {
-        static SQLiteConnection Store() =>
-            new SQLiteConnection(Path.Combine(Environment.GetEnvironmentVariable("LOTTERYBOX_DATA_DIR"), "LotteryBox.db3"));
-
         /// <summary>Powerball draws, stored as the past results are: 5 12 23 34 45 PB 6 (the latest), and an older one</summary>
         static void StoreDraws()
         {
-            using var db = Store();
+            using var db = AppHost.StoreFile();
             db.Insert(new CloudKitPowerballPastResult { Id = Guid.NewGuid(), Ball1 = 5, Ball2 = 12, Ball3 = 23, Ball4 = 34, Ball5 = 45, Powerball = 6, DrawDate = new DateTime(2024, 1, 6), GameName = "Powerball" });
             db.Insert(new CloudKitPowerballPastResult { Id = Guid.NewGuid(), Ball1 = 1, Ball2 = 12, Ball3 = 30, Ball4 = 40, Ball5 = 50, Powerball = 9, DrawDate = new DateTime(2024, 1, 3), GameName = "Powerball" });
         }
@@ -81,7 +78,7 @@ namespace LotteryBox.Tests
         {
             var device = AppHost.Start(out _);
             device.Do("tap Check Numbers");
-            using (var db = Store())
+            using (var db = AppHost.StoreFile())
             {
                 db.Insert(new CustomGame { GameName = "Lotto 6", GameType = 29, MainBallMin = 1, MainBallMax = 49, Forground = "#FFFFFF", Background = "#000000", GameRuleText = "6 of 49" });
                 var pool = new Pool { Name = "Office pool", GameType = 29, PoolDate = DateTime.Today, GameName = "Lotto 6" };

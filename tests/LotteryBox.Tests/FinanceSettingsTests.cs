@@ -16,9 +16,6 @@ namespace LotteryBox.Tests
     /// <summary>Finance, settings and preferences, colors and themes, help, maintenance (J19 to J23)</summary>
     public class FinanceSettingsTests
     {
-        static SQLiteConnection Db() =>
-            new SQLiteConnection(Path.Combine(Environment.GetEnvironmentVariable("LOTTERYBOX_DATA_DIR"), "LotteryBox.db3"));
-
         static TextDevice OpenSettings(params string[] commands)
         {
             var device = AppHost.Start(out _);
@@ -116,7 +113,7 @@ namespace LotteryBox.Tests
         public void J23_TheMaintenancePageListsTheCurrentGamesPurchasesOfAKind()
         {
             AppHost.Start(out _).Stop();
-            using (var db = Db())
+            using (var db = AppHost.StoreFile())
             {
                 var pool = new Pool { Name = "Office", GameType = 0, PoolDate = DateTime.Today };
                 db.Insert(pool);
@@ -176,7 +173,7 @@ namespace LotteryBox.Tests
         public void TheReportCountsOnlyTheChosenDatesAndLeavesOtherExpensesOutOfThePlayedTotal()
         {
             AppHost.Start(out _).Stop();
-            using (var db = Db())
+            using (var db = AppHost.StoreFile())
                 db.InsertAll(new[]
                 {
                     new Expense { Name = "Scratchers", ExpenseType = 1, Amount = 5, CreatedDate = new DateTime(2025, 6, 1, 18, 0, 0), Year = 2025 },
@@ -202,7 +199,7 @@ namespace LotteryBox.Tests
         public void AnExclusiveThemeStaysLockedUntilItsFeatureIsRedeemedAndTheChosenThemeIsKept()
         {
             AppHost.Start(out _).Stop();
-            using (var db = Db())
+            using (var db = AppHost.StoreFile())
                 db.Insert(new AvailableTheme { Name = "Dog's Life", IsExclusive = true });
             var device = new TextDevice();
             device.Start(typeof(LotteryBox.iOS.AppDelegate));
@@ -211,7 +208,7 @@ namespace LotteryBox.Tests
             device.Do("row Vetlist 4");
 
             Assert.Contains("Dog's Life is an exclusive theme: redeem its code to unlock it", device.Do("tap Apply Theme"));
-            using (var db = Db())
+            using (var db = AppHost.StoreFile())
             {
                 Assert.Empty(db.Table<AppPreference>().ToList());
                 db.Insert(new ExclusiveFeature { FeatureKey = "Dog's Life", Name = "Dog's Life" });
@@ -221,7 +218,7 @@ namespace LotteryBox.Tests
             Assert.Contains("1. Ruby Cherry · (current)", device.Do("tap Apply Theme"));
             device.Stop();
 
-            using (var db = Db())
+            using (var db = AppHost.StoreFile())
             {
                 var active = db.Table<AppPreference>().ToList().Single(p => p.IsActive);
                 Assert.Equal("Ruby Cherry", db.Get<AppTheme>(active.PreferenceValue).Theme);
@@ -240,7 +237,7 @@ namespace LotteryBox.Tests
             Assert.Contains("Powerball\nMain ball: #FFFFFFFF\nBonus ball: #FFFF0000", colors);
             device.Do("tap Bonus ball color");
             Assert.Contains("Bonus ball: #FFFF0000", device.Do("tap Blue"));
-            using (var db = Db())
+            using (var db = AppHost.StoreFile())
             {
                 var color = db.Table<GameColor>().Single();
                 Assert.Equal(("Powerball", "Midnight Springs", "#FFFF0000"), (color.GameName, color.ThemeName, color.PowerballBallColor));
@@ -264,7 +261,7 @@ namespace LotteryBox.Tests
             await store.UpdatePreferenceValueAsync(PreferenceKeys.IsShowJackpot, true);
 
             Assert.True((await store.GetPreferenceValueAsync(PreferenceKeys.IsShowJackpot)).Value.Value);
-            using (var db = Db())
+            using (var db = AppHost.StoreFile())
                 Assert.Equal(1, db.Table<UserPreference>().Count());
         }
     }

@@ -9,14 +9,6 @@ namespace LotteryBox.Tests
 {
     public class MembersTests
     {
-        static void CreatePool(TextDevice device, string name, string game)
-        {
-            device.Do("tap Add Pool");
-            device.Do("type PoolName " + name);
-            device.Do("pick Game " + game);
-            device.Do("tap Save");
-        }
-
         static string AddMember(TextDevice device, string name, string email)
         {
             device.Do("tap Add Member");
@@ -29,7 +21,7 @@ namespace LotteryBox.Tests
         public void MembersAreAddedEditedAddedToAPoolListedAndEmailed()
         {
             var device = AppHost.Start(out _);
-            CreatePool(device, "Office", "Pick 3");
+            AppHost.CreatePool(device, "Office", "Pick 3");
 
             var screen = AddMember(device, "Alice Smith", "alice@example");
             Assert.Contains("== Add Member ==", screen);
@@ -86,8 +78,8 @@ namespace LotteryBox.Tests
         public void ThePoolsPageFollowsThePrimaryGame()
         {
             var device = AppHost.Start(out _);
-            CreatePool(device, "Office", "Pick 3");
-            CreatePool(device, "Family", "Lotto 6/42");
+            AppHost.CreatePool(device, "Office", "Pick 3");
+            AppHost.CreatePool(device, "Family", "Lotto 6/42");
 
             var screen = device.Do("tap Primary Game");
             Assert.Contains("0. Pick 3", screen);

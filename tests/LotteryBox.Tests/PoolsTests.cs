@@ -13,14 +13,6 @@ namespace LotteryBox.Tests
 {
     public class PoolsTests
     {
-        static void CreatePool(TextDevice device, string name, string game)
-        {
-            device.Do("tap Add Pool");
-            device.Do("type PoolName " + name);
-            device.Do("pick Game " + game);
-            device.Do("tap Save");
-        }
-
         // The list drops a deleted pool from a background task: look again until it shows.
         static string Until(TextDevice device, string text)
         {
@@ -46,7 +38,7 @@ namespace LotteryBox.Tests
             device.Do("type PoolName Office");
             device.Do("pick Game Pick 3");
             device.Do("tap Save");
-            CreatePool(device, "Family", "Lotto 6/42");
+            AppHost.CreatePool(device, "Family", "Lotto 6/42");
             screen = device.Do("show");
             Assert.Contains("0. Office · Pick 3", screen);
             Assert.Contains("1. Family · Lotto 6/42", screen);
@@ -85,7 +77,7 @@ namespace LotteryBox.Tests
         public void ADrawNeedsSixNumbersAndTheBillingCardAndRunsOrganicOrSimulated()
         {
             var device = AppHost.Start(out _);
-            CreatePool(device, "Office", "Grand Lotto 6/55");
+            AppHost.CreatePool(device, "Office", "Grand Lotto 6/55");
             device.Do("row nativeListView 0");
             Assert.Contains("ALERT : Unable to load game information", device.Do("tap Draw"));
             device.Do("answer OK");

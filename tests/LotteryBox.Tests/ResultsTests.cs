@@ -51,7 +51,7 @@ namespace LotteryBox.Tests
         /// <summary>The rows the app stored (read from its file: the test thread is the device's main thread)</summary>
         static int Stored<T>() where T : new()
         {
-            using (var db = new SQLiteConnection(Path.Combine(Environment.GetEnvironmentVariable("LOTTERYBOX_DATA_DIR"), "LotteryBox.db3")))
+            using (var db = AppHost.StoreFile())
                 return db.Table<T>().Count();
         }
 
