@@ -114,32 +114,31 @@ namespace LotteryBox.Tests
         [Fact]
         public void TheExclusiveCodeOfTheDayIsRewardedWhenCopiedUnlessAlreadyShared()
         {
-            Sync(() => AppHost.NewStore());
+            var device = AppHost.Start(out _);
             var database = Sync(() => PlatformStore.GetDatabase());
             Sync(() => database.InsertAsync(new ExclusiveFeature { FeatureKey = "OLD-1", Name = "Old", Attime = DateTime.Today.AddDays(-1) }));
             var today = new ExclusiveFeature { FeatureKey = "LB-2024", Name = "Lucky tips", Attime = DateTime.Today };
             Sync(() => database.InsertAsync(today));
 
-            ExclusiveCodePageViewModel Open(string clipboard)
+            string Open(string clipboard)
             {
-                var viewModel = Sync(async () =>
-                {
-                    await Xamarin.Essentials.Clipboard.SetTextAsync(clipboard);
-                    return new ExclusiveCodePageViewModel();
-                });
-                WaitFor(() => viewModel.FeatureItem != null && (viewModel.CanShowMessage || clipboard != "LB-2024"));
-                return viewModel;
+                Sync(async () => { await Xamarin.Essentials.Clipboard.SetTextAsync(clipboard); return 0; });
+                device.Do("tap Shop!");
+                var screen = device.Do("tap Exclusive Code");
+                device.Do("back"); device.Do("back");
+                return screen;
             }
 
             var other = Open("OLD-1");
-            Assert.Equal(("LB-2024", "Lucky tips"), (other.FeatureItem.Value, other.FeatureItem.Title));
-            Assert.False(other.CanShowMessage);
+            Assert.Contains("Lucky tips", other);
+            Assert.Contains("LB-2024", other);
+            Assert.DoesNotContain(StringLiterals.exCodeDoCopyAndReward, other);
 
-            Assert.Equal(StringLiterals.exCodeDoCopyAndReward, Open("LB-2024").StatusMessage);
+            Assert.Contains(StringLiterals.exCodeDoCopyAndReward, Open("LB-2024"));
 
             today.IsActive = true;
             Sync(() => database.UpdateAsync(today));
-            Assert.Equal(StringLiterals.exCodeDoCopyAndRewardAlreadySharedBefore, Open("LB-2024").StatusMessage);
+            Assert.Contains(StringLiterals.exCodeDoCopyAndRewardAlreadySharedBefore, Open("LB-2024"));
         }
 
         [Fact]

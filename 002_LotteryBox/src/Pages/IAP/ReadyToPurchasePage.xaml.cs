@@ -22,5 +22,7 @@ namespace LotteryBox.Pages
             DataRulesHelper.IapSuccessAccess = true;
             await Navigation.PushAsync(new IAPPage());
         }
+
+        async void OnExclusiveCodeClicked(object sender, System.EventArgs e) => await Navigation.PushAsync(new ExclusiveCodePage());
 	}
 }
