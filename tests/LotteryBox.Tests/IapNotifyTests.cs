@@ -142,6 +142,34 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public void ANotificationSettingsDatesAreChangedFromTheSettingsTab()
+        {
+            try
+            {
+                var device = AppHost.Start(out _);
+                LotteryBox.Helpers.UserSettings.IsLoggedIn = true;
+                InAppBillingImplementation.SetPurchases(Gold(PurchaseState.Purchased));
+                device.Do("tap Shop!"); device.Do("tap Purchase"); device.Do("tap Subscribe");
+                device.Do("answer Ok"); device.Do("back"); device.Do("back");
+                var database = Sync(() => PlatformStore.GetDatabase());
+                var notification = new Notification { ContainerName = "Office", GameType = (int)LotteryBox.Data.Enums.GameType.Powerball, StartDate = new DateTime(2024, 3, 1) };
+                Sync(() => database.InsertAsync(notification));
+
+                device.Do("tap Settings");
+                Assert.Contains("0. PowerBall · 2024-03-01", device.Do("row nativeListView 9"));
+                device.Do("row NotificationSettingsListView 0");
+                device.Do("pick StartDate 2024-04-01"); device.Do("pick EndDate 2024-04-30");
+                Assert.Contains("0. PowerBall · 2024-04-01 · 2024-04-30", device.Do("tap Save"));
+                Assert.Equal((true, new DateTime(2024, 4, 1), new DateTime(2024, 4, 30)), Sync(() => App.Database.GetNotificationDateInterval(notification.Id)));
+            }
+            finally
+            {
+                LotteryBox.Helpers.UserSettings.IsLoggedIn = false;
+                InAppBillingImplementation.SetPurchases();
+            }
+        }
+
+        [Fact]
         public void ALocalNotificationIsScheduledOnTheCenterWhoseDelegateTheAppSets()
         {
             AppHost.Start(out _);

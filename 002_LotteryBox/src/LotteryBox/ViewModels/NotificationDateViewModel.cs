@@ -108,7 +108,7 @@ namespace LotteryBox.ViewModels
 		/// <returns>The notification settings.</returns>
 		/// <param name="containerName">Container name.</param>
 		/// <param name="id">Notification setting id.</param>
-		private async Task LoadNotificationSettings(string containerName, int id)
+		public async Task LoadNotificationSettings(string containerName, int id)
 		{
 			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 
@@ -134,7 +134,7 @@ namespace LotteryBox.ViewModels
 		/// <param name="startDate">Start date.</param>
 		/// <param name="endDate">End date.</param>
 		/// <param name="containerName">Container name.</param>
-		private async Task UpdateNotification(int notificationId, DateTime startDate, DateTime endDate, string containerName)
+		public async Task UpdateNotification(int notificationId, DateTime startDate, DateTime endDate, string containerName)
 		{
 			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 

@@ -68,7 +68,7 @@ namespace LotteryBox.ViewModels
 			Title = AppResources.SettingsPageTitle;
 		}
 
-        private async Task GetData()
+        public async Task GetData()
 		{
 			LotteryBox.Data.PlatformStore database = await LotteryBox.Data.PlatformStore.Instance();
 

@@ -38,7 +38,8 @@ namespace LotteryBox.ViewModels.Settings
                 [SettingsConstant.LotterySubscriptions.Name] = game => new GameDescriptionPage(new InAppProduct { Id = (int)game.GameType, Name = game.Name }),
                 [SettingsConstant.HelpAndSupport.Name] = game => new HelpPage(),
                 [SettingsConstant.Terms.Name] = game => new TermsOfUsePage(),
-                [AppResources.Maintenance] = game => new MaintenancePage()
+                [AppResources.Maintenance] = game => new MaintenancePage(),
+                [AppResources.NotificationSettings] = game => new Pages.Notifications.NotificationSettingsPage()
             };
         }
 
