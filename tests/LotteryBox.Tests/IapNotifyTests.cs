@@ -114,32 +114,59 @@ namespace LotteryBox.Tests
         [Fact]
         public void TheExclusiveCodeOfTheDayIsRewardedWhenCopiedUnlessAlreadyShared()
         {
-            Sync(() => AppHost.NewStore());
+            var device = AppHost.Start(out _);
             var database = Sync(() => PlatformStore.GetDatabase());
             Sync(() => database.InsertAsync(new ExclusiveFeature { FeatureKey = "OLD-1", Name = "Old", Attime = DateTime.Today.AddDays(-1) }));
             var today = new ExclusiveFeature { FeatureKey = "LB-2024", Name = "Lucky tips", Attime = DateTime.Today };
             Sync(() => database.InsertAsync(today));
 
-            ExclusiveCodePageViewModel Open(string clipboard)
+            string Open(string clipboard)
             {
-                var viewModel = Sync(async () =>
-                {
-                    await Xamarin.Essentials.Clipboard.SetTextAsync(clipboard);
-                    return new ExclusiveCodePageViewModel();
-                });
-                WaitFor(() => viewModel.FeatureItem != null && (viewModel.CanShowMessage || clipboard != "LB-2024"));
-                return viewModel;
+                Sync(async () => { await Xamarin.Essentials.Clipboard.SetTextAsync(clipboard); return 0; });
+                device.Do("tap Shop!");
+                var screen = device.Do("tap Exclusive Code");
+                device.Do("back"); device.Do("back");
+                return screen;
             }
 
             var other = Open("OLD-1");
-            Assert.Equal(("LB-2024", "Lucky tips"), (other.FeatureItem.Value, other.FeatureItem.Title));
-            Assert.False(other.CanShowMessage);
+            Assert.Contains("Lucky tips", other);
+            Assert.Contains("LB-2024", other);
+            Assert.DoesNotContain(StringLiterals.exCodeDoCopyAndReward, other);
 
-            Assert.Equal(StringLiterals.exCodeDoCopyAndReward, Open("LB-2024").StatusMessage);
+            Assert.Contains(StringLiterals.exCodeDoCopyAndReward, Open("LB-2024"));
 
             today.IsActive = true;
             Sync(() => database.UpdateAsync(today));
-            Assert.Equal(StringLiterals.exCodeDoCopyAndRewardAlreadySharedBefore, Open("LB-2024").StatusMessage);
+            Assert.Contains(StringLiterals.exCodeDoCopyAndRewardAlreadySharedBefore, Open("LB-2024"));
+        }
+
+        [Fact]
+        public void ANotificationSettingsDatesAreChangedFromTheSettingsTab()
+        {
+            try
+            {
+                var device = AppHost.Start(out _);
+                LotteryBox.Helpers.UserSettings.IsLoggedIn = true;
+                InAppBillingImplementation.SetPurchases(Gold(PurchaseState.Purchased));
+                device.Do("tap Shop!"); device.Do("tap Purchase"); device.Do("tap Subscribe");
+                device.Do("answer Ok"); device.Do("back"); device.Do("back");
+                var database = Sync(() => PlatformStore.GetDatabase());
+                var notification = new Notification { ContainerName = "Office", GameType = (int)LotteryBox.Data.Enums.GameType.Powerball, StartDate = new DateTime(2024, 3, 1) };
+                Sync(() => database.InsertAsync(notification));
+
+                device.Do("tap Settings");
+                Assert.Contains("0. PowerBall · 2024-03-01", device.Do("row nativeListView 9"));
+                device.Do("row NotificationSettingsListView 0");
+                device.Do("pick StartDate 2024-04-01"); device.Do("pick EndDate 2024-04-30");
+                Assert.Contains("0. PowerBall · 2024-04-01 · 2024-04-30", device.Do("tap Save"));
+                Assert.Equal((true, new DateTime(2024, 4, 1), new DateTime(2024, 4, 30)), Sync(() => App.Database.GetNotificationDateInterval(notification.Id)));
+            }
+            finally
+            {
+                LotteryBox.Helpers.UserSettings.IsLoggedIn = false;
+                InAppBillingImplementation.SetPurchases();
+            }
         }
 
         [Fact]
