@@ -76,6 +76,7 @@ namespace Xamarin.Forms.Platform.iOS
                 case "show": return null;
                 case "refresh": return BackgroundTasks.BGTaskScheduler.Shared.RunPending() > 0 ? null : "no background refresh is scheduled";
                 case "back": Application.Current.GoBack(); return null;
+                case "copy": Xamarin.Essentials.Clipboard.SetTextAsync(rest); return null;
                 case "answer":
                     return Page.OpenAlert == null ? "no alert is open" : Page.OpenAlert.Answer(rest) ? null : "the alert has no button " + rest;
                 case "tap": return Tap(page, rest);
