@@ -186,7 +186,7 @@ namespace Xamarin.Forms
                     try { work.Item1(work.Item2); }
                     catch (Exception ex) { Console.Error.WriteLine("Unhandled: " + ex); }
                 }
-                else if ((Volatile.Read(ref pending) <= 0 || Page.OpenAlert != null) && ++quiet >= 3)
+                else if ((Volatile.Read(ref pending) <= 0 || Page.OpenAlert != null) && ++quiet >= 5)
                 {
                     if (!idleWork.TryDequeue(out var idle)) return;
                     Post(_ => idle(), null);
