@@ -77,12 +77,6 @@ namespace Xamarin.Essentials
     {
         public static Task<string> GetAsync(string key) =>
             Task.FromResult(Preferences.Read().TryGetValue("SecureStorage." + key, out var value) ? value : null);
-
-        public static Task SetAsync(string key, string value)
-        {
-            Preferences.Write("SecureStorage." + key, value);
-            return Task.CompletedTask;
-        }
     }
 
     /// <summary>Opening a link: there is no browser here, so nothing is opened.</summary>

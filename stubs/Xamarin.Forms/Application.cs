@@ -123,14 +123,12 @@ namespace Xamarin.Forms
         }
     }
 
-    public enum TargetIdiom { Unsupported, Phone, Tablet, Desktop, TV, Watch }
 
     public static class Device
     {
         public const string iOS = "iOS";
         public const string Android = "Android";
         public static string RuntimePlatform => iOS;
-        public static TargetIdiom Idiom => TargetIdiom.Phone;
 
         /// <summary>The main thread's loop, set by the device stand-in; without it, work runs at once.</summary>
         public static MainThreadLoop MainLoop { get; set; }
@@ -249,7 +247,6 @@ namespace Xamarin.Forms
         public event EventHandler CanExecuteChanged;
         public bool CanExecute(object parameter) => canExecute == null || canExecute(parameter);
         public void Execute(object parameter) => execute(parameter);
-        public void ChangeCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public sealed class Command<T> : Command

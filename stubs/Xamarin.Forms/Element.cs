@@ -13,8 +13,6 @@ namespace Xamarin.Forms
         internal Dictionary<string, object> NameScope;
 
         public string StyleId { get; set; }
-        public string ClassId { get; set; }
-        public string AutomationId { get; set; }
         public Guid Id { get; } = Guid.NewGuid();
 
         public Element Parent
@@ -82,9 +80,6 @@ namespace Xamarin.Forms
     public class View : VisualElement
     {
         public IList<IGestureRecognizer> GestureRecognizers { get; } = new ObservableCollection<IGestureRecognizer>();
-        public LayoutOptions HorizontalOptions { get; set; }
-        public LayoutOptions VerticalOptions { get; set; }
-        public Thickness Margin { get; set; }
         /// <summary>Gesture recognizers take the view's BindingContext, as their bindings (CommandParameter) read it.</summary>
         internal override IEnumerable<BindableObject> InheritingChildren() => base.InheritingChildren().Concat(GestureRecognizers.OfType<BindableObject>());
     }
@@ -112,38 +107,6 @@ namespace Xamarin.Forms
         public TappedEventArgs(object parameter) { Parameter = parameter; }
         public object Parameter { get; }
     }
-
-    public struct LayoutOptions
-    {
-        public LayoutAlignment Alignment { get; set; }
-        public bool Expands { get; set; }
-        public LayoutOptions(LayoutAlignment alignment, bool expands) { Alignment = alignment; Expands = expands; }
-        public static readonly LayoutOptions Start = new LayoutOptions(LayoutAlignment.Start, false);
-        public static readonly LayoutOptions Center = new LayoutOptions(LayoutAlignment.Center, false);
-        public static readonly LayoutOptions End = new LayoutOptions(LayoutAlignment.End, false);
-        public static readonly LayoutOptions Fill = new LayoutOptions(LayoutAlignment.Fill, false);
-        public static readonly LayoutOptions StartAndExpand = new LayoutOptions(LayoutAlignment.Start, true);
-        public static readonly LayoutOptions CenterAndExpand = new LayoutOptions(LayoutAlignment.Center, true);
-        public static readonly LayoutOptions EndAndExpand = new LayoutOptions(LayoutAlignment.End, true);
-        public static readonly LayoutOptions FillAndExpand = new LayoutOptions(LayoutAlignment.Fill, true);
-    }
-
-    public enum LayoutAlignment { Start, Center, End, Fill }
-
-    public struct Thickness
-    {
-        public double Left, Top, Right, Bottom;
-        public Thickness(double uniform) : this(uniform, uniform, uniform, uniform) { }
-        public Thickness(double horizontal, double vertical) : this(horizontal, vertical, horizontal, vertical) { }
-        public Thickness(double left, double top, double right, double bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
-        public static implicit operator Thickness(double uniform) => new Thickness(uniform);
-    }
-
-    public static class ViewExtensions
-    {
-        public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250) => Task.FromResult(true);
-    }
-
 
     /// <summary>What a renderer uses to set an element's value from the platform side.</summary>
     public interface IElementController

@@ -28,7 +28,6 @@ namespace Xamarin.Forms
         public event EventHandler Tapped;
         public bool IsEnabled { get; set; } = true;
         public double Height { get; set; }
-        public IList<MenuItem> ContextActions { get; } = new List<MenuItem>();
         protected virtual void OnTapped() => Tapped?.Invoke(this, EventArgs.Empty);
         internal void SendTapped() => OnTapped();
         protected virtual void OnAppearing() { }
@@ -38,7 +37,6 @@ namespace Xamarin.Forms
     public class MenuItem : Element
     {
         public string Text { get; set; }
-        public bool IsDestructive { get; set; }
         public ICommand Command { get; set; }
         public object CommandParameter { get; set; }
         public event EventHandler Clicked;
@@ -104,7 +102,6 @@ namespace Xamarin.Forms
         public bool HasUnevenRows { get; set; }
         public Color SeparatorColor { get; set; }
         public View Header { get; set; }
-        public View Footer { get; set; }
         public ListViewSelectionMode SelectionMode { get; set; } = ListViewSelectionMode.Single;
 
         public event EventHandler<ItemTappedEventArgs> ItemTapped;

@@ -17,7 +17,6 @@ namespace Xamarin.Forms
         public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
         public FileImageSource IconImageSource { get; set; }
         public FileImageSource Icon { get; set; }
-        public Thickness Padding { get; set; }
         public IList<ToolbarItem> ToolbarItems { get; }
         public INavigation Navigation { get; }
 
@@ -63,8 +62,6 @@ namespace Xamarin.Forms
         public async Task<bool> DisplayAlert(string title, string message, string accept, string cancel)
             => await Alert.Show(title, message, new[] { accept, cancel }, null) == accept;
 
-        public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons)
-            => Alert.Show(title, null, buttons.Concat(new[] { destruction, cancel }).Where(b => b != null).ToArray(), cancel);
 
         /// <summary>A prompt: accepting it returns the initial value (the device types no text into alerts), cancelling it null.</summary>
         public async Task<string> DisplayPromptAsync(string title, string message, string accept = "OK", string cancel = "Cancel", string placeholder = null, int maxLength = -1, Keyboard keyboard = null, string initialValue = "")
@@ -113,7 +110,6 @@ namespace Xamarin.Forms
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
         public object CommandParameter { get; set; }
         public FileImageSource IconImageSource { get; set; }
-        public int Priority { get; set; }
         public event EventHandler Clicked;
 
         public void Activate()
@@ -184,7 +180,6 @@ namespace Xamarin.Forms
         public NavigationPage(Page root) { Stack.Add(root); Adopt(root); }
 
         public Page CurrentPage => Stack.LastOrDefault();
-        public Page RootPage => Stack.FirstOrDefault();
         public Color BarBackgroundColor { get; set; }
         public override IEnumerable<Element> LogicalChildren => base.LogicalChildren.Concat(Stack);
 

@@ -16,7 +16,6 @@ namespace Xamarin.Forms
 
     public abstract class Layout : View
     {
-        public Thickness Padding { get; set; }
     }
 
     [ContentProperty("Children")]
@@ -48,13 +47,11 @@ namespace Xamarin.Forms
     {
         public Color BorderColor { get; set; }
         public float CornerRadius { get; set; }
-        public bool HasShadow { get; set; }
     }
 
     public class ScrollView : ContentView { }
 
     public enum FontAttributes { None, Bold, Italic }
-    public enum TextAlignment { Start, Center, End }
 
     public class Label : View
     {
@@ -62,10 +59,7 @@ namespace Xamarin.Forms
         public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(Label), Color.Default);
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
-        public double FontSize { get; set; }
         public FontAttributes FontAttributes { get; set; }
-        public TextAlignment HorizontalTextAlignment { get; set; }
-        public TextAlignment VerticalTextAlignment { get; set; }
     }
 
     public class Button : View
@@ -224,6 +218,5 @@ namespace Xamarin.Forms
     /// <summary>A search field: the device types into it by its x:Name or placeholder; TextChanged follows each change.</summary>
     public class SearchBar : InputView
     {
-        public ICommand SearchCommand { get; set; }
     }
 }

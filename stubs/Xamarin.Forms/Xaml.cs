@@ -342,11 +342,6 @@ namespace Xamarin.Forms.Xaml
             if (type == typeof(bool)) return bool.Parse(value);
             if (type.IsEnum) return Enum.Parse(type, value.Replace("|", ","), true);
             if (type == typeof(Color)) return value.StartsWith("#") ? Color.FromHex(value) : StaticNamed(typeof(Color), value);
-            if (type == typeof(Thickness))
-            {
-                var n = value.Split(',').Select(p => double.Parse(p, CultureInfo.InvariantCulture)).ToArray();
-                return n.Length == 1 ? new Thickness(n[0]) : n.Length == 2 ? new Thickness(n[0], n[1]) : new Thickness(n[0], n[1], n[2], n[3]);
-            }
             if (type == typeof(TimeSpan)) return TimeSpan.Parse(value, CultureInfo.InvariantCulture);
             if (type == typeof(DateTime)) return DateTime.Parse(value, CultureInfo.InvariantCulture);
             if (type == typeof(Type)) return AllTypes().First(t => t.Name == value);

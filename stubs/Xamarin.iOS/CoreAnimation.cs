@@ -31,7 +31,6 @@ namespace CoreAnimation
         public CGColor BorderColor { get; set; }
         public double BorderWidth { get; set; }
         public CALayer Mask { get; set; }
-        public CALayer[] Sublayers => sublayers.ToArray();
         public void AddSublayer(CALayer layer) => sublayers.Add(layer);
         public void AddAnimation(CAAnimation animation, string key) => animations[key ?? animations.Count.ToString()] = animation;
     }

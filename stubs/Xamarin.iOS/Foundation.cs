@@ -120,7 +120,6 @@ namespace Foundation
         public int Row { get; private set; }
         public int Section { get; private set; }
 
-        public static NSIndexPath FromRowSection(int row, int section) => new NSIndexPath { Row = row, Section = section };
     }
 
     public class NSOperation : NSObject

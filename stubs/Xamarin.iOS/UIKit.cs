@@ -351,7 +351,6 @@ namespace UIKit
     public partial class UIView
     {
         readonly System.Collections.Generic.List<UIView> subviews = new System.Collections.Generic.List<UIView>();
-        public UIView[] Subviews => subviews.ToArray();
         public void Add(UIView view) => subviews.Add(view);
         public CoreGraphics.CGRect Bounds => new CoreGraphics.CGRect(0, 0, Frame.Width, Frame.Height);
         public UIEdgeInsets SafeAreaInsets { get; set; }
