@@ -36,6 +36,7 @@ namespace Xamarin.Forms.Platform.iOS
     {
         readonly MainThreadLoop loop = new MainThreadLoop();
         static readonly TimeSpan Settle = TimeSpan.FromSeconds(20);
+        int notificationsShown;
 
         public string Start(Type delegateType)
         {
@@ -43,6 +44,7 @@ namespace Xamarin.Forms.Platform.iOS
             Device.MainLoop = loop;
             var appDelegate = (UIApplicationDelegate)Activator.CreateInstance(delegateType);
             UIApplication.SharedApplication.Delegate = appDelegate;
+            notificationsShown = UserNotifications.UNUserNotificationCenter.Current.Requests.Count;
             loop.Post(_ => appDelegate.FinishedLaunching(UIApplication.SharedApplication, new NSDictionary()), null);
             loop.RunUntilIdle(Settle);
             return Screen();
@@ -77,6 +79,7 @@ namespace Xamarin.Forms.Platform.iOS
                 case "refresh": return BackgroundTasks.BGTaskScheduler.Shared.RunPending() > 0 ? null : "no background refresh is scheduled";
                 case "back": Application.Current.GoBack(); return null;
                 case "copy": Xamarin.Essentials.Clipboard.SetTextAsync(rest); return null;
+                case "open": return Open(rest);
                 case "answer":
                     return Page.OpenAlert == null ? "no alert is open" : Page.OpenAlert.Answer(rest) ? null : "the alert has no button " + rest;
                 case "tap": return Tap(page, rest);
@@ -140,6 +143,16 @@ namespace Xamarin.Forms.Platform.iOS
             return "nothing to tap named " + text;
         }
 
+        // Taps a notification the device has shown: the notification center's delegate gets the response.
+        static string Open(string number)
+        {
+            var center = UserNotifications.UNUserNotificationCenter.Current;
+            if (!int.TryParse(number, out var n) || n < 0 || n >= center.Requests.Count) return "no notification " + number;
+            var notification = new UserNotifications.UNNotification { Request = center.Requests[n] };
+            center.Delegate?.DidReceiveNotificationResponse(center, new UserNotifications.UNNotificationResponse { ActionIdentifier = "com.apple.UNNotificationDefaultActionIdentifier", Notification = notification }, () => { });
+            return null;
+        }
+
         // The pages the user sees, outermost first: tabbed page, its navigation page, the page on top.
         static IEnumerable<Page> Chain(Page page)
         {
@@ -180,6 +193,10 @@ namespace Xamarin.Forms.Platform.iOS
             var toolbar = Chain(page).SelectMany(p => p.ToolbarItems).Select(t => "[" + (t.Text ?? t.StyleId) + "]").ToList();
             if (toolbar.Count > 0) sb.AppendLine("toolbar: " + string.Join(" ", toolbar));
             Print(top, sb, 0);
+            var requests = UserNotifications.UNUserNotificationCenter.Current.Requests;
+            lock (requests)
+                for (; notificationsShown < requests.Count; notificationsShown++)
+                    sb.AppendLine($"NOTIFICATION {notificationsShown}. {requests[notificationsShown].Content.Title} {requests[notificationsShown].Content.Body}".TrimEnd());
             if (Page.OpenAlert is Alert alert)
                 sb.AppendLine($"ALERT {alert.Title}: {alert.Message} " + string.Join(" ", alert.Buttons.Select(b => "[" + b + "]")));
             return sb.ToString().TrimEnd();

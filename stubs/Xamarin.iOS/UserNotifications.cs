@@ -1,5 +1,6 @@
 // Stand-in for Xamarin.iOS's UserNotifications: a notification center that keeps the requests added to it
-// (nothing is shown) and whose delegate the app sets. Notification settings answer: all enabled.
+// (the text device shows each one once and `open N` taps it) and whose delegate the app sets. Notification
+// settings answer: all enabled.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -147,7 +147,6 @@ namespace LotteryBox.Tests
             try
             {
                 var device = AppHost.Start(out _);
-                LotteryBox.Helpers.UserSettings.IsLoggedIn = true;
                 InAppBillingImplementation.SetPurchases(Gold(PurchaseState.Purchased));
                 device.Do("tap Shop!"); device.Do("tap Purchase"); device.Do("tap Subscribe");
                 device.Do("answer Ok"); device.Do("back"); device.Do("back");
@@ -164,22 +163,25 @@ namespace LotteryBox.Tests
             }
             finally
             {
-                LotteryBox.Helpers.UserSettings.IsLoggedIn = false;
                 InAppBillingImplementation.SetPurchases();
             }
         }
 
         [Fact]
-        public void ALocalNotificationIsScheduledOnTheCenterWhoseDelegateTheAppSets()
+        public void DrawingAPoolSendsALocalNotificationWhoseTapOpensTheMenu()
         {
-            AppHost.Start(out _);
+            var device = AppHost.Start(out _);
             Assert.IsType<LotteryBox.iOS.Services.UserNotificationCenterDelegate>(UNUserNotificationCenter.Current.Delegate);
+            AppHost.CreatePool(device, "Office", "Pick 3");
+            device.Do("row nativeListView 0");
 
-            Xamarin.Forms.DependencyService.Get<LotteryBox.IContracts.ILocalNotification>()
-                .SendLocalNotification("Winning Numbers Match!", "Office pool: 3 numbers", 0, "pool-office", null);
+            Assert.Matches(@"NOTIFICATION (\d+)\. Pool: Checking", device.Do("tap Draw"));
+            var number = UNUserNotificationCenter.Current.Requests.Count - 1;
+            Assert.Equal("Pool: Checking", Sync(() => App.Database.NotificationHistory()).Single().Message);
 
-            var request = UNUserNotificationCenter.Current.Requests.Last();
-            Assert.Equal(("pool-office", "Winning Numbers Match!", "Office pool: 3 numbers"), (request.Identifier, request.Content.Title, request.Content.Body));
+            device.Do("answer OK");
+            device.Do("open " + number);
+            Assert.IsType<LotteryBox.Views.NavigationItems.MasterDetailMenu>(Xamarin.Forms.Application.Current.MainPage.Navigation.ModalStack.Last());
         }
     }
 }

@@ -14,8 +14,9 @@ namespace LotteryBox.Helpers
         /// <summary>Shows a short message over the visible page; callers may be on any thread.</summary>
         public static void ShowToast(string message, ToastLength length) => ShowAlert(message);
 
-        /// <summary>Shows a notification's text ("title: message") over the visible page; callers may be on any thread.</summary>
-        public static void ShowNotification(string message) => ShowAlert(message);
+        /// <summary>Shows a notification's text ("title: message") as a local notification of the device.</summary>
+        public static void ShowNotification(string message)
+            => DependencyService.Get<IContracts.ILocalNotification>().SendLocalNotification(message, null, 0, System.Guid.NewGuid().ToString(), null);
 
         static void ShowAlert(string message) =>
             Device.BeginInvokeOnMainThread(() => DependencyService.Get<IContracts.IDialogService>().ShowAlert(null, message));

@@ -3,12 +3,13 @@ using System.Collections.Generic;
 namespace LotteryBox.Helpers
 {
     /// <summary>
-    /// The user's settings: whether a user is signed in (this app has no sign-in: nobody is), and the
-    /// notifications waiting for the user, by the pool or game they are about
+    /// The user's settings: whether a user is signed in, and the notifications waiting for the user, by the
+    /// pool or game they are about
     /// </summary>
     public static class UserSettings
     {
-        public static bool IsLoggedIn { get; set; }
+        /// <summary>Stand-in for the sign-in service, which this version of the app does not hold: the user is signed in</summary>
+        public static bool IsLoggedIn { get; set; } = true;
 
         public static Dictionary<string, string> NotificationDictionary { get; } = new Dictionary<string, string>();
     }

@@ -45,6 +45,7 @@ namespace LotteryBox
 
 
 				await _Database.GetInitialSetup();
+				Plugin.Settings.CurrentSettings().NotificationsEnabled = await DependencyService.Get<IContracts.INotificationSettingsService>().requestPermissions();
 
 			}
 			catch
