@@ -68,8 +68,6 @@ namespace Xamarin.Essentials
         public static bool ContainsKey(string key) => Read().ContainsKey(key);
 
         public static bool Get(string key, bool defaultValue) => Read().TryGetValue(key, out var v) && bool.TryParse(v, out var b) ? b : defaultValue;
-
-        public static void Set(string key, bool value) => Write(key, value.ToString());
     }
 
     /// <summary>Secure storage: kept beside the preferences, under keys of its own.</summary>

@@ -35,8 +35,8 @@ namespace LotteryBox.ViewModels
         public ObservableCollection<CombinationItem> BallsBag { get => _BallsBag; set => SetProperty(ref _BallsBag, value); }
         public List<Category> Categories { get => _Categories; set => SetProperty(ref _Categories, value); }
         public bool CanDraw { get => _CanDraw; set => SetProperty(ref _CanDraw, value); }
-        public bool CanUpdateSnapshot { get => _CanUpdateSnapshot; set => SetProperty(ref _CanUpdateSnapshot, value); }
-        public bool IsCanceled { get => _IsCanceled; set => SetProperty(ref _IsCanceled, value); }
+        public bool CanUpdateSnapshot { set { } }
+        public bool IsCanceled { set { } }
         public ObservableRangeCollection<CombinationItem> ShuffledBalls { get => _ShuffledBalls; set => SetProperty(ref _ShuffledBalls, value); }
         public HashSet<CombinationItem> MainBallPlay { get => _MainBallPlay; set => SetProperty(ref _MainBallPlay, value); }
         public HashSet<CombinationItem> MegaBallPlay { get => _MegaBallPlay; set => SetProperty(ref _MegaBallPlay, value); }

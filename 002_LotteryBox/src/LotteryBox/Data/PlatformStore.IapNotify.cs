@@ -122,12 +122,6 @@ namespace LotteryBox.Data
         public Task<bool?> GetPreferenceValueAsync(string key)
             => Task.FromResult(Preferences.ContainsKey(key) ? Preferences.Get(key, false) : (bool?)null);
 
-        public Task SetPreferenceValueAsync(string key, bool value)
-        {
-            Preferences.Set(key, value);
-            return Task.CompletedTask;
-        }
-
         #endregion
     }
 }

@@ -11,10 +11,5 @@ namespace LotteryBox.Data.Models
         [NotNull]
         public int GameType { get; set; }
         public string GameName { get; set; }
-        public int Gematria { get; set; }
-        public int Numerology { get; set; }
-        public int Root { get; set; }
-        public string Calculation { get; set; }
-        public int Soul { get; set; }
     }
 }
