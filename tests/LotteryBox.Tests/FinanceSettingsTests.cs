@@ -35,14 +35,12 @@ namespace LotteryBox.Tests
             device.Do("pick picker Lottery");
             device.Do("type amountEntry 12.50");
             device.Do("tap Save");
-            device.Do("answer ok");
-            device.Do("back");
+            Assert.Contains("Total Amount of Expenses $ 12.50", device.Do("answer ok"));
             device.Do("tap Add Expense");
             device.Do("pick picker Poker");
             device.Do("type amountEntry 20");
             device.Do("tap Save");
-            device.Do("answer ok");
-            var expenses = device.Do("back");
+            var expenses = device.Do("answer ok");
             Assert.Contains("Total Amount of Expenses $ 32.50", expenses);
             Assert.Contains("1. Lottery · 12.50", expenses);
 
@@ -78,7 +76,16 @@ namespace LotteryBox.Tests
         [Fact]
         public void J21_AGameColorAndTheAppThemeAreChosen()
         {
-            var device = OpenSettings("row nativeListView2 1", "row nativeListView 3", "tap Main ball color");
+            var device = OpenSettings();
+            for (int row = 0; row < 4; row++)
+            {
+                device.Do("row nativeListView2 " + row);
+                Assert.Contains("Main ball:", device.Do("row nativeListView 3"));
+                device.Do("back");
+            }
+            device.Do("row nativeListView2 1");
+            device.Do("row nativeListView 3");
+            device.Do("tap Main ball color");
 
             var colors = device.Do("tap Green");
             Assert.Contains("Mega Millions\nMain ball: #FF008000", colors);
@@ -95,7 +102,15 @@ namespace LotteryBox.Tests
         [Fact]
         public void J22_HelpGameDescriptionTermsAndInformation()
         {
-            var device = OpenSettings("row nativeListView2 1", "row nativeListView 5");
+            var device = OpenSettings();
+            for (int row = 4; row < 11; row++)
+            {
+                device.Do("row nativeListView2 " + row);
+                Assert.Contains("\nPick ", device.Do("row nativeListView 5"));
+                device.Do("back");
+            }
+            device.Do("row nativeListView2 5");
+            device.Do("row nativeListView 5");
 
             Assert.Contains("Pick 5 numbers from 1 to 70", device.Do("show"));
             Assert.Contains("== Information ==", device.Do("tap Preview"));

@@ -12,6 +12,9 @@ namespace LotteryBox.Utilities
 
         public string Name { get; set; }
 
+        /// <summary>The settings option that opens for this game</summary>
+        public string Option { get; set; }
+
         public GameType GameType { get; set; }
 
         public bool IsChecked { get => _IsChecked; set { _IsChecked = value; OnPropertyChanged(); } }

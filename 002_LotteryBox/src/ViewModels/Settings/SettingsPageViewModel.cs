@@ -48,9 +48,14 @@ namespace LotteryBox.ViewModels.Settings
             IsInitialized = true;
             foreach (var option in _Pages.Keys)
                 SettingsOptions.Add(option);
-            foreach (var game in new[] { (GameType.Powerball, Constants.cPowerballName), (GameType.MegaMillions, Constants.cMegaMillionsName),
-                (GameType.SuperLotto, Constants.cSuperLottoName), (GameType.Pick3, Constants.cPick3Name), (GameType.Lotto649, "Lotto 6/49"), (GameType.DailyGrand, "Daily Grand") })
-                GameConfig.Add(new SettingsFooterModel { GameType = game.Item1, Name = game.Item2 });
+            // Each option offers the games that its page handles
+            foreach (var game in new[] { (AppResources.GameTheme, GameType.Powerball, Constants.cPowerballName), (AppResources.GameTheme, GameType.MegaMillions, Constants.cMegaMillionsName),
+                (AppResources.GameTheme, GameType.Lotto649, "Lotto 6/49"), (AppResources.GameTheme, GameType.DailyGrand, "Daily Grand"),
+                (SettingsConstant.LotterySubscriptions.Name, GameType.Powerball, Constants.cPowerballName), (SettingsConstant.LotterySubscriptions.Name, GameType.MegaMillions, Constants.cMegaMillionsName),
+                (SettingsConstant.LotterySubscriptions.Name, GameType.SuperLotto, Constants.cSuperLottoName), (SettingsConstant.LotterySubscriptions.Name, GameType.Pick3, Constants.cPick3Name),
+                (SettingsConstant.LotterySubscriptions.Name, GameType.Pick4, Constants.cPick4Name), (SettingsConstant.LotterySubscriptions.Name, GameType.Cash5, Constants.cCash5Name),
+                (SettingsConstant.LotterySubscriptions.Name, GameType.Classic3, Constants.cBasic3Name) })
+                GameConfig.Add(new SettingsFooterModel { Option = game.Item1, GameType = game.Item2, Name = game.Item3 });
             GameConfig[0].IsChecked = true;
             GameConfig[0].Color = Color.DarkGreen;
         }
@@ -59,7 +64,7 @@ namespace LotteryBox.ViewModels.Settings
         {
             if (!_Pages.TryGetValue(textOption, out var page))
                 return;
-            var game = GameConfig.FirstOrDefault(g => g.IsChecked) ?? GameConfig.First();
+            var game = GameConfig.FirstOrDefault(g => g.IsChecked && g.Option == textOption) ?? GameConfig.FirstOrDefault(g => g.Option == textOption);
             await Application.Current.MainPage.Navigation.PushAsync(page(game));
         }
     }
