@@ -32,15 +32,22 @@ namespace Xamarin.Forms
         internal void SendTapped() => OnTapped();
         protected virtual void OnAppearing() { }
         internal void SendAppearing() => OnAppearing();
+        IList<MenuItem> contextActions;
+        /// <summary>The row's context actions: they take the cell's BindingContext; the device's `action` command clicks one.</summary>
+        public IList<MenuItem> ContextActions => contextActions ??= new ElementCollection<MenuItem>(this);
+        internal override IEnumerable<BindableObject> InheritingChildren() => base.InheritingChildren().Concat(ContextActions);
     }
 
     public class MenuItem : Element
     {
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(MenuItem));
         public string Text { get; set; }
         public ICommand Command { get; set; }
-        public object CommandParameter { get; set; }
+        public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
         public event EventHandler Clicked;
-        public object Parameter { get; set; }
+        /// <summary>The seed reads a context action's CommandParameter by this name.</summary>
+        public object Parameter => CommandParameter;
+        internal void SendClicked() => Clicked?.Invoke(this, EventArgs.Empty);
     }
 
     [ContentProperty("View")]

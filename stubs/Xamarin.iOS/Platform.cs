@@ -109,10 +109,14 @@ namespace Xamarin.Forms.Platform.iOS
                     picker.SelectedIndex = index;
                     return null;
                 case "row":
+                case "action":
                     var list = Visible(page).OfType<ListView>().FirstOrDefault(l => l.StyleId == name);
                     if (list == null) return "no list " + name;
-                    if (!int.TryParse(value, out var row) || row < 0 || row >= list.Rows().Count) return "no row " + value;
-                    list.TapRow(row);
+                    var rowAndText = value.Split(' ', 2);
+                    if (!int.TryParse(rowAndText[0], out var row) || row < 0 || row >= list.Rows().Count) return "no row " + rowAndText[0];
+                    if (verb == "row") list.TapRow(row);
+                    else if (list.CellFor(list.Rows()[row]).ContextActions.FirstOrDefault(m => m.Text == rowAndText.ElementAtOrDefault(1)) is MenuItem menu) menu.SendClicked();
+                    else return "row " + row + " has no action " + rowAndText.ElementAtOrDefault(1);
                     return null;
                 default: return "unknown command " + verb;
             }

@@ -11,8 +11,10 @@ using Xunit;
 namespace LotteryBox.Tests
 {
     /// <summary>Checking numbers, the bet bucket, favorites and overview, history, statistics and sharing (J11 to J16)</summary>
-    public class CheckRecordsTests
+    public class CheckRecordsTests : IDisposable
     {
+        public void Dispose() => Environment.SetEnvironmentVariable("LOTTERYBOX_CLOUDKIT_DIR", null);
+
         /// <summary>Powerball draws, stored as the past results are: 5 12 23 34 45 PB 6 (the latest), and an older one</summary>
         static void StoreDraws()
         {
@@ -40,7 +42,10 @@ namespace LotteryBox.Tests
         [Fact]
         public void CheckingTwoTicketsShowsThePrizeOfTheWinningOneAndATypingMistake()
         {
-            var device = StartWithDraws();
+            // the draws are in CloudKit only: the check fetches them
+            ResultsTests.CloudKitRecords(("PowerballHistory", new[] { ResultsTests.Powerball("2024-01-06", 5, 12, 23, 34, 45, 6), ResultsTests.Powerball("2024-01-03", 1, 12, 30, 40, 50, 9) }));
+            var device = AppHost.Start(out _);
+            device.Do("tap Check Numbers");
 
             Type(device, "5 12 23 1 2 6 2");
             var screen = device.Do("tap Check");
@@ -77,12 +82,13 @@ namespace LotteryBox.Tests
         public void CheckingACustomGameListsThePoolsBestMatches()
         {
             var device = AppHost.Start(out _);
+            using (var db = AppHost.StoreFile())
+                db.Insert(new CustomGame { GameName = "Lotto 6", GameType = 29, MainBallMin = 1, MainBallMax = 49, Forground = "#FFFFFF", Background = "#000000", GameRuleText = "6 of 49" });
+            AppHost.CreatePool(device, "Office pool", "Lotto 6");
             device.Do("tap Check Numbers");
             using (var db = AppHost.StoreFile())
             {
-                db.Insert(new CustomGame { GameName = "Lotto 6", GameType = 29, MainBallMin = 1, MainBallMax = 49, Forground = "#FFFFFF", Background = "#000000", GameRuleText = "6 of 49" });
-                var pool = new Pool { Name = "Office pool", GameType = 29, PoolDate = DateTime.Today, GameName = "Lotto 6" };
-                db.Insert(pool);
+                var pool = db.Table<Pool>().Single();
                 foreach (var balls in new[] { "1 2 3 4 5 6", "1 2 3 40 41 42", "10 20 30 31 32 33" }.Select(c => c.Split(' ')))
                     db.Insert(new PoolCombination { Ball1 = balls[0], Ball2 = balls[1], Ball3 = balls[2], Ball4 = balls[3], Ball5 = balls[4], Ball6 = balls[5],
                         MegaBall1 = "", MegaBall2 = "", PoolId = pool.Id, GameType = 29, TicketDate = new DateTime(2024, 1, 6) });
@@ -154,6 +160,16 @@ namespace LotteryBox.Tests
             screen = device.Do("row nativeListView 1");
             Assert.Contains("1 of 1 draws won (100%)", screen);
             Assert.Contains("1 / 360 (draws completed, 359 left)", screen);
+
+            device.Do("action nativeListView 0 Edit");
+            Assert.Contains("== Edit ==", device.Do("answer Yes"));
+            device.Do("type PoolHistoryName Office ticket");
+            Assert.Contains("0. Office ticket - 01/06/2024: no prize", device.Do("tap Save"));
+            device.Do("action nativeListView 1 Delete");
+            device.Do("answer Yes");
+            Assert.Contains("list nativeListView: 1 rows", device.Do("answer OK"));
+            using var db = AppHost.StoreFile();
+            Assert.Equal(new[] { "Office ticket" }, db.Table<PoolHistory>().Select(h => h.PoolHistoryName));
         }
 
         [Fact]
@@ -167,6 +183,9 @@ namespace LotteryBox.Tests
             Assert.Contains("list FrequencyList: 9 rows", screen);
             Assert.Contains("0. 12 - drawn 2 times", screen);
             Assert.Contains("8. 50 - drawn 1 times", screen);
+            screen = device.Do("pick DataType MultiplierFrequency");
+            Assert.Contains("list FrequencyList: 2 rows", screen);
+            Assert.Contains("0. 6 - drawn 1 times\n  1. 9 - drawn 1 times", screen);
             Assert.Contains("== Check Numbers ==", device.Do("tap Show Ticket"));
         }
 
@@ -204,6 +223,8 @@ namespace LotteryBox.Tests
             Assert.EndsWith(": no prize", Prize("5 12 1 2 3 7"));
             // the drawn Powerball counts in any place of the typed numbers
             Assert.EndsWith(": $4", Prize("6 1 2 3 4 7"));
+            // a typed Powerball that was drawn as a white ball matches no white ball
+            Assert.EndsWith(": no prize", Prize("5 12 1 2 3 23"));
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace LotteryBox.Tests
     public class ResultsTests : IDisposable
     {
         /// <summary>A new CloudKit records folder holding these records, one file per record type</summary>
-        static string CloudKitRecords(params (string type, object[] records)[] files)
+        internal static string CloudKitRecords(params (string type, object[] records)[] files)
         {
             var dir = Path.Combine(Path.GetTempPath(), "lotterybox-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -31,7 +31,7 @@ namespace LotteryBox.Tests
             File.WriteAllText(file, JsonSerializer.Serialize(all.Concat(records)));
         }
 
-        static object Powerball(string date, params int[] balls) => new
+        internal static object Powerball(string date, params int[] balls) => new
         {
             Ball1 = balls[0], Ball2 = balls[1], Ball3 = balls[2], Ball4 = balls[3], Ball5 = balls[4], Powerball = balls[5], DrawDate = date + "T00:00:00Z"
         };

@@ -25,6 +25,7 @@ namespace LotteryBox.Views.Pages
         protected CreateHistoricalPoolPage(PageType pageType, PoolItemDetail pool, GameType gameType)
         {
             InitializeComponent();
+            AddCustomGames();
             _PageType = pageType;
             if (pageType == PageType.Edit)
             {
@@ -40,6 +41,13 @@ namespace LotteryBox.Views.Pages
                 _PoolItem.GameType = (int)gameType;
                 BindingContext = new CreatePoolViewModel(gameType) { CurrentPoolItem = _PoolItem };
             }
+        }
+
+        /// <summary>The Game picker also offers the custom games that the store holds</summary>
+        async void AddCustomGames()
+        {
+            foreach (var game in await App.Database.GetCustomGameItemsAsync())
+                Game.Items.Add(game.GameName);
         }
 
         async void Save_Clicked(object sender, EventArgs e)

@@ -45,6 +45,8 @@ namespace LotteryBox.Pages
             MessagingCenter.Send(new SwitchTabsMessage(mTabIndex: 2), SwitchTabsMessage.Name);
         }
 
+        void OnDataTypeChanged(object sender, EventArgs args) => ((StatisticsViewModel)BindingContext).SelectedProviderChanged.Execute(null);
+
         public Task BuildNumberFrequencyTable(DataTable dt, List<HistoryItem> draws) =>
             BuildFrequencyTable(draws.Where(d => d.LotteryType == App.GameType).SelectMany(d => d.Numbers.Split(' ')));
 

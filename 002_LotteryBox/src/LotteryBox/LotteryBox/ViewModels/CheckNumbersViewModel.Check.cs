@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
+using LotteryBox.Agents.CloudKit;
 using LotteryBox.Data.Models;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
@@ -101,6 +102,7 @@ namespace LotteryBox.ViewModels
             if (play == null)
                 return;
 
+            await new CloudKitPowerballPastResultAgent().Get(false);
             var draw = (await App.Database.GetPowerballDraws()).FirstOrDefault();
             if (draw == null)
             {
@@ -122,6 +124,7 @@ namespace LotteryBox.ViewModels
         /// <summary>Checks each play of the bet bucket against the latest stored draw; the winning plays are listed</summary>
         async void AutoCheck()
         {
+            await new CloudKitPowerballPastResultAgent().Get(false);
             var draw = (await App.Database.GetPowerballDraws()).FirstOrDefault();
             var plays = await App.Database.GetLotteryItemsAsync(_GameRule.GameType, true);
             if (draw == null)

@@ -999,8 +999,8 @@ namespace LotteryBox.ViewModels
                 //CAUTION: The amount should not exceed int32.MaxValue else it breaks the System.Int32.Parse (...)
                 HistoryItem combinationMatch = !_IsDailyDerby ?
                  (from combination in poolStringsStr.Chunk(_GameRule.NumberOfBalls)
-                  let matchingLength = combination.Intersect(winningNumbersStr).Count()
-                  let megaBallMatch = (combination.Intersect(winningNumbersStrMega).Count() - matchingLength) > 0
+                  let matchingLength = combination.Take(combination.Length - (_GameRule.HasMegaBall ? 1 : 0)).Intersect(winningNumbersStr).Count()
+                  let megaBallMatch = (combination.Intersect(winningNumbersStrMega).Count() - combination.Intersect(winningNumbersStr).Count()) > 0
                   where (matchingLength > 0 || megaBallMatch)
                   select (new HistoryItem
                   {
