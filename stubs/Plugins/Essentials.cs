@@ -94,10 +94,10 @@ namespace Xamarin.Essentials
         public string Text { get; set; }
     }
 
-    /// <summary>The share sheet: the device stand-in has no other apps, so a request is taken and nothing is sent.</summary>
+    /// <summary>The share sheet: the device stand-in has no other apps, so nothing is sent; it reports the shared text as an alert titled "Shared".</summary>
     public static class Share
     {
-        public static System.Threading.Tasks.Task RequestAsync(ShareTextRequest request) => System.Threading.Tasks.Task.CompletedTask;
+        public static System.Threading.Tasks.Task RequestAsync(ShareTextRequest request) => Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Shared", request.Text, "OK");
     }
 }
 

@@ -168,16 +168,24 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
-        public void DrawingAPoolSendsALocalNotificationWhoseTapOpensTheMenu()
+        public void APoolsPromotionsListItsNotificationsAndADrawSendsALocalNotificationWhoseTapOpensTheMenu()
         {
             var device = AppHost.Start(out _);
             Assert.IsType<LotteryBox.iOS.Services.UserNotificationCenterDelegate>(UNUserNotificationCenter.Current.Delegate);
             AppHost.CreatePool(device, "Office", "Pick 3");
             device.Do("row nativeListView 0");
+            Assert.Contains("No notifications found", device.Do("tap Promotions"));
+            device.Do("answer Next"); device.Do("back");
+            foreach (var (pool, message, date) in new[] { ("Office", "Matched 3", "2024-03-02"), ("Office", "Matched 5", "2024-03-09"), ("Family", "Matched 2", "2024-03-05") })
+                Sync(() => App.Database.InsertAsync(new NotificationHistory(new NotificationDTO { ContainerName = pool }) { Message = message, DrawDate = date }));
+            device.Do("tap Promotions");
+            var list = device.Do("answer Next");
+            Assert.Contains("list PoolNotificationsListView: 2 rows\n  0. 2024-03-09 · Matched 5\n  1. 2024-03-02 · Matched 3", list);
+            device.Do("back");
 
             Assert.Matches(@"NOTIFICATION (\d+)\. Pool: Checking", device.Do("tap Draw"));
             var number = UNUserNotificationCenter.Current.Requests.Count - 1;
-            Assert.Equal("Pool: Checking", Sync(() => App.Database.NotificationHistory()).Single().Message);
+            Assert.Equal("Pool: Checking", Sync(() => App.Database.NotificationHistory()).Last().Message);
 
             device.Do("answer OK");
             device.Do("open " + number);

@@ -50,6 +50,12 @@ namespace LotteryBox.Tests
             device.Do("type PoolName Office Team");
             device.Do("type Numbers 1-2-3-4-5-6");
             Assert.Contains("0. Office Team · Pick 3 · 1-2-3-4-5-6", device.Do("tap Save"));
+            device.Do("row nativeListView 0");
+            device.Do("tap Edit");
+            Assert.Contains("Numbers: 1-2-3-4-5-6", device.Do("answer Yes"));
+            device.Do("tap Cancel");
+            Assert.Contains("ALERT Shared: Office Team (Pick 3): 1-2-3-4-5-6", device.Do("tap Share"));
+            device.Do("answer OK");
 
             device.Do("row nativeListView 1");
             device.Do("tap Delete");

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
+using LotteryBox.Pages.Notifications;
 using Xamarin.Essentials;
 
 namespace LotteryBox.ViewModels
@@ -17,13 +18,15 @@ namespace LotteryBox.ViewModels
         /// <summary>The name of the pool picked in the list's context menu</summary>
         public string SelectedPool { get; set; }
 
-        /// <summary>Runs the action picked in a pool's context menu (its SwipeCommand): Delete or Update</summary>
+        /// <summary>Runs the action picked in a pool's context menu (its SwipeCommand): Delete, Update or Promotions (the pool's notifications)</summary>
         public AsyncCommand<PoolItemDetail> ModifyPool => new AsyncCommand<PoolItemDetail>(pool =>
         {
             if (pool.SwipeCommand == "Delete")
                 DeletePool(pool);
             else if (pool.SwipeCommand == "Update")
                 EditPool(pool);
+            else if (pool.SwipeCommand == "Promotions")
+                return _Navigation.PushAsync(new PoolNotificationsPage(pool));
             return Task.CompletedTask;
         });
 

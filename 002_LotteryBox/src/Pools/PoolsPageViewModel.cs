@@ -14,7 +14,7 @@ using Xamarin.Forms;
 namespace LotteryBox.ViewModels.Pools
 {
     /// <summary>
-    /// The pools page: the stored pools, the pool picked in the list, and the actions on it (edit, draw, delete)
+    /// The pools page: the stored pools, the pool picked in the list, and the actions on it (edit, draw, delete, share, its notifications)
     /// </summary>
     public class PoolsPageViewModel : PoolListNoPrimaryGameSelectionViewModel
     {
@@ -71,6 +71,8 @@ namespace LotteryBox.ViewModels.Pools
             MembersCommand = new Command<PoolItemDetail>(async pool => await _PageNavigation.PushModalAsync(new NavigationPage(new PoolMembersPage(pool, null, null))));
             AddMembersCommand = new Command<PoolItemDetail>(async pool => await _PageNavigation.PushAsync(new AddMemberToPoolPage(pool)));
             EmailMembersCommand = new Command(async () => await _PageNavigation.PushAsync(new EmailMembersPage()));
+            ShareCommand = new Command<PoolItemDetail>(async pool => await SharePool(pool));
+            PromotionsCommand = new Command<PoolItemDetail>(async pool => { pool.SwipeCommand = "Promotions"; await ModifyPool.ExecuteAsync(pool); });
             InviteMembersCommand = new Command<PoolItemDetail>(async pool =>
             {
                 var page = new FeedMembersPage();
@@ -106,6 +108,10 @@ namespace LotteryBox.ViewModels.Pools
         public ICommand EmailMembersCommand { get; }
 
         public ICommand InviteMembersCommand { get; }
+
+        public ICommand ShareCommand { get; }
+
+        public ICommand PromotionsCommand { get; }
 
         /// <summary>Loads the stored pools and their counts</summary>
         public async void OnAppearing()

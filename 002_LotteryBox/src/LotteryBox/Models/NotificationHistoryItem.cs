@@ -61,6 +61,7 @@ namespace LotteryBox.Models
 
         public string Message
         {
+            get { return this._Message; }
             set
             {
                 if (this._Message != value)
@@ -73,6 +74,7 @@ namespace LotteryBox.Models
 
         public string DrawDate
         {
+            get { return this._DrawDate; }
             set
             {
                 if (this._DrawDate != value)

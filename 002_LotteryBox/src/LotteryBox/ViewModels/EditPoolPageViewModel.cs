@@ -47,7 +47,7 @@ namespace LotteryBox.ViewModels
 
         public EditPoolPageViewModel(PoolItemDetail pool)
         {
-            _CurrentPoolItem = new PoolItem { CanEdit = true, PoolID = pool.Entry.PoolID, DateCreated = pool.Entry.DateCreated, Message = pool.Entry.Message, ListId = ParentListId, PoolName = pool.Entry.PoolName };
+            _CurrentPoolItem = new PoolItem { CanEdit = true, PoolID = pool.Entry.PoolID, DateCreated = pool.Entry.DateCreated, Message = pool.Entry.Message, ListId = ParentListId, PoolName = pool.Entry.PoolName, Numbers = pool.Entry.Numbers };
         }
 
         public async Task doEdit()

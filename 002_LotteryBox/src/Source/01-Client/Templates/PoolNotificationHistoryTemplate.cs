@@ -9,6 +9,11 @@ namespace LotteryBox.Templates
     {
         public PoolNotificationHistoryTemplate()
         {
+            var date = new Label();
+            date.SetBinding(Label.TextProperty, new Binding("DrawDate"));
+            var message = new Label();
+            message.SetBinding(Label.TextProperty, new Binding("Message"));
+            View = new StackLayout { Children = { date, message } };
         }
     }
 }
