@@ -81,8 +81,13 @@ namespace LotteryBox.Tests
             device.Do("tap Results");
             device.Do("pick GamePicker Powerball");
             AddRecords(records, "PowerballHistory", Powerball("2024-01-08", 6, 16, 26, 36, 66, 6));
+            var draw = new { Ball1 = 1, Ball2 = 2, Ball3 = 3, Ball4 = 4, Ball5 = 5, MegaBall = 6, LuckyBall = 6, MegaBall1 = 6, MegaBall2 = 7, DrawDate = "2024-01-08T00:00:00Z" };
+            foreach (var type in new[] { "MegaMillionsHistory", "MissouriShowMeCashHistory", "LuckyForLifeHistory", "EuroJackpotHistory" })
+                AddRecords(records, type, draw);
 
             Assert.DoesNotContain("!!", device.Do("refresh"));
+            Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { Stored<CloudKitMegaMillionsPastResult>(), Stored<CloudKitMissouriShowMeCashPastResult>(),
+                Stored<CloudKitLuckyForLifePastResult>(), Stored<CloudKitEuroJackpotPastResult>() });
             device.Do("pick GamePicker Mega Millions");
             var screen = device.Do("pick GamePicker Powerball");
 

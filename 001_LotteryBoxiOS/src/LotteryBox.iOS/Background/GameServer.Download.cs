@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using LotteryBox.Agents.CloudKit;
 using LotteryBox.Data.Models;
 using LotteryBox.Models;
 using LotteryBox.Services;
@@ -16,6 +17,7 @@ namespace LotteryBox.iOS
         {
             /// <summary>
             /// Asks CloudKit for each game's draws after the latest stored one, stores them, and gives them as game results
+            /// (the other four games through their agents, which store the new draws; Show Me Cash's agent fetches all its draws again)
             /// </summary>
             static async Task<List<GameResultItem>> DownloadGameResults()
             {
@@ -24,6 +26,10 @@ namespace LotteryBox.iOS
                 games.AddRange((await new CloudKitNewYorkLottoService().UpdateNewYorkLottoPastResults()).Select(r => r.ToGameResult()));
                 games.AddRange((await new CloudKitNorthCarolinaCash5Service().UpdateNorthCarolinaCash5PastResults()).Select(r => r.ToGameResult()));
                 games.AddRange((await new CloudKitMissourriLottoService().UpdateMissourriLottoPastResults()).Select(r => r.ToGameResult()));
+                await new CloudKitMegaMillionsPastResultAgent().GetPastResultItemsAsync(false);
+                await new CloudKitMissouriShowMeCashPastResultAgent().GetPastResultItemsAsync(true);
+                await new CloudKitLuckyForLifePastResultAgent().GetPastResultItemsAsync(false);
+                await new CloudKitEuroJackpotPastResultAgent().GetPastResultItemsAsync(false);
                 return games;
             }
         }
