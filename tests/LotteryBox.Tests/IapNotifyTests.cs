@@ -136,17 +136,22 @@ namespace LotteryBox.Tests
 
             Assert.Contains(StringLiterals.exCodeDoCopyAndReward, Open("LB-2024"));
 
-            today.IsActive = true;
-            Sync(() => database.UpdateAsync(today));
+            device.Stop(); // a restart on the same store
+            device = new Xamarin.Forms.Platform.iOS.TextDevice();
+            device.Start(typeof(LotteryBox.iOS.AppDelegate));
             Assert.Contains(StringLiterals.exCodeDoCopyAndRewardAlreadySharedBefore, Open("LB-2024"));
         }
 
         [Fact]
-        public void ANotificationSettingsDatesAreChangedFromTheSettingsTab()
+        public void ANotificationSettingsDatesAreChangedFromTheSettingsTabOnceNotificationsArePaidFor()
         {
             try
             {
                 var device = AppHost.Start(out _);
+                device.Do("tap Settings");
+                Assert.Contains("== Premium Features ==\ntoolbar: [Shop!] [Restore Purchases] [Application Messages] [Exclusive Code]\n[Purchase]\n[Later]", device.Do("row nativeListView 9"));
+                Assert.Contains("== Settings ==", device.Do("back"));
+
                 InAppBillingImplementation.SetPurchases(Gold(PurchaseState.Purchased));
                 device.Do("tap Shop!"); device.Do("tap Purchase"); device.Do("tap Subscribe");
                 device.Do("answer Ok"); device.Do("back"); device.Do("back");

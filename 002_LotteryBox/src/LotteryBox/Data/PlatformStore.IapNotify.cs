@@ -40,9 +40,16 @@ namespace LotteryBox.Data
             return (await database.Table<ExclusiveFeature>().ToListAsync()).FirstOrDefault(f => f.Attime.Date == today);
         }
 
-        /// <summary>The user already has the feature (it is active once its code has been shared)</summary>
+        /// <summary>The user already has the feature (it is active once its code has been shared); asked as the code is rewarded, it keeps that it is shared</summary>
         public async Task<bool> HasExclusiveCodeBeenSharedBefore(int featureId)
-            => (await database.Table<ExclusiveFeature>().Where(f => f.Id == featureId).FirstOrDefaultAsync())?.IsActive == true;
+        {
+            var feature = await database.Table<ExclusiveFeature>().Where(f => f.Id == featureId).FirstOrDefaultAsync();
+            if (feature == null || feature.IsActive)
+                return feature != null;
+            feature.IsActive = true;
+            await database.UpdateAsync(feature);
+            return false;
+        }
 
         #endregion
 
