@@ -16,6 +16,8 @@ namespace LotteryBox.Tests
             foreach (var export in typeof(LotteryBox.iOS.AppDelegate).Assembly.GetCustomAttributes<ExportRendererAttribute>())
                 Assert.Equal(export.Target, Registrar.GetHandlerType(export.Handler));
             Assert.Equal(typeof(TabBarRenderer), Registrar.GetHandlerType(Application.Current.MainPage.GetType()));
+            Assert.Equal(typeof(ShareGameResultListViewRenderer), Registrar.GetHandlerType(typeof(LotteryBox.Controls.ShareGameResultListView)));
+            Assert.Equal(typeof(SfChartCustomRenderer), Registrar.GetHandlerType(typeof(Syncfusion.SfChart.XForms.SfChart)));
 
             var dialogs = DependencyService.Get<IDialogService>();
             bool? ok = null;

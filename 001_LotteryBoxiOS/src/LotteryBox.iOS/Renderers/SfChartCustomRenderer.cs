@@ -3,6 +3,7 @@ using Syncfusion.SfChart.XForms.iOS.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.iOS;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Syncfusion.SfChart.XForms.SfChart), typeof(LotteryBox.iOS.Renderers.SfChartCustomRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class SfChartCustomRenderer : SfChartRenderer

@@ -4,6 +4,7 @@ using UIKit;
 using LotteryBox.iOS.Renderers;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.ShareGameResultListView), typeof(LotteryBox.iOS.Renderers.ShareGameResultListViewRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
     public class ShareGameResultListViewRenderer : ListViewRenderer
