@@ -169,7 +169,7 @@ namespace Xamarin.Forms
         public Task PushModalAsync(Page page, bool animated) { Application.Current.PushModal(page); return Task.CompletedTask; }
         public Task<Page> PopModalAsync() => PopModalAsync(true);
         public Task<Page> PopModalAsync(bool animated) => Task.FromResult(Application.Current.PopModal());
-        public void RemovePage(Page page) => Nav()?.RemovePage(page);
+        public void RemovePage(Page page) { if (!Application.Current.ModalPages.Remove(page)) Nav()?.RemovePage(page); }
     }
 
     public class NavigationPage : Page

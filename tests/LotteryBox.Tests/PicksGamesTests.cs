@@ -85,6 +85,10 @@ namespace LotteryBox.Tests
         {
             var device = AppHost.Start(out _);
             device.Do("tap Picks");
+            device.Do("tap Add");
+            Assert.Contains("ALERT Add Custom Collection: Please choose a game", device.Do("tap Manual"));
+            device.Do("answer OK");
+            device.Do("back");
             device.Do("pick GamePicker Powerball");
             device.Do("tap Add");
             device.Do("tap Manual");
@@ -115,13 +119,19 @@ namespace LotteryBox.Tests
             device.Do("answer OK... Will Fix.");
             device.Do("type MaxPointsEntry 15");
             device.Do("tap Save Range");
-            device.Do("back");
-            device.Do("back");
+            device.Do("pick ColorPicker Green");
+            device.Do("type MinPointsEntry 20");
+            device.Do("type MaxPointsEntry 30");
+            Assert.Contains("ColorPicker: Green (", device.Do("tap Save Range"));
+            device.Do("pick ColorPicker Cherry");
+            device.Do("tap Save Range");
+            Assert.Contains("== Custom Collections ==", device.Do("answer Yes"));
 
             device.Do("pick GamePicker Lucky");
             device.Do("tap Add");
             var screen = device.Do("tap QuickDraw");
             Assert.Contains("0. 5 - 15 · [Delete]", screen);
+            Assert.Contains("1. 20 - 30 · [Delete]", screen);
             device.Do("row cvpRanges 0");
             device.Do("tap Quick Pick");
             screen = device.Do("tap Quick Pick");
@@ -152,6 +162,7 @@ namespace LotteryBox.Tests
             device.Do("pick ColorPicker LightBlue");
             screen = device.Do("tap Update");
             Assert.Contains("Weekly · 5 numbers from 1 to 69 and a mega ball from 1 to 25, LightBlue · [Edit]", screen);
+            Assert.Contains("ColorPicker: LightBlue (", device.Do("tap Edit"));
         }
 
         [Fact]

@@ -99,6 +99,13 @@ namespace LotteryBox.Tests
                 draw.DrawBall();
             Assert.Equal("The ball pool is empty", draw.Message);
             Assert.Equal(new[] { 1, 2, 3 }, draw.ShuffledBalls.Select(b => b.Number).OrderBy(n => n));
+
+            // Daily Derby draws its horses, which its rule counts apart from the main balls
+            draw = Draw(LotteryBox.Data.PlatformStore.StandardGameRule((int)LotteryBox.Data.Enums.GameType.None));
+            for (int i = 0; i < 4; i++)
+                draw.DrawBall();
+            Assert.Equal("All balls are drawn: the pool is closed", draw.Message);
+            Assert.Equal(3, draw.ShuffledBalls.Select(b => b.Number).Distinct().Count(n => n >= 1 && n <= 12));
         }
 
         [Fact]

@@ -106,7 +106,7 @@ namespace LotteryBox.ViewModels
                 return System.Threading.Tasks.Task.CompletedTask;
             }
 
-            var range = new BallPoolRange { ck_game_name = game?.GameName ?? GameInformation.GameName, ck_minimum_numbers_required = GameRule.MaxMainPoolBalls, PickedNumbers = MainBallPlay, PickedPowerBalls = MegaBallPlay };
+            var range = new BallPoolRange { ck_game_name = game?.GameName ?? GameInformation.GameName, ck_minimum_numbers_required = GameInformation.MinimumNumberOfBallsPerSpin, PickedNumbers = MainBallPlay, PickedPowerBalls = MegaBallPlay };
             range.NumbersList.AddRange(GameInformation.MainBallRuleNotationList.Select(n => new CombinationItem { Number = n.Key, DefaultNumberState = NumberState.Yellow }));
             if (GameRule.MaxYellowPoolBalls > 0)
                 range.PowerBallNumbersList.AddRange(GameInformation.MegaBallRuleNotationList.Select(n => new CombinationItem { Number = n.Key, DefaultNumberState = NumberState.Powerball }));
@@ -116,15 +116,15 @@ namespace LotteryBox.ViewModels
 
             if (game != null)
             {
-                game.NumberBallLimit = game.ck_number_ball_limit = GameRule.MaxMainPoolBalls + GameRule.MaxYellowPoolBalls;
-                game.ck_minimum_numbers_required = GameRule.MaxMainPoolBalls;
+                game.NumberBallLimit = game.ck_number_ball_limit = GameInformation.MaximumNumberOfBallsPerSpin + GameRule.MaxYellowPoolBalls;
+                game.ck_minimum_numbers_required = GameInformation.MinimumNumberOfBallsPerSpin;
                 game.TotalPowerLimit = GameRule.MaxYellowPoolBalls;
                 game.PowerBallName = GameRule.MaxYellowPoolBalls > 0 ? GameRule.MegaBallName ?? "Powerball" : "No";
             }
 
             CanDraw = true;
             CanSave = false;
-            Message = $"{GameRule.MaxMainPoolBalls} numbers from 1 to {GameRule.MaxMainPool}" + (GameRule.MaxYellowPoolBalls > 0 ? $" and {GameRule.MaxYellowPoolBalls} from 1 to {GameRule.MaxYellowPool}" : "");
+            Message = $"{GameInformation.MaximumNumberOfBallsPerSpin} numbers from 1 to {GameRule.MaxMainPool}" + (GameRule.MaxYellowPoolBalls > 0 ? $" and {GameRule.MaxYellowPoolBalls} from 1 to {GameRule.MaxYellowPool}" : "");
             return System.Threading.Tasks.Task.CompletedTask;
         }
 
@@ -143,7 +143,7 @@ namespace LotteryBox.ViewModels
             }
 
             AudioSetting = AudioSettings.Settings;
-            var state = MainBallPlay.Count < GameRule.MaxMainPoolBalls ? NumberState.Yellow : NumberState.Powerball;
+            var state = MainBallPlay.Count < GameInformation.MaximumNumberOfBallsPerSpin ? NumberState.Yellow : NumberState.Powerball;
             var pool = BallsBag.Where(b => b.DefaultNumberState == state).ToList();
             if (pool.Count == 0)
             {
@@ -167,14 +167,14 @@ namespace LotteryBox.ViewModels
 
         /// <summary>Whether the game's count of numbers and of power balls are all drawn</summary>
         public bool CheckIfAllBallsPicked() =>
-            GameRule != null && MainBallPlay.Count == GameRule.MaxMainPoolBalls && MegaBallPlay.Count == GameRule.MaxYellowPoolBalls;
+            GameRule != null && MainBallPlay.Count == GameInformation.MaximumNumberOfBallsPerSpin && MegaBallPlay.Count == GameRule.MaxYellowPoolBalls;
 
         /// <summary>What is missing: no number drawn, not all numbers drawn, no power ball drawn (unless ignored)</summary>
         public System.Threading.Tasks.Task<List<bool>> CheckIfGameBallAreEmptyAsync(Data.Models.Purchase game, bool ignorePowerBall) =>
             System.Threading.Tasks.Task.FromResult(new List<bool>
             {
                 MainBallPlay.Count == 0,
-                MainBallPlay.Count < (GameRule?.MaxMainPoolBalls ?? 0),
+                MainBallPlay.Count < (GameInformation?.MinimumNumberOfBallsPerSpin ?? 0),
                 !ignorePowerBall && GameRule?.MaxYellowPoolBalls > 0 && MegaBallPlay.Count == 0
             });
 

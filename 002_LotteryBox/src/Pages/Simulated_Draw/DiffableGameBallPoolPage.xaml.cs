@@ -40,7 +40,7 @@ namespace LotteryBox.Pages
                 if (missing[2])
                     message = "No PowerBall was drawn";
                 if (missing[1])
-                    message = $"Please draw all {ViewModel.GameRule.MaxMainPoolBalls} numbers";
+                    message = $"Please draw all {ViewModel.GameInformation.MinimumNumberOfBallsPerSpin} numbers";
                 if (missing[0])
                     message = "Please draw the balls first";
                 await DisplayAlert("Ball Pick Error", message, "Dismiss");

@@ -58,6 +58,9 @@ namespace LotteryBox.Pages {
 						await Navigation.PopAsync();
 					});
 					break;
+				case CombinationType.Manual when GameInfoManager.CurrentGameInfo == null:
+					await DisplayAlert(Title, "Please choose a game", "OK");
+					break;
 				case CombinationType.Manual:
 					await Navigation.PushAsync(new OrganicPickPage(GameInfoManager.CurrentGameInfo, GameInfoManager.CurrentGameRule, GameInfoManager.CurrentGame, combinationType, false, null));
 					break;

@@ -84,7 +84,7 @@ namespace LotteryBox.Pages {
 
 		async void OnCustomGamesClicked(object sender, EventArgs args)
 		{
-			await Navigation.PushAsync(new Custom.CustomGamesPage());
+			await Navigation.PushModalAsync(new NavigationPage(new Custom.CustomGamesPage()));
 		}
 
 		async void OnSimulatedDrawClicked(object sender, EventArgs args)

@@ -11,9 +11,11 @@ namespace LotteryBox.Pages.Custom
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddCustomGamePage : ContentPage
     {
-        public AddCustomGamePage()
+        public AddCustomGamePage(CustomGameItem game = null)
         {
             InitializeComponent();
+            if (game != null)
+                BindingContext = new EditCustomGamePageViewModel(game);
 
             this.ColorPicker.SelectedItem = Palettes.GetPaletteColorByHex(this.Game.Color.Trim().ToUpper());
         }

@@ -120,7 +120,7 @@ namespace LotteryBox.Pages.Custom
 
                         await App.Database.UpdateCustomGameItemAsync(Game);
 
-                        this.ColorPicker.SetIndexOfItemsSourceByEvaluatingInterior(item => ((ColorActivity)item).ColorName.FirstOrDefault() == col.FirstOrDefault());
+                        this.ColorPicker.SetIndexOfItemsSourceByEvaluatingInterior(item => ((ColorActivity)item).ColorName == col);
 
                         this.LastSelected = col.FirstOrDefault();
 

@@ -16,7 +16,7 @@ namespace LotteryBox.Pages.Custom
 
         public void EditGame(CustomGameItem game)
         {
-            Navigation.PushModalAsync(new AddCustomGamePage { BindingContext = new EditCustomGamePageViewModel(game) });
+            Navigation.PushModalAsync(new AddCustomGamePage(game));
         }
 
         protected override async void OnAppearing()
