@@ -25,6 +25,17 @@ namespace LotteryBox.Tests
             return device;
         }
 
+        /// <summary>Each game that the foot of the settings offers for an option (rows from to before to) opens the option's page with its content</summary>
+        static void EachGameOfTheFootOpensItsPage(TextDevice device, int from, int to, int option, string content)
+        {
+            for (int row = from; row < to; row++)
+            {
+                device.Do("row nativeListView2 " + row);
+                Assert.Contains(content, device.Do("row nativeListView " + option));
+                device.Do("back");
+            }
+        }
+
         [Fact]
         public void J19_ExpensesAreAddedEditedListedAndSummedInTheReport()
         {
@@ -77,12 +88,7 @@ namespace LotteryBox.Tests
         public void J21_AGameColorAndTheAppThemeAreChosen()
         {
             var device = OpenSettings();
-            for (int row = 0; row < 4; row++)
-            {
-                device.Do("row nativeListView2 " + row);
-                Assert.Contains("Main ball:", device.Do("row nativeListView 3"));
-                device.Do("back");
-            }
+            EachGameOfTheFootOpensItsPage(device, 0, 4, 3, "Main ball:");
             device.Do("row nativeListView2 1");
             device.Do("row nativeListView 3");
             device.Do("tap Main ball color");
@@ -103,12 +109,7 @@ namespace LotteryBox.Tests
         public void J22_HelpGameDescriptionTermsAndInformation()
         {
             var device = OpenSettings();
-            for (int row = 4; row < 11; row++)
-            {
-                device.Do("row nativeListView2 " + row);
-                Assert.Contains("\nPick ", device.Do("row nativeListView 5"));
-                device.Do("back");
-            }
+            EachGameOfTheFootOpensItsPage(device, 4, 11, 5, "\nPick ");
             device.Do("row nativeListView2 5");
             device.Do("row nativeListView 5");
 
