@@ -150,7 +150,7 @@ namespace LotteryBox.Tests
                 var device = AppHost.Start(out _);
                 device.Do("tap Settings");
                 Assert.Contains("== Premium Features ==\ntoolbar: [Shop!] [Restore Purchases] [Application Messages] [Exclusive Code]\n[Purchase]\n[Later]", device.Do("row nativeListView 9"));
-                Assert.Contains("== Settings ==", device.Do("back"));
+                Assert.Contains("== Settings ==", device.Do("tap Later"));
 
                 InAppBillingImplementation.SetPurchases(Gold(PurchaseState.Purchased));
                 device.Do("tap Shop!"); device.Do("tap Purchase"); device.Do("tap Subscribe");

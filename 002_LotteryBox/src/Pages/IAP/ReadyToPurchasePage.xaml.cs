@@ -24,5 +24,7 @@ namespace LotteryBox.Pages
         }
 
         async void OnExclusiveCodeClicked(object sender, System.EventArgs e) => await Navigation.PushAsync(new ExclusiveCodePage());
+
+        async void OnLaterClicked(object sender, System.EventArgs e) => await Navigation.PopAsync();
 	}
 }
