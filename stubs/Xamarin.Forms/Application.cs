@@ -171,7 +171,7 @@ namespace Xamarin.Forms
         /// <summary>Runs the action once the work queued before it has settled, as a page appears after launching.</summary>
         public void WhenIdle(Action action) => idleWork.Enqueue(action);
 
-        /// <summary>Runs queued work until nothing is queued or in flight (or only an alert waits) for a short while, or the limit passes.</summary>
+        /// <summary>Runs queued work until nothing is queued (here or on the thread pool) or in flight (or only an alert waits) for a short while, or the limit passes.</summary>
         public void RunUntilIdle(TimeSpan limit)
         {
             var end = DateTime.UtcNow + limit;
@@ -184,6 +184,7 @@ namespace Xamarin.Forms
                     try { work.Item1(work.Item2); }
                     catch (Exception ex) { Console.Error.WriteLine("Unhandled: " + ex); }
                 }
+                else if (ThreadPool.PendingWorkItemCount > 0) quiet = 0;
                 else if ((Volatile.Read(ref pending) <= 0 || Page.OpenAlert != null) && ++quiet >= 5)
                 {
                     if (!idleWork.TryDequeue(out var idle)) return;
