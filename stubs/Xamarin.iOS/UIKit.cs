@@ -351,7 +351,9 @@ namespace UIKit
     public partial class UIView
     {
         readonly System.Collections.Generic.List<UIView> subviews = new System.Collections.Generic.List<UIView>();
-        public void Add(UIView view) => subviews.Add(view);
+        public void Add(UIView view) { subviews.Add(view); view.Superview = this; }
+        public UIView Superview { get; private set; }
+        public void RemoveFromSuperview() { Superview?.subviews.Remove(this); Superview = null; }
         public CoreGraphics.CGRect Bounds => new CoreGraphics.CGRect(0, 0, Frame.Width, Frame.Height);
         public UIEdgeInsets SafeAreaInsets { get; set; }
         public UIWindow Window => UIApplication.SharedApplication.KeyWindow;

@@ -1,8 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using AVFoundation;
 using LotteryBox.Helpers;
+using LotteryBox.iOS;
+using LotteryBox.iOS.Renderers.Page;
+using LotteryBox.iOS.Views;
 using LotteryBox.Models;
 using LotteryBox.ViewModels;
 using Xunit;
@@ -66,6 +70,42 @@ namespace LotteryBox.Tests
             device.Do("back");
             screen = device.Do("tap Save");
             Assert.Contains("Simulated Draw · " + string.Join(", ", drawn), screen);
+        }
+
+        /// <summary>The draw page's iOS renderer, made for the page and shown as the platform does</summary>
+        class ShownRenderer : DiffableGameBallPoolPageRenderer
+        {
+            public ShownRenderer(Xamarin.Forms.Page page)
+            {
+                OnElementChanged(new Xamarin.Forms.Platform.iOS.VisualElementChangedEventArgs(null, page));
+                ViewWillAppear(false);
+            }
+
+            /// <summary>As the balls' controller reports a ball added to or taken from the selection</summary>
+            public void Selected(CombinationItem ball) => typeof(DiffableGameBallPoolPageRenderer)
+                .GetMethod("HighlightSelectedBall", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, new object[] { ball });
+        }
+
+        [Fact]
+        public void TheRendererKeepsItsBallsAndTakesADeselectedBallOutOfTheDropColumn()
+        {
+            var device = AppHost.Start(out _);
+            device.Do("tap Picks");
+            device.Do("pick GamePicker Powerball");
+            device.Do("tap Simulated Draw");
+            var page = ((Xamarin.Forms.TabbedPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last();
+            var renderer = new ShownRenderer(page);
+            Assert.Same(renderer.dataSource, renderer.dataSource.CollectionView.WeakDataSource);
+
+            var draw = (DiffableGameBallPoolPageViewModel)page.BindingContext;
+            draw.DrawBall();
+            renderer.Selected(draw.MainBallPlay.Single());
+
+            var column = new BallDropView();
+            var ball = BallView.Yellow(7);
+            column.AddBallInOrder(ball);
+            column.RemoveBall(BallView.Yellow(7));
+            Assert.Null(ball.Superview);
         }
 
         [Fact]

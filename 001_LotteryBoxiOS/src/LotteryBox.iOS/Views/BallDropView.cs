@@ -31,7 +31,11 @@ namespace LotteryBox.iOS
             Add(ball);
         }
 
-        public void RemoveBall(BallView ball) => _Balls.RemoveAll(b => b.Number == ball.Number);
+        public void RemoveBall(BallView ball)
+        {
+            _Balls.FindAll(b => b.Number == ball.Number).ForEach(b => b.RemoveFromSuperview());
+            _Balls.RemoveAll(b => b.Number == ball.Number);
+        }
 
         public Task AddBallsInOrderAsync(IEnumerable<BallView> balls)
         {

@@ -77,7 +77,7 @@ namespace LotteryBox.iOS.Renderers.Page
             var totalNumberBallWidth = View.Bounds.Size.Width - totalSpace - 50;
             var newBallViewHeight = _ViewModel.CurrentGame.PowerBallName == "No" ? totalNumberBallWidth / _ViewModel.CurrentGame.NumberBallLimit + 20 : totalNumberBallWidth / (_ViewModel.CurrentGame.NumberBallLimit + 1) + 20;
             mainCardFrame.Size = new CGSize(View.Bounds.Size.Width, newBallViewHeight + 180);
-            var rect = View.Window.Frame;
+            var rect = View.Bounds;
             mainCardFrame.Location = new CGPoint(rect.Location.X, View.SafeAreaInsets.GetBottom(this) + 20);
 
             // Main Card
@@ -348,9 +348,9 @@ namespace LotteryBox.iOS.Renderers.Page
                 _selectGameCollectionUIViewController = new SelectGameCollectionUIViewController(_ViewModel);
                 _selectGameCollectionUIViewController.SetGame(_ViewModel.CurrentGame);
 
-                // 8. Set the Selection Collection Controller (Colleciton of Balls Type and Number Selected)
+                // 8. Set the Selection Collection Controller (Colleciton of Balls Type and Number Selected) as layout and delegate; the balls stay in the diffable data source
                 collectionView.CollectionViewLayout = _selectGameCollectionUIViewController.FlowLayout;
-                collectionView.SetDataSource(_selectGameCollectionUIViewController);
+                collectionView.SetDataSource(dataSource);
                 collectionView.SetDelegate(_selectGameCollectionUIViewController);
                 collectionView.ReloadData();
 
@@ -411,7 +411,7 @@ namespace LotteryBox.iOS.Renderers.Page
                     {
 
                     _ballFound = _ViewModel.GameCategoryRange.Where(range => range.ck_game_name == _ViewModel.CurrentGame.ck_game_name)
-                        .Where(range => range.ck_minimum_numbers_required == 1)
+                        .Where(range => range.ck_minimum_numbers_required == _ViewModel.CurrentGame.ck_minimum_numbers_required)
                         .Select(range => range.PickedNumbers.Where(n => n.Number == combinationItem.Number))
                         .FirstOrDefault().FirstOrDefault().Number;
 
