@@ -129,6 +129,16 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public async Task TheSuperLottoAndCash4LifeReadersAskForTheDrawsAfterADate()
+        {
+            CloudKitRecords(("CASuperLottoHistory", new[] { MegaMillions("2024-01-03", 1, 2, 3, 4, 5, 6), MegaMillions("2024-01-06", 7, 8, 9, 10, 11, 12) }),
+                ("Cash4LifeHistory", new object[] { new { Ball1 = 1, Ball2 = 2, Ball3 = 3, Ball4 = 4, Ball5 = 5, CashBall = 1, DrawDate = "2024-01-06T00:00:00Z" } }));
+
+            Assert.Equal(new[] { 6 }, (await new CASuperLottoHistoryCloudKit().GetRecordsAsync(new DateTime(2024, 1, 3))).Select(r => r.DrawDate.Day));
+            Assert.Empty(await new Cash4LifeHistoryCloudKit().GetRecordsAsync(new DateTime(2024, 1, 6)));
+        }
+
+        [Fact]
         public async Task OnlyDrawsNotYetStoredAreStored()
         {
             var records = CloudKitRecords(("PowerballHistory", PowerballDraws),

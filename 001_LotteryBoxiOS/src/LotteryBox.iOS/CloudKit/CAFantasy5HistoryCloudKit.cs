@@ -35,7 +35,7 @@ namespace LotteryBox.iOS.CloudKit
       CKQueryCursor postCursor;
 
     public async Task<List<CloudKitCAFantasy5PastResult>> GetRecordsAsync(DateTime? drawDate = null){
-          var queryOperation = new CKQueryOperation (new CKQuery (RecordType, NSPredicate.FromValue (true)));
+          var queryOperation = new CKQueryOperation (new CKQuery (RecordType, CreatePredicateQuery (drawDate)));
 
           var _OperationQueue = new NSOperationQueue ();
 
@@ -51,7 +51,7 @@ namespace LotteryBox.iOS.CloudKit
       public async Task<CloudKitCAFantasy5PastResult> GetRecordAsync(string id){
 
           try{
-              var record = await DB.PrivateDatabase.FetchRecordAsync (new CKRecordID (id));
+              var record = await Database.FetchRecordAsync (new CKRecordID (id));
 
               return new CloudKitCAFantasy5PastResult{
                   Id = record.Id(),
@@ -79,7 +79,7 @@ namespace LotteryBox.iOS.CloudKit
 
           queryoperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
 
-          DB.PrivateDatabase.AddOperation(queryoperation);
+          Database.AddOperation(queryoperation);
 
       }
 
@@ -112,7 +112,7 @@ namespace LotteryBox.iOS.CloudKit
 
               q2.Completed += (cursor2, operationError2) => OnBatchCompleted (cursor2, operationError2, operationQueue, source);
 
-              operationQueue.AddOperation (q2);
+              Database.AddOperation (q2);
 
           } else {
 

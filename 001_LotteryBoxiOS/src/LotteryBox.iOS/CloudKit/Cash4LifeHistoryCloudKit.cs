@@ -36,7 +36,7 @@ namespace LotteryBox.iOS.CloudKit
       CKQueryCursor postCursor;
 
     public async Task<List<CloudKitCash4LifePastResult>> GetRecordsAsync(DateTime? drawDate = null){
-          var queryOperation = new CKQueryOperation (new CKQuery (RecordType, NSPredicate.FromValue (true)));
+          var queryOperation = new CKQueryOperation (new CKQuery (RecordType, CreatePredicateQuery (drawDate)));
 
           var _OperationQueue = new NSOperationQueue ();
 
@@ -52,7 +52,7 @@ namespace LotteryBox.iOS.CloudKit
       public async Task<CloudKitCash4LifePastResult> GetRecordAsync(string id){
 
           try{
-              var record = await DB.PrivateDatabase.FetchRecordAsync (new CKRecordID (id));
+              var record = await Database.FetchRecordAsync (new CKRecordID (id));
 
               return new CloudKitCash4LifePastResult{
                   Id = record.Id(),
@@ -81,7 +81,7 @@ namespace LotteryBox.iOS.CloudKit
 
           queryoperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
 
-          DB.PrivateDatabase.AddOperation(queryoperation);
+          Database.AddOperation(queryoperation);
 
       }
 
@@ -115,7 +115,7 @@ namespace LotteryBox.iOS.CloudKit
 
               q2.Completed += (cursor2, operationError2) => OnBatchCompleted (cursor2, operationError2, operationQueue, source);
 
-              operationQueue.AddOperation (q2);
+              Database.AddOperation (q2);
 
           } else {
 
