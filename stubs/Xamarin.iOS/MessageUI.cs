@@ -19,6 +19,9 @@ namespace MessageUI
         string[] recipients = new string[0];
         string subject, body;
 
+        /// <summary>The device has a mail account; a test may take it away.</summary>
+        public static bool CanSendMail { get; set; } = true;
+
         public event EventHandler<MFComposeResultEventArgs> Finished;
 
         public void SetToRecipients(string[] recipients) => this.recipients = recipients ?? new string[0];

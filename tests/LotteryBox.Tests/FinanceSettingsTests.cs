@@ -122,6 +122,9 @@ namespace LotteryBox.Tests
             device.Do("row nativeListView 6");
             Assert.Contains("ALERT Mail to support@lotteryapp.example: Lottery Box help", device.Do("tap Send Email"));
             device.Do("answer Cancel");
+            MessageUI.MFMailComposeViewController.CanSendMail = false;
+            try { Assert.DoesNotContain("ALERT", device.Do("tap Send Email")); }
+            finally { MessageUI.MFMailComposeViewController.CanSendMail = true; }
             Assert.Contains("makes no claim", device.Do("tap Terms of Use"));
         }
 

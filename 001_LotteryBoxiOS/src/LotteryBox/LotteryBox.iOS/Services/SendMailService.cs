@@ -22,6 +22,12 @@ namespace LotteryBox.iOS.Services
         /// <param name="completed">Completed.</param>
         public void ComposeMail(string[] recipients, string subject, string messagebody = null, Action<bool> completed = null)
         {
+            if (!MFMailComposeViewController.CanSendMail)
+            {
+                completed?.Invoke(false);
+                return;
+            }
+
             var mailController = new MFMailComposeViewController();
             mailController.SetToRecipients(recipients);
             mailController.SetSubject(subject);
@@ -29,7 +35,7 @@ namespace LotteryBox.iOS.Services
 
             mailController.Finished += (object sender, MFComposeResultEventArgs e) =>
             {
-                completed?.Invoke(Convert.ToBoolean(e.Result));
+                completed?.Invoke(e.Result == MFMailComposeResult.Sent);
                 e.Controller.DismissViewController(true, null);
             };
 
