@@ -19,6 +19,8 @@ namespace LotteryBox.iOS.Share
             var activityItems = new UIActivityItemSource[] { new ActivityItemSource (filePath, title, "image/jpeg") };
             var activityController = new UIActivityViewController(activityItems, shareItems);
             var vc = Xamarin.Forms.Platform.iOS.Platform.GetRenderer(Xamarin.Forms.Application.Current.MainPage).ViewController;
+            if (activityController.PopoverPresentationController != null)
+                activityController.PopoverPresentationController.SourceView = vc.View;
             await vc.PresentViewControllerAsync(activityController, true);
 
         }
