@@ -109,6 +109,24 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public void ASoundPlayedWhenAnotherEndsAndMusicStartedAgainLeaveNoOtherPlayerGoing()
+        {
+            var audio = new LotteryBox.iOS.Services.AudioService();
+            var finished = 0;
+            audio.OnFinishedPlaying = () => { if (finished++ == 0) audio.Play("Sounds/Save.mp3", 1); };
+            audio.Play("Sounds/Click.mp3", 1);
+            Assert.Equal(2, finished);
+
+            var music = new LotteryBox.iOS.Services.GameAudioManager();
+            var playing = typeof(LotteryBox.iOS.Services.GameAudioManager).GetField("backgroundMusic", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            music.PlayBackgroundMusic("Sounds/Theme.mp3");
+            var first = (AVAudioPlayer)playing.GetValue(music);
+            music.MusicOn = true;
+            Assert.False(first.Playing);
+            Assert.True(((AVAudioPlayer)playing.GetValue(music)).Playing);
+        }
+
+        [Fact]
         public void ASettingsOptionIsAppliedAloneAndKeptAndTheDefaultComesBackWhenNoneIs()
         {
             AppHost.NewDataFolder();

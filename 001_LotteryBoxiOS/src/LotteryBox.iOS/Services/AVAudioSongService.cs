@@ -90,6 +90,8 @@ namespace LotteryBox.iOS.Services
         public void PlayBackgroundMusic(string filename)
         {
             backgroundSong = filename;
+            StopBackgroundMusic();
+            backgroundMusic?.Dispose();
             try
             {
                 var url = new NSUrl("file://" + filename);
@@ -169,10 +171,12 @@ namespace LotteryBox.iOS.Services
 
         void OnSoundFinishedPlaying(object sender, AVStatusEventArgs e)
         {
-            soundEffect.FinishedPlaying -= OnSoundFinishedPlaying;
+            var player = (AVAudioPlayer)sender;
+            player.FinishedPlaying -= OnSoundFinishedPlaying;
 
-            soundEffect.Dispose();
-            soundEffect = null;
+            player.Dispose();
+            if (soundEffect == player)
+                soundEffect = null;
         }
 
         void OnBackgroundFinishedPlaying(object sender, AVStatusEventArgs e)

@@ -60,12 +60,14 @@ namespace LotteryBox.iOS.Services
 
 		void Player_FinishedPlaying(object sender, AVStatusEventArgs e)
 		{
-			_AudioPlayer.FinishedPlaying -= Player_FinishedPlaying;
+			var player = (AVAudioPlayer)sender;
+			player.FinishedPlaying -= Player_FinishedPlaying;
 			if (_OnFinishedPlaying != null)
 				_OnFinishedPlaying();
 
-			_AudioPlayer.Dispose();
-			_AudioPlayer = null;
+			player.Dispose();
+			if (_AudioPlayer == player)
+				_AudioPlayer = null;
 		}
 
         public void Pause()
