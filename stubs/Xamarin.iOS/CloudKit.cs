@@ -9,8 +9,9 @@
 // empty. The public and the private database share the folder. Files are read at each operation, so a file
 // that a test writes is seen at once. Operations run at once on the calling thread: AddOperation (or
 // Execute, or an NSOperationQueue) calls RecordFetched for each record of the batch, then Completed with
-// the cursor of the next batch (null after the last one) and a null error. A batch holds ResultsLimit
-// records, 100 when ResultsLimit is 0. DesiredKeys (of the operation, else of its query) limit the fields.
+// the cursor of the next batch (null after the last one) and a null error; a save calls Completed with the saved
+// records. A batch holds ResultsLimit records, 100 when ResultsLimit is 0. DesiredKeys (of the operation, else of
+// its query) limit the fields.
 // FetchRecord looks the id up in every record type and gives null (and an NSError) when it is unknown.
 using System;
 using System.Collections.Generic;
@@ -52,7 +53,7 @@ namespace CloudKit
     {
         internal readonly Dictionary<string, NSObject> Fields = new Dictionary<string, NSObject>();
 
-        internal CKRecord(string recordType, CKRecordID recordId) { RecordType = recordType; RecordID = recordId; }
+        public CKRecord(string recordType, CKRecordID recordId) { RecordType = recordType; RecordID = recordId; }
 
         public string RecordType { get; }
         public CKRecordID RecordID { get; }
@@ -138,10 +139,12 @@ namespace CloudKit
     public class CKModifyRecordsOperation : CKDatabaseOperation
     {
         public CKRecord[] RecordsToSave { get; set; }
+        public Action<CKRecord[], CKRecordID[], NSError> Completed { get; set; }
 
         internal override void Run(CKDatabase database)
         {
             foreach (var record in RecordsToSave ?? new CKRecord[0]) database.Save(record);
+            Completed?.Invoke(RecordsToSave, new CKRecordID[0], null);
         }
     }
 

@@ -129,6 +129,43 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public void AFailedRefreshEndsTheBackgroundTask()
+        {
+            CloudKitRecords(("NewYorkLottoHistory", new[] { new { Ball1 = 1, Ball2 = 2, Ball3 = 3, Ball4 = 4, Ball5 = 5, Ball6 = 6, DrawDate = "2024-01-03T00:00:00Z" } }));
+            var device = AppHost.Start(out _);
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            device.Do("refresh");
+            Assert.InRange(watch.Elapsed.TotalSeconds, 0, 10);
+        }
+
+        [Fact]
+        public async Task ReadersGiveEveryBatchOnceEachTimeTheyAreAsked()
+        {
+            var draws = Enumerable.Range(0, 2001).Select(d => new { Ball1 = 1, Ball2 = 2, Ball3 = 3, Ball4 = 4, Ball5 = 5, Ball6 = 6, Powerball = 7, BonusBall = 8,
+                DrawDate = new DateTime(2015, 1, 1).AddDays(d).ToString("yyyy-MM-dd") + "T00:00:00Z" }).ToArray<object>();
+            CloudKitRecords(("PowerballHistory", draws), ("NewYorkLottoHistory", draws), ("NorthCarolinaCash5History", draws), ("MissouriShowMeCashHistory", draws));
+            var showMeCash = new MissouriShowMeCashHistoryCloudKit();
+
+            Assert.Equal(new[] { 2001, 2001, 2001, 2001 }, new[] { (await new PowerballHistoryCloudKit().GetPowerballHistory(null)).Count,
+                (await new NewYorkLottoHistoryCloudKit().GetNewYorkLottoHistory(null)).Count, (await new NorthCarolinaCash5HistoryCloudKit().GetNorthCarolinaCash5History(null)).Count,
+                (await showMeCash.GetMissouriShowMeCashHistory(null)).Count });
+            Assert.Equal(2001, (await showMeCash.GetMissouriShowMeCashHistory(null)).Count);
+        }
+
+        [Fact]
+        public async Task GamesGiveEachTypesNewestDrawAndAnAddedGameIsSaved()
+        {
+            object Game(int type, string date) => new { GameType = type, Ball1 = type, Ball2 = 2, Ball3 = 3, Ball4 = 4, Ball5 = 5, DrawDate = date + "T00:00:00Z" };
+            var records = CloudKitRecords(("Game", new[] { Game(1, "2024-01-02"), Game(1, "2024-01-05"), Game(2, "2024-01-03") }));
+            var games = new GameCloudKit();
+
+            var draws = await games.GetGameTypePreviousDraws(new[] { 1, 2, 3 }, 1);
+            Assert.Equal(new[] { (1, 5), (2, 3) }, draws.Select(g => (g.GameType, g.DrawDate.Day)));
+            Assert.True(await games.Add(new LotteryBox.Models.GameResultItem(3, null) { id = "game-3", B1 = 9, DrawDate = new DateTime(2024, 1, 4) }));
+            Assert.Contains("game-3", File.ReadAllText(Path.Combine(records, "Game.json")));
+        }
+
+        [Fact]
         public async Task OnlyDrawsNotYetStoredAreStored()
         {
             var records = CloudKitRecords(("PowerballHistory", PowerballDraws),

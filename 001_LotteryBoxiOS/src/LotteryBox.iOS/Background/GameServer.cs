@@ -89,7 +89,7 @@ namespace LotteryBox.iOS
 						var games = await DownloadGameResults();
 						success(games);
 					}
-					catch (DownloadCancelledException)
+					catch (Exception)
 					{
 						cancelled();
 					}

@@ -81,6 +81,10 @@ namespace LotteryBox.iOS
 		#region Events
 		void FetchPostCancelled(object sender, EventArgs e)
 		{
+			if (refreshTask != null)
+			{
+				refreshTask.SetTaskCompleted(false);
+			}
 		}
 		#endregion
 	}

@@ -35,21 +35,24 @@ namespace LotteryBox.iOS.CloudKit
 
         public AppDelegate LotteryBoxApp => (AppDelegate)(UIApplication.SharedApplication.Delegate);
 
-        void Update(GameResultItem game)
+        Task<bool> Update(GameResultItem game)
         {
             var itemID = new CKRecordID(game.id);
+            var saved = new TaskCompletionSource<bool>();
             Database.FetchRecord(itemID, (r, e) =>
             {
-                if (r == null) return;
+                if (r == null) r = new CKRecord(RecordType, itemID);
 
                 SetRecord(game, r);
 
                 var itemsToSave = new List<CKRecord> { r };
                 var modifyOperation = new CKModifyRecordsOperation();
                 modifyOperation.RecordsToSave = itemsToSave.ToArray();
+                modifyOperation.Completed = (records, recordIds, error) => saved.TrySetResult(error == null);
 
                 Database.Execute(modifyOperation);
             });
+            return saved.Task;
         }
 
         private static void SetRecord(GameResultItem game, CKRecord _Record)
@@ -79,7 +82,7 @@ namespace LotteryBox.iOS.CloudKit
             var results = new List<GameResultItem>();
             foreach (var gameType in gameTypes)
             {
-                var predicate = NSPredicate.FromBoolean(true);
+                var predicate = NSPredicate.FromFormat("GameType == %@", new NSNumber(gameType));
 
                 var query = new CKQuery(RecordType, predicate);
                 query.SortDescriptors = new NSSortDescriptor[] { new NSSortDescriptor(DrawDate, false) };
@@ -92,11 +95,13 @@ namespace LotteryBox.iOS.CloudKit
                 var tcs = new TaskCompletionSource<CKRecord[]>();
                 var records = new List<CKRecord>();
                 op.RecordFetched += (record) => records.Add(record);
-                op.QueryCompletionBlock += (cursor, error) => tcs.SetResult(records.ToArray());
+                op.QueryCompletionBlock += (cursor, error) => tcs.SetResult(error == null ? records.ToArray() : null);
                 Database.Execute(op);
                 var _item = await tcs.Task;
+                if (_item == null) return null;
 
                 var item = _item.FirstOrDefault();
+                if (item == null) continue;
 
                 var game = new GameResultItem(item["GameType"], item[Jackpot]);
                 game.id = item.RecordID.RecordName;
@@ -123,13 +128,13 @@ namespace LotteryBox.iOS.CloudKit
             {
                 var itemID = new CKRecordID(game.id);
                 var item = await Database.FetchRecordAsync(itemID);
-                Update(game);
+                return await Update(game);
             }
             catch (Exception ex)
             {
 
             }
-            return true;
+            return false;
         }
     }
 }

@@ -56,10 +56,11 @@ namespace LotteryBox.iOS.CloudKit
                 {
                     var queryOp = new CKQueryOperation(cursor);
                     ExcecuteQueryOperation(queryOp, operationQueue, source);
+                    return;
                 }
                 completionItem = new TexasLottoBagCompletionItem(postCursor, _Data);
-                source.TrySetResult(completionItem);
             }
+            source.TrySetResult(completionItem);
 
         }
         #endregion

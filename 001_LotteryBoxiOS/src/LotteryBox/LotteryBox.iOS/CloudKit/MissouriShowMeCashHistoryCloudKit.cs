@@ -33,6 +33,8 @@ namespace LotteryBox.iOS.CloudKit
 
             try
             {
+                fetchedResults = new List<CloudKitMissouriShowMeCashPastResult>();
+
                 var query = new CKQuery(recordType: RecordType, predicate: CreatePredicateQuery(drawDate));
 
                 query.SortDescriptors = new[] { new NSSortDescriptor(key: DrawDate, true) };
@@ -72,7 +74,7 @@ namespace LotteryBox.iOS.CloudKit
 
         public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<MissouriShowMeCashBagCompletionItem> source)
         {
-            queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryoperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new MissouriShowMeCashBagCompletionItem
@@ -138,6 +140,15 @@ namespace LotteryBox.iOS.CloudKit
 
                 _Data = fetchedResults;
 
+            }
+            else
+            {
+                _Data = fetchedResults;
+                source.SetResult(new MissouriShowMeCashBagCompletionItem
+                {
+                    Error = operationError,
+                    Success = operationError == null
+                });
             }
         }
     }

@@ -34,6 +34,8 @@ namespace LotteryBox.iOS.CloudKit
 
         public async Task<List<CloudKitNewYorkLottoPastResult>> GetNewYorkLottoHistory(DateTime? drawDate)
         {
+            fetchedResults = new List<CloudKitNewYorkLottoPastResult>();
+
             var query = new CKQuery(recordType: RecordType, predicate: CreatePredicateQuery(drawDate));
 
             query.SortDescriptors = new[] { new NSSortDescriptor(key: DrawDate, true) };
@@ -62,7 +64,7 @@ namespace LotteryBox.iOS.CloudKit
 
         public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<NewYorkLottoBagCompletionItem> source)
         {
-            queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryoperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new NewYorkLottoBagCompletionItem
@@ -131,6 +133,7 @@ namespace LotteryBox.iOS.CloudKit
             }
             else
             {
+                _Data = fetchedResults;
                 source.SetResult(new NewYorkLottoBagCompletionItem
                 {
                     Error = operationError,

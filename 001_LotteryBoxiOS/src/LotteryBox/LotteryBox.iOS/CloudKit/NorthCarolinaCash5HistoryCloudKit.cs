@@ -31,6 +31,8 @@ namespace LotteryBox.iOS.CloudKit
         public async Task<List<CloudKitNorthCarolinaCash5PastResult>> GetNorthCarolinaCash5History(
             DateTime? drawDate)
         {
+            fetchedResults = new List<CloudKitNorthCarolinaCash5PastResult>();
+
             var query = new CKQuery(recordType: RecordType, predicate: CreatePredicateQuery(drawDate));
 
             query.SortDescriptors = new[] {new NSSortDescriptor(key: DrawDate, true)};
@@ -61,7 +63,7 @@ namespace LotteryBox.iOS.CloudKit
         public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue,
             TaskCompletionSource<NorthCarolinaCash5BagCompletionItem> source)
         {
-            queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryoperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new NorthCarolinaCash5BagCompletionItem
@@ -130,6 +132,7 @@ namespace LotteryBox.iOS.CloudKit
             }
             else
             {
+                _Data = fetchedResults;
                 source.SetResult(new NorthCarolinaCash5BagCompletionItem
                 {
                     Error = operationError,

@@ -34,6 +34,8 @@ namespace LotteryBox.iOS.CloudKit
 
         public async Task<List<CloudKitPowerballPastResult>> GetPowerballHistory(DateTime? drawDate)
         {
+            fetchedResults = new List<CloudKitPowerballPastResult>();
+
             var query = new CKQuery(recordType: RecordType, predicate: CreatePredicateQuery(drawDate));
 
             query.SortDescriptors = new[] { new NSSortDescriptor(key: DrawDate, true) };
@@ -63,7 +65,7 @@ namespace LotteryBox.iOS.CloudKit
 
         public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<PowerballBagCompletionItem> source)
         {
-            queryoperation.QueryCompletionBlock = new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryoperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new PowerballBagCompletionItem
@@ -130,6 +132,7 @@ namespace LotteryBox.iOS.CloudKit
             }
             else
             {
+                _Data = fetchedResults;
                 source.SetResult(new PowerballBagCompletionItem
                 {
                     Error = operationError,
