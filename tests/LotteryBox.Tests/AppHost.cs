@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Threading.Tasks;
 using LotteryBox.Data;
@@ -41,6 +43,24 @@ namespace LotteryBox.Tests
             device.Do("type PoolName " + name);
             device.Do("pick Game " + game);
             device.Do("tap Save");
+        }
+
+        /// <summary>The binding context of the page the device shows (the current tab's top page)</summary>
+        public static T Shown<T>()
+        {
+            var page = Xamarin.Forms.Application.Current.VisiblePage;
+            for (; page is Xamarin.Forms.TabbedPage || page is Xamarin.Forms.NavigationPage;)
+                page = page is Xamarin.Forms.TabbedPage tabs ? tabs.CurrentPage : ((Xamarin.Forms.NavigationPage)page).CurrentPage;
+            return (T)page.BindingContext;
+        }
+
+        /// <summary>Notes, for each change of the collection, whether it ran on the device's main thread (the test's own)</summary>
+        public static List<bool> ChangesOnMainThread(INotifyCollectionChanged bag)
+        {
+            var main = Environment.CurrentManagedThreadId;
+            var changes = new List<bool>();
+            bag.CollectionChanged += (s, e) => { lock (changes) changes.Add(Environment.CurrentManagedThreadId == main); };
+            return changes;
         }
 
         public static TextDevice Start(out string screen)

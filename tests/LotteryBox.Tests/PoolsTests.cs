@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using LotteryBox.Data.Enums;
 using LotteryBox.Helpers;
 using LotteryBox.Models;
+using LotteryBox.ViewModels;
 using LotteryBox.ViewModels.Games;
 using Xamarin.Forms.Platform.iOS;
 using Xunit;
@@ -13,7 +14,7 @@ namespace LotteryBox.Tests
 {
     public class PoolsTests
     {
-        // The list drops a deleted pool from a background task: look again until it shows.
+        // The list drops a deleted pool once a background task has deleted it: look again until it shows.
         static string Until(TextDevice device, string text)
         {
             var screen = device.Do("show");
@@ -57,11 +58,13 @@ namespace LotteryBox.Tests
             Assert.Contains("ALERT Shared: Office Team (Pick 3): 1-2-3-4-5-6", device.Do("tap Share"));
             device.Do("answer OK");
 
+            var changes = AppHost.ChangesOnMainThread(AppHost.Shown<PoolListNoPrimaryGameSelectionViewModel>().PoolBag);
             device.Do("row nativeListView 1");
             device.Do("tap Delete");
             device.Do("answer Yes");
             screen = Until(device, "list nativeListView: 1 rows");
             Assert.Contains("Pools: 1", screen);
+            Assert.Equal(new[] { true }, changes);
 
             LotteryHelper.DrawCounter = 1;
             try
@@ -103,6 +106,31 @@ namespace LotteryBox.Tests
                 Assert.Contains("SIMULATED draw: Grand Lotto 6/55", device.Do("tap Draw"));
                 Assert.Matches(new Regex(@"Winning numbers: \d+-\d+-\d+-\d+-\d+-\d+\n"), device.Do("tap Spin"));
                 Assert.Equal(1, LotteryHelper.DrawCounter);
+            }
+            finally
+            {
+                LotteryHelper.DrawCounter = 0;
+            }
+        }
+
+        [Fact]
+        public void APoolOfAGameOfFewerThanSixNumbersIsDrawn()
+        {
+            var device = AppHost.Start(out _);
+            AppHost.CreatePool(device, "Pair", "Pick 2");
+            device.Do("row nativeListView 0");
+            device.Do("tap Edit");
+            device.Do("answer Yes");
+            device.Do("type Numbers 4-7");
+            device.Do("tap Save");
+
+            LotteryHelper.DrawCounter = 1;
+            try
+            {
+                device.Do("row nativeListView 0");
+                var screen = device.Do("tap Draw");
+                Assert.Contains("Your numbers: 4-7\n", screen);
+                Assert.Matches(new Regex(@"Winning numbers: \d-\d\n"), screen);
             }
             finally
             {

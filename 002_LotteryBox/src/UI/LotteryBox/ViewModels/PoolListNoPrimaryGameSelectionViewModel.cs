@@ -121,7 +121,7 @@ namespace LotteryBox.ViewModels
                             }
                         }
 
-                        PoolBag.Remove(r);
+                        Device.BeginInvokeOnMainThread(() => PoolBag.Remove(r));
                     }
                     else
                     {
@@ -168,12 +168,11 @@ namespace LotteryBox.ViewModels
 
             var pseudoDraw = new Models.History.PseudoDraw();
 
-            if (items.Count == 6)
+            if (items.Count <= 6 && !items.Any(string.IsNullOrWhiteSpace))
             {
                 numbers = r.Numbers.Replace('-', ',').Split(',');
 
-                pseudoDraw.Numbers = numbers[0].Trim() + "-" + numbers[1].Trim() + "-" + numbers[2].Trim() + "-" +
-                numbers[3].Trim() + "-" + numbers[4].Trim() + "-" + numbers[5].Trim();
+                pseudoDraw.Numbers = string.Join("-", numbers.Select(n => n.Trim()));
 
                 if (LotteryHelper.DrawCounter < 1)
                 {
