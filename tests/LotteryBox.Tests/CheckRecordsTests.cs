@@ -122,6 +122,13 @@ namespace LotteryBox.Tests
 
             Assert.Contains("1 Entries", screen);
             Assert.Contains("0. 7 · 8 · 9 · 10 · 11 · PB 12", screen);
+
+            device.Do("row nativeListView 0");
+            device.Do("answer Remove");
+            var bucket = AppHost.Shown<BetBucketViewModel>();
+            var changes = AppHost.ChangesOnMainThread(bucket.BetBucketLineItemBag);
+            bucket.Clear();
+            Assert.Equal(new[] { true }, changes);
         }
 
         [Fact]

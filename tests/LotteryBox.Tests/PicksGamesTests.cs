@@ -206,8 +206,12 @@ namespace LotteryBox.Tests
             Assert.Equal(3, horses.Distinct().Count(n => n >= 1 && n <= 12));
             Assert.Contains($"[{horses[0]}]\n[{horses[1]}]\n[{horses[2]}]", screen.Replace("\r", ""));
 
+            var mainThread = Environment.CurrentManagedThreadId;
+            var refreshedOn = 0;
+            Xamarin.Forms.MessagingCenter.Subscribe<LotteryBox.Pages.CustomGameCollectionPage>(this, "RefreshCombinations", _ => refreshedOn = Environment.CurrentManagedThreadId);
             device.Do("tap Add Combination");
             screen = ShowUntil(device, "Daily Derby: 1 collection(s)");
+            Assert.Equal(mainThread, refreshedOn);
             Assert.Contains($"COMBINATION FOR  TO Daily Derby · {string.Join(", ", horses)} · [Edit]", screen);
         }
 

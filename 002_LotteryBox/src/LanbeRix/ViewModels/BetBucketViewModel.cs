@@ -203,7 +203,7 @@ public class BetBucketViewModel : ViewModelBase, IBetBucketViewModel
                 Preferences.Set(RememberFile.PermitString.ToStringName(), "Bet");
 
                 UpdateCollectionCount();
-            },Statics.CancellationToken)
+            },Statics.CancellationToken, TaskCreationOptions.None, TaskScheduler.FromCurrentSynchronizationContext())
         ];
 
         Task.WaitAll(tasks, Statics.CancellationToken);

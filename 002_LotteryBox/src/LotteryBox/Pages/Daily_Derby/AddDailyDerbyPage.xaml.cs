@@ -136,8 +136,8 @@ namespace LotteryBox.Pages {
 						Navigation.PopToRootAsync();
 						MessagingCenter.Send<CustomGameCollectionPage>(new CustomGameCollectionPage(), "RefreshSelectedCustomPool");
 
-						if (Device.RuntimePlatform == Device.Android) { Task.Factory.StartNew(async () => { await Task.Delay(1500); MessagingCenter.Send<CustomGameCollectionPage>(new CustomGameCollectionPage(), "RefreshCombinations"); }); }
-						else { Task.Factory.StartNew(async () => { await Task.Delay(0); MessagingCenter.Send<CustomGameCollectionPage>(new CustomGameCollectionPage(), "RefreshCombinations"); }); }
+						if (Device.RuntimePlatform == Device.Android) { Task.Factory.StartNew(async () => { await Task.Delay(1500); Device.BeginInvokeOnMainThread(() => MessagingCenter.Send<CustomGameCollectionPage>(new CustomGameCollectionPage(), "RefreshCombinations")); }); }
+						else { Task.Factory.StartNew(async () => { await Task.Delay(0); Device.BeginInvokeOnMainThread(() => MessagingCenter.Send<CustomGameCollectionPage>(new CustomGameCollectionPage(), "RefreshCombinations")); }); }
 					});
 				});
             }
