@@ -129,6 +129,27 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public async Task PowerballLiveResultsShowTheDrawsLoadedThisSessionOrReportAFailedLoad()
+        {
+            var failed = new LotteryBox.ViewModels.PowerballResultsViewModel();
+            await failed.LoadResultsAsync();
+            Assert.True(failed.HasErrors);
+
+            var draws = LotteryBox.Models.Status.Instance.PowerballStore.LiveResultsData;
+            draws.Add(new LotteryBox.Models.HistoryItem { GameName = "Powerball" });
+            try
+            {
+                var cached = new LotteryBox.ViewModels.PowerballResultsViewModel();
+                await cached.LoadResultsAsync();
+                Assert.Equal(draws, cached.LiveResultsLineItemBag);
+            }
+            finally
+            {
+                draws.Clear();
+            }
+        }
+
+        [Fact]
         public async Task OnlyDrawsNotYetStoredAreStored()
         {
             var records = CloudKitRecords(("PowerballHistory", PowerballDraws),

@@ -51,16 +51,17 @@ namespace LotteryBox.ViewModels
             if (Status.Instance.PowerballStore.LiveResultsData.Count > 0)
             {
                 powerballData = Status.Instance.PowerballStore.LiveResultsData;
+                LiveResultsLineItemBag.AddRange(powerballData);
             }
             else
             {
                 var client = new HttpClient();
                 try
                 {
-                    var response = await client.GetAsync("http://api.draws.example/api/results/powerball/4").ConfigureAwait(false);
+                    var response = await client.GetAsync("http://api.draws.example/api/results/powerball/4").ConfigureAwait(true);
                     using (var responseContent = response.Content)
                     {
-                        var inputStream = await responseContent.ReadAsStreamAsync().ConfigureAwait(false);
+                        var inputStream = await responseContent.ReadAsStreamAsync().ConfigureAwait(true);
                         var xmlDataStore = new XmlDataStore(inputStream, false);
                         var splitKeys = new KeyTree("<id>", "</id>");
 
@@ -94,6 +95,7 @@ namespace LotteryBox.ViewModels
                 {
                     Console.WriteLine("\r\nException Caught!");
                     Console.WriteLine("Message :{0} ", e.Message);
+                    HasErrors = true;
                 }
             }
         }
