@@ -67,10 +67,12 @@ namespace LotteryBox.Tests
             Assert.Contains("Please choose a game", device.Do("tap Generate"));
 
             device.Do("pick GamePicker Powerball");
+            var changes = AppHost.ChangesOnMainThread(AppHost.Shown<QuickPickPageViewModel>().OuterWinningBallCollectionBag);
             device.Do("tap Generate");
             var screen = device.Do("tap Generate");
 
             Assert.Equal("2", Rows(screen, "QuickPickListView"));
+            Assert.Equal(new[] { true, true, true, true }, changes);
             foreach (Match line in Regex.Matches(screen, @"\d\. · ([\d,]+)"))
             {
                 var numbers = Numbers(line.Groups[1].Value);

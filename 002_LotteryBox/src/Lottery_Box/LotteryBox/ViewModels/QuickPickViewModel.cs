@@ -301,7 +301,7 @@ namespace LotteryBox.ViewModels
                     #endregion
                 }
 
-                OuterBallCollection();
+                Device.BeginInvokeOnMainThread(OuterBallCollection);
                 SetQuickPick(numberList, gameInfo);
 
                 this.IsBusy = false;
@@ -357,7 +357,7 @@ namespace LotteryBox.ViewModels
                 foreach (var item in y5WinningBalls)
                     numberList.Add(item + gameRule.MaxMainPool);
 
-                OuterBallCollection();
+                Device.BeginInvokeOnMainThread(OuterBallCollection);
                 SetQuickPick(numberList, gameInfo);
                 this.IsBusy = false;
             });
@@ -412,7 +412,7 @@ namespace LotteryBox.ViewModels
                 foreach (var item in y5WinningBalls)
                     numberList.Add(item + gameRule.MaxMainPool);
 
-                OuterBallCollection();
+                Device.BeginInvokeOnMainThread(OuterBallCollection);
                 SetQuickPick(numberList, gameInfo);
                 this.IsBusy = false;
 
@@ -452,7 +452,7 @@ namespace LotteryBox.ViewModels
                 foreach (var item in mainWinningBalls)
                     numberList.Add(item);
 
-                OuterBallCollection();
+                Device.BeginInvokeOnMainThread(OuterBallCollection);
                 SetQuickPick(numberList, gameInfo);
                 this.IsBusy = false;
             });
@@ -508,7 +508,7 @@ namespace LotteryBox.ViewModels
                 foreach (var item in extraPoolWinningBalls)
                     numberList.Add(item);
 
-                OuterBallCollection();
+                Device.BeginInvokeOnMainThread(OuterBallCollection);
                 SetQuickPick(numberList, gameInfo);
                 this.IsBusy = false;
             });
@@ -596,7 +596,7 @@ namespace LotteryBox.ViewModels
                 numberList.Add((int)DailyDerbyWinningBalls.Red);
                 numberList.Add((int)DailyDerbyWinningBalls.Yellow);
 
-                OuterBallCollection();
+                Device.BeginInvokeOnMainThread(OuterBallCollection);
                 SetQuickPick(numberList, gameInfo);
             });
         }
