@@ -103,6 +103,18 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public async Task AMessageSavedBackKeepsItsText()
+        {
+            var store = await AppHost.NewStore();
+            await store.InsertAsync(new AppMessage { Title = "News", Message = "A new game", NotificationDate = new DateTime(2024, 3, 5) });
+            var messages = new AppMessagesViewModel();
+            await messages.GetNotifications();
+            await messages.UpdateNotificationsAsync(messages.NotificationsBag.Single());
+            await messages.GetNotifications();
+            Assert.Equal("A new game", messages.NotificationsBag.Single().Message);
+        }
+
+        [Fact]
         public void NoMessagesShowTheirNotice()
         {
             var device = AppHost.Start(out _);

@@ -150,6 +150,14 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public async Task AFailedFullDownloadOfACaliforniaGameIsReported()
+        {
+            var store = await AppHost.NewStore();
+            await store.CloudKitCAFantasy5PastResultDropTable();
+            await Assert.ThrowsAsync<SQLiteException>(() => store.CloudKitCAFantasy5PastResultAddRecord(new() { new CloudKitCAFantasy5PastResult { Id = Guid.NewGuid() } }));
+        }
+
+        [Fact]
         public async Task OnlyDrawsNotYetStoredAreStored()
         {
             var records = CloudKitRecords(("PowerballHistory", PowerballDraws),

@@ -87,7 +87,7 @@ namespace LotteryBox.Data
         async Task DropTable<T>() where T : new() => await database.DropTableAsync<T>();
         public async Task CreateTable<T>() where T : new() => await database.CreateTableAsync<T>();
         Task<int> RecordCount<T>() where T : new() => database.Table<T>().CountAsync();
-        Task<int> AddRecords<T>(List<T> records) => database.RunInTransactionAsync(c => { foreach (var r in records) c.InsertOrReplace(r); }).ContinueWith(t => records.Count);
+        Task<int> AddRecords<T>(List<T> records) => database.RunInTransactionAsync(c => { foreach (var r in records) c.InsertOrReplace(r); }).ContinueWith(t => { t.GetAwaiter().GetResult(); return records.Count; });
 
         public Task<List<CloudKitCAFantasy5PastResult>> CloudKitCAFantasy5PastResultGetAllRecordsMaximum() => AllRecords<CloudKitCAFantasy5PastResult>();
         public Task CloudKitCAFantasy5PastResultDropTable() => DropTable<CloudKitCAFantasy5PastResult>();

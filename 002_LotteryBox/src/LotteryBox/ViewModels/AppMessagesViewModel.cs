@@ -71,6 +71,7 @@ namespace LotteryBox.ViewModels {
         var set = new List<AppMessageItem>();
         listAsync.ForEach(tw => set.Add(new AppMessageItem() {
             AppMessageID = tw.AppMessageID,
+            Title = tw.Title,
 
             CategoryID = tw.CategoryID,
             CategoryName = App.Categories.Where(tx => tx.CategoryID == tw.CategoryID).Select(ty => ty.CategoryName).FirstOrDefault(),
@@ -81,7 +82,7 @@ namespace LotteryBox.ViewModels {
 
             AppID = tw.AppID,
             GameID = tw.GameID,
-            Message = tw.MessageDetail + Environment.NewLine + tw.MessageDetail1,
+            Message = tw.MessageDetail + tw.MessageDetail1,
             PostDate = tw.PostDate,
             ExpireDate = tw.ExpireDate,
             IsRead = tw.IsRead
@@ -100,6 +101,7 @@ namespace LotteryBox.ViewModels {
     public async Task UpdateNotificationsAsync(AppMessageItem item) {
       var message = new AppMessage() {
         AppMessageID = item.AppMessageID,
+        Title = item.Title,
         AppID = item.AppID,
         CategoryID = item.CategoryID,
         GameID = item.GameID,
