@@ -217,6 +217,16 @@ namespace LotteryBox.Tests
             Assert.Contains($"COMBINATION FOR  TO Daily Derby · {string.Join(", ", horses)} · [Edit]", screen);
         }
 
+        [Fact]
+        public async Task ACollectionOfAnotherGameThanTheCurrentKeepsItsOwnGame()
+        {
+            await AppHost.NewStore();
+            GameInfoManager.CurrentGameInfo = GameInfoManager.GetGameInfo(PlatformStore.StandardGameRule((int)LotteryBox.Data.Enums.GameType.MegaMillions));
+            var repository = new LotteryBox.Data.Repositories.AppDataRepository(App.CurrentSqliteConnection);
+            repository.SavePool(new PoolItemDetail { PoolName = "Mine", GameName = "Powerball", GameType = (int)LotteryBox.Data.Enums.GameType.Powerball, PoolNumber = "1,2" }, true);
+            Assert.Equal((int)LotteryBox.Data.Enums.GameType.Powerball, repository.GetCustomCollectionItems("Powerball").Single().GameType);
+        }
+
         #endregion
 
         #region Rules

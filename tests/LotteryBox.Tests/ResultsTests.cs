@@ -3,9 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Threading.Tasks;
+using LotteryBox.Agents;
 using LotteryBox.Agents.CloudKit;
 using LotteryBox.Data.Models;
 using LotteryBox.iOS.CloudKit;
+using LotteryBox.Models;
 using LotteryBox.Services;
 using SQLite;
 using Xunit;
@@ -155,6 +157,19 @@ namespace LotteryBox.Tests
             var store = await AppHost.NewStore();
             await store.CloudKitCAFantasy5PastResultDropTable();
             await Assert.ThrowsAsync<SQLiteException>(() => store.CloudKitCAFantasy5PastResultAddRecord(new() { new CloudKitCAFantasy5PastResult { Id = Guid.NewGuid() } }));
+        }
+
+        [Fact]
+        public async Task EachGamesCurrentResultIsKeptUnderItsOwnGame()
+        {
+            var store = await AppHost.NewStore();
+            await store.InsertAsync(new CloudKitGame { GameType = Game.Powerball.ToInt(), CloudKitRecordId = "pb", WinningNumbers = "1 2 3 4 5 6" });
+            await store.InsertAsync(new CloudKitGame { GameType = Game.NewYorkLotto.ToInt(), CloudKitRecordId = "ny", WinningNumbers = "7 8 9 10 11 12" });
+            await new PowerballCurrentResultAgent().GetAsync();
+            await new NewYorkLottoCurrentResultAgent().GetAsync();
+
+            await store.DeleteAsync(new CloudKitGame { GameType = Game.Powerball.ToInt() });
+            Assert.Equal("1", (await new PowerballCurrentResultAgent().GetAsync()).BallNumber1);
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace LotteryBox.Agents
 
             if (retVal != null)
             {
-                var indexToBeReplaced = await database.GetAsync<CurrentResult>(0);
+                var indexToBeReplaced = await database.GetAsync<CurrentResult>(Game.Powerball.ToInt());
 
                 if (indexToBeReplaced == null)
                 {
@@ -45,6 +45,7 @@ namespace LotteryBox.Agents
 
             var retVal = new CurrentResult
             {
+                Id = Game.Powerball.ToInt(),
                 CloudKitRecordId = batch.CloudKitReference,
                 Draw = batch.DrawDate,
                 DrawnNumbers = batch.WinningNumbers,
@@ -58,7 +59,7 @@ namespace LotteryBox.Agents
 
         private async Task<CurrentResult> GetAsyncFromLattesDb(PlatformStore database)
         {
-            CurrentResult retVal = await database.GetAsync<CurrentResult>(0);
+            CurrentResult retVal = await database.GetAsync<CurrentResult>(Game.Powerball.ToInt());
             return retVal;
         }
     }

@@ -16,7 +16,7 @@ namespace LotteryBox.Agents
 
             if (retVal != null)
             {
-                var indexToBeReplaced = await database.GetAsync<CurrentResult>(0);
+                var indexToBeReplaced = await database.GetAsync<CurrentResult>(Game.TexasLotto.ToInt());
 
                 if (indexToBeReplaced == null)
                 {
@@ -47,6 +47,7 @@ namespace LotteryBox.Agents
 
             var retVal = new CurrentResult
             {
+                Id = Game.TexasLotto.ToInt(),
                 CloudKitRecordId = batch.CloudKitReference,
                 Draw = batch.DrawDate,
                 DrawnNumbers = batch.WinningNumbers,
@@ -60,7 +61,7 @@ namespace LotteryBox.Agents
 
         private async Task<CurrentResult> GetAsyncFromLattesDb(PlatformStore database)
         {
-            var retVal = await database.GetAsync<CurrentResult>(0);
+            var retVal = await database.GetAsync<CurrentResult>(Game.TexasLotto.ToInt());
             return retVal;
         }
     }

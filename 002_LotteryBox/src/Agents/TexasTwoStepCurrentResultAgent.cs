@@ -16,7 +16,7 @@ namespace LotteryBox.Agents
 
             if (retVal != null)
             {
-                CurrentResult indexToBeReplaced = await database.GetAsync<CurrentResult>(0);
+                CurrentResult indexToBeReplaced = await database.GetAsync<CurrentResult>(Game.TexasTwoStep.ToInt());
 
                 if (indexToBeReplaced == null)
                 {
@@ -47,6 +47,7 @@ namespace LotteryBox.Agents
 
             var retVal = new CurrentResult
             {
+                Id = Game.TexasTwoStep.ToInt(),
                 CloudKitRecordId = batch.CloudKitReference,
                 Draw = batch.DrawDate,
                 DrawnNumbers = batch.WinningNumbers,
@@ -60,7 +61,7 @@ namespace LotteryBox.Agents
 
         private async Task<CurrentResult> GetAsyncFromLattesDb(PlatformStore database)
         {
-            var retVal = await database.GetAsync<CurrentResult>(0);
+            var retVal = await database.GetAsync<CurrentResult>(Game.TexasTwoStep.ToInt());
             return retVal;
         }
     }

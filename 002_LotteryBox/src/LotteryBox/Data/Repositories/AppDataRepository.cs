@@ -46,7 +46,7 @@ namespace LotteryBox.Data.Repositories
             var collection = isNew ? new CustomCollection() : db.Table<CustomCollection>().Where(c => c.Id == pool.ID).FirstOrDefault() ?? new CustomCollection();
             collection.Name = pool.PoolName ?? "";
             collection.GameName = pool.GameName ?? purchase?.GameName ?? GameInfoManager.CurrentGameInfo?.GameName;
-            collection.GameType = purchase?.GameType ?? GameInfoManager.CurrentGameInfo?.GameType ?? pool.GameType;
+            collection.GameType = pool.GameName != null ? pool.GameType : purchase?.GameType ?? GameInfoManager.CurrentGameInfo?.GameType ?? pool.GameType;
             if (collection.Id == 0) db.Insert(collection); else db.Update(collection);
             pool.ID = collection.Id;
 
