@@ -5,6 +5,7 @@ namespace LotteryBox.Providers
     public class Pallete
     {
         private int number;
+        private Color color;
 
         public int BallNumber
         {
@@ -13,18 +14,19 @@ namespace LotteryBox.Providers
 
         public Color BallColor
         {
+            get { return color; }
             set 
             {
                 if (number >= 1 && number <= 10)
-                   value = Color.FromHex("#FFC01C");
+                   color = Color.FromHex("#FFC01C");
                 else if (number >= 11 && number <= 20)
-                   value = Color.FromHex("#2C8FC8");
+                   color = Color.FromHex("#2C8FC8");
                 else if (number >= 21 && number <= 30)
-                   value = Color.FromHex("#FF4F4F");
+                   color = Color.FromHex("#FF4F4F");
                 else if (number >= 31 && number <= 40)
-                   value = Color.FromHex("#696A69");
+                   color = Color.FromHex("#696A69");
                 else
-                   value = Color.FromHex("#10656C");
+                   color = Color.FromHex("#10656C");
             }
         }
 

@@ -115,10 +115,10 @@ namespace LotteryBox.ViewModels
 
             foreach (var item in GameDetailItemBag)
             {
-                if (item == null || item.UserPreference == null)
+                if (item == null)
                     continue;
 
-                if (item.UserPreference.IsPinned)
+                if (item.UserPreference?.IsPinned == true)
                     modified.Add(item);
                 else
                     others.Add(item);

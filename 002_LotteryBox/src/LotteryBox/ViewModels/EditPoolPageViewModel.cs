@@ -26,6 +26,7 @@ namespace LotteryBox.ViewModels
             set
             {
                 _ParentListId = value;
+                _CurrentPoolItem.ListId = value;
             }
         }
 
