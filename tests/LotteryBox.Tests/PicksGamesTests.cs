@@ -67,10 +67,12 @@ namespace LotteryBox.Tests
             Assert.Contains("Please choose a game", device.Do("tap Generate"));
 
             device.Do("pick GamePicker Powerball");
+            var changes = AppHost.ChangesOnMainThread(AppHost.Shown<QuickPickPageViewModel>().OuterWinningBallCollectionBag);
             device.Do("tap Generate");
             var screen = device.Do("tap Generate");
 
             Assert.Equal("2", Rows(screen, "QuickPickListView"));
+            Assert.Equal(new[] { true, true, true, true }, changes);
             foreach (Match line in Regex.Matches(screen, @"\d\. · ([\d,]+)"))
             {
                 var numbers = Numbers(line.Groups[1].Value);
@@ -206,9 +208,23 @@ namespace LotteryBox.Tests
             Assert.Equal(3, horses.Distinct().Count(n => n >= 1 && n <= 12));
             Assert.Contains($"[{horses[0]}]\n[{horses[1]}]\n[{horses[2]}]", screen.Replace("\r", ""));
 
+            var mainThread = Environment.CurrentManagedThreadId;
+            var refreshedOn = 0;
+            Xamarin.Forms.MessagingCenter.Subscribe<LotteryBox.Pages.CustomGameCollectionPage>(this, "RefreshCombinations", _ => refreshedOn = Environment.CurrentManagedThreadId);
             device.Do("tap Add Combination");
             screen = ShowUntil(device, "Daily Derby: 1 collection(s)");
+            Assert.Equal(mainThread, refreshedOn);
             Assert.Contains($"COMBINATION FOR  TO Daily Derby · {string.Join(", ", horses)} · [Edit]", screen);
+        }
+
+        [Fact]
+        public async Task ACollectionOfAnotherGameThanTheCurrentKeepsItsOwnGame()
+        {
+            await AppHost.NewStore();
+            GameInfoManager.CurrentGameInfo = GameInfoManager.GetGameInfo(PlatformStore.StandardGameRule((int)LotteryBox.Data.Enums.GameType.MegaMillions));
+            var repository = new LotteryBox.Data.Repositories.AppDataRepository(App.CurrentSqliteConnection);
+            repository.SavePool(new PoolItemDetail { PoolName = "Mine", GameName = "Powerball", GameType = (int)LotteryBox.Data.Enums.GameType.Powerball, PoolNumber = "1,2" }, true);
+            Assert.Equal((int)LotteryBox.Data.Enums.GameType.Powerball, repository.GetCustomCollectionItems("Powerball").Single().GameType);
         }
 
         #endregion

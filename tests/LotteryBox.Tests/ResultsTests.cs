@@ -3,9 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Threading.Tasks;
+using LotteryBox.Agents;
 using LotteryBox.Agents.CloudKit;
 using LotteryBox.Data.Models;
 using LotteryBox.iOS.CloudKit;
+using LotteryBox.Models;
 using LotteryBox.Services;
 using SQLite;
 using Xunit;
@@ -173,6 +175,48 @@ namespace LotteryBox.Tests
             Assert.Equal(new[] { (1, 5), (2, 3) }, draws.Select(g => (g.GameType, g.DrawDate.Day)));
             Assert.True(await games.Add(new LotteryBox.Models.GameResultItem(3, null) { id = "game-3", B1 = 9, DrawDate = new DateTime(2024, 1, 4) }));
             Assert.Contains("game-3", File.ReadAllText(Path.Combine(records, "Game.json")));
+        }
+
+        [Fact]
+        public async Task PowerballLiveResultsShowTheDrawsLoadedThisSessionOrReportAFailedLoad()
+        {
+            var failed = new LotteryBox.ViewModels.PowerballResultsViewModel();
+            await failed.LoadResultsAsync();
+            Assert.True(failed.HasErrors);
+
+            var draws = LotteryBox.Models.Status.Instance.PowerballStore.LiveResultsData;
+            draws.Add(new LotteryBox.Models.HistoryItem { GameName = "Powerball" });
+            try
+            {
+                var cached = new LotteryBox.ViewModels.PowerballResultsViewModel();
+                await cached.LoadResultsAsync();
+                Assert.Equal(draws, cached.LiveResultsLineItemBag);
+            }
+            finally
+            {
+                draws.Clear();
+            }
+        }
+
+        [Fact]
+        public async Task AFailedFullDownloadOfACaliforniaGameIsReported()
+        {
+            var store = await AppHost.NewStore();
+            await store.CloudKitCAFantasy5PastResultDropTable();
+            await Assert.ThrowsAsync<SQLiteException>(() => store.CloudKitCAFantasy5PastResultAddRecord(new() { new CloudKitCAFantasy5PastResult { Id = Guid.NewGuid() } }));
+        }
+
+        [Fact]
+        public async Task EachGamesCurrentResultIsKeptUnderItsOwnGame()
+        {
+            var store = await AppHost.NewStore();
+            await store.InsertAsync(new CloudKitGame { GameType = Game.Powerball.ToInt(), CloudKitRecordId = "pb", WinningNumbers = "1 2 3 4 5 6" });
+            await store.InsertAsync(new CloudKitGame { GameType = Game.NewYorkLotto.ToInt(), CloudKitRecordId = "ny", WinningNumbers = "7 8 9 10 11 12" });
+            await new PowerballCurrentResultAgent().GetAsync();
+            await new NewYorkLottoCurrentResultAgent().GetAsync();
+
+            await store.DeleteAsync(new CloudKitGame { GameType = Game.Powerball.ToInt() });
+            Assert.Equal("1", (await new PowerballCurrentResultAgent().GetAsync()).BallNumber1);
         }
 
         [Fact]
