@@ -60,6 +60,9 @@ namespace LotteryBox.Tests
             Type(device, "1 2 3 4 70 9 2");
             Assert.Contains("ALERT Check numbers: Ball 5 is invalid", device.Do("tap Check"));
             device.Do("answer OK");
+            Type(device, "1 2 3 4 7 ? 2");
+            Assert.Contains("ALERT Check numbers: Powerball number is invalid", device.Do("tap Check"));
+            device.Do("answer OK");
         }
 
         [Fact]
@@ -244,6 +247,10 @@ namespace LotteryBox.Tests
             Assert.Equal("Ball 1 is invalid", FirstError("0", "5", "26", "2"));
             Assert.Equal("Powerball number is invalid", FirstError("1", "5", "27", "2"));
             Assert.Equal("Powerplay number is required", FirstError("1", "5", "26", ""));
+            Assert.Equal("Ball 1 is invalid", FirstError("x", "5", "26", "2"));
+            var fourPlusOne = new HistoryItem { GameType = 1, BallNumber1 = "1", BallNumber2 = "2", BallNumber3 = "3", BallNumber4 = "4", MegaBallNumber = "?", PowerPlayNumber = "2" };
+            fourPlusOne.Validate(rule);
+            Assert.Equal("Powerball number is invalid", fourPlusOne.Errors.Values.SelectMany(e => e).First().Message);
         }
 
         [Fact]

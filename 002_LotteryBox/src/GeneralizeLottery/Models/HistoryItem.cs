@@ -487,7 +487,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber1) < gameRule.MainBallMin || Convert.ToInt32(BallNumber1) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber1, out int ball1) || ball1 < gameRule.MainBallMin || ball1 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 1 is invalid";
                             break;
@@ -508,7 +508,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber2) < gameRule.MainBallMin || Convert.ToInt32(BallNumber2) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber2, out int ball2) || ball2 < gameRule.MainBallMin || ball2 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 2 is invalid";
                             break;
@@ -529,7 +529,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber3) < gameRule.MainBallMin || Convert.ToInt32(BallNumber3) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber3, out int ball3) || ball3 < gameRule.MainBallMin || ball3 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 3 is invalid";
                             break;
@@ -550,7 +550,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber4) < gameRule.MainBallMin || Convert.ToInt32(BallNumber4) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber4, out int ball4) || ball4 < gameRule.MainBallMin || ball4 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 4 is invalid";
                             break;
@@ -571,7 +571,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber5) < gameRule.MainBallMin || Convert.ToInt32(BallNumber5) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber5, out int ball5) || ball5 < gameRule.MainBallMin || ball5 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 5 is invalid";
                             break;
@@ -593,7 +593,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(MegaBallNumber) < gameRule.MainBallMin || Convert.ToInt32(MegaBallNumber) > gameRule.PowerballBallMax)
+                        if (!int.TryParse(MegaBallNumber, out int mega) || mega < gameRule.MainBallMin || mega > gameRule.PowerballBallMax)
                         {
                             currentError = $"{gameRule.MegaBallName} number is invalid";
                             break;
@@ -615,7 +615,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(PowerPlayNumber) < gameRule.MainBallMin || Convert.ToInt32(PowerPlayNumber) > gameRule.PowerballBallMax)
+                        if (!int.TryParse(PowerPlayNumber, out int powerPlay) || powerPlay < gameRule.MainBallMin || powerPlay > gameRule.PowerballBallMax)
                         {
                             currentError = "Powerplay number is invalid";
                             break;
@@ -656,7 +656,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber1) < gameRule.MainBallMin || Convert.ToInt32(BallNumber1) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber1, out int ball1) || ball1 < gameRule.MainBallMin || ball1 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 1 is invalid";
                             break;
@@ -677,7 +677,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber2) < gameRule.MainBallMin || Convert.ToInt32(BallNumber2) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber2, out int ball2) || ball2 < gameRule.MainBallMin || ball2 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 2 is invalid";
                             break;
@@ -698,7 +698,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber3) < gameRule.MainBallMin || Convert.ToInt32(BallNumber3) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber3, out int ball3) || ball3 < gameRule.MainBallMin || ball3 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 3 is invalid";
                             break;
@@ -719,7 +719,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber4) < gameRule.MainBallMin || Convert.ToInt32(BallNumber4) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber4, out int ball4) || ball4 < gameRule.MainBallMin || ball4 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 4 is invalid";
                             break;
@@ -740,7 +740,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(MegaBallNumber) < gameRule.MainBallMin || Convert.ToInt32(MegaBallNumber) > gameRule.PowerballBallMax)
+                        if (!int.TryParse(MegaBallNumber, out int mega) || mega < gameRule.MainBallMin || mega > gameRule.PowerballBallMax)
                         {
                             currentError = $"{gameRule.MegaBallName} number is invalid";
                             break;
@@ -761,7 +761,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(PowerPlayNumber) < gameRule.MainBallMin || Convert.ToInt32(PowerPlayNumber) > gameRule.PowerballBallMax)
+                        if (!int.TryParse(PowerPlayNumber, out int powerPlay) || powerPlay < gameRule.MainBallMin || powerPlay > gameRule.PowerballBallMax)
                         {
                             currentError = "Powerplay number is invalid";
                             break;
@@ -802,7 +802,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber1) < gameRule.MainBallMin || Convert.ToInt32(BallNumber1) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber1, out int ball1) || ball1 < gameRule.MainBallMin || ball1 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 1 is invalid";
                             break;
@@ -823,7 +823,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber2) < gameRule.MainBallMin || Convert.ToInt32(BallNumber2) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber2, out int ball2) || ball2 < gameRule.MainBallMin || ball2 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 2 is invalid";
                             break;
@@ -844,7 +844,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber3) < gameRule.MainBallMin || Convert.ToInt32(BallNumber3) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber3, out int ball3) || ball3 < gameRule.MainBallMin || ball3 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 3 is invalid";
                             break;
@@ -865,7 +865,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber4) < gameRule.MainBallMin || Convert.ToInt32(BallNumber4) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber4, out int ball4) || ball4 < gameRule.MainBallMin || ball4 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 4 is invalid";
                             break;
@@ -886,7 +886,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber5) < gameRule.MainBallMin || Convert.ToInt32(BallNumber5) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber5, out int ball5) || ball5 < gameRule.MainBallMin || ball5 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 5 is invalid";
                             break;
@@ -907,7 +907,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber6) < gameRule.MainBallMin || Convert.ToInt32(BallNumber6) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber6, out int ball6) || ball6 < gameRule.MainBallMin || ball6 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 6 is invalid";
                             break;
@@ -928,7 +928,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BonusBall) < gameRule.MainBallMin || Convert.ToInt32(BonusBall) > gameRule.MainBallMax)
+                        if (!int.TryParse(BonusBall, out int bonus) || bonus < gameRule.MainBallMin || bonus > gameRule.MainBallMax)
                         {
                             currentError = "Bonus Ball is invalid";
                             break;
@@ -969,7 +969,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber1) < gameRule.MainBallMin || Convert.ToInt32(BallNumber1) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber1, out int ball1) || ball1 < gameRule.MainBallMin || ball1 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 1 is invalid";
                             break;
@@ -990,7 +990,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber2) < gameRule.MainBallMin || Convert.ToInt32(BallNumber2) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber2, out int ball2) || ball2 < gameRule.MainBallMin || ball2 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 2 is invalid";
                             break;
@@ -1011,7 +1011,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber3) < gameRule.MainBallMin || Convert.ToInt32(BallNumber3) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber3, out int ball3) || ball3 < gameRule.MainBallMin || ball3 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 3 is invalid";
                             break;
@@ -1032,7 +1032,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber4) < gameRule.MainBallMin || Convert.ToInt32(BallNumber4) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber4, out int ball4) || ball4 < gameRule.MainBallMin || ball4 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 4 is invalid";
                             break;
@@ -1053,7 +1053,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(BallNumber5) < gameRule.MainBallMin || Convert.ToInt32(BallNumber5) > gameRule.MainBallMax)
+                        if (!int.TryParse(BallNumber5, out int ball5) || ball5 < gameRule.MainBallMin || ball5 > gameRule.MainBallMax)
                         {
                             currentError = "Ball 5 is invalid";
                             break;
@@ -1074,7 +1074,7 @@ namespace LotteryBox.Models
                             break;
                         }
 
-                        if (Convert.ToInt32(MegaBallNumber) < gameRule.MainBallMin || Convert.ToInt32(MegaBallNumber) > gameRule.PowerballBallMax)
+                        if (!int.TryParse(MegaBallNumber, out int mega) || mega < gameRule.MainBallMin || mega > gameRule.PowerballBallMax)
                         {
                             currentError = $"{gameRule.MegaBallName} number is invalid";
                             break;
