@@ -231,6 +231,23 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public void ATicketOfTwoWinningLinesListsThePrizeOfEach()
+        {
+            // the check page checks one line at a time: the view model (internal) is called as its check does, with a rule of two lines
+            var type = typeof(App).Assembly.GetType("LotteryBox.ViewModels.CheckNumbersViewModel");
+            var rule = (GameRule)type.GetMethod("PowerballRule").Invoke(null, null);
+            rule.Length = 12;
+            var viewModel = Activator.CreateInstance(type);
+            type.GetProperty("GameRule").SetValue(viewModel, rule);
+            type.GetProperty("PoolNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(viewModel, "5 12 23 1 2 9 34 45 1 2 3 6#0");
+
+            type.GetMethod("AddToMatchingNumbers_5PlusMega").Invoke(viewModel, new object[] { "5", "12", "23", "34", "45", "6", "" });
+
+            var bag = (System.Collections.Generic.IEnumerable<HistoryItem>)type.GetProperty("MatchingNumbersLineItemBag").GetValue(viewModel);
+            Assert.Equal(new[] { "$7", "$7" }, bag.Select(i => i.AmountWon));
+        }
+
+        [Fact]
         public void AFivePlusOnePlayNeedsFiveBallsAPowerballAndAPowerPlayInRange()
         {
             var rule = new GameRule { MainBallMin = 1, MainBallMax = 69, PowerballBallMax = 26, MegaBallName = "Powerball" };

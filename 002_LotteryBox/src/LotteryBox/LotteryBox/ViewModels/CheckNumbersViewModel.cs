@@ -997,7 +997,7 @@ namespace LotteryBox.ViewModels
                 int NumberOfDefaultNumbersForDailyDerby = 3;
 
                 //CAUTION: The amount should not exceed int32.MaxValue else it breaks the System.Int32.Parse (...)
-                HistoryItem combinationMatch = !_IsDailyDerby ?
+                IEnumerable<HistoryItem> combinationMatches = !_IsDailyDerby ?
                  (from combination in poolStringsStr.Chunk(_GameRule.NumberOfBalls)
                   let matchingLength = combination.Take(combination.Length - (_GameRule.HasMegaBall ? 1 : 0)).Intersect(winningNumbersStr).Count()
                   let megaBallMatch = (combination.Intersect(winningNumbersStrMega).Count() - combination.Intersect(winningNumbersStr).Count()) > 0
@@ -1023,7 +1023,7 @@ namespace LotteryBox.ViewModels
 
                       HighlightColor = combination.Intersect(winningNumbersStrMega).Count().ToString() +
                                                             (megaBallMatch ? "o" : matchingLength == 0 ? "0" : ""),
-                  })).SingleOrDefault(combination => combination.AmountWon != null) : //For Evening drawings and Daily Derby no Comparing of whole Combination is possible only Winning Place
+                  })).Where(combination => combination.AmountWon != null) : //For Evening drawings and Daily Derby no Comparing of whole Combination is possible only Winning Place
 
                  (from combination in poolStringsStr.Chunk(NumberOfDefaultNumbersForDailyDerby)
                   where winningNumbersStr.Length <= NumberOfDefaultNumbersForDailyDerby
@@ -1053,9 +1053,9 @@ namespace LotteryBox.ViewModels
 
                       HighlightColor = combination.Intersect(winningNumbersStrMega).Count().ToString() +
                                        (matchingLength == 0 ? "0" : ""),
-                  })).SingleOrDefault(combination => combination.AmountWon != null); //Daily Derby doesn't have more than two Matching Numbers
+                  })).Where(combination => combination.AmountWon != null); //Daily Derby doesn't have more than two Matching Numbers
 
-                if (combinationMatch != null)
+                foreach (HistoryItem combinationMatch in combinationMatches)
                 {
                     if (PoolNumbers.Contains("#"))
                     {
