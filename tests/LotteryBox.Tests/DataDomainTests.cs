@@ -37,6 +37,13 @@ namespace LotteryBox.Tests
             Assert.Empty(model.Errors["Amount"]);
             model.Validate();
             Assert.Equal("Name is long", model.Errors["Name"].Single().Message);
+            // properties never registered get their list on the first message or removal
+            model.RemoveValidationMessage("Date is required", "Date");
+            model.RemoveValidationMessages("Time");
+            model.AddValidationMessage(new ValidationErrorMessage("Pool is required"), "Pool");
+            Assert.Empty(model.Errors["Date"]);
+            Assert.Empty(model.Errors["Time"]);
+            Assert.Equal("Pool is required", model.Errors["Pool"].Single().Message);
 
             var ticket = new HistoryItem { GameType = 1, BallNumber1 = "5", BallNumber2 = "70", BallNumber3 = "12", BallNumber4 = "",
                 MegaBallNumber = "3", PowerPlayNumber = "2" };

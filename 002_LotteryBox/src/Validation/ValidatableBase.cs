@@ -27,7 +27,7 @@ namespace LotteryBox.Validation
 
 		public void AddValidationMessage(IValidationMessage message, string property = "")
 		{
-			if (Errors[property] == null)
+			if (Errors.GetValueOrDefault(property) == null)
 				Errors[property] = new List<IValidationMessage>();
 
 			Errors[property].Add(message);
@@ -35,7 +35,7 @@ namespace LotteryBox.Validation
 
 		public void RemoveValidationMessage(string message, string property = "")
 		{
-			if (Errors[property] == null)
+			if (Errors.GetValueOrDefault(property) == null)
 				Errors[property] = new List<IValidationMessage>();
 			else
 			{
@@ -46,7 +46,7 @@ namespace LotteryBox.Validation
 
 		public void RemoveValidationMessages(string property = "")
 		{
-			if (Errors[property] == null)
+			if (Errors.GetValueOrDefault(property) == null)
 				Errors[property] = new List<IValidationMessage>();
 			else
 				Errors[property] = new List<IValidationMessage>();
