@@ -248,6 +248,19 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task HistoryMarksTheLastLineOfADateOrGameWhereTheCellTypesMix()
+        {
+            var selected = new SelectNumbersHistoryItem { HistoryItemType = (int)Views.Cells.SelectNumbers, Date = new DateTime(2024, 1, 6) };
+            var winning = new WinningHistoryLineItem { HistoryItemType = (int)Views.Cells.WinningNumbers, SelectedGameInfo = new GameInfo { GameName = "Powerball" } };
+            var viewModel = new HistoryViewModel(null) { HistoryLineItemBag = new Helpers.ObservableRangeCollection<HistoryItem> { winning, selected, winning } };
+
+            await (System.Threading.Tasks.Task)typeof(HistoryViewModel).GetMethod("UpdateHistoryItemsWithDateLabels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(viewModel, null);
+
+            Assert.True(winning.isLastItemOfTheGame);
+            Assert.True(selected.isLastItemOfTheDate);
+        }
+
+        [Fact]
         public void AFivePlusOnePlayNeedsFiveBallsAPowerballAndAPowerPlayInRange()
         {
             var rule = new GameRule { MainBallMin = 1, MainBallMax = 69, PowerballBallMax = 26, MegaBallName = "Powerball" };

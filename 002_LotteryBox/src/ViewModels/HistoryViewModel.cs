@@ -68,12 +68,12 @@ namespace LotteryBox.ViewModels {
 
                 if(i+1 < _HistoryLineItemBag.Count) {
                     if(_HistoryLineItemBag[i].HistoryItemType == (int)Cells.SelectNumbers &&
-                        ((SelectNumbersHistoryItem)_HistoryLineItemBag[i]).Date != ((SelectNumbersHistoryItem)_HistoryLineItemBag[i+1]).Date) 
+                        ((SelectNumbersHistoryItem)_HistoryLineItemBag[i]).Date != (_HistoryLineItemBag[i+1] as SelectNumbersHistoryItem)?.Date) 
                         ((SelectNumbersHistoryItem)_HistoryLineItemBag[i]).isLastItemOfTheDate = true;
 
                     if(_HistoryLineItemBag[i].HistoryItemType == (int)Cells.WinningNumbers && 
                         ((WinningHistoryLineItem)_HistoryLineItemBag[i]).SelectedGameInfo.GameTypeName !=
-                        ((WinningHistoryLineItem)_HistoryLineItemBag[i+1]).SelectedGameInfo.GameTypeName)
+                        (_HistoryLineItemBag[i+1] as WinningHistoryLineItem)?.SelectedGameInfo.GameTypeName)
                         ((WinningHistoryLineItem)_HistoryLineItemBag[i]).isLastItemOfTheGame = true;
                     else if(_HistoryLineItemBag[i].HistoryItemType == (int)Cells.WinningNumbers &&
                         ((WinningHistoryLineItem)_HistoryLineItemBag[i+1]).SelectedGameInfo.GameTypeName == Constants.cMegaMillionsName &&
