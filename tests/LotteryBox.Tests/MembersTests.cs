@@ -75,6 +75,33 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public void TheMemberViewModelsListTheBooksContactsAndLoadAgainAfterAFailedLoad()
+        {
+            var device = AppHost.Start(out _);
+            AppHost.CreatePool(device, "Office", "Pick 3");
+            AddMember(device, "Bob", "bob@example.com");
+            var pool = new PoolItemDetail { Id = 1 };
+
+            ViewModels.AddMemberToPoolPageViewModel addToPool = null;
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() => addToPool = new ViewModels.AddMemberToPoolPageViewModel(pool));
+            device.Do("show");
+            var contacts = (System.Collections.Generic.IEnumerable<ContactItem>)addToPool.GetType()
+                .GetField("_MembersBag", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(addToPool);
+            Assert.Equal(new[] { "Bob" }, contacts.Select(c => c.FullName.Trim()));
+
+            // a load that fails (no pool chosen yet) leaves the feed free to load again
+            var feed = new ViewModels.FeedMembersPageViewModel();
+            Task load = null;
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() => load = feed.GetMembersAsync());
+            device.Do("show");
+            Assert.True(load.IsFaulted);
+            feed.SelectedPoolItemDetail = pool;
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() => load = feed.GetMembersAsync());
+            device.Do("show");
+            Assert.Equal(new[] { "Bob" }, feed.MembersBag.Select(m => m.Name));
+        }
+
+        [Fact]
         public void ThePoolsPageFollowsThePrimaryGame()
         {
             var device = AppHost.Start(out _);

@@ -130,18 +130,23 @@ namespace LotteryBox.ViewModels
 
 			IsBusy = true;
 
-			MembersBag.Clear();
+			try
+			{
+				MembersBag.Clear();
 
-			var latestContacts = await LoadMemberBagAsync();
+				var latestContacts = await LoadMemberBagAsync();
 
-			MembersBag.AddRange(latestContacts);
+				MembersBag.AddRange(latestContacts);
 
-			CollectionCount = String.Format("{0} {1}", latestContacts.Count, "Members");
-			NoDataFound = latestContacts.Count == 0;
+				CollectionCount = String.Format("{0} {1}", latestContacts.Count, "Members");
+				NoDataFound = latestContacts.Count == 0;
 
-			Message = AppResources.MessageNoRecords;
-
-			IsBusy = false;
+				Message = AppResources.MessageNoRecords;
+			}
+			finally
+			{
+				IsBusy = false;
+			}
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace LotteryBox.ViewModels
         string _CollectionCount;
         bool _NoDataFound;
         private string _Message;
-        private ObservableRangeCollection<ContactItem> _MembersBag;
+        private ObservableRangeCollection<ContactItem> _MembersBag = new ObservableRangeCollection<ContactItem>();
 
         public ObservableRangeCollection<ContactItem> MembersBag { set { _MembersBag = value; OnPropertyChanged(); } }
         public IPoolItemDetail SelectedPoolItemDetail { set { _SelectedPoolItemDetail = value; OnPropertyChanged(nameof(SelectedPoolItemDetail)); } }
