@@ -104,6 +104,33 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public void OrganicPickTakesEveryOppositeColourBallAndPutsThemBackWhenUnpickedOrCleared()
+        {
+            var device = AppHost.Start(out _);
+            var white = new BallColour { Colour = "White" };
+            var red = new BallColour { Colour = "Red" };
+            KeyValuePair<int, RuleNotation> Ball(int number, BallColour colour, List<BallColour> opposite) =>
+                new KeyValuePair<int, RuleNotation>(number, new RuleNotation { Colours = new List<BallColour> { colour }, OppositeColours = opposite });
+            // picking ball 1 puts both red balls (2 and 3) in play
+            GameInfoManager.CurrentGameInfo = new GameInfo { MaximumNumberOfBallsPerSpin = 5, PurchaseDaysRuleList = Enumerable.Repeat(new GameRule(), 7).ToList(),
+                MainBallRuleNotationList = new List<KeyValuePair<int, RuleNotation>> { Ball(1, white, new List<BallColour> { red }), Ball(2, red, new List<BallColour> { red }), Ball(3, red, new List<BallColour> { red }), Ball(4, white, null) } };
+            OrganicPickPageViewModel viewModel = null;
+            void Run(Action<OrganicPickPageViewModel> action) { Xamarin.Forms.Device.BeginInvokeOnMainThread(() => action(viewModel)); device.Do("show"); }
+            IEnumerable<int> Sorted(IEnumerable<CombinationItem> balls) => balls.Select(b => b.Number).OrderBy(n => n);
+            Run(_ => viewModel = new OrganicPickPageViewModel(null) { AudioSetting = new AudioSettings() });
+
+            Run(v => v.UpdateMainBallBag(v.BallsBag.Single(b => b.Number == 1)));
+            Assert.Equal(new[] { 2, 3 }, Sorted(viewModel.MainBallPlay));
+            Assert.Equal(new[] { 4 }, Sorted(viewModel.BallsBag));
+            Run(v => v.RemoveBall(v.ShuffledBalls.Single()));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, Sorted(viewModel.BallsBag));
+
+            Run(v => v.UpdateMainBallBag(v.BallsBag.Single(b => b.Number == 1)));
+            Run(v => v.ClearGame());
+            Assert.Equal(new[] { 1, 2, 3, 4 }, Sorted(viewModel.BallsBag));
+        }
+
+        [Fact]
         public void CustomRangeIsAddedToACustomGameAndQuickPickedWithin()
         {
             var device = AddCustomGame("Lucky");

@@ -241,16 +241,19 @@ namespace LotteryBox.ViewModels
                 BallsBag.Add(item);
             }
 
+            Predicate<CombinationItem> isOpposite = o => item.OppositeColours?.All(p => o.OppositeColours != null && o.OppositeColours.Contains(p)) ??
+                                                         false;
+
             if (ItemType == ItemType.Main)
             {
-                MainBallPlay.RemoveWhere(o => item.OppositeColours?.All(p => o.OppositeColours != null && o.OppositeColours.Contains(p)) ??
-                                              false);
+                MainBallPlay.Where(o => isOpposite(o)).ForEach(BallsBag.Add);
+                MainBallPlay.RemoveWhere(isOpposite);
                 OrderBag();
             }
             else
             {
-                MegaBallPlay.RemoveWhere(o => item.OppositeColours?.All(p => o.OppositeColours != null && o.OppositeColours.Contains(p)) ??
-                                              false);
+                MegaBallPlay.Where(o => isOpposite(o)).ForEach(BallsBag.Add);
+                MegaBallPlay.RemoveWhere(isOpposite);
                 OrderBag();
             }
 
@@ -279,14 +282,14 @@ namespace LotteryBox.ViewModels
                     {
                         foreach (var colour in item.OppositeColours)
                         {
-                            MainBallPlay.Add(
-                                BallsBag.SingleOrDefault(o => o.Colours != null && o.Colours.Contains(colour)));
+                            MainBallPlay.UnionWith(
+                                BallsBag.Where(o => o.Colours != null && o.Colours.Contains(colour)));
                         }
 
                         foreach (var colour in item.OppositeColours)
                         {
-                            BallsBag.Remove(BallsBag.SingleOrDefault(o =>
-                                o.SelectedColour != null && o.Colours != null && o.Colours.Contains(colour)));
+                            BallsBag.Where(o =>
+                                o.SelectedColour != null && o.Colours != null && o.Colours.Contains(colour)).ToList().ForEach(o => BallsBag.Remove(o));
                         }
                     }
 
@@ -317,14 +320,14 @@ namespace LotteryBox.ViewModels
                     {
                         foreach (var colour in item.OppositeColours)
                         {
-                            MegaBallPlay.Add(
-                                BallsBag.SingleOrDefault(o => o.Colours != null && o.Colours.Contains(colour)));
+                            MegaBallPlay.UnionWith(
+                                BallsBag.Where(o => o.Colours != null && o.Colours.Contains(colour)));
                         }
 
                         foreach (var colour in item.OppositeColours)
                         {
-                            BallsBag.Remove(BallsBag.SingleOrDefault(o =>
-                                o.SelectedColour != null && o.Colours != null && o.Colours.Contains(colour)));
+                            BallsBag.Where(o =>
+                                o.SelectedColour != null && o.Colours != null && o.Colours.Contains(colour)).ToList().ForEach(o => BallsBag.Remove(o));
                         }
                     }
 
@@ -335,6 +338,7 @@ namespace LotteryBox.ViewModels
 
         public void ClearGame()
         {
+            ShuffledBalls.Concat(MainBallPlay).Concat(MegaBallPlay).ForEach(BallsBag.Add);
             BallsBag.ForEach(o => o.IsShowTickMark = false);
             ShuffledBalls.Clear();
             IsAddToCustomPool = false;
