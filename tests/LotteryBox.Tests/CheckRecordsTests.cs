@@ -230,21 +230,32 @@ namespace LotteryBox.Tests
             Assert.EndsWith(": no prize", Prize("5 12 1 2 3 23"));
         }
 
-        [Fact]
-        public void ATicketOfTwoWinningLinesListsThePrizeOfEach()
+        static readonly Type CheckViewModel = typeof(App).Assembly.GetType("LotteryBox.ViewModels.CheckNumbersViewModel");
+
+        /// <summary>Runs a check of the check page's view model (internal) on the rule and the checked numbers, as its checks call it</summary>
+        static object RunCheck(GameRule rule, string poolNumbers, string check, params string[] drawn)
         {
-            // the check page checks one line at a time: the view model (internal) is called as its check does, with a rule of two lines
-            var type = typeof(App).Assembly.GetType("LotteryBox.ViewModels.CheckNumbersViewModel");
-            var rule = (GameRule)type.GetMethod("PowerballRule").Invoke(null, null);
+            var viewModel = Activator.CreateInstance(CheckViewModel);
+            CheckViewModel.GetProperty("GameRule").SetValue(viewModel, rule);
+            CheckViewModel.GetProperty("PoolNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(viewModel, poolNumbers);
+            CheckViewModel.GetMethod(check).Invoke(viewModel, drawn);
+            return viewModel;
+        }
+
+        [Fact]
+        public void ATicketOfTwoWinningLinesListsThePrizeOfEachAndAFantasyFiveCheckItsMatch()
+        {
+            // the check page checks one line at a time: here a rule of two lines
+            var rule = (GameRule)CheckViewModel.GetMethod("PowerballRule").Invoke(null, null);
             rule.Length = 12;
-            var viewModel = Activator.CreateInstance(type);
-            type.GetProperty("GameRule").SetValue(viewModel, rule);
-            type.GetProperty("PoolNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(viewModel, "5 12 23 1 2 9 34 45 1 2 3 6#0");
-
-            type.GetMethod("AddToMatchingNumbers_5PlusMega").Invoke(viewModel, new object[] { "5", "12", "23", "34", "45", "6", "" });
-
-            var bag = (System.Collections.Generic.IEnumerable<HistoryItem>)type.GetProperty("MatchingNumbersLineItemBag").GetValue(viewModel);
+            var viewModel = RunCheck(rule, "5 12 23 1 2 9 34 45 1 2 3 6#0", "AddToMatchingNumbers_5PlusMega", "5", "12", "23", "34", "45", "6", "");
+            var bag = (System.Collections.Generic.IEnumerable<HistoryItem>)CheckViewModel.GetProperty("MatchingNumbersLineItemBag").GetValue(viewModel);
             Assert.Equal(new[] { "$7", "$7" }, bag.Select(i => i.AmountWon));
+
+            // a single-digit fifth number drawn while another is above 24
+            viewModel = RunCheck(new GameRule { Length = 5, Prizes = { ["4"] = "$25" } }, "05,12,23,34,45", "AddToMatchingNumbers_CAFantasy5", "05", "12", "23", "34", "9");
+            var match = (MatchingLineItem)CheckViewModel.GetProperty("MatchingLineItem").GetValue(viewModel);
+            Assert.Equal(("4 Numbers Match", "$25"), (match.Matched, match.AmountWon));
         }
 
         [Fact]

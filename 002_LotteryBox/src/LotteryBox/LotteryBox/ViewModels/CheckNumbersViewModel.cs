@@ -1608,7 +1608,7 @@ namespace LotteryBox.ViewModels
                 if (Convert.ToInt32(winningNumbersStrs[j]) > 24)
                     break;
             }
-            if (j < 5)
+            if (j < 5 && winningNumbersStrs[4].Length > 1)
             {
                 winningNumbersStrs[5] = winningNumbersStrs[4].Substring(1, 1);
                 winningNumbersStrs[4] = winningNumbersStrs[4].Substring(0, 1);
@@ -1645,10 +1645,10 @@ namespace LotteryBox.ViewModels
                            //there's also a Highlight color cooresponding to the  
                            //number of matching Powerpayday numbers, then it highlights both
                            HighlightColor = matchingHighlight == matchingLength ? //5
-                           matchingHighlight.ToString() : new[] { combination }.Intersect(winningNumbersStr).Count().ToString() + matchingHighlight.ToString(),//42,5o
+                           matchingHighlight.ToString() : matchingLength.ToString() + matchingHighlight.ToString(),//42,5o
                            PoolId = matchingLength == 5 ? "7" //7 Numbers Match
                            : (history.Count > 0 ? "6" : "5"),//Draws only happen every other night
-                       })).SingleOrDefault(combination => combination.AmountWon != null);
+                       })).FirstOrDefault(combination => combination.AmountWon != null);
 
             if (compare != null)
             {
