@@ -58,7 +58,7 @@ namespace LotteryBox.ViewModels
                 var newCollection = collectionNumbers.Distinct(new ListComparer<Number>()).ToObservableCollection();
 
                 var gameType = LotteryKit.Games.GetInfoWithTypeAsync(_CustomCollectionItem.GameDetail.Info.GuesserType).Result;
-                var matchBalls = gameType.Balls.Where(g => g.Ball.Where(f => f == -1)?.Count() > 1)?.FirstOrDefault();
+                var matchBalls = gameType?.Balls.Where(g => g.Ball.Where(f => f == -1)?.Count() > 1)?.FirstOrDefault();
 
                 var combinationType = new List<CombinationType>()
                 {

@@ -76,7 +76,8 @@ namespace LotteryBox.Pages.Custom
 
                         await App.Database.UpdateCustomGameItemAsync(Game);
 
-                        Navigation.RemovePage(Navigation.ModalStack[Navigation.ModalStack.Count - 2]);
+                        if (Navigation.ModalStack.Count > 1)
+                            Navigation.RemovePage(Navigation.ModalStack[Navigation.ModalStack.Count - 2]);
 
                         await this.Navigation.PopModalAsync();
 
