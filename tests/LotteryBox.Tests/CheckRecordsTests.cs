@@ -60,6 +60,9 @@ namespace LotteryBox.Tests
             Type(device, "1 2 3 4 70 9 2");
             Assert.Contains("ALERT Check numbers: Ball 5 is invalid", device.Do("tap Check"));
             device.Do("answer OK");
+            Type(device, "1 2 3 4 7 ? 2");
+            Assert.Contains("ALERT Check numbers: Powerball number is invalid", device.Do("tap Check"));
+            device.Do("answer OK");
         }
 
         [Fact]
@@ -234,6 +237,47 @@ namespace LotteryBox.Tests
             Assert.EndsWith(": no prize", Prize("5 12 1 2 3 23"));
         }
 
+        static readonly Type CheckViewModel = typeof(App).Assembly.GetType("LotteryBox.ViewModels.CheckNumbersViewModel");
+
+        /// <summary>Runs a check of the check page's view model (internal) on the rule and the checked numbers, as its checks call it</summary>
+        static object RunCheck(GameRule rule, string poolNumbers, string check, params string[] drawn)
+        {
+            var viewModel = Activator.CreateInstance(CheckViewModel);
+            CheckViewModel.GetProperty("GameRule").SetValue(viewModel, rule);
+            CheckViewModel.GetProperty("PoolNumbers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(viewModel, poolNumbers);
+            CheckViewModel.GetMethod(check).Invoke(viewModel, drawn);
+            return viewModel;
+        }
+
+        [Fact]
+        public void ATicketOfTwoWinningLinesListsThePrizeOfEachAndAFantasyFiveCheckItsMatch()
+        {
+            // the check page checks one line at a time: here a rule of two lines
+            var rule = (GameRule)CheckViewModel.GetMethod("PowerballRule").Invoke(null, null);
+            rule.Length = 12;
+            var viewModel = RunCheck(rule, "5 12 23 1 2 9 34 45 1 2 3 6#0", "AddToMatchingNumbers_5PlusMega", "5", "12", "23", "34", "45", "6", "");
+            var bag = (System.Collections.Generic.IEnumerable<HistoryItem>)CheckViewModel.GetProperty("MatchingNumbersLineItemBag").GetValue(viewModel);
+            Assert.Equal(new[] { "$7", "$7" }, bag.Select(i => i.AmountWon));
+
+            // a single-digit fifth number drawn while another is above 24
+            viewModel = RunCheck(new GameRule { Length = 5, Prizes = { ["4"] = "$25" } }, "05,12,23,34,45", "AddToMatchingNumbers_CAFantasy5", "05", "12", "23", "34", "9");
+            var match = (MatchingLineItem)CheckViewModel.GetProperty("MatchingLineItem").GetValue(viewModel);
+            Assert.Equal(("4 Numbers Match", "$25"), (match.Matched, match.AmountWon));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task HistoryMarksTheLastLineOfADateOrGameWhereTheCellTypesMix()
+        {
+            var selected = new SelectNumbersHistoryItem { HistoryItemType = (int)Views.Cells.SelectNumbers, Date = new DateTime(2024, 1, 6) };
+            var winning = new WinningHistoryLineItem { HistoryItemType = (int)Views.Cells.WinningNumbers, SelectedGameInfo = new GameInfo { GameName = "Powerball" } };
+            var viewModel = new HistoryViewModel(null) { HistoryLineItemBag = new Helpers.ObservableRangeCollection<HistoryItem> { winning, selected, winning } };
+
+            await (System.Threading.Tasks.Task)typeof(HistoryViewModel).GetMethod("UpdateHistoryItemsWithDateLabels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(viewModel, null);
+
+            Assert.True(winning.isLastItemOfTheGame);
+            Assert.True(selected.isLastItemOfTheDate);
+        }
+
         [Fact]
         public void AFivePlusOnePlayNeedsFiveBallsAPowerballAndAPowerPlayInRange()
         {
@@ -251,6 +295,10 @@ namespace LotteryBox.Tests
             Assert.Equal("Ball 1 is invalid", FirstError("0", "5", "26", "2"));
             Assert.Equal("Powerball number is invalid", FirstError("1", "5", "27", "2"));
             Assert.Equal("Powerplay number is required", FirstError("1", "5", "26", ""));
+            Assert.Equal("Ball 1 is invalid", FirstError("x", "5", "26", "2"));
+            var fourPlusOne = new HistoryItem { GameType = 1, BallNumber1 = "1", BallNumber2 = "2", BallNumber3 = "3", BallNumber4 = "4", MegaBallNumber = "?", PowerPlayNumber = "2" };
+            fourPlusOne.Validate(rule);
+            Assert.Equal("Powerball number is invalid", fourPlusOne.Errors.Values.SelectMany(e => e).First().Message);
         }
 
         [Fact]

@@ -997,7 +997,7 @@ namespace LotteryBox.ViewModels
                 int NumberOfDefaultNumbersForDailyDerby = 3;
 
                 //CAUTION: The amount should not exceed int32.MaxValue else it breaks the System.Int32.Parse (...)
-                HistoryItem combinationMatch = !_IsDailyDerby ?
+                IEnumerable<HistoryItem> combinationMatches = !_IsDailyDerby ?
                  (from combination in poolStringsStr.Chunk(_GameRule.NumberOfBalls)
                   let matchingLength = combination.Take(combination.Length - (_GameRule.HasMegaBall ? 1 : 0)).Intersect(winningNumbersStr).Count()
                   let megaBallMatch = (combination.Intersect(winningNumbersStrMega).Count() - combination.Intersect(winningNumbersStr).Count()) > 0
@@ -1023,7 +1023,7 @@ namespace LotteryBox.ViewModels
 
                       HighlightColor = combination.Intersect(winningNumbersStrMega).Count().ToString() +
                                                             (megaBallMatch ? "o" : matchingLength == 0 ? "0" : ""),
-                  })).SingleOrDefault(combination => combination.AmountWon != null) : //For Evening drawings and Daily Derby no Comparing of whole Combination is possible only Winning Place
+                  })).Where(combination => combination.AmountWon != null) : //For Evening drawings and Daily Derby no Comparing of whole Combination is possible only Winning Place
 
                  (from combination in poolStringsStr.Chunk(NumberOfDefaultNumbersForDailyDerby)
                   where winningNumbersStr.Length <= NumberOfDefaultNumbersForDailyDerby
@@ -1053,9 +1053,9 @@ namespace LotteryBox.ViewModels
 
                       HighlightColor = combination.Intersect(winningNumbersStrMega).Count().ToString() +
                                        (matchingLength == 0 ? "0" : ""),
-                  })).SingleOrDefault(combination => combination.AmountWon != null); //Daily Derby doesn't have more than two Matching Numbers
+                  })).Where(combination => combination.AmountWon != null); //Daily Derby doesn't have more than two Matching Numbers
 
-                if (combinationMatch != null)
+                foreach (HistoryItem combinationMatch in combinationMatches)
                 {
                     if (PoolNumbers.Contains("#"))
                     {
@@ -1608,7 +1608,7 @@ namespace LotteryBox.ViewModels
                 if (Convert.ToInt32(winningNumbersStrs[j]) > 24)
                     break;
             }
-            if (j < 5)
+            if (j < 5 && winningNumbersStrs[4].Length > 1)
             {
                 winningNumbersStrs[5] = winningNumbersStrs[4].Substring(1, 1);
                 winningNumbersStrs[4] = winningNumbersStrs[4].Substring(0, 1);
@@ -1645,10 +1645,10 @@ namespace LotteryBox.ViewModels
                            //there's also a Highlight color cooresponding to the  
                            //number of matching Powerpayday numbers, then it highlights both
                            HighlightColor = matchingHighlight == matchingLength ? //5
-                           matchingHighlight.ToString() : new[] { combination }.Intersect(winningNumbersStr).Count().ToString() + matchingHighlight.ToString(),//42,5o
+                           matchingHighlight.ToString() : matchingLength.ToString() + matchingHighlight.ToString(),//42,5o
                            PoolId = matchingLength == 5 ? "7" //7 Numbers Match
                            : (history.Count > 0 ? "6" : "5"),//Draws only happen every other night
-                       })).SingleOrDefault(combination => combination.AmountWon != null);
+                       })).FirstOrDefault(combination => combination.AmountWon != null);
 
             if (compare != null)
             {
