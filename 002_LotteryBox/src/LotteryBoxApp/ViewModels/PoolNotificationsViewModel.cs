@@ -164,14 +164,14 @@ namespace LotteryBox.ViewModels
         {
             var database = await PlatformStore.Instance();
             var findNotifications = await database.GetNotificationsAsync(PoolName);
-            findNotifications?.ForEach(async item =>
+            foreach (var item in findNotifications ?? new List<NotificationHistory>())
             {
                 await Task.Run(async () =>
                 {
                     await database.DeleteNotificationItemAsync(item.ID);
                 });
                 _NotificationsBag.Remove(NotificationsBag.FirstOrDefault(i => i.ID == item.ID));
-            });
+            }
             LocalNotificationService.Instance.Cleanup(PoolName);
         }
 
