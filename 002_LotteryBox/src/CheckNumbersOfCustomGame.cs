@@ -52,7 +52,7 @@ namespace LotteryBox.ViewModels
 
         public GameRule GameRule { set { _GameRule = value; } get { return _GameRule; } }
 
-        string _HighlightColor;
+        string _HighlightColor = Color.Yellow.Rgb2Hex();
         string HighlightColor { set { _HighlightColor = value; } get { return _HighlightColor; } }
 
 
@@ -649,7 +649,7 @@ namespace LotteryBox.ViewModels
                                     matchingNumbers.Add(number);
                             }
 
-                            filterResult1.Add(new MatchingLineItem()
+                            if (matchingNumbers.Count > 0) filterResult1.Add(new MatchingLineItem()
                             {
                                 BallNumber1 = matchingNumbers.Count >= 1 ? matchingNumbers[0] : null,
                                 BallNumber2 = matchingNumbers.Count >= 2 ? matchingNumbers[1] : null,
@@ -805,7 +805,7 @@ namespace LotteryBox.ViewModels
                                 matchingNumbers.Add(number);
                         }
 
-                        filterResult.Add(new MatchingLineItem()
+                        if (matchingNumbers.Count > 0) filterResult.Add(new MatchingLineItem()
                         {
                             BallNumber1 = null,
                             BallNumber2 = null,
@@ -1044,7 +1044,7 @@ namespace LotteryBox.ViewModels
                                 matchingNumbers.Add(number);
                         }
 
-                        filterResult.Add(new MatchingLineItem()
+                        if (matchingNumbers.Count > 0) filterResult.Add(new MatchingLineItem()
                         {
                             BallNumber1 = null,
                             BallNumber2 = null,

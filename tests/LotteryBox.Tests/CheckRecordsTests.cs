@@ -273,6 +273,8 @@ namespace LotteryBox.Tests
 
             viewModel.AddToMatchingNumbers_Lotto6("1", "2", "3", "4", "5", "9");
             Assert.Equal(new[] { "5 of 6\nMin prize: $1,500" }, viewModel.MatchingNumbersLineItemBag.Select(i => i.BingoCaption));
+            var best = viewModel.MatchingNumbersLineItemBag.Single();
+            Assert.Equal(("#FFFF00", "#FFFFFF"), (best.BallBackgroundColor5, best.BallBackgroundColor6));
 
             viewModel.Clear();
             viewModel.AddToMatchingNumbers_Lotto6("1", "2", "3", "4", "50", "51");
@@ -280,6 +282,10 @@ namespace LotteryBox.Tests
 
             viewModel.Clear();
             viewModel.AddToMatchingNumbers_Lotto6("1", "2", "50", "51", "52", "53");
+            Assert.Empty(viewModel.MatchingNumbersLineItemBag);
+
+            viewModel.NeedsBallNumber5Entry = viewModel.NeedsMegaBallEntry = true;
+            viewModel.AddToMatchingNumbers_5PlusMega("", "", "", "", "", "60", "");
             Assert.Empty(viewModel.MatchingNumbersLineItemBag);
         }
     }
