@@ -173,6 +173,13 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public void AMonthlyRepeatFromThe31stFallsOnEachMonthsLastDay()
+        {
+            var next = Repeater.GetNextAvailableDate(new DateTime(2020, 1, 31), 1, 9, 0, 0, 0, 2);
+            Assert.Equal((DateTime.DaysInMonth(next.Year, next.Month), 9), (next.Day, next.Hour));
+        }
+
+        [Fact]
         public void APoolsPromotionsListItsNotificationsAndADrawSendsALocalNotificationWhoseTapOpensTheMenu()
         {
             var device = AppHost.Start(out _);

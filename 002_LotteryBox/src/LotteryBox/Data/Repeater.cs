@@ -16,8 +16,9 @@ namespace LotteryBox.Data
             var next = startDate.Date.AddHours(startHour).AddMinutes(startMinute);
             var now = DateTime.Now;
             var step = Math.Max(1, repeatInterval);
+            var months = 0;
             while (next < now)
-                next = repeatType == 2 ? next.AddMonths(step) : next.AddDays(repeatType == 1 ? 7 * step : step);
+                next = repeatType == 2 ? startDate.Date.AddMonths(step * ++months).AddHours(startHour).AddMinutes(startMinute) : next.AddDays(repeatType == 1 ? 7 * step : step);
             return next;
         }
     }
