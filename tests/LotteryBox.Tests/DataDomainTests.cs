@@ -79,6 +79,8 @@ namespace LotteryBox.Tests
             bag.Replace(10);
             Assert.Equal(new[] { 10 }, bag);
             Assert.Equal(6, changes.Count);
+            bag.RemoveRange(new[] { 9, 10 }, NotifyCollectionChangedAction.Remove);
+            Assert.Empty(bag);
         }
 
         [Fact]

@@ -80,7 +80,7 @@ namespace LotteryBox.Helpers
             if (itemsToRemove != null)
             {
                 {
-                    foreach (var i in itemsToRemove.TakeWhile(i => Items.Remove(i)))
+                    foreach (var i in itemsToRemove.Where(i => Items.Remove(i)))
                     {
                         ++removeIndex;
                     }
