@@ -241,6 +241,14 @@ namespace LotteryBox.Tests
             Assert.True(CombinationHelper.IsValidPositions(powerball, "5,12", 69));
             Assert.False(CombinationHelper.IsValidPositions(powerball, "5,12", 12));
             Assert.False(CombinationHelper.IsValidPositions(powerball, "5,12", 70));
+
+            var bag = new System.Collections.ObjectModel.ObservableCollection<CombinationItem>();
+            var quickPick = new CombinationPageViewModel { CombinationType = LotteryBox.Enums.CombinationType.QuickPick, GameRule = powerball,
+                OwnCombinationLineItem = new HistoryItem { BallNumber1 = "5", BallNumber2 = "12" }, BallsBag = bag };
+            quickPick.GridViewTappedItem(new CombinationItem { Number = 12 });
+            Assert.Empty(bag);
+            quickPick.GridViewTappedItem(new CombinationItem { Number = 69 });
+            Assert.Equal(69, bag.Single().Number);
         }
 
         [Fact]

@@ -156,8 +156,8 @@ namespace LotteryBox.ViewModels
                     return;
                 }
 
-                if (!_IsShowControls)
-                    _IsShowControls = CombinationHelper.IsValidPositions(_GameRule, _OwnCombinationLineItem.CombinationNumber, combinationItem.Number);
+                if (!_IsShowControls && !CombinationHelper.IsValidPositions(_GameRule, _OwnCombinationLineItem.CombinationNumber, combinationItem.Number))
+                    return;
 
                 if (!_IsShowControls)
                 {
