@@ -286,6 +286,14 @@ namespace LotteryBox.Tests
             Assert.Equal(new[] { 3, 4, 5, 6 }, viewModel.RanData.OrderBy(n => n));
             viewModel.QuickPickCommand.Execute(null);
             Assert.Equal("Every number of the range is picked", viewModel.Message);
+
+            var zero = new CustomQuickPickRangePageViewModel();
+            foreach (var range in new[] { "0|0", "0|1" })
+            {
+                zero.SelectedRange = new PoolItemDetail { PoolName = range, CreationKeyBasket = range };
+                zero.QuickPickCommand.Execute(null);
+            }
+            Assert.Equal(new[] { 0, 1 }, zero.RanData.OrderBy(n => n));
         }
 
         [Fact]

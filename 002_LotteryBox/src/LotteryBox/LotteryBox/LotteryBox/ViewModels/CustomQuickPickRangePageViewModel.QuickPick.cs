@@ -13,6 +13,7 @@ namespace LotteryBox.ViewModels
         static readonly Random random = new Random();
         IPoolItemDetail _SelectedRange;
         Command _QuickPickCommand;
+        bool _IsZeroPicked;
 
         /// <summary>The numbers quick picked within the range; a lone 0 while none is</summary>
         public ObservableCollection<int> RanData { get; } = new ObservableCollection<int> { 0 };
@@ -48,16 +49,18 @@ namespace LotteryBox.ViewModels
 
             var min = int.Parse(CustomRangeItem.SelectedDataTypeMin);
             var max = int.Parse(CustomRangeItem.SelectedDataTypeMax);
-            var free = Enumerable.Range(min, max - min + 1).Except(RanData).ToList();
+            var free = Enumerable.Range(min, max - min + 1).Except(_IsZeroPicked ? RanData : RanData.Where(n => n != 0)).ToList();
             if (free.Count == 0)
             {
                 Message = "Every number of the range is picked";
                 return;
             }
 
-            RanData.Remove(0);
+            if (!_IsZeroPicked)
+                RanData.Remove(0);
             lock (random)
                 RanData.Add(free[random.Next(free.Count)]);
+            _IsZeroPicked = RanData.Contains(0);
         }
 
         /// <summary>The current game's custom ranges, as pools</summary>
