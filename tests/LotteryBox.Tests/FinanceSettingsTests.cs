@@ -280,5 +280,17 @@ namespace LotteryBox.Tests
             using (var db = AppHost.StoreFile())
                 Assert.Equal(1, db.Table<UserPreference>().Count());
         }
+
+        [Fact]
+        public void TheMenusGamesListIsShownAgainWhenItIsConfiguredAgain()
+        {
+            var menu = new AppMenuViewModel(null);
+            var game = new GameInfo { GameName = "Powerball" };
+            menu.Configure(game);
+            var shown = menu.GamesBag;
+            menu.PropertyChanged += (s, e) => shown = e.PropertyName == nameof(menu.GamesBag) ? menu.GamesBag : shown;
+            menu.Configure(game);
+            Assert.Equal("Powerball", shown.Single().Name);
+        }
     }
 }

@@ -29,7 +29,7 @@ namespace LotteryBox.ViewModels {
     #region _Collections_
     public ObservableRangeCollection<SettingsItem> GamesBag {
       get { return _GamesBag; }
-      set { _GamesBag = value; }
+      set { _GamesBag = value; OnPropertyChanged(); }
     }
     public ObservableRangeCollection<MenuElement> MenuBag {
       get { return _MenuBag; }
@@ -89,7 +89,7 @@ namespace LotteryBox.ViewModels {
         else
           _GamesBag.Clear();
 
-        _GamesBag = new ObservableRangeCollection<SettingsItem>();
+        GamesBag = new ObservableRangeCollection<SettingsItem>();
         if (gameInfo.LotteryGameID == 0 || App.LotteryDataBase == null)
           GamesBag.Add(new SettingsItem() { Name = gameInfo.LotteryGameName, GameID = gameInfo.LotteryGameID, GameInfo = gameInfo, PlayCounts = 0, IsBusy = false });
         else
