@@ -177,8 +177,12 @@ namespace LotteryBox.Tests
         {
             var device = StartWithDraws();
             device.Do("tap Statistics");
+            var ballOptions = new System.Collections.ObjectModel.ObservableCollection<string>();
+            ((StatisticsViewModel)Xamarin.Forms.Application.Current.VisiblePage.BindingContext).BallOptionsBag = ballOptions;
+            device.Do("tap Number Frequency");
 
             var screen = device.Do("tap Number Frequency");
+            Assert.Equal(new[] { "PowerBall", "DoublePlay", "PowerPlay" }, ballOptions);
 
             Assert.Contains("list FrequencyList: 9 rows", screen);
             Assert.Contains("0. 12 - drawn 2 times", screen);

@@ -128,6 +128,7 @@ namespace LotteryBox.ViewModels
             try
             {
                 // start by populating the ball options
+                _BallOptionsBag.Clear();
                 switch (App.GameType)
                 {
                     case Enums.GameTypes.PowerBall:
