@@ -17,6 +17,16 @@ namespace LotteryBox.Tests
             return device.Do("tap Save");
         }
 
+        /// <summary>Types each text into the search bar of the page on top before the device's loop turns, as quick typing does</summary>
+        static string TypeQuickly(TextDevice device, params string[] texts)
+        {
+            var page = Xamarin.Forms.Application.Current.VisiblePage;
+            page = ((Xamarin.Forms.NavigationPage)((page as Xamarin.Forms.TabbedPage)?.CurrentPage ?? page)).CurrentPage;
+            foreach (var text in texts)
+                page.FindByName<Xamarin.Forms.SearchBar>("searchBar").Text = text;
+            return device.Do("show");
+        }
+
         [Fact]
         public void MembersAreAddedEditedAddedToAPoolListedAndEmailed()
         {
@@ -50,10 +60,12 @@ namespace LotteryBox.Tests
             Assert.Contains("== Office's members ==", screen);
             Assert.Contains("list memberList: 1 rows", screen);
             Assert.Contains("0. Alice Jones · alice@example.com", screen);
+            Assert.Contains("list memberList: 1 rows", TypeQuickly(device, "A", "Al"));
             device.Do("tap Close");
 
             device.Do("row nativeListView 0");
             Assert.Contains("list memberList: 1 rows\n  0. Bob", device.Do("tap Add Members"));
+            Assert.Contains("list memberList: 1 rows", TypeQuickly(device, "B", "Bo"));
             device.Do("back");
 
             device.Do("row nativeListView 0");

@@ -76,10 +76,11 @@ namespace LotteryBox.Pages.Members
 
         async Task SearchMembersAsync(string query)
         {
-            MemberCollection.Clear();
             var itemsInPool = await poolDb.GetMembersForPool(Pool.idPool);
+            var members = await memberDb.GetMembers(query);
+            MemberCollection.Clear();
 
-            foreach (var item in await memberDb.GetMembers(query))
+            foreach (var item in members)
             {
                 var unknownMember = true;
                 if (itemsInPool.Count() != 0)

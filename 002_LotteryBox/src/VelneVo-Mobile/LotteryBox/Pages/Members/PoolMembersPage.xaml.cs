@@ -71,9 +71,10 @@ namespace LotteryBox.Pages.Members
 
         async Task SearchMembersAsync(string query)
         {
+            var members = await poolDb.GetMembersForPool(Pool.idPool, query);
             MemberCollection.Clear();
 
-            foreach (var item in await poolDb.GetMembersForPool(Pool.idPool, query))
+            foreach (var item in members)
                 MemberCollection.Add(item);
 
             memberSelected.EndRefresh();
