@@ -44,9 +44,9 @@ namespace LotteryBox.ViewModels
         /// <summary>The ways to add a combination to a collection: picked by hand, quick picks, quick draws within a custom range</summary>
         public List<CustomCollectionItem> CustomCollectionItems { get; } = new List<CustomCollectionItem>
         {
-            new CustomCollectionItem { Title = CombinationType.Manual.ToString() },
-            new CustomCollectionItem { Title = CombinationType.QuickPicks.ToString() },
-            new CustomCollectionItem { Title = CombinationType.QuickDraw.ToString() }
+            new CustomCollectionItem { Title = CombinationType.Manual.ToString(), CombinationType = CombinationType.Manual },
+            new CustomCollectionItem { Title = CombinationType.QuickPicks.ToString(), CombinationType = CombinationType.QuickPicks },
+            new CustomCollectionItem { Title = CombinationType.QuickDraw.ToString(), CombinationType = CombinationType.QuickDraw }
         };
     }
 }

@@ -32,7 +32,7 @@ namespace LotteryBox.Pages {
 		async void OnButtonClicked(object sender, EventArgs e)
 		{
 			CustomCollectionItem totalsms = (CustomCollectionItem)((ImageButton)sender).CommandParameter;
-			CombinationType combinationType = XFUtils.EnumFromString<CombinationType>(totalsms.Title.ToString());
+			CombinationType combinationType = XFUtils.EnumFromString<CombinationType>(totalsms.CombinationType.ToString());
 
 			if (combinationType != CombinationType.Manual && combinationType != CombinationType.QuickPicks)
 			{
@@ -54,7 +54,9 @@ namespace LotteryBox.Pages {
 					cp.Title = "ADD " + combinationType.ToString() + " COMBINATION";
 					await Navigation.PushModalAsync(new NavigationPage(cp));
 
+					MessagingCenter.Unsubscribe<CustomQuickPickRangePage>(this, "CustomPoolAdded");
 					MessagingCenterService.Subscribe<CustomQuickPickRangePage>(this, "CustomPoolAdded", async (obj) => {
+						MessagingCenter.Unsubscribe<CustomQuickPickRangePage>(this, "CustomPoolAdded");
 						await Navigation.PopAsync();
 					});
 					break;
