@@ -156,5 +156,23 @@ namespace LotteryBox.Tests
             Assert.Equal(2, (await agent.GetPastResultItemsAsync(false)).Count);
             Assert.Equal(2, await store.Table<CloudKitMegaMillionsPastResult>().CountAsync());
         }
+
+        [Fact]
+        public async Task ACaliforniaDrawShowsEachValueOnceWithItsLabelAndTheDrawDate()
+        {
+            var store = await AppHost.NewStore();
+            var date = DateTimeOffset.UtcNow;
+            await store.CloudKitCADailyDerbyPastResultCreateTable();
+            await store.CloudKitCADailyDerbyPastResultAddRecord(new() { new CloudKitCADailyDerbyPastResult { Id = Guid.NewGuid(), DrawDate = date, DrawNumber = "101",
+                Horse1 = "3", Horse2 = "7", Horse3 = "11", First8 = "f8", Second8 = "s8", Third8 = "t8", PowerUp = "2", PowerUp8 = "p8", Bonus = "b", Bonus8 = "b8", BonusMultiplier = "x3" } });
+            await store.CloudKitCAFantasy5PastResultCreateTable();
+            await store.CloudKitCAFantasy5PastResultAddRecord(new() { new CloudKitCAFantasy5PastResult { Id = Guid.NewGuid(), DrawDate = date, DrawNumber = "102",
+                Ball1 = "1", Ball2 = "2", Ball3 = "3", Ball4 = "4", Ball5 = "5", First8 = "f8", Second8 = "s8", Third8 = "t8", Fourth8 = "r8", Fifth8 = "v8", PowerUp8 = "p8" } });
+
+            var derby = (await new CloudKitCADailyDerbyPastResultAgent().GetPastResult(false)).Single();
+            Assert.Equal($"Draw: 101 3 f8 7 s8 11 t8 PowerUp: 2 p8 Bonus: b b8 Bonus Multiplier: x3 draw date {date}", derby.Content);
+            var fantasy5 = (await new CloudKitCAFantasy5PastResultAgent().GetPastResult(false)).Single();
+            Assert.Equal($"Draw: 102 1 f8 2 s8 3 t8 4 r8 5 v8 PowerUp: p8 draw date {date}", fantasy5.Content);
+        }
     }
 }

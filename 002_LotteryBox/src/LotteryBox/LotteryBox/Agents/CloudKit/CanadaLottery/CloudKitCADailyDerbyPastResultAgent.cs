@@ -83,13 +83,13 @@ namespace LotteryBox.Agents.CloudKit
             var gameInfo = await CanadaLotteryHolderHelper.GetGameInfo(Games.DailyDerby);
             foreach (var item in result)
             {
-                var content = $"{string.Format(@"{0}: {1} {6} {7} {8} {2} {6} {7} {8} {3} {6} {7} {8} {4} {6} {7} {8} PowerUp: {9} {6} {7} {8} Bonus: {10} {6} {7} {8} Bonus Multiplier: {11} {12} {13}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.PowerUp, item.First8, item.Second8, item.Third8, item.PowerUp8, item.Bonus, item.Bonus8, item.BonusMultiplier, AppResources.DrawDateLower, item.DrawDate)}";
+                var content = $"{string.Format(@"{0}: {1} {2} {6} {3} {7} {4} {8} PowerUp: {5} {9} Bonus: {10} {11} Bonus Multiplier: {12} {13} {14}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.PowerUp, item.First8, item.Second8, item.Third8, item.PowerUp8, item.Bonus, item.Bonus8, item.BonusMultiplier, AppResources.DrawDateLower, item.DrawDate)}";
 
                 var history = new HistoryItem
                 {
                     Date = item.DrawDate.LocalDateTime.Date,
-                    Header = $"{string.Format(@"{0}: {1} {6} {7} {8} {2} {6} {7} {8} {3} {6} {7} {8} {4} {6} {7} {8} PowerUp: {9} {6} {7} {8} Bonus: {10} {6} {7} {8} Bonus Multiplier: {11} {12} {13}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.PowerUp, item.First8, item.Second8, item.Third8, item.PowerUp8, item.Bonus, item.Bonus8, item.BonusMultiplier, AppResources.DrawDateLower, item.DrawDate)}",
-                    GameStatus  = $"{string.Format(@"{0}: {1} {6} {7} {8} {2} {6} {7} {8} {3} {6} {7} {8} {4} {6} {7} {8} PowerUp: {9} {6} {7} {8} Bonus: {10} {6} {7} {8} Bonus Multiplier: {11} {12} {13}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.PowerUp, item.First8, item.Second8, item.Third8, item.PowerUp8, item.Bonus, item.Bonus8, item.BonusMultiplier, AppResources.DrawDateLower, item.DrawDate)}",
+                    Header = $"{string.Format(@"{0}: {1} {2} {6} {3} {7} {4} {8} PowerUp: {5} {9} Bonus: {10} {11} Bonus Multiplier: {12} {13} {14}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.PowerUp, item.First8, item.Second8, item.Third8, item.PowerUp8, item.Bonus, item.Bonus8, item.BonusMultiplier, AppResources.DrawDateLower, item.DrawDate)}",
+                    GameStatus  = $"{string.Format(@"{0}: {1} {2} {6} {3} {7} {4} {8} PowerUp: {5} {9} Bonus: {10} {11} Bonus Multiplier: {12} {13} {14}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.PowerUp, item.First8, item.Second8, item.Third8, item.PowerUp8, item.Bonus, item.Bonus8, item.BonusMultiplier, AppResources.DrawDateLower, item.DrawDate)}",
                     Content = content,
                     Locale = gameInfo != null ? gameInfo.LocalName : string.Empty
                 };

@@ -84,14 +84,14 @@ namespace LotteryBox.Agents.CloudKit
 
             foreach (var item in result)
             {
-                var content = $"{string.Format(@"{0}: {1} {6} {7} {8} {2} {6} {7} {8} {3} {6} {7} {8} {4} {6} {7} {8} {5} {6} {7} {8} Jackpot: {9} {6} {7} {8} PowerUp: {10} {6} {7} {8} Jackpot Indicator: {11} {12} {13}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.Fifth, item.First8, item.Second8, item.Third8, item.Fourth8, item.Fifth8, item.PowerUp8, AppResources.DrawDateLower, item.DrawDate)}";
+                var content = $"{string.Format(@"{0}: {1} {2} {7} {3} {8} {4} {9} {5} {10} {6} {11} PowerUp: {12} {13} {14}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.Fifth, item.First8, item.Second8, item.Third8, item.Fourth8, item.Fifth8, item.PowerUp8, AppResources.DrawDateLower, item.DrawDate)}";
 
                 var history = new HistoryItem
                 {
                     Date = item.DrawDate.LocalDateTime.Date,
-                    Header = $"{string.Format(@"{0}: {1} {6} {7} {8} {2} {6} {7} {8} {3} {6} {7} {8} {4} {6} {7} {8} {5} {6} {7} {8} Jackpot: {9} {6} {7} {8} PowerUp: {10} {6} {7} {8} Jackpot Indicator: {11} {12} {13}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.Fifth, item.First8, item.Second8, item.Third8, item.Fourth8, item.Fifth8, item.PowerUp8, AppResources.DrawDateLower, item.DrawDate)}",
+                    Header = $"{string.Format(@"{0}: {1} {2} {7} {3} {8} {4} {9} {5} {10} {6} {11} PowerUp: {12} {13} {14}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.Fifth, item.First8, item.Second8, item.Third8, item.Fourth8, item.Fifth8, item.PowerUp8, AppResources.DrawDateLower, item.DrawDate)}",
                     Content = content,
-                    GameStatus= $"{string.Format(@"{0}: {1} {6} {7} {8} {2} {6} {7} {8} {3} {6} {7} {8} {4} {6} {7} {8} {5} {6} {7} {8} Jackpot: {9} {6} {7} {8} PowerUp: {10} {6} {7} {8} Jackpot Indicator: {11} {12} {13}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.Fifth, item.First8, item.Second8, item.Third8, item.Fourth8, item.Fifth8, item.PowerUp8, AppResources.DrawDateLower, item.DrawDate)}",
+                    GameStatus= $"{string.Format(@"{0}: {1} {2} {7} {3} {8} {4} {9} {5} {10} {6} {11} PowerUp: {12} {13} {14}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.Fifth, item.First8, item.Second8, item.Third8, item.Fourth8, item.Fifth8, item.PowerUp8, AppResources.DrawDateLower, item.DrawDate)}",
                     Locale = gameInfo!=null? gameInfo.LocalName : string.Empty
                 };
                 HistoryList.Add(history);

@@ -83,14 +83,14 @@ namespace LotteryBox.Agents.CloudKit
             var gameInfo = await CanadaLotteryHolderHelper.GetGameInfo(Games.Cash4Life);
             foreach (var item in result)
             {
-                var content = $"{string.Format(@"{0}: {1} {5} {6} {7} {2} {5} {6} {7} {3} {5} {6} {7} {4} {5} {6} {7} Cash Ball: {8} {5} {6} {7} {9} {10} {11}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.First8, item.Second8, item.Third8, item.Fourth8, item.CashBall8, AppResources.DrawDateLower, item.DrawDate)}";
+                var content = $"{string.Format(@"{0}: {1} {2} {6} {3} {7} {4} {8} {5} {9} Cash Ball: {10} {11} {12}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.First8, item.Second8, item.Third8, item.Fourth8, item.CashBall8, AppResources.DrawDateLower, item.DrawDate)}";
 
                 var history = new HistoryItem
                 {
                     Date = item.DrawDate.LocalDateTime.Date,
-                    Header = $"{string.Format(@"{0}: {1} {5} {6} {7} {2} {5} {6} {7} {3} {5} {6} {7} {4} {5} {6} {7} Cash Ball: {8} {5} {6} {7} {9} {10} {11}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.First8, item.Second8, item.Third8, item.Fourth8, item.CashBall8, AppResources.DrawDateLower, item.DrawDate)}",
+                    Header = $"{string.Format(@"{0}: {1} {2} {6} {3} {7} {4} {8} {5} {9} Cash Ball: {10} {11} {12}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.First8, item.Second8, item.Third8, item.Fourth8, item.CashBall8, AppResources.DrawDateLower, item.DrawDate)}",
                     Content = content,
-                    GameStatus  = $"{string.Format(@"{0}: {1} {5} {6} {7} {2} {5} {6} {7} {3} {5} {6} {7} {4} {5} {6} {7} Cash Ball: {8} {5} {6} {7} {9} {10} {11}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.First8, item.Second8, item.Third8, item.Fourth8, item.CashBall8, AppResources.DrawDateLower, item.DrawDate)}",
+                    GameStatus  = $"{string.Format(@"{0}: {1} {2} {6} {3} {7} {4} {8} {5} {9} Cash Ball: {10} {11} {12}", AppResources.Draw, item.DrawNumber, item.First, item.Second, item.Third, item.Fourth, item.First8, item.Second8, item.Third8, item.Fourth8, item.CashBall8, AppResources.DrawDateLower, item.DrawDate)}",
                     Locale = gameInfo!=null ? gameInfo.LocalName : string.Empty
                 };
                 HistoryList.Add(history);
