@@ -22,11 +22,13 @@ namespace LotteryBox.ViewModels
 
         public ExpenseItem Expense
         {
+            get { return _Expense; }
             set { SetProperty(ref _Expense, value); }
         }
 
         public string StatusMessage
         {
+            get { return _StatusMessage; }
             set { SetProperty(ref _StatusMessage, value); }
         }
         #endregion

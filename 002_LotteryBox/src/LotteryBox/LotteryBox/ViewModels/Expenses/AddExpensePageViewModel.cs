@@ -19,10 +19,10 @@ namespace LotteryBox.ViewModels
         bool _IsFormVisible;
         List<string> _TransactionTypeBag;
 
-        public ExpenseItem ExpenseItem { set { _ExpenseItem = value; OnPropertyChanged(nameof(ExpenseItem)); } }
-        public List<string> TransactionTypeBag { set { _TransactionTypeBag = value; OnPropertyChanged(nameof(TransactionTypeBag)); } }
-        public string StatusMessage { set { _StatusMessage = value; OnPropertyChanged(); } }
-        public bool IsFormVisible { set { _IsFormVisible = value; OnPropertyChanged(); } }
+        public ExpenseItem ExpenseItem { get { return _ExpenseItem; } set { _ExpenseItem = value; OnPropertyChanged(nameof(ExpenseItem)); } }
+        public List<string> TransactionTypeBag { get { return _TransactionTypeBag; } set { _TransactionTypeBag = value; OnPropertyChanged(nameof(TransactionTypeBag)); } }
+        public string StatusMessage { get { return _StatusMessage; } set { _StatusMessage = value; OnPropertyChanged(); } }
+        public bool IsFormVisible { get { return _IsFormVisible; } set { _IsFormVisible = value; OnPropertyChanged(); } }
 
         public AddExpensePageViewModel(INavigation navigation)
             : base()
