@@ -187,8 +187,12 @@ namespace LotteryBox.Tests
         {
             var device = StartWithDraws();
             device.Do("tap Statistics");
+            var ballOptions = new System.Collections.ObjectModel.ObservableCollection<string>();
+            ((StatisticsViewModel)Xamarin.Forms.Application.Current.VisiblePage.BindingContext).BallOptionsBag = ballOptions;
+            device.Do("tap Number Frequency");
 
             var screen = device.Do("tap Number Frequency");
+            Assert.Equal(new[] { "PowerBall", "DoublePlay", "PowerPlay" }, ballOptions);
 
             Assert.Contains("list FrequencyList: 9 rows", screen);
             Assert.Contains("0. 12 - drawn 2 times", screen);
@@ -328,6 +332,8 @@ namespace LotteryBox.Tests
 
             viewModel.AddToMatchingNumbers_Lotto6("1", "2", "3", "4", "5", "9");
             Assert.Equal(new[] { "5 of 6\nMin prize: $1,500" }, viewModel.MatchingNumbersLineItemBag.Select(i => i.BingoCaption));
+            var best = viewModel.MatchingNumbersLineItemBag.Single();
+            Assert.Equal(("#FFFF00", "#FFFFFF"), (best.BallBackgroundColor5, best.BallBackgroundColor6));
 
             viewModel.Clear();
             viewModel.AddToMatchingNumbers_Lotto6("1", "2", "3", "4", "50", "51");
@@ -335,6 +341,10 @@ namespace LotteryBox.Tests
 
             viewModel.Clear();
             viewModel.AddToMatchingNumbers_Lotto6("1", "2", "50", "51", "52", "53");
+            Assert.Empty(viewModel.MatchingNumbersLineItemBag);
+
+            viewModel.NeedsBallNumber5Entry = viewModel.NeedsMegaBallEntry = true;
+            viewModel.AddToMatchingNumbers_5PlusMega("", "", "", "", "", "60", "");
             Assert.Empty(viewModel.MatchingNumbersLineItemBag);
         }
     }

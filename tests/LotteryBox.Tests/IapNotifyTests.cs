@@ -185,6 +185,13 @@ namespace LotteryBox.Tests
         }
 
         [Fact]
+        public void AMonthlyRepeatFromThe31stFallsOnEachMonthsLastDay()
+        {
+            var next = Repeater.GetNextAvailableDate(new DateTime(2020, 1, 31), 1, 9, 0, 0, 0, 2);
+            Assert.Equal((DateTime.DaysInMonth(next.Year, next.Month), 9), (next.Day, next.Hour));
+        }
+
+        [Fact]
         public void APoolsPromotionsListItsNotificationsAndADrawSendsALocalNotificationWhoseTapOpensTheMenu()
         {
             var device = AppHost.Start(out _);
@@ -198,6 +205,10 @@ namespace LotteryBox.Tests
             device.Do("tap Promotions");
             var list = device.Do("answer Next");
             Assert.Contains("list PoolNotificationsListView: 2 rows\n  0. 2024-03-09 · Matched 5\n  1. 2024-03-02 · Matched 3", list);
+            var viewModel = (PoolNotificationsViewModel)((Xamarin.Forms.NavigationPage)((Xamarin.Forms.TabbedPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage).CurrentPage.BindingContext;
+            var deleteAll = typeof(PoolNotificationsViewModel).GetMethod("DeleteAllNotificationsAsync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Assert.Equal(0, Sync(async () => { await (Task)deleteAll.Invoke(viewModel, null); return viewModel.NotificationsBag.Count; }));
+            Assert.Empty(Sync(() => App.Database.GetNotificationsAsync("Office")));
             device.Do("back");
 
             Assert.Matches(@"NOTIFICATION (\d+)\. Pool: Checking", device.Do("tap Draw"));

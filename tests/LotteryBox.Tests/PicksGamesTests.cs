@@ -158,7 +158,9 @@ namespace LotteryBox.Tests
 
             device.Do("pick GamePicker Lucky");
             device.Do("tap Add");
-            var screen = device.Do("tap QuickDraw");
+            var page = ((Xamarin.Forms.NavigationPage)((Xamarin.Forms.TabbedPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage).CurrentPage;
+            ((CreateCustomCollectionViewModel)page.BindingContext).CustomCollectionItems[2].Title = "Tirage rapide"; // as another language shows it
+            var screen = device.Do("tap Tirage rapide");
             Assert.Contains("0. 5 - 15 · [Delete]", screen);
             Assert.Contains("1. 20 - 30 · [Delete]", screen);
             device.Do("row cvpRanges 0");
@@ -284,6 +286,14 @@ namespace LotteryBox.Tests
             Assert.True(CombinationHelper.IsValidPositions(powerball, "5,12", 69));
             Assert.False(CombinationHelper.IsValidPositions(powerball, "5,12", 12));
             Assert.False(CombinationHelper.IsValidPositions(powerball, "5,12", 70));
+
+            var bag = new System.Collections.ObjectModel.ObservableCollection<CombinationItem>();
+            var quickPick = new CombinationPageViewModel { CombinationType = LotteryBox.Enums.CombinationType.QuickPick, GameRule = powerball,
+                OwnCombinationLineItem = new HistoryItem { BallNumber1 = "5", BallNumber2 = "12" }, BallsBag = bag };
+            quickPick.GridViewTappedItem(new CombinationItem { Number = 12 });
+            Assert.Empty(bag);
+            quickPick.GridViewTappedItem(new CombinationItem { Number = 69 });
+            Assert.Equal(69, bag.Single().Number);
         }
 
         [Fact]
@@ -321,6 +331,14 @@ namespace LotteryBox.Tests
             Assert.Equal(new[] { 3, 4, 5, 6 }, viewModel.RanData.OrderBy(n => n));
             viewModel.QuickPickCommand.Execute(null);
             Assert.Equal("Every number of the range is picked", viewModel.Message);
+
+            var zero = new CustomQuickPickRangePageViewModel();
+            foreach (var range in new[] { "0|0", "0|1" })
+            {
+                zero.SelectedRange = new PoolItemDetail { PoolName = range, CreationKeyBasket = range };
+                zero.QuickPickCommand.Execute(null);
+            }
+            Assert.Equal(new[] { 0, 1 }, zero.RanData.OrderBy(n => n));
         }
 
         [Fact]
