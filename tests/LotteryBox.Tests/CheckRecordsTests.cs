@@ -188,7 +188,7 @@ namespace LotteryBox.Tests
             var device = StartWithDraws();
             device.Do("tap Statistics");
             var ballOptions = new System.Collections.ObjectModel.ObservableCollection<string>();
-            ((StatisticsViewModel)Xamarin.Forms.Application.Current.VisiblePage.BindingContext).BallOptionsBag = ballOptions;
+            AppHost.Shown<StatisticsViewModel>().BallOptionsBag = ballOptions;
             device.Do("tap Number Frequency");
 
             var screen = device.Do("tap Number Frequency");

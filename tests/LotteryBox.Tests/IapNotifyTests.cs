@@ -205,7 +205,7 @@ namespace LotteryBox.Tests
             device.Do("tap Promotions");
             var list = device.Do("answer Next");
             Assert.Contains("list PoolNotificationsListView: 2 rows\n  0. 2024-03-09 · Matched 5\n  1. 2024-03-02 · Matched 3", list);
-            var viewModel = (PoolNotificationsViewModel)((Xamarin.Forms.NavigationPage)((Xamarin.Forms.TabbedPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage).CurrentPage.BindingContext;
+            var viewModel = AppHost.Shown<PoolNotificationsViewModel>();
             var deleteAll = typeof(PoolNotificationsViewModel).GetMethod("DeleteAllNotificationsAsync", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             Assert.Equal(0, Sync(async () => { await (Task)deleteAll.Invoke(viewModel, null); return viewModel.NotificationsBag.Count; }));
             Assert.Empty(Sync(() => App.Database.GetNotificationsAsync("Office")));

@@ -158,8 +158,7 @@ namespace LotteryBox.Tests
 
             device.Do("pick GamePicker Lucky");
             device.Do("tap Add");
-            var page = ((Xamarin.Forms.NavigationPage)((Xamarin.Forms.TabbedPage)Xamarin.Forms.Application.Current.MainPage).CurrentPage).CurrentPage;
-            ((CreateCustomCollectionViewModel)page.BindingContext).CustomCollectionItems[2].Title = "Tirage rapide"; // as another language shows it
+            AppHost.Shown<CreateCustomCollectionViewModel>().CustomCollectionItems[2].Title = "Tirage rapide"; // as another language shows it
             var screen = device.Do("tap Tirage rapide");
             Assert.Contains("0. 5 - 15 · [Delete]", screen);
             Assert.Contains("1. 20 - 30 · [Delete]", screen);
