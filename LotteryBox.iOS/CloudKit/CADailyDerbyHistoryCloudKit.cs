@@ -40,7 +40,7 @@ namespace LotteryBox.iOS.CloudKit
 
       var taskCompletionSource = new TaskCompletionSource<CADailyDerbyBagCompletionItem>();
 
-          _OperationQueue.AddOperation (() => ExcecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
+          _OperationQueue.AddOperation (() => ExecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
 
           var b = await taskCompletionSource.Task;
 
@@ -67,17 +67,17 @@ namespace LotteryBox.iOS.CloudKit
           }
       }
 
-      public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<CADailyDerbyBagCompletionItem> source){
+      public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<CADailyDerbyBagCompletionItem> source){
 
-          queryoperation.ResultsLimit = 200;
+          queryOperation.ResultsLimit = 200;
 
           _Data = new List<CloudKitCADailyDerbyPastResult> ();
 
-          queryoperation.RecordFetched += (obj) => OnPostFetched (obj);
+          queryOperation.RecordFetched += (obj) => OnPostFetched (obj);
 
-          queryoperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
+          queryOperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
 
-          Database.AddOperation(queryoperation);
+          Database.AddOperation(queryOperation);
 
       }
 

@@ -41,7 +41,7 @@ namespace LotteryBox.iOS.CloudKit
 
       var taskCompletionSource = new TaskCompletionSource<CAFantasy5BagCompletionItem>();
 
-          _OperationQueue.AddOperation (() => ExcecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
+          _OperationQueue.AddOperation (() => ExecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
 
           var b = await taskCompletionSource.Task;
 
@@ -69,17 +69,17 @@ namespace LotteryBox.iOS.CloudKit
           }
       }
 
-      public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<CAFantasy5BagCompletionItem> source){
+      public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<CAFantasy5BagCompletionItem> source){
 
-          queryoperation.ResultsLimit = 200;
+          queryOperation.ResultsLimit = 200;
 
           _Data = new List<CloudKitCAFantasy5PastResult> ();
 
-          queryoperation.RecordFetched += (obj) => OnPostFetched (obj);
+          queryOperation.RecordFetched += (obj) => OnPostFetched (obj);
 
-          queryoperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
+          queryOperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
 
-          Database.AddOperation(queryoperation);
+          Database.AddOperation(queryOperation);
 
       }
 

@@ -42,7 +42,7 @@ namespace LotteryBox.iOS.CloudKit
 
       var taskCompletionSource = new TaskCompletionSource<CASuperLottoBagCompletionItem>();
 
-          _OperationQueue.AddOperation (() => ExcecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
+          _OperationQueue.AddOperation (() => ExecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
 
           var b = await taskCompletionSource.Task;
 
@@ -71,17 +71,17 @@ namespace LotteryBox.iOS.CloudKit
           }
       }
 
-      public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<CASuperLottoBagCompletionItem> source){
+      public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<CASuperLottoBagCompletionItem> source){
 
-          queryoperation.ResultsLimit = 200;
+          queryOperation.ResultsLimit = 200;
 
           _Data = new List<CloudKitCASuperLottoPastResult> ();
 
-          queryoperation.RecordFetched += (obj) => OnPostFetched (obj);
+          queryOperation.RecordFetched += (obj) => OnPostFetched (obj);
 
-          queryoperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
+          queryOperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue,source);
 
-          Database.AddOperation(queryoperation);
+          Database.AddOperation(queryOperation);
 
       }
 

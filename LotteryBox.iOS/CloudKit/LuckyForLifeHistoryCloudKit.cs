@@ -27,15 +27,15 @@ namespace LotteryBox.iOS.CloudKit
         {
         }
 
-        public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<LuckyForLifeBagCompletionItem> source)
+        public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<LuckyForLifeBagCompletionItem> source)
         {
             postCursor = null;
             _results = null;
-            queryoperation.DesiredKeys = new string[] { Ball1, Ball2, Ball3, Ball4, Ball5, LuckyBall, DrawDate
+            queryOperation.DesiredKeys = new string[] { Ball1, Ball2, Ball3, Ball4, Ball5, LuckyBall, DrawDate
             };
-            queryoperation.RecordFetched += (item) => OnPostFetched(item);
-            queryoperation.QueryCompletionBlock += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
-            Database.Execute(queryoperation);
+            queryOperation.RecordFetched += (item) => OnPostFetched(item);
+            queryOperation.QueryCompletionBlock += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
+            Database.Execute(queryOperation);
         }
 
         void OnPostFetched(CKRecord item)
@@ -87,7 +87,7 @@ namespace LotteryBox.iOS.CloudKit
             var operationQueue = new NSOperationQueue();
             var taskCompletionSource = new TaskCompletionSource<LuckyForLifeBagCompletionItem>();
 
-            ExcecuteQueryOperation(queryOperation, operationQueue, taskCompletionSource);
+            ExecuteQueryOperation(queryOperation, operationQueue, taskCompletionSource);
 
             var completionItem = await taskCompletionSource.Task;
             if (completionItem != null && completionItem.Error != null) return null;

@@ -57,7 +57,7 @@ namespace LotteryBox.iOS.CloudKit
 
                 try
                 {
-                    ExcecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
+                    ExecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
                 }
                 catch (Exception Ex)
                 {
@@ -72,9 +72,9 @@ namespace LotteryBox.iOS.CloudKit
             }
         }
 
-        public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<MissouriShowMeCashBagCompletionItem> source)
+        public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<MissouriShowMeCashBagCompletionItem> source)
         {
-            queryoperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryOperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new MissouriShowMeCashBagCompletionItem
@@ -84,7 +84,7 @@ namespace LotteryBox.iOS.CloudKit
                 });
                 NSOperationQueue.MainQueue.AddOperation(() => operationQueue.Dispose());
             });
-            base.CloudDatabase.AddOperation(queryoperation);
+            base.CloudDatabase.AddOperation(queryOperation);
         }
 
         private List<CloudKitMissouriShowMeCashPastResult> fetchedResults = new List<CloudKitMissouriShowMeCashPastResult>();

@@ -56,15 +56,15 @@ namespace LotteryBox.iOS.CloudKit
 
             queryOperation.CompletionEx = (cursor, operationError) => OnBatchCompleted(cursor, operationError, _OperationQueue, taskCompletionSource);
 
-            ExcecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
+            ExecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
 
             await taskCompletionSource.Task;
             return this._Data;
         }
 
-        public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<NewYorkLottoBagCompletionItem> source)
+        public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<NewYorkLottoBagCompletionItem> source)
         {
-            queryoperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryOperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new NewYorkLottoBagCompletionItem
@@ -74,7 +74,7 @@ namespace LotteryBox.iOS.CloudKit
                 });
                 NSOperationQueue.MainQueue.AddOperation(() => operationQueue.Dispose());
             });
-            base.CloudDatabase.AddOperation(queryoperation);
+            base.CloudDatabase.AddOperation(queryOperation);
         }
 
         List<CloudKitNewYorkLottoPastResult> fetchedResults = new List<CloudKitNewYorkLottoPastResult>();

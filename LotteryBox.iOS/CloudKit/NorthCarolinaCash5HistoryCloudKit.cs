@@ -54,16 +54,16 @@ namespace LotteryBox.iOS.CloudKit
             queryOperation.CompletionEx = (cursor, operationError) =>
                 OnBatchCompleted(cursor, operationError, _OperationQueue, taskCompletionSource);
 
-            ExcecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
+            ExecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
 
             await taskCompletionSource.Task;
             return _Data;
         }
 
-        public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue,
+        public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue,
             TaskCompletionSource<NorthCarolinaCash5BagCompletionItem> source)
         {
-            queryoperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryOperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new NorthCarolinaCash5BagCompletionItem
@@ -73,7 +73,7 @@ namespace LotteryBox.iOS.CloudKit
                 });
                 NSOperationQueue.MainQueue.AddOperation(() => operationQueue.Dispose());
             });
-            CloudDatabase.AddOperation(queryoperation);
+            CloudDatabase.AddOperation(queryOperation);
         }
 
         private List<CloudKitNorthCarolinaCash5PastResult> fetchedResults = new List<CloudKitNorthCarolinaCash5PastResult>();

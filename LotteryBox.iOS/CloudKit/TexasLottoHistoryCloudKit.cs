@@ -33,11 +33,11 @@ namespace LotteryBox.iOS.CloudKit
 
         #region CloudKit
 
-        public void ExcecuteQueryOperation(CKQueryOperation queryoperation, NSOperationQueue operationQueue, TaskCompletionSource<TexasLottoBagCompletionItem> source)
+        public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<TexasLottoBagCompletionItem> source)
         {
-            queryoperation.RecordFetched += (item) => OnPostFetched(item);
-            queryoperation.QueryCompleted += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
-            CKContainer.DefaultContainer.PublicCloudDatabase.AddOperation(queryoperation);
+            queryOperation.RecordFetched += (item) => OnPostFetched(item);
+            queryOperation.QueryCompleted += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
+            CKContainer.DefaultContainer.PublicCloudDatabase.AddOperation(queryOperation);
         }
 
 
@@ -55,7 +55,7 @@ namespace LotteryBox.iOS.CloudKit
                 if (cursor != null)
                 {
                     var queryOp = new CKQueryOperation(cursor);
-                    ExcecuteQueryOperation(queryOp, operationQueue, source);
+                    ExecuteQueryOperation(queryOp, operationQueue, source);
                     return;
                 }
                 completionItem = new TexasLottoBagCompletionItem(postCursor, _Data);
