@@ -50,7 +50,7 @@ namespace LotteryBox.iOS.CloudKit
                 modifyOperation.RecordsToSave = itemsToSave.ToArray();
                 modifyOperation.Completed = (records, recordIds, error) => saved.TrySetResult(error == null);
 
-                Database.Execute(modifyOperation);
+                Database.AddOperation(modifyOperation);
             });
             return saved.Task;
         }
@@ -95,8 +95,8 @@ namespace LotteryBox.iOS.CloudKit
                 var tcs = new TaskCompletionSource<CKRecord[]>();
                 var records = new List<CKRecord>();
                 op.RecordFetched += (record) => records.Add(record);
-                op.QueryCompletionBlock += (cursor, error) => tcs.SetResult(error == null ? records.ToArray() : null);
-                Database.Execute(op);
+                op.Completed += (cursor, error) => tcs.SetResult(error == null ? records.ToArray() : null);
+                Database.AddOperation(op);
                 var _item = await tcs.Task;
                 if (_item == null) return null;
 

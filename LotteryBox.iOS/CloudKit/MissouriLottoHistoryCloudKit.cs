@@ -34,8 +34,8 @@ namespace LotteryBox.iOS.CloudKit
             queryOperation.DesiredKeys = new string[] { Ball1, Ball2, Ball3, Ball4, Ball5, Ball6, DrawDate
             };
             queryOperation.RecordFetched += (item) => OnPostFetched(item);
-            queryOperation.QueryCompletionBlock += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
-            Database.Execute(queryOperation);
+            queryOperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
+            Database.AddOperation(queryOperation);
         }
 
         void OnPostFetched(CKRecord item)
@@ -60,7 +60,7 @@ namespace LotteryBox.iOS.CloudKit
             {
                 var operation = new CKQueryOperation(cursor);
                 operation.RecordFetched += (item) => OnPostFetched(item);
-                operation.QueryCompletionBlock += (nextCursor, nextOperationError) => OnBatchCompleted(nextCursor, nextOperationError, operationQueue, source);
+                operation.Completed += (nextCursor, nextOperationError) => OnBatchCompleted(nextCursor, nextOperationError, operationQueue, source);
                 operationQueue.AddOperation(operation);
                 return;
             }
@@ -72,7 +72,7 @@ namespace LotteryBox.iOS.CloudKit
 
         public async Task<List<CloudKitMissourriLottoPastResult>> GetAll(DateTime? drawDate = null)
         {
-            NSPredicate predicate = NSPredicate.FromBoolean(true);
+            NSPredicate predicate = NSPredicate.FromValue(true);
             if (drawDate.HasValue)
             {
                 var gte = drawDate.Value.Date;

@@ -52,9 +52,9 @@ namespace LotteryBox.iOS.CloudKit
 
             var _OperationQueue = new NSOperationQueue();
 
-            queryOperation.RecordFetchedEx = OnPostFetched;
+            queryOperation.RecordFetched = OnPostFetched;
 
-            queryOperation.CompletionEx = (cursor, operationError) => OnBatchCompleted(cursor, operationError, _OperationQueue, taskCompletionSource);
+            queryOperation.Completed = (cursor, operationError) => OnBatchCompleted(cursor, operationError, _OperationQueue, taskCompletionSource);
 
             ExecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
 
@@ -64,7 +64,7 @@ namespace LotteryBox.iOS.CloudKit
 
         public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<NewYorkLottoBagCompletionItem> source)
         {
-            queryOperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryOperation.Completed ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new NewYorkLottoBagCompletionItem
@@ -127,8 +127,8 @@ namespace LotteryBox.iOS.CloudKit
             {
                 postCursor = cursor;
                 var cursorOperation = new CKQueryOperation(cursor);
-                cursorOperation.RecordFetchedEx = OnPostFetched;
-                cursorOperation.CompletionEx = (subcursor, suboperationError) => OnBatchCompleted(subcursor, suboperationError, operationQueue, source);
+                cursorOperation.RecordFetched = OnPostFetched;
+                cursorOperation.Completed = (subcursor, suboperationError) => OnBatchCompleted(subcursor, suboperationError, operationQueue, source);
                 base.CloudDatabase.AddOperation(cursorOperation);
             }
             else

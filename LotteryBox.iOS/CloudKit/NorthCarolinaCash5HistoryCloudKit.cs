@@ -49,9 +49,9 @@ namespace LotteryBox.iOS.CloudKit
 
             var _OperationQueue = new NSOperationQueue();
 
-            queryOperation.RecordFetchedEx = OnPostFetched;
+            queryOperation.RecordFetched = OnPostFetched;
 
-            queryOperation.CompletionEx = (cursor, operationError) =>
+            queryOperation.Completed = (cursor, operationError) =>
                 OnBatchCompleted(cursor, operationError, _OperationQueue, taskCompletionSource);
 
             ExecuteQueryOperation(queryOperation, _OperationQueue, taskCompletionSource);
@@ -63,7 +63,7 @@ namespace LotteryBox.iOS.CloudKit
         public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue,
             TaskCompletionSource<NorthCarolinaCash5BagCompletionItem> source)
         {
-            queryOperation.QueryCompletionBlock ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
+            queryOperation.Completed ??= new Action<CKQueryCursor, NSError>((cursor, operationError) =>
             {
                 _Data = fetchedResults;
                 source.SetResult(new NorthCarolinaCash5BagCompletionItem
@@ -124,8 +124,8 @@ namespace LotteryBox.iOS.CloudKit
             {
                 postCursor = cursor;
                 var cursorOperation = new CKQueryOperation(cursor);
-                cursorOperation.RecordFetchedEx = OnPostFetched;
-                cursorOperation.CompletionEx = (subcursor, suboperationError) =>
+                cursorOperation.RecordFetched = OnPostFetched;
+                cursorOperation.Completed = (subcursor, suboperationError) =>
                     OnBatchCompleted(subcursor, suboperationError, operationQueue, source);
                 CloudDatabase.AddOperation(cursorOperation);
                 _Data = fetchedResults;

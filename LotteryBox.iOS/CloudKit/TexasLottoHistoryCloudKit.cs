@@ -36,7 +36,7 @@ namespace LotteryBox.iOS.CloudKit
         public void ExecuteQueryOperation(CKQueryOperation queryOperation, NSOperationQueue operationQueue, TaskCompletionSource<TexasLottoBagCompletionItem> source)
         {
             queryOperation.RecordFetched += (item) => OnPostFetched(item);
-            queryOperation.QueryCompleted += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
+            queryOperation.Completed += (cursor, operationError) => OnBatchCompleted(cursor, operationError, operationQueue, source);
             CKContainer.DefaultContainer.PublicCloudDatabase.AddOperation(queryOperation);
         }
 

@@ -8,7 +8,7 @@
 // subscriptions go to `Subscriptions.json`. Without the setting, the database lives in memory and starts
 // empty. The public and the private database share the folder. Files are read at each operation, so a file
 // that a test writes is seen at once. Operations run at once on the calling thread: AddOperation (or
-// Execute, or an NSOperationQueue) calls RecordFetched for each record of the batch, then Completed with
+// an NSOperationQueue) calls RecordFetched for each record of the batch, then Completed with
 // the cursor of the next batch (null after the last one) and a null error; a save calls Completed with the saved
 // records. A batch holds ResultsLimit records, 100 when ResultsLimit is 0. DesiredKeys (of the operation, else of
 // its query) limit the fields.
@@ -109,12 +109,6 @@ namespace CloudKit
         public Action<CKRecord> RecordFetched { get; set; }
         public Action<CKQueryCursor, NSError> Completed { get; set; }
 
-        // Other names that the seed uses for the same two callbacks.
-        public Action<CKRecord> RecordFetchedEx { get => RecordFetched; set => RecordFetched = value; }
-        public Action<CKQueryCursor, NSError> QueryCompleted { get => Completed; set => Completed = value; }
-        public Action<CKQueryCursor, NSError> QueryCompletionBlock { get => Completed; set => Completed = value; }
-        public Action<CKQueryCursor, NSError> CompletionEx { get => Completed; set => Completed = value; }
-
         internal override void Run(CKDatabase database)
         {
             var matches = database.Query(Query);
@@ -195,8 +189,6 @@ namespace CloudKit
             operation.Database = this;
             operation.Run(this);
         }
-
-        public void Execute(CKDatabaseOperation operation) => AddOperation(operation);
 
         public void FetchRecord(CKRecordID recordId, Action<CKRecord, NSError> completionHandler)
         {

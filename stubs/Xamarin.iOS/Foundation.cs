@@ -157,7 +157,6 @@ namespace Foundation
         internal string PredicateFormat { get; }
 
         public static NSPredicate FromValue(bool value) => new NSPredicate(_ => value, value ? "TRUEPREDICATE" : "FALSEPREDICATE");
-        public static NSPredicate FromBoolean(bool value) => FromValue(value);
 
         public static NSPredicate FromFormat(string predicateFormat, params NSObject[] arguments)
         {
