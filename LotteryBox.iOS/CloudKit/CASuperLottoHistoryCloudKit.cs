@@ -44,7 +44,7 @@ namespace LotteryBox.iOS.CloudKit
 
           _OperationQueue.AddOperation (() => ExecuteQueryOperation (queryOperation, _OperationQueue, taskCompletionSource));
 
-          var b = await taskCompletionSource.Task;
+          await taskCompletionSource.Task;
 
           return data;
     }
@@ -109,13 +109,13 @@ namespace LotteryBox.iOS.CloudKit
           }
 
           if (cursor != null) {
-              var q2 = new CKQueryOperation (cursor);
+              var cursorOperation = new CKQueryOperation (cursor);
 
-              q2.RecordFetched += (obj) => OnPostFetched (obj);
+              cursorOperation.RecordFetched += (obj) => OnPostFetched (obj);
 
-              q2.Completed += (cursor2, operationError2) => OnBatchCompleted (cursor2, operationError2, operationQueue, source);
+              cursorOperation.Completed += (nextCursor, nextOperationError) => OnBatchCompleted (nextCursor, nextOperationError, operationQueue, source);
 
-              Database.AddOperation (q2);
+              Database.AddOperation (cursorOperation);
 
           } else {
 
