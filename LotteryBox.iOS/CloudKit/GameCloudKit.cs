@@ -67,11 +67,11 @@ namespace LotteryBox.iOS.CloudKit
             if (game.MB1 != null) _Record[MegaBall1] = new NSNumber((int)game.MB1);
             if (game.MB2 != null) _Record[MegaBall2] = new NSNumber((int)game.MB2);
             if (game.BB != null) _Record[BonusBall] = new NSNumber((int)game.BB);
-            _Record[DrawDate] = (NSDate)DateTime.Parse(((DateTime)game.DrawDate).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
-            _Record[GameType] = new NSNumber((int)game.GameType);
+            _Record[DrawDate] = (NSDate)DateTime.Parse(game.DrawDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+            _Record[GameType] = new NSNumber(game.GameType);
             _Record[GameName] = (NSString)((GameNames)game.GameType).ToString();
-            var Games = ((GameNames)game.GameType).ToString().Split('_');
-            _Record[GameWildCard] = (NSString)Games[Games.Length - 1];
+            var nameParts = ((GameNames)game.GameType).ToString().Split('_');
+            _Record[GameWildCard] = (NSString)nameParts[nameParts.Length - 1];
             _Record[Jackpot] = new NSNumber(Convert.ToInt32(game.Jackpot));
             if (game.Message != null) _Record[Message] = (NSString)game.Message;
             if (game.LastUpdated != null) _Record[LastUpdatedDate] = (NSDate)DateTime.Parse(((DateTime)game.LastUpdated).ToString("MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
@@ -97,10 +97,10 @@ namespace LotteryBox.iOS.CloudKit
                 op.RecordFetched += (record) => records.Add(record);
                 op.Completed += (cursor, error) => tcs.SetResult(error == null ? records.ToArray() : null);
                 Database.AddOperation(op);
-                var _item = await tcs.Task;
-                if (_item == null) return null;
+                var fetchedRecords = await tcs.Task;
+                if (fetchedRecords == null) return null;
 
-                var item = _item.FirstOrDefault();
+                var item = fetchedRecords.FirstOrDefault();
                 if (item == null) continue;
 
                 var game = new GameResultItem(item["GameType"], item[Jackpot]);
@@ -127,7 +127,7 @@ namespace LotteryBox.iOS.CloudKit
             try
             {
                 var itemID = new CKRecordID(game.id);
-                var item = await Database.FetchRecordAsync(itemID);
+                await Database.FetchRecordAsync(itemID);
                 return await Update(game);
             }
             catch (Exception ex)

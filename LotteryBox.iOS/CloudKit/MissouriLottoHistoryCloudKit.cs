@@ -77,9 +77,7 @@ namespace LotteryBox.iOS.CloudKit
             {
                 var gte = drawDate.Value.Date;
                 var lt = drawDate.Value.Date.AddDays(1);
-                var _gte = (NSDate)gte;
-                var _lt = (NSDate)lt;
-                predicate = NSPredicate.FromFormat(@"DrawDate >= %@ AND DrawDate < %@", _gte, _lt);
+                predicate = NSPredicate.FromFormat(@"DrawDate >= %@ AND DrawDate < %@", (NSDate)gte, (NSDate)lt);
             }
             var query = new CKQuery(RecordType, predicate);
             query.SortDescriptors = new NSSortDescriptor[] { new NSSortDescriptor(DrawDate, false) };
