@@ -8,7 +8,7 @@ namespace LotteryBox.iOS
 	public class BackgroundTaskOperation
 	{
 		#region Computed Properties
-		public string DatabaseSunscriptionId { set; private get; }
+		public string DatabaseSubscriptionId { set; private get; }
 		#endregion
 
 		#region Private Variables

@@ -204,8 +204,8 @@ namespace LotteryBox.iOS.CloudKit
                 ShouldSendContentAvailable = true,
             };
 
-            var eurojkpotPredicate = NSPredicate.FromFormat("CreatedID == %@", new NSString(userId));
-            CKSubscription eurojkpotSubscription = null;
+            var euroJackpotPredicate = NSPredicate.FromFormat("CreatedID == %@", new NSString(userId));
+            CKSubscription euroJackpotSubscription = null;
 
             var tcs = new TaskCompletionSource<string>();
 
@@ -214,19 +214,19 @@ namespace LotteryBox.iOS.CloudKit
                 var subscriptions = t.Result;
                 if (subscriptions != null)
                 {
-                    eurojkpotSubscription = subscriptions.Where(x => x.RecordType == EuroJackpotRecordType).FirstOrDefault();
+                    euroJackpotSubscription = subscriptions.Where(x => x.RecordType == EuroJackpotRecordType).FirstOrDefault();
                 }
             });
 
-            if (eurojkpotSubscription != null)
+            if (euroJackpotSubscription != null)
             {
-                return eurojkpotSubscription.SubscriptionID;
+                return euroJackpotSubscription.SubscriptionID;
             }
 
-            var eurojkpotSubscriptionToSave = new CKQuerySubscription(EuroJackpotRecordType, eurojkpotPredicate, CKQuerySubscriptionOptions.FiresOnRecordCreation);
-            eurojkpotSubscriptionToSave.NotificationInfo = notificationInfo;
+            var euroJackpotSubscriptionToSave = new CKQuerySubscription(EuroJackpotRecordType, euroJackpotPredicate, CKQuerySubscriptionOptions.FiresOnRecordCreation);
+            euroJackpotSubscriptionToSave.NotificationInfo = notificationInfo;
 
-            await CKContainer.DefaultContainer.PublicCloudDatabase.SaveSubscriptionAsync(eurojkpotSubscriptionToSave).ContinueWith(x =>
+            await CKContainer.DefaultContainer.PublicCloudDatabase.SaveSubscriptionAsync(euroJackpotSubscriptionToSave).ContinueWith(x =>
             {
                 var subscription = x.Result;
                 tcs.SetResult(subscription.SubscriptionID);
@@ -337,10 +337,10 @@ namespace LotteryBox.iOS.CloudKit
                 return subscription.SubscriptionID;
             }
 
-            var powerballSubscriptionToSave = new CKQuerySubscription(CADailyDerbyRecordType, predicate, CKQuerySubscriptionOptions.FiresOnRecordCreation);
-            powerballSubscriptionToSave.NotificationInfo = notificationInfo;
+            var subscriptionToSave = new CKQuerySubscription(CADailyDerbyRecordType, predicate, CKQuerySubscriptionOptions.FiresOnRecordCreation);
+            subscriptionToSave.NotificationInfo = notificationInfo;
 
-            await CKContainer.DefaultContainer.PublicCloudDatabase.SaveSubscriptionAsync(powerballSubscriptionToSave).ContinueWith(x =>
+            await CKContainer.DefaultContainer.PublicCloudDatabase.SaveSubscriptionAsync(subscriptionToSave).ContinueWith(x =>
             {
                 var savedSubscription = x.Result;
                 tcs.SetResult(savedSubscription.SubscriptionID);
