@@ -112,7 +112,7 @@ namespace LotteryBox.iOS.CloudKit
 
                 DateTime DrawDate = DateTime.Parse(Dates.ToString());
 
-                var mode = new CloudKitMissouriShowMeCashPastResult
+                var result = new CloudKitMissouriShowMeCashPastResult
                 {
                     Ball1 = Int32.Parse(Ball1),
                     Ball2 = Int32.Parse(Ball2),
@@ -121,7 +121,7 @@ namespace LotteryBox.iOS.CloudKit
                     Ball5 = Int32.Parse(Ball5),
                     DrawDate = DrawDate,
                 };
-                fetchedResults.Add(mode);
+                fetchedResults.Add(result);
 
             }
         }

@@ -104,7 +104,7 @@ namespace LotteryBox.iOS.CloudKit
 
                  DateTime DrawDate = DateTime.Parse(Dates.ToString());
 
-                var mode = new CloudKitNewYorkLottoPastResult
+                var result = new CloudKitNewYorkLottoPastResult
                 {
                     Ball1 = Int32.Parse(Ball1),
                     Ball2 = Int32.Parse(Ball2),
@@ -115,7 +115,7 @@ namespace LotteryBox.iOS.CloudKit
                     BonusBall = Int32.Parse(BonusBall),
                     DrawDate = DrawDate,
                 };
-                fetchedResults.Add(mode);
+                fetchedResults.Add(result);
             }
         }
 

@@ -101,7 +101,7 @@ namespace LotteryBox.iOS.CloudKit
 
                 
 
-                var query = new CloudKitNorthCarolinaCash5PastResult
+                var result = new CloudKitNorthCarolinaCash5PastResult
                 {
                     DrawDate = DateTime.Parse(drawdate.ToString()),
                     Ball1 = int.Parse(ball1.ToString()),
@@ -111,7 +111,7 @@ namespace LotteryBox.iOS.CloudKit
                     Ball5 = int.Parse(ball5.ToString()),
                 };
 
-            fetchedResults.Add(query);
+            fetchedResults.Add(result);
             }
 
         }

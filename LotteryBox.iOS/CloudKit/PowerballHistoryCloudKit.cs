@@ -103,7 +103,7 @@ namespace LotteryBox.iOS.CloudKit
 
                 DateTime DrawDate = DateTime.Parse(Dates.ToString());
 
-                var mode = new CloudKitPowerballPastResult
+                var result = new CloudKitPowerballPastResult
                 {
                     Ball1 = Int32.Parse(Ball1),
                     Ball2 = Int32.Parse(Ball2),
@@ -113,7 +113,7 @@ namespace LotteryBox.iOS.CloudKit
                     Powerball = Int32.Parse(Powerball),
                     DrawDate = DrawDate,
                 };
-                fetchedResults.Add(mode);
+                fetchedResults.Add(result);
             }
         }
 
