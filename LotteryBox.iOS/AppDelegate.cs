@@ -11,7 +11,7 @@ namespace LotteryBox.iOS
         /// <summary>
         /// The running app's delegate, which the CloudKit classes reach their databases through
         /// </summary>
-        public static AppDelegate Database => (AppDelegate)UIApplication.SharedApplication.Delegate;
+        public static AppDelegate Current => (AppDelegate)UIApplication.SharedApplication.Delegate;
 
         public override bool FinishedLaunching(UIApplication app, NSDictionary options)
         {

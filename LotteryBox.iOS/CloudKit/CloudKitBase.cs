@@ -5,7 +5,7 @@ namespace LotteryBox.iOS.CloudKit
 {
     public abstract class CloudKitBase
     {
-        public AppDelegate DB
+        public AppDelegate LotteryBoxApp
         {
             get { return (AppDelegate)UIKit.UIApplication.SharedApplication.Delegate; }
         }

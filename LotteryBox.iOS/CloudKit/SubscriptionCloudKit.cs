@@ -30,9 +30,9 @@ namespace LotteryBox.iOS.CloudKit
 
         const string SoundName = "Claim.mp3";
 
-        public AppDelegate DB
+        public AppDelegate LotteryBoxApp
         {
-            get { return AppDelegate.Database; }
+            get { return AppDelegate.Current; }
         }
         public SubscriptionCloudKit()
         {
