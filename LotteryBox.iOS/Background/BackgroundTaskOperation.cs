@@ -27,15 +27,11 @@ namespace LotteryBox.iOS
 		{
 			add
 			{
-				var tmp = _endTaskRequested;
-				tmp += value;
-				_endTaskRequested = tmp;
+				_endTaskRequested += value;
 			}
 			remove
 			{
-				var tmp = _endTaskRequested;
-				tmp -= value;
-				_endTaskRequested = tmp;
+				_endTaskRequested -= value;
 			}
 
 		}

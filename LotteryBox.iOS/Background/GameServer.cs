@@ -15,15 +15,11 @@ namespace LotteryBox.iOS
 		{
 			add 
 			{
-				var fetchSucceeded = _FetchSucceeded;
-				fetchSucceeded += value;
-				_FetchSucceeded = fetchSucceeded;
+				_FetchSucceeded += value;
 			}
 			remove 
 			{
-				var fetchSucceeded = _FetchSucceeded;
-				fetchSucceeded -= value;
-				_FetchSucceeded = fetchSucceeded;
+				_FetchSucceeded -= value;
 			}
 		}
 
@@ -31,15 +27,11 @@ namespace LotteryBox.iOS
 		{
 			add 
 			{
-				var fetchCancelled = _FetchCancelled;
-				fetchCancelled += value;
-				_FetchCancelled = fetchCancelled;
+				_FetchCancelled += value;
 			}
 			remove 
 			{
-				var fetchCancelled = _FetchCancelled;
-				fetchCancelled -= value;
-				_FetchCancelled = fetchCancelled;
+				_FetchCancelled -= value;
 			}
 		}
 

@@ -17,15 +17,11 @@ namespace LotteryBox.iOS
 		{
 			add
 			{
-				var fetchPostsCompleted = _FetchPostsCompleted;
-				fetchPostsCompleted += value;
-				_FetchPostsCompleted = fetchPostsCompleted;
+				_FetchPostsCompleted += value;
 			}
 			remove
 			{
-				var fetchPostsCompleted = _FetchPostsCompleted;
-				fetchPostsCompleted -= value;
-				_FetchPostsCompleted = fetchPostsCompleted;
+				_FetchPostsCompleted -= value;
 			}
 		}
 
