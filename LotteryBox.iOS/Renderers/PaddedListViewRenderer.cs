@@ -30,7 +30,7 @@ namespace LotteryBox.iOS.Renderers
             var source = (UITableViewSource)((UITableView)Control).Source;
 
             ((UITableView)Control).Source =
-                new MySource((PaddedListViewControl)e.NewElement,
+                new PaddedListViewSource((PaddedListViewControl)e.NewElement,
                 (UITableView)Control,
                 source);
         }

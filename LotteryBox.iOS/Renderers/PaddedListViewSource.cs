@@ -6,13 +6,13 @@ namespace LotteryBox.iOS.Renderers
     /// <summary>
     /// The padded list view's table source: it keeps the list view, its table and the table's original source
     /// </summary>
-    public class MySource : UITableViewSource
+    public class PaddedListViewSource : UITableViewSource
     {
         UITableViewSource originalSource = null;
         PaddedListViewControl element;
         UITableView tableView;
 
-        public MySource(PaddedListViewControl element, UITableView tableView, UITableViewSource originalSource)
+        public PaddedListViewSource(PaddedListViewControl element, UITableView tableView, UITableViewSource originalSource)
         {
             this.element = element;
             this.tableView = tableView;
