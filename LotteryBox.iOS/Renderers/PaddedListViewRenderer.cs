@@ -27,11 +27,11 @@ namespace LotteryBox.iOS.Renderers
             if (e.NewElement == null || Control == null)
                 return;
 
-            var source = (UITableViewSource)((UITableView)Control).Source;
+            var source = Control.Source;
 
-            ((UITableView)Control).Source =
+            Control.Source =
                 new PaddedListViewSource((PaddedListViewControl)e.NewElement,
-                (UITableView)Control,
+                Control,
                 source);
         }
     }
