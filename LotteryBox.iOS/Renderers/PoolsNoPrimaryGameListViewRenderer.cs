@@ -10,11 +10,11 @@ using LotteryBox.Models;
 using CoreGraphics;
 using LotteryBox.Controls;
 
-[assembly: ExportRenderer(typeof(NativePoolsNoPrimaryGameListView), typeof(PoolsListViewRenderer2))]
+[assembly: ExportRenderer(typeof(NativePoolsNoPrimaryGameListView), typeof(PoolsNoPrimaryGameListViewRenderer))]
 
 namespace LotteryBox.iOS.Renderers
 {
-    public class PoolsListViewRenderer2 : ListViewRenderer
+    public class PoolsNoPrimaryGameListViewRenderer : ListViewRenderer
     {
         #region ViewModel
         private PoolListNoPrimaryGameSelectionViewModel _ViewModel;
