@@ -41,12 +41,12 @@ namespace LotteryBox.iOS.Renderers
 
         private async void List_CellItemTaped(object source, EventArgs e)
         {
-            var tmpVM = source as ListView;
-            if (tmpVM != null)
+            var listView = source as ListView;
+            if (listView != null)
             {
                 _ViewModel.SelectedItem.Clear();
 
-                _ViewModel.SelectedItem.Add((PoolItemDetail)tmpVM.SelectedItem);
+                _ViewModel.SelectedItem.Add((PoolItemDetail)listView.SelectedItem);
 
                 return;             
             }
