@@ -41,7 +41,7 @@ namespace LotteryBox.iOS.Renderers
             Control.RemoveSizingConstraints();
         }
 
-        async private void List_CellItemTaped(object source, EventArgs e)
+        async private void List_CellItemTapped(object source, EventArgs e)
         {
             //Stop from excessive calling
             if (Helpers.CalendarEventCaller.IsWorking)

@@ -31,7 +31,7 @@ namespace LotteryBox.iOS.Renderers
                 Control.AllowsSelection = true;
                 Control.AllowsMultipleSelection = true;
 
-                e.NewElement.ItemSelected += List_CellItemTaped;
+                e.NewElement.ItemSelected += List_CellItemTapped;
 
                 return;
             }
@@ -39,7 +39,7 @@ namespace LotteryBox.iOS.Renderers
             return;
         }
 
-        private async void List_CellItemTaped(object source, EventArgs e)
+        private async void List_CellItemTapped(object source, EventArgs e)
         {
             var listView = source as ListView;
             if (listView != null)
