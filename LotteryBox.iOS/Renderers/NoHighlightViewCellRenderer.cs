@@ -1,9 +1,9 @@
 using Xamarin.Forms;
 
-[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.NoHightLightViewCell), typeof(LotteryBox.iOS.Renderers.NoHightLightViewCellRenderer))]
+[assembly: Xamarin.Forms.ExportRenderer(typeof(LotteryBox.Controls.NoHightLightViewCell), typeof(LotteryBox.iOS.Renderers.NoHighlightViewCellRenderer))]
 namespace LotteryBox.iOS.Renderers
 {
-    public class NoHightLightViewCellRenderer : Xamarin.Forms.Platform.iOS.ViewCellRenderer
+    public class NoHighlightViewCellRenderer : Xamarin.Forms.Platform.iOS.ViewCellRenderer
     {
     }
 }
