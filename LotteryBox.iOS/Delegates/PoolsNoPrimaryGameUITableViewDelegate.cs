@@ -14,14 +14,14 @@ using LotteryBox.Models;
 
 namespace LotteryBox.iOS.Delegates
 {
-    public class PoolsUITableViewDelegate2 : UITableViewDelegate
+    public class PoolsNoPrimaryGameUITableViewDelegate : UITableViewDelegate
     {
         
         PoolListNoPrimaryGameSelectionViewModel _ViewModel;
 
         PoolItemDetail _Pool;
 
-        public PoolsUITableViewDelegate2(PoolListNoPrimaryGameSelectionViewModel viewModel) : base()
+        public PoolsNoPrimaryGameUITableViewDelegate(PoolListNoPrimaryGameSelectionViewModel viewModel) : base()
         {           
             _ViewModel = viewModel;            
         }
