@@ -453,9 +453,7 @@ namespace UIKit
         public UICollectionViewDataSource DataSource { get; set; }
         public UICollectionViewDelegate Delegate { get; set; }
         public NSObject WeakDelegate { get; set; }
-        public NSObject WeakDataSource { get; private set; }
-        public void SetDataSource(NSObject dataSource) => WeakDataSource = dataSource;
-        public void SetDelegate(NSObject collectionDelegate) => WeakDelegate = collectionDelegate;
+        public NSObject WeakDataSource { get; set; }
         public void ReloadData() { }
         public void ReloadItems(NSIndexPath[] indexPaths) { }
 

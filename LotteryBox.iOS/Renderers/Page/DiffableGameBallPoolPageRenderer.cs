@@ -350,8 +350,8 @@ namespace LotteryBox.iOS.Renderers.Page
 
                 // 8. Set the Selection Collection Controller (Colleciton of Balls Type and Number Selected) as layout and delegate; the balls stay in the diffable data source
                 collectionView.CollectionViewLayout = _selectGameCollectionUIViewController.FlowLayout;
-                collectionView.SetDataSource(dataSource);
-                collectionView.SetDelegate(_selectGameCollectionUIViewController);
+                collectionView.WeakDataSource = dataSource;
+                collectionView.WeakDelegate = _selectGameCollectionUIViewController;
                 collectionView.ReloadData();
 
                 // 7. Hook up the Ball Drops Eventhandler
