@@ -297,7 +297,7 @@ namespace LotteryBox.iOS.Renderers.Page
             }
         }
 
-        public void ApplySnapshot2()
+        public void ApplySnapshot()
         {
             var numbersRange =  _ViewModel.GameCategoryRange.Where(range => range.ck_game_name == _ViewModel.CurrentGame.ck_game_name).FirstOrDefault();
 
@@ -319,7 +319,7 @@ namespace LotteryBox.iOS.Renderers.Page
             {
                 // 3a. Populate Ball Selection Array with Data for range
 
-                ApplySnapshot2();
+                ApplySnapshot();
 
                 collectionView.WeakDelegate = null;
                 collectionView.Delegate = null;
@@ -425,7 +425,7 @@ namespace LotteryBox.iOS.Renderers.Page
                 }
         }
 
-        private void ConfigureMegaBall1(CombinationItem item)
+        private void ConfigureMegaBall(CombinationItem item)
         {
             // Get Selected Num
             var currentLottoNumber = item.Number;
