@@ -15,7 +15,7 @@ namespace LotteryBox.iOS.Renderers.Page
         /// <summary>A ball of the pool, set up by its state; the balls' controller is made with it</summary>
         UICollectionViewCellRegistration CreateCellRegistration()
         {
-            _PhotosController = new BallCollectionController();
+            _BallCollectionController = new BallCollectionController();
             return UICollectionViewCellRegistration.GetRegistration(typeof(NumberBallsCell), ConfigureGameBallAsync);
         }
     }

@@ -25,7 +25,7 @@ namespace LotteryBox.iOS.Renderers.Page
         UICollectionView collectionView = null;
         BallDropView ballDropView = null;
         UIButton _SaveButton = null;
-        public BallCollectionController _PhotosController = null;
+        public BallCollectionController _BallCollectionController = null;
         public UICollectionViewDiffableDataSource<Section, BallCollectionController.BallNumberItem> dataSource;
 
         UILabel _MessageLabel = null;
@@ -359,15 +359,15 @@ namespace LotteryBox.iOS.Renderers.Page
                 if (!_ViewModel.BallAlreadyExists)
                 {
                     _ViewModel.BallAlreadyExists = true;
-                    _PhotosController.onAdded += o => HighlightSelectedBall(o);
-                    _PhotosController.onRemoved += o => HighlightSelectedBall(o);
+                    _BallCollectionController.onAdded += o => HighlightSelectedBall(o);
+                    _BallCollectionController.onRemoved += o => HighlightSelectedBall(o);
                 }
 
                 // 9. Detect If ALL balls are picked or APPLY DEFAULT (HIDE/SHOW Select Button)
                 _SaveButton.Hidden = _ViewModel.CheckIfAllBallsPicked();
 
                 // 10. Reload the Collection View
-                collectionView.ReloadItems(_PhotosController.SelectedIndexPaths.ToArray());
+                collectionView.ReloadItems(_BallCollectionController.SelectedIndexPaths.ToArray());
             }
         }
 
