@@ -9,14 +9,14 @@ namespace LotteryBox.iOS.Renderers.Page
     public partial class DiffableGameBallPoolPageRenderer
     {
         /// <summary>The header of the pool's section of balls</summary>
-        UICollectionViewSupplementaryRegistration CreateRegistration() =>
+        UICollectionViewSupplementaryRegistration CreateHeaderRegistration() =>
             UICollectionViewSupplementaryRegistration.GetRegistration(typeof(UICollectionReusableView), new NSString("UICollectionElementKindSectionHeader"), (view, kind, indexPath) => { });
 
         /// <summary>A ball of the pool, set up by its state; the balls' controller is made with it</summary>
         UICollectionViewCellRegistration CreateCellRegistration()
         {
             _BallCollectionController = new BallCollectionController();
-            return UICollectionViewCellRegistration.GetRegistration(typeof(NumberBallsCell), ConfigureGameBallAsync);
+            return UICollectionViewCellRegistration.GetRegistration(typeof(NumberBallsCell), ConfigureGameBall);
         }
     }
 }

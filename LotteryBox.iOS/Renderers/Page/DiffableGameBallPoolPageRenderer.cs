@@ -171,7 +171,7 @@ namespace LotteryBox.iOS.Renderers.Page
             mainCardView.Add(_SaveButton);
         }
 
-        private void ConfigureGameBallAsync(UICollectionViewCell cell, NSIndexPath index, NSObject item)
+        private void ConfigureGameBall(UICollectionViewCell cell, NSIndexPath index, NSObject item)
         {
             var numberCell = cell as NumberBallsCell;
             if (numberCell != null && item is BallCollectionController.BallNumberItem number)
@@ -240,7 +240,7 @@ namespace LotteryBox.iOS.Renderers.Page
 
         private void ConfigureDataSource()
         {
-            var _HeaderRegistration = CreateRegistration();
+            var _HeaderRegistration = CreateHeaderRegistration();
             var _CellRegistration = CreateCellRegistration();
 
             dataSource = new UICollectionViewDiffableDataSource<Section, BallCollectionController.BallNumberItem>(collectionView,
