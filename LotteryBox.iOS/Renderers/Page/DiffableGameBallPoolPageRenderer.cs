@@ -287,7 +287,7 @@ namespace LotteryBox.iOS.Renderers.Page
                         message = $"Please pick all {_ViewModel.CurrentGame.ck_number_ball_limit} numbers";
                 }
 
-                if ((bool)gameNumbersCount.ElementAtOrDefault(2))
+                if (gameNumbersCount.ElementAtOrDefault(2))
                 {
                     // No PowerBall is picked
                     message = "No PowerBall was Picked";
@@ -377,7 +377,7 @@ namespace LotteryBox.iOS.Renderers.Page
             {
                 var ballFound = _ViewModel.GameCategoryRange.Where(range => range.ck_game_name == _ViewModel.CurrentGame.ck_game_name)
                   .SelectMany(range => range.PowerBallNumbersList)
-                  .Where(number => (int)number.Number == combinationItem.Number)
+                  .Where(number => number.Number == combinationItem.Number)
                   .Select(BallPickedNumber => BallPickedNumber.Number)
                   .FirstOrDefault();
 
@@ -389,10 +389,10 @@ namespace LotteryBox.iOS.Renderers.Page
                         .Select(range => range.PickedPowerBalls.Where(n => n.Number == combinationItem.Number))
                         .FirstOrDefault().FirstOrDefault().Number;
                         
-                        ballDropView.RemoveBall(LotteryBox.iOS.Views.BallView.Yellow((int)ballFound));
+                        ballDropView.RemoveBall(LotteryBox.iOS.Views.BallView.Yellow(ballFound));
                         return;
                     }
-                    ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow((int)ballFound));
+                    ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow(ballFound));
                 }
 
                 return;
@@ -400,7 +400,7 @@ namespace LotteryBox.iOS.Renderers.Page
 
                 var _ballFound = _ViewModel.GameCategoryRange
                 .SelectMany(range => range.NumbersList)
-                .Where(number => (int)number.Number == combinationItem.Number)
+                .Where(number => number.Number == combinationItem.Number)
                 .Select(BallPickedNumber => BallPickedNumber.Number)
                 .FirstOrDefault();
 
@@ -415,11 +415,11 @@ namespace LotteryBox.iOS.Renderers.Page
                         .Select(range => range.PickedNumbers.Where(n => n.Number == combinationItem.Number))
                         .FirstOrDefault().FirstOrDefault().Number;
 
-                        ballDropView.RemoveBall(LotteryBox.iOS.Views.BallView.Yellow((int)_ballFound));
+                        ballDropView.RemoveBall(LotteryBox.iOS.Views.BallView.Yellow(_ballFound));
                     }
                     else
                     {
-                        ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow((int)_ballFound));
+                        ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow(_ballFound));
                     }
 
                 }
@@ -433,13 +433,13 @@ namespace LotteryBox.iOS.Renderers.Page
             // Fetch Ball
             var _ballFound = _ViewModel.GameCategoryRange.Where(range => range.ck_game_name == _ViewModel.CurrentGame.ck_game_name)
                 .SelectMany(range => range.NumbersList)
-                .Where(number => (int)number.Number == currentLottoNumber)
+                .Where(number => number.Number == currentLottoNumber)
                 .Select(BallPickedNumber => BallPickedNumber.Number)
                 .FirstOrDefault();
 
             if (_ballFound != 0)
             {
-                ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow((int)_ballFound));
+                ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow(_ballFound));
             }
         }
     }
