@@ -22,9 +22,8 @@ namespace LotteryBox.iOS.Services
         {
             set
             {
-                var volume = value;
                 if (backgroundMusic != null)
-                    backgroundMusic.Volume = volume;
+                    backgroundMusic.Volume = value;
             }
         }
 
@@ -48,8 +47,7 @@ namespace LotteryBox.iOS.Services
         {
             set
             {
-                var volume = value;
-                musicVolume = volume;
+                musicVolume = value;
                 if (backgroundMusic != null)
                     backgroundMusic.Volume = musicVolume;
             }
