@@ -25,7 +25,7 @@ namespace LotteryBox.iOS.Renderers.Page
         UICollectionView collectionView = null;
         BallDropView ballDropView = null;
         UIButton _SaveButton = null;
-        public BallCollectionController _PhotosController = null;
+        public BallCollectionController _BallCollectionController = null;
         public UICollectionViewDiffableDataSource<Section, BallCollectionController.BallNumberItem> dataSource;
 
         UILabel _MessageLabel = null;
@@ -171,7 +171,7 @@ namespace LotteryBox.iOS.Renderers.Page
             mainCardView.Add(_SaveButton);
         }
 
-        private void ConfigureGameBallAsync(UICollectionViewCell cell, NSIndexPath index, NSObject item)
+        private void ConfigureGameBall(UICollectionViewCell cell, NSIndexPath index, NSObject item)
         {
             var numberCell = cell as NumberBallsCell;
             if (numberCell != null && item is BallCollectionController.BallNumberItem number)
@@ -240,7 +240,7 @@ namespace LotteryBox.iOS.Renderers.Page
 
         private void ConfigureDataSource()
         {
-            var _HeaderRegistration = CreateRegistration();
+            var _HeaderRegistration = CreateHeaderRegistration();
             var _CellRegistration = CreateCellRegistration();
 
             dataSource = new UICollectionViewDiffableDataSource<Section, BallCollectionController.BallNumberItem>(collectionView,
@@ -287,7 +287,7 @@ namespace LotteryBox.iOS.Renderers.Page
                         message = $"Please pick all {_ViewModel.CurrentGame.ck_number_ball_limit} numbers";
                 }
 
-                if ((bool)gameNumbersCount.ElementAtOrDefault(2))
+                if (gameNumbersCount.ElementAtOrDefault(2))
                 {
                     // No PowerBall is picked
                     message = "No PowerBall was Picked";
@@ -297,7 +297,7 @@ namespace LotteryBox.iOS.Renderers.Page
             }
         }
 
-        public void ApplySnapshot2()
+        public void ApplySnapshot()
         {
             var numbersRange =  _ViewModel.GameCategoryRange.Where(range => range.ck_game_name == _ViewModel.CurrentGame.ck_game_name).FirstOrDefault();
 
@@ -319,7 +319,7 @@ namespace LotteryBox.iOS.Renderers.Page
             {
                 // 3a. Populate Ball Selection Array with Data for range
 
-                ApplySnapshot2();
+                ApplySnapshot();
 
                 collectionView.WeakDelegate = null;
                 collectionView.Delegate = null;
@@ -350,8 +350,8 @@ namespace LotteryBox.iOS.Renderers.Page
 
                 // 8. Set the Selection Collection Controller (Colleciton of Balls Type and Number Selected) as layout and delegate; the balls stay in the diffable data source
                 collectionView.CollectionViewLayout = _selectGameCollectionUIViewController.FlowLayout;
-                collectionView.SetDataSource(dataSource);
-                collectionView.SetDelegate(_selectGameCollectionUIViewController);
+                collectionView.WeakDataSource = dataSource;
+                collectionView.WeakDelegate = _selectGameCollectionUIViewController;
                 collectionView.ReloadData();
 
                 // 7. Hook up the Ball Drops Eventhandler
@@ -359,15 +359,15 @@ namespace LotteryBox.iOS.Renderers.Page
                 if (!_ViewModel.BallAlreadyExists)
                 {
                     _ViewModel.BallAlreadyExists = true;
-                    _PhotosController.onAdded += o => HighlightSelectedBall(o);
-                    _PhotosController.onRemoved += o => HighlightSelectedBall(o);
+                    _BallCollectionController.onAdded += o => HighlightSelectedBall(o);
+                    _BallCollectionController.onRemoved += o => HighlightSelectedBall(o);
                 }
 
                 // 9. Detect If ALL balls are picked or APPLY DEFAULT (HIDE/SHOW Select Button)
                 _SaveButton.Hidden = _ViewModel.CheckIfAllBallsPicked();
 
                 // 10. Reload the Collection View
-                collectionView.ReloadItems(_PhotosController.SelectedIndexPaths.ToArray());
+                collectionView.ReloadItems(_BallCollectionController.SelectedIndexPaths.ToArray());
             }
         }
 
@@ -377,7 +377,7 @@ namespace LotteryBox.iOS.Renderers.Page
             {
                 var ballFound = _ViewModel.GameCategoryRange.Where(range => range.ck_game_name == _ViewModel.CurrentGame.ck_game_name)
                   .SelectMany(range => range.PowerBallNumbersList)
-                  .Where(number => (int)number.Number == combinationItem.Number)
+                  .Where(number => number.Number == combinationItem.Number)
                   .Select(BallPickedNumber => BallPickedNumber.Number)
                   .FirstOrDefault();
 
@@ -389,10 +389,10 @@ namespace LotteryBox.iOS.Renderers.Page
                         .Select(range => range.PickedPowerBalls.Where(n => n.Number == combinationItem.Number))
                         .FirstOrDefault().FirstOrDefault().Number;
                         
-                        ballDropView.RemoveBall(LotteryBox.iOS.Views.BallView.Yellow((int)ballFound));
+                        ballDropView.RemoveBall(LotteryBox.iOS.Views.BallView.Yellow(ballFound));
                         return;
                     }
-                    ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow((int)ballFound));
+                    ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow(ballFound));
                 }
 
                 return;
@@ -400,7 +400,7 @@ namespace LotteryBox.iOS.Renderers.Page
 
                 var _ballFound = _ViewModel.GameCategoryRange
                 .SelectMany(range => range.NumbersList)
-                .Where(number => (int)number.Number == combinationItem.Number)
+                .Where(number => number.Number == combinationItem.Number)
                 .Select(BallPickedNumber => BallPickedNumber.Number)
                 .FirstOrDefault();
 
@@ -415,17 +415,17 @@ namespace LotteryBox.iOS.Renderers.Page
                         .Select(range => range.PickedNumbers.Where(n => n.Number == combinationItem.Number))
                         .FirstOrDefault().FirstOrDefault().Number;
 
-                        ballDropView.RemoveBall(LotteryBox.iOS.Views.BallView.Yellow((int)_ballFound));
+                        ballDropView.RemoveBall(LotteryBox.iOS.Views.BallView.Yellow(_ballFound));
                     }
                     else
                     {
-                        ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow((int)_ballFound));
+                        ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow(_ballFound));
                     }
 
                 }
         }
 
-        private void ConfigureMegaBall1(CombinationItem item)
+        private void ConfigureMegaBall(CombinationItem item)
         {
             // Get Selected Num
             var currentLottoNumber = item.Number;
@@ -433,13 +433,13 @@ namespace LotteryBox.iOS.Renderers.Page
             // Fetch Ball
             var _ballFound = _ViewModel.GameCategoryRange.Where(range => range.ck_game_name == _ViewModel.CurrentGame.ck_game_name)
                 .SelectMany(range => range.NumbersList)
-                .Where(number => (int)number.Number == currentLottoNumber)
+                .Where(number => number.Number == currentLottoNumber)
                 .Select(BallPickedNumber => BallPickedNumber.Number)
                 .FirstOrDefault();
 
             if (_ballFound != 0)
             {
-                ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow((int)_ballFound));
+                ballDropView.AddBallInOrder(LotteryBox.iOS.Views.BallView.Yellow(_ballFound));
             }
         }
     }

@@ -10,11 +10,11 @@ using LotteryBox.Models;
 using CoreGraphics;
 using LotteryBox.Controls;
 
-[assembly: ExportRenderer(typeof(NativePoolsNoPrimaryGameListView), typeof(PoolsListViewRenderer2))]
+[assembly: ExportRenderer(typeof(NativePoolsNoPrimaryGameListView), typeof(PoolsNoPrimaryGameListViewRenderer))]
 
 namespace LotteryBox.iOS.Renderers
 {
-    public class PoolsListViewRenderer2 : ListViewRenderer
+    public class PoolsNoPrimaryGameListViewRenderer : ListViewRenderer
     {
         #region ViewModel
         private PoolListNoPrimaryGameSelectionViewModel _ViewModel;
@@ -31,7 +31,7 @@ namespace LotteryBox.iOS.Renderers
                 Control.AllowsSelection = true;
                 Control.AllowsMultipleSelection = true;
 
-                e.NewElement.ItemSelected += List_CellItemTaped;
+                e.NewElement.ItemSelected += List_CellItemTapped;
 
                 return;
             }
@@ -39,14 +39,14 @@ namespace LotteryBox.iOS.Renderers
             return;
         }
 
-        private async void List_CellItemTaped(object source, EventArgs e)
+        private async void List_CellItemTapped(object source, EventArgs e)
         {
-            var tmpVM = source as ListView;
-            if (tmpVM != null)
+            var listView = source as ListView;
+            if (listView != null)
             {
                 _ViewModel.SelectedItem.Clear();
 
-                _ViewModel.SelectedItem.Add((PoolItemDetail)tmpVM.SelectedItem);
+                _ViewModel.SelectedItem.Add((PoolItemDetail)listView.SelectedItem);
 
                 return;             
             }
