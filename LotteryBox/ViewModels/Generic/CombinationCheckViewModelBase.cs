@@ -4,9 +4,9 @@ namespace LotteryBox.ViewModels.Generic
 {
     /// <summary>The base of the view models that check a game's combinations: the game, the combination checked,
     /// the index of the combination being compared and how many balls must match to count</summary>
-    public class ViewModelBase2 : ViewModelBase
+    public class CombinationCheckViewModelBase : ViewModelBase
     {
-        public ViewModelBase2(PurchaseItem game)
+        public CombinationCheckViewModelBase(PurchaseItem game)
         {
             Game = game;
         }

@@ -13,7 +13,7 @@ using LotteryBox.ViewModels.Generic;
 
 namespace LotteryBox.ViewModels
 {
-    public class CheckNumbersOfCustomGameViewModel : ViewModelBase2, ICheckNumbersViewModel
+    public class CheckNumbersOfCustomGameViewModel : CombinationCheckViewModelBase, ICheckNumbersViewModel
     {
         HistoryItem _OwnCombinationLineItem;
         ObservableCollection<HistoryItem> _MatchingNumbersLineItemBag;
