@@ -65,7 +65,7 @@ namespace LotteryBox.ViewModels
         {
             item.IsSelected = !item.IsSelected;
         }
-        private void dsd(CombinationItem o)
+        private void TakeOutDrawnBall(CombinationItem o)
         {
             BallsBag.Remove(o);
             ShuffledBalls.Add(o);
@@ -159,7 +159,7 @@ namespace LotteryBox.ViewModels
                     (pool[i], pool[j]) = (pool[j], pool[i]);
                 }
 
-            dsd(pool[0]);
+            TakeOutDrawnBall(pool[0]);
             CanDraw = !CheckIfAllBallsPicked();
             CanSave = !CanDraw;
             Message = $"{(state == NumberState.Powerball ? "Power ball" : "Ball")} {pool[0].Number} drawn after {AudioSetting.NumberOfShuffles} shuffle(s)";
