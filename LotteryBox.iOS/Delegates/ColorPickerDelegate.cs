@@ -27,7 +27,7 @@ namespace LotteryBox.iOS.Delegates{
                 _ViewModel?.UpdateMainBallColorEvent.Invoke(viewController.SelectedColor, EventArgs.Empty);
             }
             else{
-                _ViewModel?.UpdateBonusnBallColorEvent.Invoke(viewController.SelectedColor, EventArgs.Empty);                
+                _ViewModel?.UpdateBonusBallColorEvent.Invoke(viewController.SelectedColor, EventArgs.Empty);                
             }
 
         }

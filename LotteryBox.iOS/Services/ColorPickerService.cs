@@ -13,7 +13,7 @@ namespace LotteryBox.iOS.Services
 		public void LaunchColorPicker(CustomizeGameColorViewModel vm, bool isUpdateMainBallColor)
 		{
 			vm.UpdateMainBallColorEvent = (sender, e) => vm.UpdateGameColor(true, ((UIColor)sender).ToColor());
-			vm.UpdateBonusnBallColorEvent = (sender, e) => vm.UpdateGameColor(false, ((UIColor)sender).ToColor());
+			vm.UpdateBonusBallColorEvent = (sender, e) => vm.UpdateGameColor(false, ((UIColor)sender).ToColor());
 			var picker = new UIColorPickerViewController { Delegate = new Delegates.ColorPickerDelegate(vm, isUpdateMainBallColor) };
 			UIApplication.SharedApplication.KeyWindow.RootViewController.PresentViewController(picker, true, null);
 		}

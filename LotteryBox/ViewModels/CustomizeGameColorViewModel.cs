@@ -75,7 +75,7 @@ namespace LotteryBox.ViewModels {
                     Timestamp = string.Format("{0} {1}", DateTime.Now.ToString("MM/dd/yyyy hh:mm tt"), System.TimeZoneInfo.Local.Id)
                 };
 
-                Task.Run(async () => await DAL.LotteryBoxInserCustomstExceptionLogs(exceptionLog)).ContinueWith((t) => {
+                Task.Run(async () => await DAL.LotteryBoxInsertCustomExceptionLogs(exceptionLog)).ContinueWith((t) => {
                     Console.WriteLine($"Error:{t.Exception}");
                 }, TaskContinuationOptions.OnlyOnFaulted);
 
@@ -197,6 +197,6 @@ namespace LotteryBox.ViewModels {
         /// <summary>What a color picked for the main ball, or the bonus ball, does (set by the iOS color picker)</summary>
         public EventHandler UpdateMainBallColorEvent { get; set; }
 
-        public EventHandler UpdateBonusnBallColorEvent { get; set; }
+        public EventHandler UpdateBonusBallColorEvent { get; set; }
     }
 }
