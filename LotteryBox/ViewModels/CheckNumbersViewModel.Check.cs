@@ -45,9 +45,10 @@ namespace LotteryBox.ViewModels
 
         /// <summary>The checked numbers: the balls, then '#' and the number of the pool (play) they belong to</summary>
         string PoolNumbers { get; set; } = string.Empty;
-        string PoolNumbers2 => PoolNumbers.Split('#')[0];
+        /// <summary>The balls of the checked numbers, without the pool</summary>
+        string PoolBalls => PoolNumbers.Split('#')[0];
 
-        GameHistory History_cg { get; } = new GameHistory();
+        GameHistory DrawHistory { get; } = new GameHistory();
 
         string _WinningNumbers;
         public string WinningNumbers { get => _WinningNumbers; set => SetProperty(ref _WinningNumbers, value); }
@@ -145,7 +146,7 @@ namespace LotteryBox.ViewModels
             MatchingLineItem = null;
             DrawDate = draw.DrawDate ?? default;
             WinningNumbers = $"Draw of {_DrawDate:d}: {draw.Ball1} {draw.Ball2} {draw.Ball3} {draw.Ball4} {draw.Ball5} PB {draw.Powerball}";
-            History_cg.ResponseState = new List<HistoryItem> { new HistoryItem { DrawDate = _DrawDate, Ball1Number = $"{draw.Ball1}", Ball2Number = $"{draw.Ball2}",
+            DrawHistory.ResponseState = new List<HistoryItem> { new HistoryItem { DrawDate = _DrawDate, Ball1Number = $"{draw.Ball1}", Ball2Number = $"{draw.Ball2}",
                 Ball3Number = $"{draw.Ball3}", Ball4Number = $"{draw.Ball4}", Ball5Number = $"{draw.Ball5}", MegaBall = $"{draw.Powerball}" } };
 
             _PoolIds = plays.Select((p, i) => (p, i)).ToDictionary(x => x.i, x => x.p);

@@ -1501,25 +1501,25 @@ namespace LotteryBox.ViewModels
                 ballNumber5
             };
 
-            var recordses =
-                from record1 in History_cg.ResponseState
-                where record1.DrawDate == _DrawDate
+            var records =
+                from record in DrawHistory.ResponseState
+                where record.DrawDate == _DrawDate
                 select new
                 {
-                    DrawDate = record1.DrawDate,
+                    DrawDate = record.DrawDate,
 
-                    Ball1Number = record1.Ball1Number,
-                    Ball2Number = record1.Ball2Number,
-                    Ball3Number = record1.Ball3Number,
-                    Ball4Number = record1.Ball4Number,
-                    Ball5Number = record1.Ball5Number,
+                    Ball1Number = record.Ball1Number,
+                    Ball2Number = record.Ball2Number,
+                    Ball3Number = record.Ball3Number,
+                    Ball4Number = record.Ball4Number,
+                    Ball5Number = record.Ball5Number,
                     Ball6Number = string.Empty,
 
-                    AmountWon = record1.AmountWon,
-                    MegaBall = record1.MegaBall,
+                    AmountWon = record.AmountWon,
+                    MegaBall = record.MegaBall,
                     PowerBall = string.Empty,
                 };
-            var history = recordses.ToList();
+            var history = records.ToList();
 
             string[] poolStringsStr = Enumerable.Range(0, _GameRule.Length)
                 .Select(index => _GameRule.GetBallSubstringAt(index, PoolNumbers))
@@ -1529,7 +1529,7 @@ namespace LotteryBox.ViewModels
             int poolDataItems = PoolNumbers.Length < 31 ? 0 : 1;
 
             //the pick can be 3, 4 or 5 digits
-            switch (PoolNumbers2.Length)
+            switch (PoolBalls.Length)
             {
                 case 20://3 digit pick
                     poolStrings = new string[] {
@@ -1539,11 +1539,11 @@ namespace LotteryBox.ViewModels
                 case 29:
                 case 28://4 digit pick
                     //extra grouping commas removed for 4 & 5 digit picks
-                    if (PoolNumbers2.Substring(8, 1) == ",")
+                    if (PoolBalls.Substring(8, 1) == ",")
                     {
                         poolStrings = new string[] {
-                            PoolNumbers2.Substring(0, 2), PoolNumbers2.Substring(3, 2), PoolNumbers2.Substring(6, 2), PoolNumbers2.Substring(9, 2),
-                            PoolNumbers2.Substring(13, 2), PoolNumbers2.Substring(16, 2), PoolNumbers2.Substring(19, 2)
+                            PoolBalls.Substring(0, 2), PoolBalls.Substring(3, 2), PoolBalls.Substring(6, 2), PoolBalls.Substring(9, 2),
+                            PoolBalls.Substring(13, 2), PoolBalls.Substring(16, 2), PoolBalls.Substring(19, 2)
                         };
                     }
                     else
@@ -1558,10 +1558,10 @@ namespace LotteryBox.ViewModels
                     if (poolDataItems == 0)
                     {//5 digit pick
                      //extra grouping commas removed for 4 & 5 digit picks
-                        if (PoolNumbers2.Substring(8, 1) == ",")
+                        if (PoolBalls.Substring(8, 1) == ",")
                         {
                             poolStrings = new string[] {
-                                PoolNumbers2.Substring(0, 2), PoolNumbers2.Substring(3, 2), PoolNumbers2.Substring(6, 2), PoolNumbers2.Substring(9, 2), PoolNumbers2.Substring(12, 2),
+                                PoolBalls.Substring(0, 2), PoolBalls.Substring(3, 2), PoolBalls.Substring(6, 2), PoolBalls.Substring(9, 2), PoolBalls.Substring(12, 2),
                             };
                         }
                         else
@@ -1573,11 +1573,11 @@ namespace LotteryBox.ViewModels
                     }
                     else
                     {
-                        if (PoolNumbers2.Substring(8, 1) == ",")
+                        if (PoolBalls.Substring(8, 1) == ",")
                         {
                             poolStrings = new string[] {
-                                PoolNumbers2.Substring(0, 2), PoolNumbers2.Substring(3, 2), PoolNumbers2.Substring(6, 2), PoolNumbers2.Substring(9, 2), PoolNumbers2.Substring(13, 2),
-                                PoolNumbers2.Substring(16, 2), PoolNumbers2.Substring(19, 2), PoolNumbers2.Substring(22, 2), PoolNumbers2.Substring(25, 2),PoolNumbers2.Substring(28, 2),
+                                PoolBalls.Substring(0, 2), PoolBalls.Substring(3, 2), PoolBalls.Substring(6, 2), PoolBalls.Substring(9, 2), PoolBalls.Substring(13, 2),
+                                PoolBalls.Substring(16, 2), PoolBalls.Substring(19, 2), PoolBalls.Substring(22, 2), PoolBalls.Substring(25, 2),PoolBalls.Substring(28, 2),
                             };
                         }
                         else
