@@ -87,9 +87,8 @@ namespace LotteryBox.ViewModels {
             ExpireDate = tw.ExpireDate,
             IsRead = tw.IsRead
           }));
-          var list1 = set.OrderByDescending(o => o.PostDate)
-            .ThenByDescending(o => o.AppMessageID).ToList();
-        NotificationsBag = list1.ToObservableRange();
+        NotificationsBag = set.OrderByDescending(o => o.PostDate)
+            .ThenByDescending(o => o.AppMessageID).ToObservableRange();
       }
     }
 

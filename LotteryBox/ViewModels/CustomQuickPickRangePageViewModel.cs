@@ -53,8 +53,8 @@ namespace LotteryBox.ViewModels
                 var store = await HelperMethods.GetDataStore();
                 var gameRule = await store.GetGameRuleAsync(item.GameRule.UUID);
                 var dataType = await store.GetDataTypeAsync(item.CreationKeyBasket);
-                var result = await store.DeleteRangeAsync(gameRule, item.ID);
-                var result2 = await store.DeletePoolItemAsync(item.ID, gameRule.ID, item.CreatedBy);
+                await store.DeleteRangeAsync(gameRule, item.ID);
+                await store.DeletePoolItemAsync(item.ID, gameRule.ID, item.CreatedBy);
                 PrevPool = item;
                 PopulateAllCustomRangePools();
                 if (dataType != null)

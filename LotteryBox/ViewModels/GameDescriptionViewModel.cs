@@ -21,7 +21,7 @@ namespace LotteryBox.ViewModels {
         public int GameItemType { get => _GameItemType; set => _GameItemType = value; }
 
         public GameDescriptionViewModel(InAppProduct item) {
-            _GameItemType = Convert.ToInt32((GameType)Convert.ToInt32(item.Id));
+            _GameItemType = item.Id;
         }
 
         public void GetGameDescription() {
