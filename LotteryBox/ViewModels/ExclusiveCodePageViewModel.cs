@@ -84,9 +84,9 @@ namespace LotteryBox.ViewModels
             PlatformStore _cStore = await AzureFileStore.GetInstance();
             try
             {
-                Data.Models.ExclusiveFeature _items = await _cStore.GetTodaysFeature();
+                Data.Models.ExclusiveFeature feature = await _cStore.GetTodaysFeature();
 
-                FeatureItem = new FeatureItem { Date = _items.Attime, FeatureID = _items.ID, Lottery = _items.Data, Mechanism = _items.Mechanism, Title = _items.Tips, Value = _items.DisplayIdentifier, UniqueID = _items.UniqueID };
+                FeatureItem = new FeatureItem { Date = feature.Attime, FeatureID = feature.ID, Lottery = feature.Data, Mechanism = feature.Mechanism, Title = feature.Tips, Value = feature.DisplayIdentifier, UniqueID = feature.UniqueID };
 
                 string currentClipboardText = await Clipboard.GetTextAsync();
 
