@@ -20,7 +20,7 @@ namespace LotteryBox.ViewModels
         /// <summary>The stored draws of the game, as the checks of the draw-date picker read them</summary>
         internal class GameHistory
         {
-            public List<HistoryItem> ResponseState { get; set; } = new List<HistoryItem>();
+            public List<HistoryItem> Draws { get; set; } = new List<HistoryItem>();
         }
 
         public string Ball1N { get; set; }
@@ -146,7 +146,7 @@ namespace LotteryBox.ViewModels
             MatchingLineItem = null;
             DrawDate = draw.DrawDate ?? default;
             WinningNumbers = $"Draw of {_DrawDate:d}: {draw.Ball1} {draw.Ball2} {draw.Ball3} {draw.Ball4} {draw.Ball5} PB {draw.Powerball}";
-            DrawHistory.ResponseState = new List<HistoryItem> { new HistoryItem { DrawDate = _DrawDate, Ball1Number = $"{draw.Ball1}", Ball2Number = $"{draw.Ball2}",
+            DrawHistory.Draws = new List<HistoryItem> { new HistoryItem { DrawDate = _DrawDate, Ball1Number = $"{draw.Ball1}", Ball2Number = $"{draw.Ball2}",
                 Ball3Number = $"{draw.Ball3}", Ball4Number = $"{draw.Ball4}", Ball5Number = $"{draw.Ball5}", MegaBall = $"{draw.Powerball}" } };
 
             _PoolIds = plays.Select((p, i) => (p, i)).ToDictionary(x => x.i, x => x.p);

@@ -1502,7 +1502,7 @@ namespace LotteryBox.ViewModels
             };
 
             var records =
-                from record in DrawHistory.ResponseState
+                from record in DrawHistory.Draws
                 where record.DrawDate == _DrawDate
                 select new
                 {
