@@ -18,18 +18,18 @@ namespace LotteryBox.ViewModels
         private Helpers.ObservableRangeCollection<InAppProduct> _IAPItemBag = new Helpers.ObservableRangeCollection<InAppProduct>();
         private InAppProduct _SelectedProduct;
 
-        private bool _CanShowControls;
+        private bool _IsIAPBusy;
         public bool IsIAPBusy
         {
-            get { return _CanShowControls; }
-            set { SetProperty(ref _CanShowControls, value, "IsIAPBusy"); }
+            get { return _IsIAPBusy; }
+            set { SetProperty(ref _IsIAPBusy, value, "IsIAPBusy"); }
         }
 
-        private bool _IsIAPBusy;
+        private bool _CanShowControls;
         public bool CanShowControls
         {
-            get { return _IsIAPBusy; }
-            set { SetProperty(ref _IsIAPBusy, value, "CanShowControls"); }
+            get { return _CanShowControls; }
+            set { SetProperty(ref _CanShowControls, value, "CanShowControls"); }
         }
 
         public InAppProduct SelectedProduct
