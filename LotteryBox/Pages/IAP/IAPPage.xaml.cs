@@ -17,7 +17,7 @@ namespace LotteryBox.Pages
         {
             InitializeComponent();
             NavigationPage.SetBackButtonTitle(this, string.Empty);
-            BindingContext = new ViewModels.InAppPurchaseViewModel2(Navigation);
+            BindingContext = new ViewModels.IAPPageViewModel(Navigation);
         }
 
         void IAPListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
@@ -41,7 +41,7 @@ namespace LotteryBox.Pages
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            (BindingContext as ViewModels.InAppPurchaseViewModel2)?.LoadProducts();
+            (BindingContext as ViewModels.IAPPageViewModel)?.LoadProducts();
         }
     }
 }

@@ -12,7 +12,7 @@ using LotteryBox.Models;
 
 namespace LotteryBox.ViewModels
 {
-    public partial class InAppPurchaseViewModel2 : ViewModelBase
+    public partial class IAPPageViewModel : ViewModelBase
     {
         private INavigation _Navigation;
         private Helpers.ObservableRangeCollection<InAppProduct> _IAPItemBag = new Helpers.ObservableRangeCollection<InAppProduct>();
@@ -44,7 +44,7 @@ namespace LotteryBox.ViewModels
             set { SetProperty(ref _IAPItemBag, value); }
         }
 
-        public InAppPurchaseViewModel2(INavigation Navigation)
+        public IAPPageViewModel(INavigation Navigation)
         {
             _Navigation = Navigation;
 

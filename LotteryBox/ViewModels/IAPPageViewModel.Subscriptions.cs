@@ -12,7 +12,7 @@ namespace LotteryBox.ViewModels
     /// <summary>
     /// The store's products and their purchase through the App Store's billing
     /// </summary>
-    public partial class InAppPurchaseViewModel2
+    public partial class IAPPageViewModel
     {
         public void LoadProducts()
         {
