@@ -27,7 +27,7 @@ namespace LotteryBox.ViewModels
         });
 
         /// <summary>The numbers a number picker may pick from, the extra balls, and how many numbers a pool's combination has</summary>
-        public List<int> AccessableBalloptions { get; set; } = new List<int>();
+        public List<int> AccessibleBallOptions { get; set; } = new List<int>();
         public List<int> ListedPowerballOptions { get; set; } = new List<int>();
         public int NumberOfNumbersInPool { get; set; }
 
