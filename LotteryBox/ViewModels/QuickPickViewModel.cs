@@ -276,7 +276,7 @@ namespace LotteryBox.ViewModels
                     bool dontAdd;
                     var requiredCoveragePercentage = 8;
                     var distinctCoverage = gameRule.MaxMainPoolBallsSum - gameRule.MaxMainPoolBalls;
-                    var requriedPercentageCoverage = distinctCoverage * requiredCoveragePercentage / 100;
+                    var requiredPercentageCoverage = distinctCoverage * requiredCoveragePercentage / 100;
                     var blackOutList = new List<int>();
 
                     do
@@ -294,9 +294,9 @@ namespace LotteryBox.ViewModels
 
                         for (int i = gameRule.MaxMainPoolBalls; i > 0; i--) { numberList.Add(num); }
 
-                        try { var wait = Task.Delay(2000).ConfigureAwait(false); await wait; } catch { }
+                        try { await Task.Delay(2000).ConfigureAwait(false); } catch { }
 
-                    } while (dontAdd == false || blackOutList.Count < requriedPercentageCoverage);
+                    } while (dontAdd == false || blackOutList.Count < requiredPercentageCoverage);
 
                     #endregion
                 }
@@ -588,7 +588,7 @@ namespace LotteryBox.ViewModels
                             isUnique = true;
                         }
 
-                        try { var wait = Task.Delay(500).ConfigureAwait(false); await wait; } catch { }
+                        try { await Task.Delay(500).ConfigureAwait(false); } catch { }
                     } while (isUnique == false);
                 }
 
@@ -798,9 +798,9 @@ namespace LotteryBox.ViewModels
 
         private void OuterBallCollection()
         {
-            var blackilst = new List<Item>();
+            var blacklist = new List<Item>();
 
-            var items = BallCollectionBag.Except(blackilst).ToList();
+            var items = BallCollectionBag.Except(blacklist).ToList();
 
             _OuterWinningBallCollectionBag.Clear();
             _OuterWinningBallCollectionBag.Add(new WinningLineItem
