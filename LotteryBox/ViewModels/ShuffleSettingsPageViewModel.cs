@@ -43,10 +43,10 @@ namespace LotteryBox.ViewModels
 
             ShuffleBag = new ObservableCollection<SettingsCategory>();
 
-            SetupSpinSoundBag(numberOfShuffles);
+            SetupShuffleBag(numberOfShuffles);
         }
 
-        public void SetupSpinSoundBag(int numberOfShuffles)
+        public void SetupShuffleBag(int numberOfShuffles)
         {
             var defaultShuffle = new ShuffleViewModel
             {
@@ -72,7 +72,7 @@ namespace LotteryBox.ViewModels
                 Value = 7
             };
 
-            var aax = new AudioSettingsOptionsPageViewModel
+            var shuffleOptions = new AudioSettingsOptionsPageViewModel
             {
                 ItemBag = new List<ShuffleViewModel>
                 {
@@ -107,8 +107,8 @@ namespace LotteryBox.ViewModels
                     break;
             }
 
-            Debug.WriteLine("aax" + aax.ItemBag.Count);
-            foreach (var item in aax.ItemBag)
+            Debug.WriteLine("aax" + shuffleOptions.ItemBag.Count);
+            foreach (var item in shuffleOptions.ItemBag)
             {
                 item.PropertyChanged += (sender, e) =>
                 {
@@ -148,7 +148,7 @@ namespace LotteryBox.ViewModels
             {
                 Items = new List<IViewModelBase>
                 {
-                    aax
+                    shuffleOptions
                 }
             });
         }

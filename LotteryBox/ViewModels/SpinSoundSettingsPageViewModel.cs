@@ -72,7 +72,7 @@ namespace LotteryBox.ViewModels
                 Value = 2
             };
 
-            var aax = new AudioSettingsOptionsPageViewModel
+            var volumeOptions = new AudioSettingsOptionsPageViewModel
             {
                 ItemBag = new List<SoundFXViewModel>
                 {
@@ -107,8 +107,8 @@ namespace LotteryBox.ViewModels
                     break;
             }
 
-            Debug.WriteLine("aax" + aax.ItemBag.Count);
-            foreach (var item in aax.ItemBag)
+            Debug.WriteLine("aax" + volumeOptions.ItemBag.Count);
+            foreach (var item in volumeOptions.ItemBag)
             {
                 item.PropertyChanged += (sender, e) =>
                 {
@@ -147,7 +147,7 @@ namespace LotteryBox.ViewModels
             {
                 Items = new List<IViewModelBase>()
                 {
-                    aax
+                    volumeOptions
                 }
             });
         }
