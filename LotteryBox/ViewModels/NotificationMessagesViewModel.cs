@@ -75,7 +75,7 @@ namespace LotteryBox.ViewModels
                     }
                     else
                     {
-                        var _Set = new System.Collections.Generic.List<LotteryBox.Models.NotificationHistoryItem>();
+                        var items = new System.Collections.Generic.List<LotteryBox.Models.NotificationHistoryItem>();
 
                         notifications.ForEach(item =>
                         {
@@ -92,12 +92,12 @@ namespace LotteryBox.ViewModels
                                 TintColor = Xamarin.Forms.Color.FromHex(game.TextColor)
                             };
 
-                            _Set.Add(model);
+                            items.Add(model);
                         });
 
-                        _Set.Sort((x, y) => y.IssueDate.CompareTo(x.IssueDate));
+                        items.Sort((x, y) => y.IssueDate.CompareTo(x.IssueDate));
 
-                        NotificationsBag.AddRange(_Set);
+                        NotificationsBag.AddRange(items);
 
                         this.NoNotificationsFound = false;
                         this.HasElements = true;

@@ -82,7 +82,7 @@ namespace LotteryBox.ViewModels
 
 					if (result.Count > 0)
 					{						
-						ObservableCollection<INotificationSettingsItem> List = new ObservableCollection<INotificationSettingsItem>();
+						ObservableCollection<INotificationSettingsItem> items = new ObservableCollection<INotificationSettingsItem>();
 
 						foreach (var item in result)
 						{
@@ -101,10 +101,10 @@ namespace LotteryBox.ViewModels
 								TintColor = Xamarin.Forms.Color.FromHex(game.TextColor)
 							};
 
-							List.Add(model);
+							items.Add(model);
 						}
 
-						this.NotificationBag = List;
+						this.NotificationBag = items;
 
                         this.NoNotificationSettingsFound = false;
 					}
