@@ -52,14 +52,14 @@ namespace LotteryBox.ViewModels
                 return;
             }
 
-            CheckForExisitingEntries(contacts);
+            CheckForExistingEntries(contacts);
 
             NoDataFound = false;
             HasElements = true;
         }
 
 
-        private async void CheckForExisitingEntries(IEnumerable<Contact> contacts)
+        private async void CheckForExistingEntries(IEnumerable<Contact> contacts)
         {
 
             PlatformStore platformStore = await StoreService.GetInstance();
