@@ -65,15 +65,15 @@ namespace LotteryBox.ViewModels
             var database = await PlatformStore.Create();
 
             var draws = new List<HistoryItem>();
-            var test = await database.LoadData();
+            var drawsByGame = await database.LoadData();
 
             try
             {
-                var c4dp = new ObservableCollection<Data.Models.Purchase>(test[1]);
-                var pbdp = new ObservableCollection<Data.Models.Purchase>(test[2]);
-                var mmdp = new ObservableCollection<Data.Models.Purchase>(test[3]);
-                var cafdp = new ObservableCollection<Data.Models.Purchase>(test[4]);
-                var ncc5dp = new ObservableCollection<Data.Models.Purchase>(test[5]);
+                var c4dp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[1]);
+                var pbdp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[2]);
+                var mmdp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[3]);
+                var cafdp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[4]);
+                var ncc5dp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[5]);
 
                 foreach (var item in c4dp)
                     draws.Add(new HistoryItem { Color = item.Color, Jackpot = item.Jackpot, JackpotNumber = item.JackpotNumber, Numbers = item.Numbers, PowerBall = item.PowerBall, TicketNumber = item.TicketNo.ToString(), WinningDate = item.DrawDate, LotteryType = Enums.GameTypes.Cash4Life, Multiplier = item.Multiplier, Provider = item.Provider });
@@ -170,15 +170,15 @@ namespace LotteryBox.ViewModels
                 var database = await PlatformStore.Create();
 
                 var draws = new List<HistoryItem>();
-                var test = await database.LoadData();
+                var drawsByGame = await database.LoadData();
 
                 try
                 {
-                    var c4dp = new ObservableCollection<Data.Models.Purchase>(test[1]);
-                    var pbdp = new ObservableCollection<Data.Models.Purchase>(test[2]);
-                    var mmdp = new ObservableCollection<Data.Models.Purchase>(test[3]);
-                    var cafdp = new ObservableCollection<Data.Models.Purchase>(test[4]);
-                    var ncc5dp = new ObservableCollection<Data.Models.Purchase>(test[5]);
+                    var c4dp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[1]);
+                    var pbdp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[2]);
+                    var mmdp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[3]);
+                    var cafdp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[4]);
+                    var ncc5dp = new ObservableCollection<Data.Models.Purchase>(drawsByGame[5]);
 
                     foreach (var item in c4dp)
                         draws.Add(new HistoryItem { Color = item.Color, Jackpot = item.Jackpot, JackpotNumber = item.JackpotNumber, Numbers = item.Numbers, PowerBall = item.PowerBall, TicketNumber = item.TicketNo.ToString(), WinningDate = item.DrawDate, LotteryType = Enums.GameTypes.Cash4Life, Multiplier = item.Multiplier, Provider = item.Provider });
@@ -244,11 +244,11 @@ namespace LotteryBox.ViewModels
                             numbersList.Add(p.Numbers);
                     }
 
-                    var test2 = string.Empty;
+                    var frequency = string.Empty;
 
                     await Task.Factory.StartNew(() =>
                     {
-                        test2 = BuildFrequency(numbersList, true);
+                        frequency = BuildFrequency(numbersList, true);
                     });
                 }
             }
