@@ -107,7 +107,7 @@ namespace LotteryBox.ViewModels
                 }
                 await Task.Run(LoadManagers);
 
-                GameInformation = await LotteryApiService.Instance.GetCurrentGameInfo((int)SelectedPoolItemDetail.GameType);
+                GameInformation = await LotteryApiService.Instance.GetCurrentGameInfo(SelectedPoolItemDetail.GameType);
                 HasNoElements = _PoolLineItemBag == null || _PoolLineItemBag.Count == 0;
 
                 var isBeenThroughItem = await database.GetPreferenceValueAsync("IsManageSubscriptionTutorial");
@@ -142,7 +142,7 @@ namespace LotteryBox.ViewModels
         {
             var database = await PlatformStore.Instance();
             var managers = await database.GetManagers(SelectedPoolItemDetail.PoolName,
-                                                            (int)SelectedPoolItemDetail.GameType);
+                                                            SelectedPoolItemDetail.GameType);
 
             if (managers == null)
             {
@@ -150,7 +150,7 @@ namespace LotteryBox.ViewModels
                 {
                     GameDetail = new GameInfoDetail()
                     {
-                        GameId = (int)SelectedPoolItemDetail.GameType,
+                        GameId = SelectedPoolItemDetail.GameType,
                         GameDate = SelectedPoolItemDetail.GameDate,
                         Name = SelectedPoolItemDetail.GameName
                     }

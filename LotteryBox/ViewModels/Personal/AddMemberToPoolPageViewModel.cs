@@ -102,7 +102,7 @@ namespace LotteryBox.ViewModels
                 Amount = _SelectedPoolItemDetail.Fee,
                 ContactId = item.Id,
                 CreatedAt = DateTime.Now,
-                PoolId = (int)_SelectedPoolItemDetail.Id,
+                PoolId = _SelectedPoolItemDetail.Id,
                 Status = TransactionStatus.Pending.ToString(),
                 Type = TransactionType.Debit.ToString()
             });
@@ -112,7 +112,7 @@ namespace LotteryBox.ViewModels
                 Amount = _SelectedPoolItemDetail.Fee,
                 ContactId = null,
                 CreatedAt = DateTime.Now,
-                PoolId = (int)_SelectedPoolItemDetail.Id,
+                PoolId = _SelectedPoolItemDetail.Id,
                 Status = TransactionStatus.Pending.ToString(),
                 Type = TransactionType.Credit.ToString()
             });
