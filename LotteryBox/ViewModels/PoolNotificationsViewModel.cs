@@ -99,12 +99,12 @@ namespace LotteryBox.ViewModels
                         return string.Compare(x.GameDate, y.GameDate);
                     });
 
-                    var Set = new List<NotificationHistoryItem>();
-                    notifications.ForEach(item => Set.Add(item.ConvertToView()));
+                    var items = new List<NotificationHistoryItem>();
+                    notifications.ForEach(item => items.Add(item.ConvertToView()));
 
                     if (LocalNotificationGame != null)
                     {
-                        Set.ForEach(item =>
+                        items.ForEach(item =>
                         {
                             if (item.Game.ToString() != LocalNotificationGame)
                             {
@@ -128,7 +128,7 @@ namespace LotteryBox.ViewModels
 
                     }
 
-                    NotificationsBag.AddRange(Set.OrderByDescending(d => d.LongerGameDate).ToList());
+                    NotificationsBag.AddRange(items.OrderByDescending(d => d.LongerGameDate).ToList());
                 }
 
                 HasElements = NotificationsBag.Count > 0;
