@@ -12,24 +12,24 @@ using LotteryBox.Models;
 
 namespace LotteryBox.ViewModels
 {
-    public partial class InAppPurchaseViewModel2 : ViewModelBase
+    public partial class IAPPageViewModel : ViewModelBase
     {
         private INavigation _Navigation;
         private Helpers.ObservableRangeCollection<InAppProduct> _IAPItemBag = new Helpers.ObservableRangeCollection<InAppProduct>();
         private InAppProduct _SelectedProduct;
 
-        private bool _CanShowControls;
+        private bool _IsIAPBusy;
         public bool IsIAPBusy
         {
-            get { return _CanShowControls; }
-            set { SetProperty(ref _CanShowControls, value, "IsIAPBusy"); }
+            get { return _IsIAPBusy; }
+            set { SetProperty(ref _IsIAPBusy, value, "IsIAPBusy"); }
         }
 
-        private bool _IsIAPBusy;
+        private bool _CanShowControls;
         public bool CanShowControls
         {
-            get { return _IsIAPBusy; }
-            set { SetProperty(ref _IsIAPBusy, value, "CanShowControls"); }
+            get { return _CanShowControls; }
+            set { SetProperty(ref _CanShowControls, value, "CanShowControls"); }
         }
 
         public InAppProduct SelectedProduct
@@ -44,7 +44,7 @@ namespace LotteryBox.ViewModels
             set { SetProperty(ref _IAPItemBag, value); }
         }
 
-        public InAppPurchaseViewModel2(INavigation Navigation)
+        public IAPPageViewModel(INavigation Navigation)
         {
             _Navigation = Navigation;
 
