@@ -94,7 +94,7 @@ namespace LotteryBox.Tests
         public async Task MessagesWaitForTheUserAndQuestionsReturnTheAnswer()
         {
             var device = AppHost.Start(out _);
-            Assert.IsType<Repositoties.GameItemDetailRepository>(DependencyService.Get<IGameItemDetailRepository>());
+            Assert.IsType<Repositories.GameItemDetailRepository>(DependencyService.Get<IGameItemDetailRepository>());
 
             var shown = AppMessagingService.SendMessageNeutralAsync("Pool saved");
             Assert.Contains("ALERT : Pool saved [OK]", device.Do("show"));

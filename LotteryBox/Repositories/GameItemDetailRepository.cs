@@ -5,9 +5,9 @@ using LotteryBox.Data.Models;
 using LotteryBox.Data;
 using Xamarin.Forms;
 
-[assembly: Dependency(typeof(LotteryBox.Repositoties.GameItemDetailRepository))]
+[assembly: Dependency(typeof(LotteryBox.Repositories.GameItemDetailRepository))]
 
-namespace LotteryBox.Repositoties
+namespace LotteryBox.Repositories
 {
     public class GameItemDetailRepository : IGameItemDetailRepository
     {
