@@ -46,7 +46,7 @@ namespace LotteryBox.Data
             var id = await GetIdAsync<AppTheme>("Theme", selected.Name);
 
             // Update the current preference to alter, and the availability of the pref
-            result = await UpdatePreferenceAsync((int)previous.PreferenceType, previous.PreferenceValue, isActive: false);
+            result = await UpdatePreferenceAsync(previous.PreferenceType, previous.PreferenceValue, isActive: false);
 
             // Create new preference for the new theme
             result = await AddPreferenceAsync(selected.IsExclusive ? AppPreferenceType.ExclusiveTheme : AppPreferenceType.SubscriptionTheme, id, true);
@@ -122,7 +122,7 @@ namespace LotteryBox.Data
                 {
                     var result = await StoreProvider.InsertAsync<AppPreference>(new AppPreference()
                     {
-                        PreferenceType = (int)preferenceType,
+                        PreferenceType = preferenceType,
                         PreferenceValue = preferenceValue,
                         IsActive = isActive
                     });
