@@ -10,6 +10,6 @@ namespace LotteryBox.Data
 
         public static Task<int> LotteryBoxUpdateCustomSequentialPurchase(Purchase item) => App.Database.SaveGameColorsAsync(item);
 
-        public static Task<int> LotteryBoxInserCustomstExceptionLogs(ExceptionLogs log) => App.Database.AddExceptionLogAsync(log);
+        public static Task<int> LotteryBoxInsertCustomExceptionLogs(ExceptionLogs log) => App.Database.AddExceptionLogAsync(log);
     }
 }

@@ -75,7 +75,7 @@ namespace LotteryBox.ViewModels {
                     Timestamp = string.Format("{0} {1}", DateTime.Now.ToString("MM/dd/yyyy hh:mm tt"), System.TimeZoneInfo.Local.Id)
                 };
 
-                Task.Run(async () => await DAL.LotteryBoxInserCustomstExceptionLogs(exceptionLog)).ContinueWith((t) => {
+                Task.Run(async () => await DAL.LotteryBoxInsertCustomExceptionLogs(exceptionLog)).ContinueWith((t) => {
                     Console.WriteLine($"Error:{t.Exception}");
                 }, TaskContinuationOptions.OnlyOnFaulted);
 
