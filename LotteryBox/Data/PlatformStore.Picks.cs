@@ -39,7 +39,7 @@ namespace LotteryBox.Data
         {
             UUID = name, GameType = gameType, CustomGameType = customGameType, MainBallMin = 1,
             MaxMainPoolBalls = mainBalls, MaxMainPool = mainMax, MaxYellowPoolBalls = megaBalls, MaxYellowPool = megaMax,
-            MegaBallName = megaBalls > 0 ? "Mega Ball" : null, MininumNumberOfBallsToMatch = mainBalls + megaBalls
+            MegaBallName = megaBalls > 0 ? "Mega Ball" : null, MinimumNumberOfBallsToMatch = mainBalls + megaBalls
         };
 
         static GameRule Rule(CustomGame game) =>

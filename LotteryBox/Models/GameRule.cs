@@ -24,7 +24,7 @@ namespace LotteryBox.Models
         /// <summary>
         /// The total number of balls, including mega balls, in the game
         /// </summary>
-        public int MininumNumberOfBallsToMatch { get; set; }
+        public int MinimumNumberOfBallsToMatch { get; set; }
 
         /// <summary>
         /// Bonus ball matching is not done through balls, it is a separate entry. 

@@ -61,7 +61,7 @@ namespace LotteryBox.ViewModels
         public static GameRule PowerballRule() => new GameRule
         {
             GameType = 0, MainBallMin = 1, MainBallMax = 69, PowerballBallMax = 26, MegaBallName = Constants.cPowerballName,
-            NumberOfBalls = 6, Length = 6, HasMegaBall = true, MininumNumberOfBallsToMatch = 1,
+            NumberOfBalls = 6, Length = 6, HasMegaBall = true, MinimumNumberOfBallsToMatch = 1,
             CheckPossiblyText = "Your numbers are checked against the latest stored Powerball draw",
             PoolIds = new Dictionary<int, string> { [0] = ConfigureApplication.LotteryItemPoolId },
             Prizes = new Dictionary<string, string>
