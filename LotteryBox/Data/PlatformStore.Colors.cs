@@ -14,7 +14,7 @@ namespace LotteryBox.Data
         /// <summary>
         /// The game's purchase (a new one when the store has none for it), with the game's colors for the current theme
         /// </summary>
-        public async Task<Purchase> GetbyProdIdAsync(string gameName)
+        public async Task<Purchase> GetByGameNameAsync(string gameName)
         {
             var purchase = await GetPurchase(gameName) ?? new Purchase { GameName = gameName };
             var colors = await GameColorForGameNameAndThemeName(gameName, PreferenceHandler.Theme);

@@ -90,7 +90,7 @@ namespace LotteryBox.ViewModels {
 
             PlatformStore database = App.Database;
 
-            Data.Models.Purchase item = await database.GetbyProdIdAsync(_GameName);
+            Data.Models.Purchase item = await database.GetByGameNameAsync(_GameName);
 
             if (isUpdateMainBallColor) {
                 // Main Ball

@@ -40,7 +40,7 @@ namespace LotteryBox.Pages.Games
         /// <summary>Shows the game's colors as the store keeps them</summary>
         public async void Refresh()
         {
-            var purchase = await App.Database.GetbyProdIdAsync(Name);
+            var purchase = await App.Database.GetByGameNameAsync(Name);
             ViewModel.GameBag = new ObservableRangeCollection<PurchaseItem>
             {
                 new PurchaseItem
