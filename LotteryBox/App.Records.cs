@@ -50,7 +50,7 @@ namespace LotteryBox.Translations
 {
     public static class AppThemeHelper
     {
-        /// <summary>The app's theme (as AppThemePage2 names them)</summary>
+        /// <summary>The app's theme (as AppThemePage names them)</summary>
         public static string CurrentTheme { get; set; } = "Platinum";
 
         public static void SetAppTheme(this Xamarin.Forms.Page page, string theme) =>

@@ -8,9 +8,9 @@ namespace LotteryBox.Controls
         public CustomTabbedPage()
         {
             Children.Add(new NavigationPage(new Pages.PoolsPage(false, true)) { Title = "Pools" });
-            Children.Add(new NavigationPage(new Pages.Results.PastResultsPage2()) { Title = "Results" });
+            Children.Add(new NavigationPage(new Pages.Results.PastResultsPage()) { Title = "Results" });
             Children.Add(new NavigationPage(new Pages.CheckNumbersPage()) { Title = "Check Numbers" });
-            Children.Add(new NavigationPage(new Pages.History.HistoryPage2()) { Title = "History" });
+            Children.Add(new NavigationPage(new Pages.History.HistoryPage()) { Title = "History" });
             Children.Add(new NavigationPage(new Pages.CustomGameCollectionPage()) { Title = "Picks" });
             Children.Add(new NavigationPage(new Pages.SettingsPage()) { Title = "Settings" });
             MessagingCenter.Subscribe<SwitchTabsMessage>(this, SwitchTabsMessage.Name, m => { if (m.TabIndex < Children.Count) CurrentPage = Children[m.TabIndex]; });

@@ -34,7 +34,7 @@ namespace LotteryBox.ViewModels.Settings
                 [AppResources.FinanceReport] = game => new FinanceReportPage(),
                 [AppResources.Preferences] = game => new PreferencePage(),
                 [AppResources.GameTheme] = game => new GameColorsPage(game.GameType, game.Name),
-                [SettingsConstant.Theme.Name] = game => new AppThemePage2(),
+                [SettingsConstant.Theme.Name] = game => new AppThemePage(),
                 [SettingsConstant.LotterySubscriptions.Name] = game => new GameDescriptionPage(new InAppProduct { Id = (int)game.GameType, Name = game.Name }),
                 [SettingsConstant.HelpAndSupport.Name] = game => new HelpPage(),
                 [SettingsConstant.Terms.Name] = game => new TermsOfUsePage(),

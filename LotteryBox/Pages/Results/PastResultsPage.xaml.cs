@@ -6,9 +6,9 @@ using LotteryBox.Models;
 
 namespace LotteryBox.Pages.Results
 {
-    public partial class PastResultsPage2 : ContentPage
+    public partial class PastResultsPage : ContentPage
     {
-        public PastResultsPage2()
+        public PastResultsPage()
         {
             InitializeComponent();
         }

@@ -10,7 +10,7 @@ using System.Collections.ObjectModel;
 
 namespace LotteryBox.Pages.History
 {
-    public partial class HistoryPage2 : ContentPage
+    public partial class HistoryPage : ContentPage
     {
         App app;
         PoolHistoryDatabase poolHistoryDb;
@@ -21,7 +21,7 @@ namespace LotteryBox.Pages.History
 
         double heightOfChart = 80;
 
-        public HistoryPage2()
+        public HistoryPage()
         {
             InitializeComponent();
 

@@ -5,9 +5,9 @@ using LotteryBox.Data.Enums;
 
 namespace LotteryBox.Pages
 {
-    public partial class AppThemePage2 : ContentPage
+    public partial class AppThemePage : ContentPage
     {
-        public AppThemePage2()
+        public AppThemePage()
         {
             InitializeComponent();
 
