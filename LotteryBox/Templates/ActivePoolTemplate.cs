@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace LotteryBox.Templates
 {
-    public class ActivePoolTemplate : NoHightLightViewCell
+    public class ActivePoolTemplate : NoHighlightViewCell
     {
         public ActivePoolTemplate()
         {

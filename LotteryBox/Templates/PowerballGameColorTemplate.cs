@@ -5,7 +5,7 @@ using Xamarin.Forms;
 
 namespace LotteryBox.Templates
 {
-    public class PowerballGameColorTemplate : NoHightLightViewCell
+    public class PowerballGameColorTemplate : NoHighlightViewCell
     {
         public PowerballGameColorTemplate()
         {

@@ -5,7 +5,7 @@ using LotteryBox.Helpers;
 
 namespace LotteryBox.Templates
 {
-    public class PowerballGameTemplate : NoHightLightViewCell
+    public class PowerballGameTemplate : NoHighlightViewCell
     {
         public PowerballGameTemplate()
         {

@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace LotteryBox.Controls
 {
-    public class NoHightLightViewCell : ViewCell
+    public class NoHighlightViewCell : ViewCell
     {
     }
 }
