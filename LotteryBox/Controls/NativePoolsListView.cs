@@ -9,25 +9,25 @@ namespace LotteryBox.Controls
         {
         }
 
-        public delegate void CellItemTapedEvent(object source, System.EventArgs e);
-        public event CellItemTapedEvent CellItemTaped;
+        public delegate void CellItemTappedEvent(object source, System.EventArgs e);
+        public event CellItemTappedEvent CellItemTapped;
 
 		protected override void SetupContent(Cell content, int index)
 		{
 			base.SetupContent(content, index);
 
 			if (content != null)
-				((PoolCustomViewCell)content).CellTaped += Cell_CellTaped;
+				((PoolCustomViewCell)content).CellTapped += Cell_CellTapped;
 		}
 
-		void Cell_CellTaped(object source, EventArgs e)
+		void Cell_CellTapped(object source, EventArgs e)
 		{
-			CellItemTaped?.Invoke(this, e);
+			CellItemTapped?.Invoke(this, e);
 		}
 
 		protected override void UnhookContent(Cell content)
 		{
-			((PoolCustomViewCell)content).CellTaped -= Cell_CellTaped;
+			((PoolCustomViewCell)content).CellTapped -= Cell_CellTapped;
 			base.UnhookContent(content);
 		}
     }

@@ -8,8 +8,8 @@ namespace LotteryBox.Controls
     public partial class CustomCollectionViewCell : ViewCell
     {
         public int NumberOfTapsRequired { set { } }
-        public delegate void CellTapedEvent(object source, EventArgs e);
-        public event CellTapedEvent CellTaped;
+        public delegate void CellTappedEvent(object source, EventArgs e);
+        public event CellTappedEvent CellTapped;
 
         public CustomCollectionViewCell()
         {
@@ -19,7 +19,7 @@ namespace LotteryBox.Controls
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            CellTaped?.Invoke(this, e);
+            CellTapped?.Invoke(this, e);
         }
 
         public TapGestureRecognizer TapGestureRecognizer { get { return tapGestureRecognizer; } }

@@ -6,8 +6,8 @@ namespace LotteryBox.Controls
     [XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PoolCustomViewCell : ViewCell
     {
-        public delegate void CellTapedEvent(object source, System.EventArgs e);
-        public event CellTapedEvent CellTaped;
+        public delegate void CellTappedEvent(object source, System.EventArgs e);
+        public event CellTappedEvent CellTapped;
         TapGestureRecognizer tapGestureRecognizer;
 
         public PoolCustomViewCell()
@@ -31,7 +31,7 @@ namespace LotteryBox.Controls
 
         void TapGestureRecognizer_Tapped(object sender, System.EventArgs e)
         {
-            CellTaped?.Invoke(this, e);
+            CellTapped?.Invoke(this, e);
         }
 
         public TapGestureRecognizer TapGestureRecognizer
