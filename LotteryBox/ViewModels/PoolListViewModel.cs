@@ -145,7 +145,7 @@ namespace LotteryBox.ViewModels
                 case GameType.Simulation:
                     await AnalyticsService.Current.CheckEvent(EventKeysConstants.GoToEdit, EventKeysConstants.Pools);
                     SelectedPoolItemDetail = r;
-                    await _Navigation.PushModalAsync(new NavigationPage(new CreateSimulted5090Page(PageType.Edit, _SelectedPoolItemDetail)) { BarBackgroundColor = (Color)App.Current.Resources["Background"] });
+                    await _Navigation.PushModalAsync(new NavigationPage(new CreateSimulated5090Page(PageType.Edit, _SelectedPoolItemDetail)) { BarBackgroundColor = (Color)App.Current.Resources["Background"] });
                     break;
             }
         }
@@ -170,7 +170,7 @@ namespace LotteryBox.ViewModels
                     await AnalyticsService.Current.CheckEvent(EventKeysConstants.GoToCheck, EventKeysConstants.Pools);
                     if (_SelectedPoolItemDetail.HasBeenChecked && _SelectedPoolItemDetail.SimulationInformation != null)
                     {
-                        await _Navigation.PushModalAsync(new NavigationPage(new Simulted5090ResultPage(_SelectedPoolItemDetail)) { BarBackgroundColor = (Color)App.Current.Resources["Background"] });
+                        await _Navigation.PushModalAsync(new NavigationPage(new Simulated5090ResultPage(_SelectedPoolItemDetail)) { BarBackgroundColor = (Color)App.Current.Resources["Background"] });
                     }
                     else
                     {
@@ -309,7 +309,7 @@ namespace LotteryBox.ViewModels
 
                         if (_PoolBag.Count == 0)
                         {
-                            await App.Current.MainPage.Navigation.PushModalAsync(new NavigationPage(new CreateSimulted5090Page(PageType.Create)) { BarBackgroundColor = (Color)App.Current.Resources["Background"] });
+                            await App.Current.MainPage.Navigation.PushModalAsync(new NavigationPage(new CreateSimulated5090Page(PageType.Create)) { BarBackgroundColor = (Color)App.Current.Resources["Background"] });
                         }
                     }
                     break;

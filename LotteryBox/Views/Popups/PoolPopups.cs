@@ -51,9 +51,9 @@ namespace LotteryBox.Views.Pages
     }
 
     /// <summary>The check of a simulated 50/90 pool</summary>
-    public class Simulted5090ResultPage : ContentPage
+    public class Simulated5090ResultPage : ContentPage
     {
-        public Simulted5090ResultPage(PoolItemDetail pool)
+        public Simulated5090ResultPage(PoolItemDetail pool)
         {
             Title = pool.Name;
             Content = new Label { Text = pool.SimulationInformation?.ToString() };
@@ -61,9 +61,9 @@ namespace LotteryBox.Views.Pages
     }
 
     /// <summary>The pool form for a simulated 50/90 pool</summary>
-    public class CreateSimulted5090Page : CreateHistoricalPoolPage
+    public class CreateSimulated5090Page : CreateHistoricalPoolPage
     {
-        public CreateSimulted5090Page(PageType pageType, PoolItemDetail pool = null)
+        public CreateSimulated5090Page(PageType pageType, PoolItemDetail pool = null)
             : base(pageType, pool, GameType.Simulation)
         {
         }
