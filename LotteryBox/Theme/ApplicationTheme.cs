@@ -30,7 +30,7 @@ namespace LotteryBox.Theme
                 {
                     "Midnight Springs", () =>
                     {
-                        ConfigurePallete(currentThemeName, "#0c1a2d", "#9a9bcc", "White",
+                        ConfigurePalette(currentThemeName, "#0c1a2d", "#9a9bcc", "White",
                                 "#f9be10", "White", "Black", "#0c1a2d", "#0c1a2d", "#9a9bcc",
                                 "#162838", "#162838", "#f9be10", "#fff", "DarkBlueTitle2", "#f9be10", "#fff",
                                 "DarkBlueTitle5", "#a1a1a1", "#f9be10", "#0c1a2d", "White", "#f9be10",
@@ -45,7 +45,7 @@ namespace LotteryBox.Theme
                  {
                     "Ruby Cherry", () =>
                     {
-                        ConfigurePallete(currentThemeName, "White", "#cfcec4", "#000000",
+                        ConfigurePalette(currentThemeName, "White", "#cfcec4", "#000000",
                                 "#500d18", "#fff", "#fff", "#500d18", "#cfcec4", "#500d18",
                                 "#cfcec4", "#cfcec4", "#500d18", "#fff", "#500d18", "#500d18", "White",
                                 "DarkRedTitle", "#500d18", "#500d18", "White", "#cfcec4",
@@ -60,7 +60,7 @@ namespace LotteryBox.Theme
                  {
                     "Citrus Border", () =>
                     {
-                        ConfigurePallete(currentThemeName, "White", "#cd341d", "#000000",
+                        ConfigurePalette(currentThemeName, "White", "#cd341d", "#000000",
                                 "#49923f", "#fff", "#fff", "#49923f", "White", "#fff",
                                 "#49923f", "#49923f", "#0c1a2d", "#0c1a2d", "DarkGreenTitle", "#cd341d", "#49923f",
                                 "DarkGreenTitle", "#000000", "#0c1a2d", "#000000", "#cd341d",
@@ -75,7 +75,7 @@ namespace LotteryBox.Theme
                  {
                     "Islands of Interest", () =>
                     {
-                        ConfigurePallete(currentThemeName, "White", "#cfcec4", "#000000",
+                        ConfigurePalette(currentThemeName, "White", "#cfcec4", "#000000",
                                 "#404041", "#fff", "#fff", "#404041", "White", "#fff",
                                 "White", "#cfcec4", "#d40f4d", "#fff", "DarkBlackTitle2", "#404041", "#fff",
                                 "DarkBlackTitle2","#404041", "#d40f4d", "White", "#cfcec4",
@@ -90,7 +90,7 @@ namespace LotteryBox.Theme
                  {
                     "Dog\'s Life", () =>
                     {
-                        ConfigurePallete(currentThemeName, "White", "#ff363c", "White",
+                        ConfigurePalette(currentThemeName, "White", "#ff363c", "White",
                                 "#6e1482", "#fff", "#fff", "#6e1482", "White", "#fff",
                                 "#fff", "#6e1482", "#a5499c", "#fff", "DarkPurpleTitle2", "#6e1482", "#fff",
                                 "DarkPurpleTitle2","#6e1482", "#6e1482", "White", "#6e1482",
@@ -108,16 +108,16 @@ namespace LotteryBox.Theme
 
         }
 
-        private static void ConfigurePallete(string currentThemeName, string backgroundHexColor, string listViewSeparatorColor, string appLabelTextColor,
-        string appButtonBackgroundColor, string headeLabelTextColor,
-         string buttonForground, string appBarBackground, string nullMessageBackground, string combinationCountForeground, string tileBackground, string sidebarItemBackground,
+        private static void ConfigurePalette(string currentThemeName, string backgroundHexColor, string listViewSeparatorColor, string appLabelTextColor,
+        string appButtonBackgroundColor, string headerLabelTextColor,
+         string buttonForeground, string appBarBackground, string nullMessageBackground, string combinationCountForeground, string tileBackground, string sidebarItemBackground,
          string betBucketTagColor, string appButtonForegroundColor, string pageTitleForegroundStyle, string activityIndicatorColor, string appBarForeground,
-        string pageTitleForegroundStyle2, string helpParagraphTextColor, string greetingsForegroundColor, string rowBackgroundColor, string headerDevider,
+        string pageTitleForegroundStyle2, string helpParagraphTextColor, string greetingsForegroundColor, string rowBackgroundColor, string headerDivider,
         string cardViewHeaderLabelColor, string cardViewBackgroundColor, string labelSectionColor, string circleImageFillColor, string rowBackgroundColor2,
         string feedFrameBackgroundColor, string tableViewBackgroundColor, string bottomBarBackground, string listView2BackgroundColor, string entryBackgroundColor,
         string entryTextColor, string pickerBackgroundColor, string pickerTextColor, string fadeLabelSectionColor, string CombinationListViewSeparatorColor,
         string CombinationListViewBackgroundColor, string pageBackgroundColor2, string loadingLabelColor, string labelSectionColor2, string isTellAFriendLabelStyle,
-        string listViewLabelStyle, string preferrenceTableViewBackgroundColor, string preferrencePageBackground, string greetingsForegroundColor2, string statisticsActivityIndicator,
+        string listViewLabelStyle, string preferenceTableViewBackgroundColor, string preferencePageBackground, string greetingsForegroundColor2, string statisticsActivityIndicator,
         string poolNameLabelColor, string poolFrameColor, string frameBackgroundColor, string chartLabelColor, string transparentPickerArrow, string gameNameTextColor,
         string powerballColor, string primaryGameTextColor, string selectedViewCellColor, string selectedTabColor, string glyphColor, string poolLabelColor,
         string gameNameTextColorColor, string switchColor, string switchThumbColor, string tableSectionTitleColor, string entryPlaceholderTextColor)
