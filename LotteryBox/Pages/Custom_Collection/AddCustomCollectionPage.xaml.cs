@@ -31,8 +31,8 @@ namespace LotteryBox.Pages {
 
 		async void OnButtonClicked(object sender, EventArgs e)
 		{
-			CustomCollectionItem totalsms = (CustomCollectionItem)((ImageButton)sender).CommandParameter;
-			CombinationType combinationType = XFUtils.EnumFromString<CombinationType>(totalsms.CombinationType.ToString());
+			CustomCollectionItem customCollectionItem = (CustomCollectionItem)((ImageButton)sender).CommandParameter;
+			CombinationType combinationType = XFUtils.EnumFromString<CombinationType>(customCollectionItem.CombinationType.ToString());
 
 			if (combinationType != CombinationType.Manual && combinationType != CombinationType.QuickPicks)
 			{

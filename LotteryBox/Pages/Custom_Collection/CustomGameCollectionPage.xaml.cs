@@ -35,13 +35,13 @@ namespace LotteryBox.Pages {
 
 			customCollectionItem.IsBusy = true;
 
-			Purchase pageposition = new Purchase();
-			pageposition.Id = customCollectionItem.pool.PurchaseId;
-			pageposition.Date = customCollectionItem.pool.Date;
-			pageposition.Time = customCollectionItem.pool.Time;
+			Purchase purchase = new Purchase();
+			purchase.Id = customCollectionItem.pool.PurchaseId;
+			purchase.Date = customCollectionItem.pool.Date;
+			purchase.Time = customCollectionItem.pool.Time;
 
 			AppDataRepository appDataRepository = new AppDataRepository(App.CurrentSqliteConnection);
-			Purchase currentGame = appDataRepository.GetCurrentGame(pageposition);
+			Purchase currentGame = appDataRepository.GetCurrentGame(purchase);
 
 			CombinationType combinationType = XFUtils.EnumFromString<CombinationType>(customCollectionItem.CombinationType.ToString());
 			IPoolItemDetail selectedPoolItemDetail = customCollectionItem.pool;
@@ -52,11 +52,11 @@ namespace LotteryBox.Pages {
 
 		void OnSaveSwipeInvoked(object sender, EventArgs args)
 		{
-			CustomCollectionItem totalsms = (CustomCollectionItem)((SwipeItem)sender).CommandParameter;
+			CustomCollectionItem customCollectionItem = (CustomCollectionItem)((SwipeItem)sender).CommandParameter;
 
 			AppDataRepository _appDataRepository = new AppDataRepository(App.CurrentSqliteConnection);
 
-			_appDataRepository.SavePool(totalsms.pool);
+			_appDataRepository.SavePool(customCollectionItem.pool);
 		}
 
 		void OnRefreshSwipeInvoked(object sender, EventArgs args)
@@ -64,10 +64,10 @@ namespace LotteryBox.Pages {
 			Task.Factory.StartNew(async () => {
 				Device.BeginInvokeOnMainThread(() => {
 
-					CustomCollectionItem totalsms = (CustomCollectionItem)((SwipeItem)sender).CommandParameter;
+					CustomCollectionItem customCollectionItem = (CustomCollectionItem)((SwipeItem)sender).CommandParameter;
 					AppDataRepository _appDataRepository = new AppDataRepository(App.CurrentSqliteConnection);
 
-					_appDataRepository.SavePool(totalsms.pool);
+					_appDataRepository.SavePool(customCollectionItem.pool);
 				});
 			});
 		}
