@@ -3,7 +3,7 @@ using Xamarin.Forms;
 namespace LotteryBox
 {
     /// <summary>The messages that the settings send about the cart</summary>
-    public static class M
+    public static class CartMessages
     {
         public const string CartImageNeedsToBeUpdated = "CartImageNeedsToBeUpdated";
         public const string UpdateCartImageCommand = "UpdateCartImageCommand";

@@ -43,7 +43,7 @@ namespace LotteryBox.ViewModels
 
             ConfigureSettingsMenu();
 
-            MessagingCenter.Subscribe<string>(this, M.CartImageNeedsToBeUpdated, (value) =>
+            MessagingCenter.Subscribe<string>(this, CartMessages.CartImageNeedsToBeUpdated, (value) =>
             {
                 EnsureCartImageUpdated();
             });
@@ -80,7 +80,7 @@ namespace LotteryBox.ViewModels
         public async void EnsureCartImageUpdated()
         {
             await Task.Delay(100);
-            MessagingCenter.Send<string>("", M.UpdateCartImageCommand);
+            MessagingCenter.Send<string>("", CartMessages.UpdateCartImageCommand);
         }
     }
 }
