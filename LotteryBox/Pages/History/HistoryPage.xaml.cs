@@ -15,7 +15,7 @@ namespace LotteryBox.Pages.History
         App app;
         PoolHistoryDatabase poolHistoryDb;
 
-        OverviewPageVM viewModel2;
+        OverviewPageVM viewModel;
 
         ObservableCollection<BarModel> barSource;
 
@@ -27,7 +27,7 @@ namespace LotteryBox.Pages.History
 
             app = (App)App.Current;
             poolHistoryDb = PoolHistoryDatabase.Instance;
-            viewModel2 = new OverviewPageVM(poolHistoryDb);
+            viewModel = new OverviewPageVM(poolHistoryDb);
 
             barSource = new ObservableCollection<BarModel>();
 
@@ -36,7 +36,7 @@ namespace LotteryBox.Pages.History
             chartBall.ItemsSource = barSource;
             chartStar.ItemsSource = barSource;
             boonus.ItemsSource = barSource;
-            nativeListView.ItemsSource = viewModel2.HistoryCollection;
+            nativeListView.ItemsSource = viewModel.HistoryCollection;
             this.BindingContext = this;
         }
 
@@ -54,11 +54,11 @@ namespace LotteryBox.Pages.History
         {
             try
             {
-                viewModel2.HistoryCollection.Clear();
+                viewModel.HistoryCollection.Clear();
 
                 foreach (var coll in await poolHistoryDb.GetPoolHistory())
                 {
-                    viewModel2.HistoryCollection.Add(coll);
+                    viewModel.HistoryCollection.Add(coll);
 
                     // Get any error.
                     await ErrorHandling.ProcessResponce(coll.idPoolHistory);
@@ -94,7 +94,7 @@ namespace LotteryBox.Pages.History
                     chartStar.IsVisible = false;
 
                     participationPercentageLabel.Text = votes.participationPercentageAmount;
-                    votes.BuildVoteChart(ref votesChart, ref barSource, viewModel2);
+                    votes.BuildVoteChart(ref votesChart, ref barSource, viewModel);
 
                     drawSuccessPercentageLabel.Text =
                         $"{360 - (item.PercentageLeftover())} / 360 (draws completed, {item.PercentageLeftover()} left)";
@@ -110,9 +110,9 @@ namespace LotteryBox.Pages.History
             try
             {
                 var item = (MenuItem)sender;
-                var indexOfItem = viewModel2.HistoryCollection.IndexOf((IPoolHistory)item.Parameter);
+                var indexOfItem = viewModel.HistoryCollection.IndexOf((IPoolHistory)item.Parameter);
 
-                if (await DisplayAlert("EDIT", $"Do you want to edit {viewModel2.HistoryCollection[indexOfItem].PoolHistoryName}", "Yes", "No"))
+                if (await DisplayAlert("EDIT", $"Do you want to edit {viewModel.HistoryCollection[indexOfItem].PoolHistoryName}", "Yes", "No"))
                 {
                     await Navigation.PushModalAsync(new NavigationPage(new EditHistoryPoolPage((IPoolHistory)item.Parameter)));
                 }
@@ -128,12 +128,12 @@ namespace LotteryBox.Pages.History
             try
             {
                 var item = (MenuItem)sender;
-                var indexOfItem = viewModel2.HistoryCollection.IndexOf((IPoolHistory)item.Parameter);
+                var indexOfItem = viewModel.HistoryCollection.IndexOf((IPoolHistory)item.Parameter);
 
 
-                if (await DisplayAlert("DELETE", $"Do you want to delete {viewModel2.HistoryCollection[indexOfItem].PoolHistoryName}", "Yes", "No"))
+                if (await DisplayAlert("DELETE", $"Do you want to delete {viewModel.HistoryCollection[indexOfItem].PoolHistoryName}", "Yes", "No"))
                 {
-                    viewModel2.HistoryCollection.RemoveAt(indexOfItem);
+                    viewModel.HistoryCollection.RemoveAt(indexOfItem);
                     await poolHistoryDb.DeletePoolHistoryItemAsync(((IPoolHistory)item.Parameter).idPoolHistory);
                     await DisplayAlert("DELETED", "Pool History has been deleted.", "OK");
                 }
