@@ -13,7 +13,7 @@ namespace LotteryBox.Pages
         public CheckNumbersOfCustomGamePage(PurchaseItem purchaseItem, PoolItemDetail pool)
         {
             InitializeComponent();
-            Title = $"{purchaseItem.GameName}: {((IPoolItemDetail)pool).PoolName}";
+            Title = $"{purchaseItem.GameName}: {pool.PoolName}";
             BindingContext = new CheckNumbersOfCustomGameViewModel(purchaseItem, pool) { MatchingNumbersLineItemBag = new ObservableCollection<HistoryItem>() };
         }
 
