@@ -8,7 +8,7 @@ namespace LotteryBox.Pages.Members
 {
     public partial class EmailMembersPage : ContentPage
     {
-        string recipents;
+        string recipients;
         MemberDatabase memberDb;
 
         public EmailMembersPage()
@@ -18,7 +18,7 @@ namespace LotteryBox.Pages.Members
             poolPickerView.ItemsSource = PoolDatabase.Instance.Pools;
 
             memberDb = MemberDatabase.Instance;
-            recipents = SettingsHelper.MemberIdValues;
+            recipients = SettingsHelper.MemberIdValues;
 
             this.BindingContext = this;
         }
