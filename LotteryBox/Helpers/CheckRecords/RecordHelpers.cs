@@ -26,7 +26,7 @@ namespace LotteryBox.Helpers
     public static class ErrorHandling
     {
         /// <summary>Throws when the history record is gone from the store, so the page reports it</summary>
-        public static async Task ProcessResponce(int idPoolHistory)
+        public static async Task ProcessResponse(int idPoolHistory)
         {
             if (await App.Database.GetPoolHistoryAsync(idPoolHistory) == null)
                 throw new InvalidOperationException($"History {idPoolHistory} is missing");

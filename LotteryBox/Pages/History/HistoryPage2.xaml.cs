@@ -61,7 +61,7 @@ namespace LotteryBox.Pages.History
                     viewModel2.HistoryCollection.Add(coll);
 
                     // Get any error.
-                    await ErrorHandling.ProcessResponce(coll.idPoolHistory);
+                    await ErrorHandling.ProcessResponse(coll.idPoolHistory);
                 }
 
                 
