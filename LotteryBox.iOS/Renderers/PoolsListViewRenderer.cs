@@ -56,7 +56,7 @@ namespace LotteryBox.iOS.Renderers
             {
                 _ViewModel = listView.BindingContext as PoolListViewModel;
 
-                _ = App.Navigation.PushAsync(new LotteryBox.Views.NumberPickerPage(BalletSelectionType.Random, _ViewModel.AccessableBalloptions, _ViewModel.CurrentGame, listView.SelectedItem as CollectionAutoFillButton, _ViewModel.ListedPowerballOptions, _ViewModel.NumberOfNumbersInPool));
+                _ = App.Navigation.PushAsync(new LotteryBox.Views.NumberPickerPage(BallSelectionType.Random, _ViewModel.AccessableBalloptions, _ViewModel.CurrentGame, listView.SelectedItem as CollectionAutoFillButton, _ViewModel.ListedPowerballOptions, _ViewModel.NumberOfNumbersInPool));
 
                 ElementController.SetValueFromRenderer(Xamarin.Forms.ListView.IsEnabledProperty, false); //disable the tapping if you are tapping a already selected cell, so that it cant tap teh same selected cell multiple times
             }

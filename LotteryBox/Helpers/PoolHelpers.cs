@@ -92,7 +92,7 @@ namespace LotteryBox.Helpers
     }
 
     /// <summary>How a number picker fills a combination</summary>
-    public enum BalletSelectionType
+    public enum BallSelectionType
     {
         Random
     }

@@ -78,7 +78,7 @@ namespace LotteryBox.Views
         /// <summary>The page a tapped notification opens for the game it names</summary>
         public NumberPickerPage(string id) { Title = id; }
 
-        public NumberPickerPage(BalletSelectionType selectionType, System.Collections.Generic.List<int> ballOptions, Purchase currentGame,
+        public NumberPickerPage(BallSelectionType selectionType, System.Collections.Generic.List<int> ballOptions, Purchase currentGame,
             CollectionAutoFillButton button, System.Collections.Generic.List<int> powerballOptions, int numberOfNumbers)
         {
             var random = new System.Random();
