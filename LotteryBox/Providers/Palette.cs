@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace LotteryBox.Providers
 {
-    public class Pallete
+    public class Palette
     {
         private int number;
         private Color color;
@@ -30,7 +30,7 @@ namespace LotteryBox.Providers
             }
         }
 
-        public Pallete()
+        public Palette()
         {
 
         }
