@@ -5,12 +5,12 @@ namespace LotteryBox.Helpers
         private float _BagCompletionVolume;
         private float _SaveItemVolume;
         private float _EnqueueVolume;
-        private float _BallSelectrVolume;
+        private float _BallSelectorVolume;
         private bool _CanRunBagCompletionSoundEffect, _CanRunSaveItemSoundEffect ;
         public float BagCompletionVolume { set { _BagCompletionVolume = value; } }
         public float SaveItemVolume { set { _SaveItemVolume = value; } }
         public float EnqueueVolume { set { _EnqueueVolume = value; } }
-        public float BallSelectrVolume { set { _BallSelectrVolume = value; } }
+        public float BallSelectorVolume { set { _BallSelectorVolume = value; } }
         public bool CanRunBagCompletionSoundEffect { set { _CanRunBagCompletionSoundEffect = value; } }
         public bool CanRunSaveItemSoundEffect { set { _CanRunSaveItemSoundEffect = value; } }
 
