@@ -6,7 +6,7 @@ using LotteryBox.Models;
 using LotteryBox.Data;
 using Xamarin.Forms;
 using LotteryBox.Utilities;
-using static LotteryBox.Utilities.AnimationClass;
+using static LotteryBox.Utilities.ConversionExtensions;
 using LotteryBox.Data.Models;
 using LotteryBox.IContracts;
 using LotteryBox.ViewModels.Generic;

@@ -4,7 +4,7 @@ using Xamarin.Forms;
 namespace LotteryBox.Utilities
 {
     /// <summary>The conversions the check of a custom game uses on the numbers, prizes and ball colors it shows</summary>
-    public static class AnimationClass
+    public static class ConversionExtensions
     {
         public static int ToInt(this string text) => int.TryParse(text, out var value) ? value : 0;
 
