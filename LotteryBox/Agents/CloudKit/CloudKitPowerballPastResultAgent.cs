@@ -30,10 +30,10 @@ namespace LotteryBox.Agents.CloudKit
             else
             {
                 //Load cached results
-                var results1 = await database.Table<CloudKitPowerballPastResult>().ToListAsync();
-                if (results1 != null && results1.Count > 0)
+                var cachedResults = await database.Table<CloudKitPowerballPastResult>().ToListAsync();
+                if (cachedResults != null && cachedResults.Count > 0)
                 {
-                    return (from result in results1
+                    return (from result in cachedResults
                             select result.ToGameResult().ToHistoryItem(false)).ToList();
                 }
                 else
