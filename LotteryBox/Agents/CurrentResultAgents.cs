@@ -236,7 +236,7 @@ namespace LotteryBox.Agents
         }
     }
 
-    public class MissouriLottoCurrentResult
+    public class MissouriLottoCurrentResultAgent
     {
         public async Task<HistoryItem> GetCachedAsync()
         {
