@@ -29,7 +29,7 @@ namespace LotteryBox.Agents
         public async Task<CurrentResult> GetCachedCurrentResultAsync(PlatformStore database)
         {
             // Get our record for the current result
-            return await database.GetCurrentResult(MegaMillionsPlusProperties.GetCurrentResultId()); ;
+            return await database.GetCurrentResult(MegaMillionsPlusProperties.GetCurrentResultId());
         }
 
         public async Task<HistoryItem> SaveCurrentResultAsync(PlatformStore database, bool sendIncrement)
@@ -86,7 +86,7 @@ namespace LotteryBox.Agents
         public async Task<CurrentResult> GetCachedCurrentResultAsync(PlatformStore database)
         {
             // Get our record for the current result
-            return await database.GetCurrentResult(LuckyForLifePlusProperties.GetCurrentResultId()); ;
+            return await database.GetCurrentResult(LuckyForLifePlusProperties.GetCurrentResultId());
         }
 
         public async Task<HistoryItem> SaveCurrentResultAsync(PlatformStore database, bool sendIncrement)
@@ -143,7 +143,7 @@ namespace LotteryBox.Agents
         public async Task<CurrentResult> GetCachedCurrentResultAsync(PlatformStore database)
         {
             // Get our record for the current result
-            return await database.GetCurrentResult(EuroJackpotProperties.GetCurrentResultId()); ;
+            return await database.GetCurrentResult(EuroJackpotProperties.GetCurrentResultId());
         }
 
         public async Task<HistoryItem> SaveCurrentResultAsync(PlatformStore database, bool sendIncrement)
@@ -200,7 +200,7 @@ namespace LotteryBox.Agents
         public async Task<CurrentResult> GetCachedCurrentResultAsync(PlatformStore database)
         {
             // Get our record for the current result
-            return await database.GetCurrentResult(NorthCarolinaCash5Properties.GetCurrentResultId()); ;
+            return await database.GetCurrentResult(NorthCarolinaCash5Properties.GetCurrentResultId());
         }
 
         public async Task<HistoryItem> SaveCurrentResultAsync(PlatformStore database, bool sendIncrement)
@@ -257,7 +257,7 @@ namespace LotteryBox.Agents
         public async Task<CurrentResult> GetCachedCurrentResultAsync(PlatformStore database)
         {
             // Get our record for the current result
-            return await database.GetCurrentResult(MissouriLottoProperties.GetCurrentResultId()); ;
+            return await database.GetCurrentResult(MissouriLottoProperties.GetCurrentResultId());
         }
 
         public async Task<HistoryItem> SaveCurrentResultAsync(PlatformStore database, bool sendIncrement)
@@ -313,7 +313,7 @@ namespace LotteryBox.Agents
         public async Task<CurrentResult> GetCachedCurrentResultAsync(PlatformStore database)
         {
             // Get our record for the current result
-            return await database.GetCurrentResult(MissouriShowMeCashProperties.GetCurrentResultId()); ;
+            return await database.GetCurrentResult(MissouriShowMeCashProperties.GetCurrentResultId());
         }
 
         public async Task<HistoryItem> SaveCurrentResultAsync(PlatformStore database, bool sendIncrement)
