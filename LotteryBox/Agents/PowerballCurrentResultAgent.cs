@@ -30,7 +30,7 @@ namespace LotteryBox.Agents
                 return retVal.ConvertToHistoryItem();
             }
 
-            return (await GetAsyncFromLattesDb(database))?.ConvertToHistoryItem();
+            return (await GetAsyncFromLocalDb(database))?.ConvertToHistoryItem();
 
         }
 
@@ -57,7 +57,7 @@ namespace LotteryBox.Agents
             return retVal;
         }
 
-        private async Task<CurrentResult> GetAsyncFromLattesDb(PlatformStore database)
+        private async Task<CurrentResult> GetAsyncFromLocalDb(PlatformStore database)
         {
             CurrentResult retVal = await database.GetAsync<CurrentResult>(Game.Powerball.ToInt());
             return retVal;
