@@ -16,13 +16,13 @@ namespace LotteryBox.Agents
 
             if (retVal != null)
             {
-                var indexToBeReplaced = await database.GetAsync<CurrentResult>(Game.TexasLotto.ToInt());
+                var storedResult = await database.GetAsync<CurrentResult>(Game.TexasLotto.ToInt());
 
-                if (indexToBeReplaced == null)
+                if (storedResult == null)
                 {
                     await database.InsertAsync(retVal);
                 }
-                else if (indexToBeReplaced.CloudKitRecordId != retVal.CloudKitRecordId)
+                else if (storedResult.CloudKitRecordId != retVal.CloudKitRecordId)
                 {
                     await database.ReplaceAsync(retVal);
                 }
