@@ -59,8 +59,7 @@ namespace LotteryBox.Agents
 
         private async Task<CurrentResult> GetAsyncFromLocalDb(PlatformStore database)
         {
-            var retVal = await database.GetAsync<CurrentResult>(Game.NewYorkLotto.ToInt());
-            return retVal;
+            return await database.GetAsync<CurrentResult>(Game.NewYorkLotto.ToInt());
         }
     }
 }

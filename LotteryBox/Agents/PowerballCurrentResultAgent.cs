@@ -59,8 +59,7 @@ namespace LotteryBox.Agents
 
         private async Task<CurrentResult> GetAsyncFromLocalDb(PlatformStore database)
         {
-            CurrentResult retVal = await database.GetAsync<CurrentResult>(Game.Powerball.ToInt());
-            return retVal;
+            return await database.GetAsync<CurrentResult>(Game.Powerball.ToInt());
         }
     }
 }

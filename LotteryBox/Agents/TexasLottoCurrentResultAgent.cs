@@ -61,8 +61,7 @@ namespace LotteryBox.Agents
 
         private async Task<CurrentResult> GetAsyncFromLocalDb(PlatformStore database)
         {
-            var retVal = await database.GetAsync<CurrentResult>(Game.TexasLotto.ToInt());
-            return retVal;
+            return await database.GetAsync<CurrentResult>(Game.TexasLotto.ToInt());
         }
     }
 }
