@@ -10,7 +10,7 @@ using LotteryBox.IContracts;
 
 namespace LotteryBox.iOS.CloudKit
 {
-    public class MissouriLottoHistoryCloudKit : CloudKitBase, IMissourriLottoHistoryCloudKit
+    public class MissouriLottoHistoryCloudKit : CloudKitBase, IMissouriLottoHistoryCloudKit
     {
         const string RecordType = "MissouriLottoHistory";
         const string Ball1 = "Ball1";

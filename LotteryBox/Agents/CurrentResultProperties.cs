@@ -57,7 +57,7 @@ namespace LotteryBox.Agents
         public static int GetCurrentResultId() => (int)GameType.MissourriLotto;
 
         public static async Task GetCurrentWinningNumbersAsync(CurrentResult currentResult) =>
-            CurrentResultProperties.Fill(currentResult, (await CurrentResultProperties.History<IMissourriLottoHistoryCloudKit>().GetAll())?.FirstOrDefault()?.ToGameResult());
+            CurrentResultProperties.Fill(currentResult, (await CurrentResultProperties.History<IMissouriLottoHistoryCloudKit>().GetAll())?.FirstOrDefault()?.ToGameResult());
     }
 
     public static class NorthCarolinaCash5Properties

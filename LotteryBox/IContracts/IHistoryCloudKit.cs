@@ -32,7 +32,7 @@ namespace LotteryBox.IContracts
         Task<List<CloudKitMissouriShowMeCashPastResult>> GetMissouriShowMeCashHistory(DateTime? drawDate);
     }
 
-    public interface IMissourriLottoHistoryCloudKit
+    public interface IMissouriLottoHistoryCloudKit
     {
         /// <summary>The draws of drawDate's day, else every draw, newest first</summary>
         Task<List<CloudKitMissourriLottoPastResult>> GetAll(DateTime? drawDate = null);

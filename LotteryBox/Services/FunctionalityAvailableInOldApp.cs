@@ -37,7 +37,7 @@ namespace LotteryBox.Services
         public static class CloudKitMissourriLottoService
         {
             public static async Task<List<CloudKitMissourriLottoPastResult>> GetMissourriLottoPastResults(DateTime? drawDate) =>
-                (await Reader<IMissourriLottoHistoryCloudKit>().GetAll())?.Where(r => drawDate == null || r.DrawDate > drawDate).OrderBy(r => r.DrawDate).ToList();
+                (await Reader<IMissouriLottoHistoryCloudKit>().GetAll())?.Where(r => drawDate == null || r.DrawDate > drawDate).OrderBy(r => r.DrawDate).ToList();
         }
 
         // The iOS head reads no Texas draws (its Texas Lotto reader keeps none, and there is no Texas Two Step reader).
