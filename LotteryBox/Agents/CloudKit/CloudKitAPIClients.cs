@@ -27,7 +27,7 @@ namespace LotteryBox.Agents.CloudKit
             await FunctionalityAvailableInOldApp.CloudKitNorthCarolinaCash5Service.GetNorthCarolinaCash5PastResults(latestDrawDate);
     }
 
-    public static class CloudKitMissourriLottoAPIClient
+    public static class CloudKitMissouriLottoAPIClient
     {
         public static async Task<IEnumerable<CloudKitMissourriLottoPastResult>> GetDrawResults(int pageCount, DateTime? latestDrawDate) =>
             await FunctionalityAvailableInOldApp.CloudKitMissourriLottoService.GetMissourriLottoPastResults(latestDrawDate);

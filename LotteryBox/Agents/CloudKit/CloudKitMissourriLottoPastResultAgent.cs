@@ -94,7 +94,7 @@ namespace LotteryBox.Agents.CloudKit
         [MethodImpl(MethodImplOptions.NoInlining)]
         static async Task<IEnumerable<CloudKitMissourriLottoPastResult>> GetLatestFromServer(DateTime? latestDrawDate)
         {
-            return await CloudKitMissourriLottoAPIClient.GetDrawResults(pageFetchingCount, latestDrawDate);
+            return await CloudKitMissouriLottoAPIClient.GetDrawResults(pageFetchingCount, latestDrawDate);
         }
 
     }
