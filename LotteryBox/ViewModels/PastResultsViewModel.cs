@@ -130,7 +130,7 @@ namespace LotteryBox.ViewModels
             [Constants.cMegaMillionsName] = () => new CloudKitMegaMillionsPastResultAgent().GetPastResultItemsAsync(false),
             ["New York Lotto"] = () => new CloudKitNewYorkLottoPastResultAgent().Get(false),
             ["NC Cash 5"] = () => new CloudKitNorthCarolinaCash5PastResultAgent().Get(false),
-            ["Missouri Lotto"] = () => new CloudKitMissourriLottoPastResultAgent().Get(false),
+            ["Missouri Lotto"] = () => new CloudKitMissouriLottoPastResultAgent().Get(false),
             ["Show Me Cash"] = () => new CloudKitMissouriShowMeCashPastResultAgent().GetPastResultItemsAsync(false),
             ["Lucky for Life"] = () => new CloudKitLuckyForLifePastResultAgent().GetPastResultItemsAsync(false),
             ["Euro Jackpot"] = () => new CloudKitEuroJackpotPastResultAgent().GetPastResultItemsAsync(false),

@@ -10,7 +10,7 @@ using LotteryBox.Models;
 
 namespace LotteryBox.Agents.CloudKit
 {
-    public class CloudKitMissourriLottoPastResultAgent
+    public class CloudKitMissouriLottoPastResultAgent
     {
         static int pageFetchingCount = 2;
         public static int MinimumCount { [MethodImpl(MethodImplOptions.NoInlining)] set => pageFetchingCount = value; }
