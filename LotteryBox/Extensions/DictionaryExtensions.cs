@@ -10,7 +10,6 @@ namespace LotteryBox.Extensions
         static IEnumerable<TValue> GetValues<TKey, TValue>(this IDictionary<TKey, TValue> dict)
         {
             var r = new Random();
-            var ret = new List<TValue>(dict.Values.Count);
             while (dict.Count > 0)
             {
                 var kp = dict.ElementAt(r.Next(dict.Count));
