@@ -16,13 +16,13 @@ namespace LotteryBox.Agents
 
             if (retVal != null)
             {
-                var indexToBeReplaced = await database.GetAsync<CurrentResult>(Game.NewYorkLotto.ToInt());
+                var storedResult = await database.GetAsync<CurrentResult>(Game.NewYorkLotto.ToInt());
 
-                if (indexToBeReplaced == null)
+                if (storedResult == null)
                 {
                     await database.InsertAsync(retVal);
                 }
-                else if (indexToBeReplaced.CloudKitRecordId != retVal.CloudKitRecordId)
+                else if (storedResult.CloudKitRecordId != retVal.CloudKitRecordId)
                 {
                     await database.ReplaceAsync(retVal);
                 }
@@ -30,7 +30,7 @@ namespace LotteryBox.Agents
                 return retVal.ConvertToHistoryItem();
             }
 
-            return (await GetAsyncFromLattesDb(database))?.ConvertToHistoryItem();
+            return (await GetAsyncFromLocalDb(database))?.ConvertToHistoryItem();
 
         }
 
@@ -57,10 +57,9 @@ namespace LotteryBox.Agents
             return retVal;
         }
 
-        private async Task<CurrentResult> GetAsyncFromLattesDb(PlatformStore database)
+        private async Task<CurrentResult> GetAsyncFromLocalDb(PlatformStore database)
         {
-            var retVal = await database.GetAsync<CurrentResult>(Game.NewYorkLotto.ToInt());
-            return retVal;
+            return await database.GetAsync<CurrentResult>(Game.NewYorkLotto.ToInt());
         }
     }
 }

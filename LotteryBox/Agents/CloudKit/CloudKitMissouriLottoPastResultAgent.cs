@@ -10,7 +10,7 @@ using LotteryBox.Models;
 
 namespace LotteryBox.Agents.CloudKit
 {
-    public class CloudKitMissourriLottoPastResultAgent
+    public class CloudKitMissouriLottoPastResultAgent
     {
         static int pageFetchingCount = 2;
         public static int MinimumCount { [MethodImpl(MethodImplOptions.NoInlining)] set => pageFetchingCount = value; }
@@ -30,10 +30,10 @@ namespace LotteryBox.Agents.CloudKit
             else
             {
                 //Load cached results
-                var results1 = await database.Table<CloudKitMissourriLottoPastResult>().ToListAsync();
-                if (results1 != null && results1.Count > 0)
+                var cachedResults = await database.Table<CloudKitMissourriLottoPastResult>().ToListAsync();
+                if (cachedResults != null && cachedResults.Count > 0)
                 {
-                    return (from result in results1
+                    return (from result in cachedResults
                             select result.ToGameResult().ToHistoryItem(false)).ToList();
                 }
                 else
@@ -94,7 +94,7 @@ namespace LotteryBox.Agents.CloudKit
         [MethodImpl(MethodImplOptions.NoInlining)]
         static async Task<IEnumerable<CloudKitMissourriLottoPastResult>> GetLatestFromServer(DateTime? latestDrawDate)
         {
-            return await CloudKitMissourriLottoAPIClient.GetDrawResults(pageFetchingCount, latestDrawDate);
+            return await CloudKitMissouriLottoAPIClient.GetDrawResults(pageFetchingCount, latestDrawDate);
         }
 
     }
