@@ -43,12 +43,12 @@ namespace LotteryBox.iOS.Renderers
         async private void List_CellItemTapped(object source, EventArgs e)
         {
             //Stop from excessive calling
-            if (Helpers.CalendarEventCaller.IsWorking)
+            if (Helpers.CellTapGuard.IsWorking)
                 return;
 
             await Task.Delay(1);
 
-            Helpers.CalendarEventCaller.IsWorking = true;
+            Helpers.CellTapGuard.IsWorking = true;
             var listView = source as CustomCollectionListView;
 
             if (listView != null)
@@ -75,7 +75,7 @@ namespace LotteryBox.iOS.Renderers
                 }
                 await _ViewModel.ProcessPurchases();
             }
-            Helpers.CalendarEventCaller.IsWorking = false;
+            Helpers.CellTapGuard.IsWorking = false;
         }
     }
 }

@@ -44,12 +44,12 @@ namespace LotteryBox.iOS.Renderers
         async private void List_CellItemTapped(object source, EventArgs e)
         {
             //Stop from excessive calling
-            if (Helpers.CalendarEventCaller.IsWorking)
+            if (Helpers.CellTapGuard.IsWorking)
                 return;
 
             await Task.Delay(1);
 
-            Helpers.CalendarEventCaller.IsWorking = true;
+            Helpers.CellTapGuard.IsWorking = true;
             var listView = source as NativePoolsListView;
 
             if (listView != null)
@@ -60,7 +60,7 @@ namespace LotteryBox.iOS.Renderers
 
                 ElementController.SetValueFromRenderer(Xamarin.Forms.ListView.IsEnabledProperty, false); //disable the tapping if you are tapping a already selected cell, so that it cant tap teh same selected cell multiple times
             }
-            Helpers.CalendarEventCaller.IsWorking = false;
+            Helpers.CellTapGuard.IsWorking = false;
         }
     }
 }
