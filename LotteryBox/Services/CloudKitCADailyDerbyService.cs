@@ -1,6 +1,5 @@
 namespace LotteryBox.Services
 {
-    // LotteryBox.Services.CloudKitCADailyDerbyService
     using LotteryBox.Data.Models;
     
     public class CloudKitCADailyDerbyService

@@ -1,6 +1,5 @@
 namespace LotteryBox.Settings
 {
-    // LotteryBox.Settings.AppSettings
     using Xamarin.Forms;
     
     public static class AppSettings

@@ -1,7 +1,5 @@
 namespace LotteryBox.Templates
 {
-    // Xamarin.Forms.ViewCell
-    // LotteryBox.Templates.PoolNotificationHistoryTemplate
     using LotteryBox.Data.Models;
     using Xamarin.Forms;
     

@@ -1,7 +1,5 @@
 namespace LotteryBox.Templates
 {
-    // Xamarin.Forms.ViewCell
-    // LotteryBox.Templates.QuickPickItemTemplate
     using LotteryBox.Data.Models;
     using Xamarin.Forms;
     

@@ -1,7 +1,5 @@
 namespace LotteryBox.Templates.Euro
 {
-    // Xamarin.Forms.ViewCell
-    // LotteryBox.Templates.Euro.EuroHistoryItemTemplate
     using Xamarin.Forms;
     
     public class EuroHistoryItemTemplate : ViewCell

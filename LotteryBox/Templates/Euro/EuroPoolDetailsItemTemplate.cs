@@ -1,7 +1,5 @@
 namespace LotteryBox.Templates.Euro
 {
-    // Xamarin.Forms.ViewCell
-    // LotteryBox.Templates.Euro.EuroPoolDetailsItemTemplate
     using LotteryBox.Data;
     using Xamarin.Forms;
     

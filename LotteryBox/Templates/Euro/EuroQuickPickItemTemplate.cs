@@ -1,7 +1,5 @@
 namespace LotteryBox.Templates.Euro
 {
-    // Xamarin.Forms.ViewCell
-    // LotteryBox.Templates.Euro.EuroQuickPickItemTemplate
     using LotteryBox.Data.Models;
     using Xamarin.Forms;
     

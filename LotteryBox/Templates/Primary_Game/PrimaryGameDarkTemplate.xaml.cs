@@ -1,7 +1,5 @@
 namespace LotteryBox.Templates
 {
-    // Xamarin.Forms.ViewCell
-    // LotteryBox.Templates.PrimaryGameDarkTemplate
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     

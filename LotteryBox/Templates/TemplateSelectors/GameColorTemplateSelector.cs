@@ -1,7 +1,5 @@
 namespace LotteryBox.Templates.TemplateSelectors
 {
-    // Xamarin.Forms.DataTemplateSelector
-    // LotteryBox.Templates.TemplateSelectors.GameColorTemplateSelector
     using Xamarin.Forms;
     
     public partial class GameColorTemplateSelector : DataTemplateSelector
