@@ -359,13 +359,3 @@ namespace Xamarin.Forms.Xaml
             ?? throw new InvalidOperationException($"Cannot convert '{value}' to {type.Name}");
     }
 }
-
-namespace Xamarin.Forms.Xaml
-{
-    /// <summary>The path of a class's .xaml in the project, as XamlG marks it; the loader finds the .xaml by x:Class instead.</summary>
-    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-    public sealed class XamlFilePathAttribute : Attribute
-    {
-        public XamlFilePathAttribute(string filePath) { }
-    }
-}
