@@ -1,5 +1,6 @@
 using System;
 using Foundation;
+using LotteryBox.iOS.Extensions;
 using System.Threading.Tasks;
 using System.Linq;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 using CloudKit;
 using Foundation;
+using LotteryBox.iOS.Extensions;
 using LotteryBox.Data.Models;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@
 // NSPredicate: FromFormat parses its format for real and the CloudKit stand-in (CloudKit.cs) evaluates it.
 // NSOperationQueue runs each operation at once on the calling thread. NSDate keeps a UTC instant: a DateTime
 // of kind Local is converted to UTC, one of kind Unspecified is taken as UTC; ToString() is "yyyy-MM-dd HH:mm:ss"
-// (UTC, no zone marker), so DateTime.Parse(date.ToString()) gives the same wall clock as ToDateTime().
+// (UTC, no zone marker), so DateTime.Parse(date.ToString()) gives the same wall clock as (DateTime)date.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -87,8 +87,6 @@ namespace Foundation
         public static explicit operator NSDate(DateTime dateTime) =>
             new NSDate(dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime);
         public static explicit operator DateTime(NSDate date) => date.Utc;
-
-        public DateTime ToDateTime() => Utc;
 
         public override string ToString() => Utc.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
     }
