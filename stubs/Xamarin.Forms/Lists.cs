@@ -45,8 +45,6 @@ namespace Xamarin.Forms
         public ICommand Command { get; set; }
         public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
         public event EventHandler Clicked;
-        /// <summary>The seed reads a context action's CommandParameter by this name.</summary>
-        public object Parameter => CommandParameter;
         internal void SendClicked() => Clicked?.Invoke(this, EventArgs.Empty);
     }
 

@@ -110,11 +110,11 @@ namespace LotteryBox.Pages.History
             try
             {
                 var item = (MenuItem)sender;
-                var indexOfItem = viewModel.HistoryCollection.IndexOf((IPoolHistory)item.Parameter);
+                var indexOfItem = viewModel.HistoryCollection.IndexOf((IPoolHistory)item.CommandParameter);
 
                 if (await DisplayAlert("EDIT", $"Do you want to edit {viewModel.HistoryCollection[indexOfItem].PoolHistoryName}", "Yes", "No"))
                 {
-                    await Navigation.PushModalAsync(new NavigationPage(new EditHistoryPoolPage((IPoolHistory)item.Parameter)));
+                    await Navigation.PushModalAsync(new NavigationPage(new EditHistoryPoolPage((IPoolHistory)item.CommandParameter)));
                 }
             }
             catch (Exception)
@@ -128,13 +128,13 @@ namespace LotteryBox.Pages.History
             try
             {
                 var item = (MenuItem)sender;
-                var indexOfItem = viewModel.HistoryCollection.IndexOf((IPoolHistory)item.Parameter);
+                var indexOfItem = viewModel.HistoryCollection.IndexOf((IPoolHistory)item.CommandParameter);
 
 
                 if (await DisplayAlert("DELETE", $"Do you want to delete {viewModel.HistoryCollection[indexOfItem].PoolHistoryName}", "Yes", "No"))
                 {
                     viewModel.HistoryCollection.RemoveAt(indexOfItem);
-                    await poolHistoryDb.DeletePoolHistoryItemAsync(((IPoolHistory)item.Parameter).idPoolHistory);
+                    await poolHistoryDb.DeletePoolHistoryItemAsync(((IPoolHistory)item.CommandParameter).idPoolHistory);
                     await DisplayAlert("DELETED", "Pool History has been deleted.", "OK");
                 }
             }
