@@ -54,11 +54,11 @@ namespace LotteryBox.iOS.CloudKit
 
               return new CloudKitCADailyDerbyPastResult{
                   Id = record.Id(),
-                  DrawDate = ((NSDate)record.ObjectForKey (DrawDate)).ToDateTime (),
-                  Horse1 = record.ObjectForKey (Horse1).ToString (),
-                  Horse2 = record.ObjectForKey (Horse2).ToString (),
-                  Horse3 = record.ObjectForKey (Horse3).ToString (),
-                  RaceTime = record.ObjectForKey (RaceTime).ToString ()
+                  DrawDate = ((NSDate)record[DrawDate]).ToDateTime (),
+                  Horse1 = record[Horse1].ToString (),
+                  Horse2 = record[Horse2].ToString (),
+                  Horse3 = record[Horse3].ToString (),
+                  RaceTime = record[RaceTime].ToString ()
               };
           }
           catch(Exception ex){
@@ -84,11 +84,11 @@ namespace LotteryBox.iOS.CloudKit
       void OnPostFetched(CKRecord item) {
           data.Add (new CloudKitCADailyDerbyPastResult {
               Id = item.Id (),
-              DrawDate = ((NSDate)item.ObjectForKey (DrawDate)).ToDateTime (),
-              Horse1 = item.ObjectForKey (Horse1).ToString (),
-              Horse2 = item.ObjectForKey (Horse2).ToString (),
-              Horse3 = item.ObjectForKey (Horse3).ToString (),
-              RaceTime = item.ObjectForKey (RaceTime).ToString ()
+              DrawDate = ((NSDate)item[DrawDate]).ToDateTime (),
+              Horse1 = item[Horse1].ToString (),
+              Horse2 = item[Horse2].ToString (),
+              Horse3 = item[Horse3].ToString (),
+              RaceTime = item[RaceTime].ToString ()
           });
       }
 

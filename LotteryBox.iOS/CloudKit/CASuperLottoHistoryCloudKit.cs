@@ -56,13 +56,13 @@ namespace LotteryBox.iOS.CloudKit
 
               return new CloudKitCASuperLottoPastResult{
                   Id = record.Id(),
-                  DrawDate = ((NSDate)record.ObjectForKey (DrawDate)).ToDateTime (),
-                  Ball1 = record.ObjectForKey (Ball1).ToString (),
-                  Ball2 = record.ObjectForKey (Ball2).ToString (),
-                  Ball3 = record.ObjectForKey (Ball3).ToString (),
-                  Ball4 = record.ObjectForKey (Ball4).ToString (),
-                  Ball5 = record.ObjectForKey (Ball5).ToString (),
-                  MegaBall = record.ObjectForKey (MegaBall).ToString ()
+                  DrawDate = ((NSDate)record[DrawDate]).ToDateTime (),
+                  Ball1 = record[Ball1].ToString (),
+                  Ball2 = record[Ball2].ToString (),
+                  Ball3 = record[Ball3].ToString (),
+                  Ball4 = record[Ball4].ToString (),
+                  Ball5 = record[Ball5].ToString (),
+                  MegaBall = record[MegaBall].ToString ()
               };
           }
           catch(Exception ex){
@@ -88,13 +88,13 @@ namespace LotteryBox.iOS.CloudKit
       void OnPostFetched(CKRecord item) {
           data.Add (new CloudKitCASuperLottoPastResult {
               Id = item.Id (),
-              DrawDate = ((NSDate)item.ObjectForKey (DrawDate)).ToDateTime (),
-              Ball1 = item.ObjectForKey (Ball1).ToString (),
-              Ball2 = item.ObjectForKey (Ball2).ToString (),
-              Ball3 = item.ObjectForKey (Ball3).ToString (),
-              Ball4 = item.ObjectForKey (Ball4).ToString (),
-              Ball5 = item.ObjectForKey (Ball5).ToString (),
-              MegaBall = item.ObjectForKey (MegaBall).ToString ()
+              DrawDate = ((NSDate)item[DrawDate]).ToDateTime (),
+              Ball1 = item[Ball1].ToString (),
+              Ball2 = item[Ball2].ToString (),
+              Ball3 = item[Ball3].ToString (),
+              Ball4 = item[Ball4].ToString (),
+              Ball5 = item[Ball5].ToString (),
+              MegaBall = item[MegaBall].ToString ()
           });
       }
 

@@ -63,8 +63,6 @@ namespace CloudKit
             get => Fields.TryGetValue(key, out var value) ? value : null;
             set { if (value == null) Fields.Remove(key); else Fields[key] = value; }
         }
-
-        public NSObject ObjectForKey(string key) => this[key];
     }
 
     public class CKQuery : NSObject
