@@ -48,8 +48,6 @@ namespace LotteryBox.iOS.CloudKit
 
             queryOperation.DesiredKeys = new[] { "Ball1", "Ball2", "Ball3", "Ball4", "Ball5", "BonusBall", "DrawDate", "Ball6" };
 
-            queryOperation.Query.DesiredKeys = new[] { "Ball1", "Ball2", "Ball3", "Ball4", "Ball5", "BonusBall", "DrawDate", "Ball6" };
-
             var _OperationQueue = new NSOperationQueue();
 
             queryOperation.RecordFetched = OnPostFetched;

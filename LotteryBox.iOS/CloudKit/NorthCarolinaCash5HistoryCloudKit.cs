@@ -45,8 +45,6 @@ namespace LotteryBox.iOS.CloudKit
 
             queryOperation.DesiredKeys = new[] {"Ball1", "Ball2", "Ball3", "Ball4", "Ball5", "DrawDate"};
 
-            queryOperation.Query.DesiredKeys = new[] {"Ball1", "Ball2", "Ball3", "Ball4", "Ball5", "DrawDate"};
-
             var _OperationQueue = new NSOperationQueue();
 
             queryOperation.RecordFetched = OnPostFetched;

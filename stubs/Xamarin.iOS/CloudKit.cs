@@ -10,8 +10,8 @@
 // that a test writes is seen at once. Operations run at once on the calling thread: AddOperation (or
 // an NSOperationQueue) calls RecordFetched for each record of the batch, then Completed with
 // the cursor of the next batch (null after the last one) and a null error; a save calls Completed with the saved
-// records. A batch holds ResultsLimit records, 100 when ResultsLimit is 0. DesiredKeys (of the operation, else of
-// its query) limit the fields.
+// records. A batch holds ResultsLimit records, 100 when ResultsLimit is 0. The operation's DesiredKeys
+// limit the fields.
 // FetchRecord looks the id up in every record type and gives null (and an NSError) when it is unknown.
 using System;
 using System.Collections.Generic;
@@ -72,7 +72,6 @@ namespace CloudKit
         public string RecordType { get; }
         public NSPredicate Predicate { get; }
         public NSSortDescriptor[] SortDescriptors { get; set; }
-        public string[] DesiredKeys { get; set; }
     }
 
     public class CKQueryCursor : NSObject
@@ -112,7 +111,7 @@ namespace CloudKit
             var matches = database.Query(Query);
             int start = Cursor?.Offset ?? 0;
             int limit = ResultsLimit == 0 ? DefaultBatch : (int)Math.Min(ResultsLimit, int.MaxValue);
-            var keys = DesiredKeys ?? Query.DesiredKeys;
+            var keys = DesiredKeys;
             foreach (var record in matches.Skip(start).Take(limit))
             {
                 var fetched = record;
